@@ -1,0 +1,45 @@
+using UnityEngine;
+
+namespace TheGate
+{
+	public class AbsorbDamageBuffer : GameBuffer
+	{
+		float AbsorbDamage;
+
+		public AbsorbDamageBuffer()
+		{
+
+		}
+
+        public float HPChange(float delta)
+        {
+            float ret = delta;
+            if (ret < 0)
+            {
+                if (AbsorbDamage > 0)
+                {
+                    AbsorbDamage += ret;
+            
+                    if (AbsorbDamage <= 0)
+                    {
+                        BufferEnd();
+                        ret = AbsorbDamage;
+                    }
+                    else
+                    {
+                        ret = 0;
+                    }
+                }
+            }
+
+            return ret;
+        }
+
+        public override void SetBufferBaseParams(float Param1, float Param2, float _TimeParam)
+        {
+            AbsorbDamage = Param1;
+            durationTime = _TimeParam;
+            HaveDuration = true;
+        }
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ContentFillItem : MonoBehaviour
+{
+    public void MakeEmpty()
+    {
+    }
+}

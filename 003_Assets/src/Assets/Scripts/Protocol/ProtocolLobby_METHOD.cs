@@ -1,0 +1,7 @@
+using UnityEngine; 
+
+public class ProtocolLobby_METHOD {
+    public ProtocolLobby_METHOD()
+    {
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine; 
+
+public class ProtocolLobby_SendRequest {
+    public ProtocolLobby_SendRequest()
+    {
+    }
+}

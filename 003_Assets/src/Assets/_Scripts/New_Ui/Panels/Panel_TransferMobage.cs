@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Panel_TransferMobage : MonoBehaviour {
+	
+	void Start () {
+	}
+	
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class PlayStepSound : MonoBehaviour {
+
+	public void PlayStep()
+	{
+		GetComponent<SoundSet>().Play("step", gameObject);
+	}
+}

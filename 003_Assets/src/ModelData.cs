@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class ModelData
+{
+    public int Id { get; private set; }
+    public string Name { get; private set; }
+    public float AtkAnimTime { get; private set; }
+    public float MoveAnimTime { get; private set; }
+    public bool HaveBornAnim { get; private set; }
+    public float BornAnimTime { get; private set; }
+
+    public ModelData(string[] itemInfoList)
+    {
+        Id = int.Parse(itemInfoList[0]);
+        Name = itemInfoList[1];
+        AtkAnimTime = float.Parse(itemInfoList[2]);
+        MoveAnimTime = float.Parse(itemInfoList[3]);
+        HaveBornAnim = int.Parse(itemInfoList[4]) != 0 ? true : false;
+        BornAnimTime = float.Parse(itemInfoList[5]);
+    }
+    public override string ToString()
+    {
+        return "Id: " + Id.ToString() + " Name " + Name;
+    }
+}

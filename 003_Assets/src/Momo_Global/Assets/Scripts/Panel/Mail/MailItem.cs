@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class MailItem : MonoBehaviour 
+{
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,10 @@
+namespace TheGate
+{
+    public class SkillAttackerAction : WarriorAction
+    {
+        public SkillAttackerAction()
+        {
+            this.haveNormalAttack = false;
+        }
+    }
+}
