@@ -46,8 +46,7 @@ namespace UnityEngine
 			{
 				if (!go.activeInHierarchy) continue;
 				if (type.IsInstanceOfType(go)) list.Add(go);
-				foreach (Component c in go.m_Components)
-					if (type.IsInstanceOfType(c) && (!(c is Behaviour b) || b.enabled)) list.Add(c);
+				list.AddRange(go.m_Components.Where(type.IsInstanceOfType));
 			}
 			return list.ToArray();
 		}
@@ -55,12 +54,15 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original)
 		{
-			GameObject go = original is Component c ? c.gameObject : (GameObject)original;
+			GameObject go = original is Component c ? c.gameObject : original as GameObject;
+			if (go == null) return (Object)original.MemberwiseClone();
 			var map = new Dictionary<Object, Object>();
 			GameObject clone = GameObject.CloneTree(go, null, map);
 			clone.name = go.name + "(Clone)";
+			clone.transform.position = go.transform.position;
+			clone.transform.rotation = go.transform.rotation;
 			foreach (var pair in map.ToArray())
-				if (pair.Key is Component src) Serialized.CopyFields(src, (Component)pair.Value, map);
+				if (pair.Key is Component src && !(src is Transform)) Serialized.CopyFields(src, (Component)pair.Value, map);
 			clone.ActivateTree(true);
 			return map[original];
 		}
@@ -197,18 +199,16 @@ namespace UnityEngine
 
 		public static GameObject Find(string name)
 		{
+			string[] parts = name.TrimStart('/').Split(new[] { '/' }, 2);
 			foreach (GameObject g in s_All)
 			{
-				if (!g.activeInHierarchy || g.m_Destroyed) continue;
-				if (name.Contains('/'))
+				if (!g.activeInHierarchy) continue;
+				if (parts.Length == 1) { if (g.name == name) return g; }
+				else if (g.m_Transform.parent == null && g.name == parts[0])
 				{
-					if (g.m_Transform.parent == null)
-					{
-						Transform t = g.m_Transform.Find(name.TrimStart('/').Substring(name.TrimStart('/').IndexOf('/') + 1));
-						if (name.TrimStart('/').Split('/')[0] == g.name && t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-					}
+					Transform t = g.m_Transform.Find(parts[1]);
+					if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
 				}
-				else if (g.name == name) return g;
 			}
 			return null;
 		}
@@ -232,7 +232,7 @@ namespace UnityEngine
 		internal void Send(string methodName, object value, SendMessageOptions options, bool broadcast)
 		{
 			bool received = false;
-			foreach (GameObject g in broadcast ? Tree().Where(x => x.activeInHierarchy) : new List<GameObject> { this })
+			foreach (GameObject g in (broadcast ? Tree() : new List<GameObject> { this }).Where(x => x.activeInHierarchy))
 				foreach (Component c in g.m_Components.ToArray())
 				{
 					if (!(c is MonoBehaviour)) continue;
