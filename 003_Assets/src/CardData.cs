@@ -85,4 +85,15 @@ public class CardData
     {
         return "Id: " + Id.ToString() + " Name " + Name;
     }
+
+    // values of MonsterType for the bosses
+    public enum MonsterKind
+    {
+        Slime = 1,
+        DesertMonster,
+        Plant,
+        MovingCastle,
+        FrozonMonster,
+        IceMonster,
+    }
 }

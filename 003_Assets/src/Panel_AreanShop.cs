@@ -215,20 +215,20 @@ public class Panel_AreanShop : MonoBehaviour
 	
 	void onLessCoinPopupOpenMall(PopupEndResult res)
 	{
-		if (res == PopupEndResult.Ok)
+		if (res == PopupEndResult.OK)
 		{
 			PanelManagerCtrl.BringIn("Mall_Panel", SwitchType.Move);
 			PanelManagerCtrl.GetPanelComponent<Panel_Mall>("Mall_Panel").SetTab(2);
-			Panel_TopUI.Instance.SetTab((int)(Panel_TopUI.TabType.Mall));
+			Panel_TopUI.Instance.SetTab((int)(GameEnum.TopMenu.Mall));
 		}
 	}
 	
 	void onLessGoldPopupOpenCharge(PopupEndResult res)
 	{
-		if (res == PopupEndResult.Ok)
+		if (res == PopupEndResult.OK)
 		{
 			PanelManagerCtrl.BringIn("Charge_Panel", SwitchType.Move);
-			Panel_TopUI.Instance.SetTab((int)(Panel_TopUI.TabType.Mall));
+			Panel_TopUI.Instance.SetTab((int)(GameEnum.TopMenu.Mall));
 		}
 	}
 	#endregion

@@ -182,7 +182,7 @@ public class Panel_Arena : MonoBehaviour
     }
     void BuyPvpEvemt(PopupEndResult res)
     {
-        if (res == PopupEndResult.Ok)
+        if (res == PopupEndResult.OK)
         {
             PanelManagerCtrl.ShowDialog("EnergyAdd_Dlg");
             PanelManagerCtrl.GetDialogComponent<Panel_EnergyAdd>("EnergyAdd_Dlg").Set(70003);

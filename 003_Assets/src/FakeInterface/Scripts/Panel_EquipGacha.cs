@@ -118,7 +118,7 @@ public class Panel_EquipGacha : MonoBehaviour {
 			
 			m_LabelObj.SetActive(true);
 			
-			string str = string.Format(StringLoc.Loc("tBaibao_CardTips_0007"),m_EquipHolder.mName.text);
+			string str = string.Format(StringLoc.Loc("tBaibao_CardTips_0007"),m_EquipHolder.Equip.Info.Data.Name);
 			m_Label.text = str;
 			
 			

@@ -34,7 +34,7 @@ namespace ClientCSharp.Logic
           {
               PanelManagerCtrl.ShowPopup(result.GetLocalizedString(), null);
           }
-          if (result.Get() == EServerErrorType.ST_INVALID_CHAR_NAME || result.Get() == EServerErrorType.ST_INVALID_ROLENAME_CHAR)
+          if (result.Get() == EServerErrorType.eNicknameInvalid || result.Get() == EServerErrorType.eCreateAccount_NicknameExist)
           {
               PanelManagerCtrl.BringIn("FirstLogin_Panel", SwitchType.Fade);
           }
@@ -61,7 +61,7 @@ namespace ClientCSharp.Logic
       {
           LogManager.Log_Debug("On_UserLoginFailed " + error.GetString() + " " + bantime);
           PanelManagerCtrl.HideWait();
-          if (error.Get() == EServerErrorType.ST_USER_NOT_EXIST)
+          if (error.Get() == EServerErrorType.eGS_NoCharacter)
           {
               if (ChargeManager.Instance.GetDefaultName() == string.Empty)
               {
@@ -73,7 +73,7 @@ namespace ClientCSharp.Logic
                   CS_Main.Instance.g_commModule.SendMessageByGameProtocol(ProtocolGame_SendRequest.UserCreateAccount(defaultName));
               }
           }
-            else if(error.Get() != EServerErrorType.ST_SERVER_RELOARD || MainGameUnity.Instance == null)
+            else if(error.Get() != EServerErrorType.eUserAlreadyOnline || MainGameUnity.Instance == null)
             {
                 PanelManagerCtrl.ShowPopup(error.GetLocalizedString(), null);      
             }
@@ -420,11 +420,11 @@ namespace ClientCSharp.Logic
           else
           {
               SoundManager.Instance.uiSounds.Play("MW-SFX-UI-Failure", SoundManager.Instance.gameObject);
-              if (result.Get() == EServerErrorType.ST_NO_ENOUGH_COIN)
+              if (result.Get() == EServerErrorType.eGS_LessMoney_Coin)
               {
                   MenuObject.Instance.On_NoEnoughCoin();
               }
-              else if (result.Get() == EServerErrorType.ST_NO_ENOUGH_GOLD)
+              else if (result.Get() == EServerErrorType.eGS_LessMoney_Gold)
               {
                   MenuObject.Instance.On_NoEnoughGold();
               }
@@ -814,12 +814,12 @@ namespace ClientCSharp.Logic
               SoundManager.Instance.uiSounds.Play("UI_Success", SoundManager.Instance.gameObject);
               PanelManagerCtrl.ShowPopup(reason.GetLocalizedString(), null);
           }
-          else if (reason.Get() == EServerErrorType.ST_NO_ENOUGH_COIN)
+          else if (reason.Get() == EServerErrorType.eGS_LessMoney_Coin)
           {
               MenuObject.Instance.On_NoEnoughCoin();
               SoundManager.Instance.uiSounds.Play("MW-SFX-UI-Failure", SoundManager.Instance.gameObject);
           }
-          else if (reason.Get() == EServerErrorType.ST_NO_ENOUGH_GOLD)
+          else if (reason.Get() == EServerErrorType.eGS_LessMoney_Gold)
           {
               MenuObject.Instance.On_NoEnoughGold();
               SoundManager.Instance.uiSounds.Play("MW-SFX-UI-Failure", SoundManager.Instance.gameObject);
@@ -835,7 +835,7 @@ namespace ClientCSharp.Logic
       {
           PanelManagerCtrl.HideWait();
           LogManager.Log_Debug(string.Format("On_SaleItemSucceed "));
-          MenuObject.Instance.On_SellItemOK(new EServerErrorType(EServerErrorType.ST_SUCCESS));
+          MenuObject.Instance.On_SellItemOK(new EServerErrorType(EServerErrorType.eSuccess));
       }
 
       public void On_SaleItemFailed(EServerErrorType reason, vectorInt slotVec)
@@ -1013,11 +1013,11 @@ namespace ClientCSharp.Logic
               MenuObject.Instance.On_EquipCardSkill();
               MenuObject.Instance.On_LevelUpSkill(skillID);
           }
-          else if (result.Get() == EServerErrorType.ST_NO_ENOUGH_COIN)
+          else if (result.Get() == EServerErrorType.eGS_LessMoney_Coin)
           {
               MenuObject.Instance.On_NoEnoughCoin();
           }
-          else if (result.Get() == EServerErrorType.ST_NO_ENOUGH_GOLD)
+          else if (result.Get() == EServerErrorType.eGS_LessMoney_Gold)
           {
               MenuObject.Instance.On_NoEnoughGold();
           }
@@ -1041,11 +1041,11 @@ namespace ClientCSharp.Logic
           if (result.Get() != 0)
           {
               SoundManager.Instance.uiSounds.Play("MW-SFX-UI-Failure", SoundManager.Instance.gameObject);
-              if (result.Get() == EServerErrorType.ST_NO_ENOUGH_COIN)
+              if (result.Get() == EServerErrorType.eGS_LessMoney_Coin)
               {
                   MenuObject.Instance.On_NoEnoughCoin();
               }
-              else if (result.Get() == EServerErrorType.ST_NO_ENOUGH_GOLD)
+              else if (result.Get() == EServerErrorType.eGS_LessMoney_Gold)
               {
                   MenuObject.Instance.On_NoEnoughGold();
               }
@@ -1199,7 +1199,7 @@ namespace ClientCSharp.Logic
                   PanelManagerCtrl.ShowPopup(string.Format(StringLoc.Loc("eItemError_MaxEnergy1"), itemName), null);
                   PanelManagerCtrl.HideWait();
               }
-              else if (reason.Get() == EServerErrorType.ST_ITEM_NEED_VIP_LEVEL)
+              else if (reason.Get() == EServerErrorType.eVIPlevel_notEnough)
               {
                   PanelManagerCtrl.ShowPopup(StringLoc.Loc("eVIPlevel_notEnough"), null);
                   PanelManagerCtrl.HideWait();
@@ -1741,11 +1741,11 @@ namespace ClientCSharp.Logic
           else
           {
               SoundManager.Instance.uiSounds.Play("MW-SFX-UI-Failure", SoundManager.Instance.gameObject);
-              if (result.Get() == EServerErrorType.ST_NO_ENOUGH_COIN)
+              if (result.Get() == EServerErrorType.eGS_LessMoney_Coin)
               {
                   MenuObject.Instance.On_NoEnoughCoin();
               }
-              else if (result.Get() == EServerErrorType.ST_NO_ENOUGH_GOLD)
+              else if (result.Get() == EServerErrorType.eGS_LessMoney_Gold)
               {
                   MenuObject.Instance.On_NoEnoughGold();
               }
@@ -2739,11 +2739,11 @@ namespace ClientCSharp.Logic
               PanelManagerCtrl.ShowPopup(reason.GetLocalizedString(), null);
               MenuObject.Instance.On_RequestVIPShopResult(shoplist, state, refreshGold, unlock, freshTime);
           }
-          else if (reason.Get() == EServerErrorType.ST_NO_ENOUGH_COIN)
+          else if (reason.Get() == EServerErrorType.eGS_LessMoney_Coin)
           {
               MenuObject.Instance.On_NoEnoughCoin();
           }
-          else if (reason.Get() == EServerErrorType.ST_NO_ENOUGH_GOLD)
+          else if (reason.Get() == EServerErrorType.eGS_LessMoney_Gold)
           {
               MenuObject.Instance.On_NoEnoughGold();
           }
@@ -2769,11 +2769,11 @@ namespace ClientCSharp.Logic
           {
               MenuObject.Instance.On_BuyVIPShopItemResult();
           }
-          else if (reason.Get() == EServerErrorType.ST_NO_ENOUGH_COIN)
+          else if (reason.Get() == EServerErrorType.eGS_LessMoney_Coin)
           {
               MenuObject.Instance.On_NoEnoughCoin();
           }
-          else if (reason.Get() == EServerErrorType.ST_NO_ENOUGH_GOLD)
+          else if (reason.Get() == EServerErrorType.eGS_LessMoney_Gold)
           {
               MenuObject.Instance.On_NoEnoughGold();
           }
@@ -2789,11 +2789,11 @@ namespace ClientCSharp.Logic
               PanelManagerCtrl.ShowPopup(reason.GetLocalizedString(), null);
               MenuObject.Instance.On_UnlockVIPShopResult(ID);
           }
-          else if (reason.Get() == EServerErrorType.ST_NO_ENOUGH_COIN)
+          else if (reason.Get() == EServerErrorType.eGS_LessMoney_Coin)
           {
               MenuObject.Instance.On_NoEnoughCoin();
           }
-          else if (reason.Get() == EServerErrorType.ST_NO_ENOUGH_GOLD)
+          else if (reason.Get() == EServerErrorType.eGS_LessMoney_Gold)
           {
               MenuObject.Instance.On_NoEnoughGold();
           }
@@ -2823,11 +2823,11 @@ namespace ClientCSharp.Logic
               PanelManagerCtrl.ShowPopup(reason.GetLocalizedString(), null);
               MenuObject.Instance.On_RequestLostShopResult(shoplist, honor, state, refreshGold, unlock, freshTime);
           }
-          else if (reason.Get() == EServerErrorType.ST_NO_ENOUGH_COIN)
+          else if (reason.Get() == EServerErrorType.eGS_LessMoney_Coin)
           {
               MenuObject.Instance.On_NoEnoughCoin();
           }
-          else if (reason.Get() == EServerErrorType.ST_NO_ENOUGH_GOLD)
+          else if (reason.Get() == EServerErrorType.eGS_LessMoney_Gold)
           {
               MenuObject.Instance.On_NoEnoughGold();
           }
@@ -2845,11 +2845,11 @@ namespace ClientCSharp.Logic
           {
               MenuObject.Instance.On_BuyLostShopItemResult();
           }
-          else if (reason.Get() == EServerErrorType.ST_NO_ENOUGH_COIN)
+          else if (reason.Get() == EServerErrorType.eGS_LessMoney_Coin)
           {
               MenuObject.Instance.On_NoEnoughCoin();
           }
-          else if (reason.Get() == EServerErrorType.ST_NO_ENOUGH_GOLD)
+          else if (reason.Get() == EServerErrorType.eGS_LessMoney_Gold)
           {
               MenuObject.Instance.On_NoEnoughGold();
           }
@@ -2864,11 +2864,11 @@ namespace ClientCSharp.Logic
               PanelManagerCtrl.ShowPopup(reason.GetLocalizedString(), null);
               MenuObject.Instance.On_UnlockLostShopResult(ID);
           }
-          else if (reason.Get() == EServerErrorType.ST_NO_ENOUGH_COIN)
+          else if (reason.Get() == EServerErrorType.eGS_LessMoney_Coin)
           {
               MenuObject.Instance.On_NoEnoughCoin();
           }
-          else if (reason.Get() == EServerErrorType.ST_NO_ENOUGH_GOLD)
+          else if (reason.Get() == EServerErrorType.eGS_LessMoney_Gold)
           {
               MenuObject.Instance.On_NoEnoughGold();
           }
@@ -2899,11 +2899,11 @@ namespace ClientCSharp.Logic
               PanelManagerCtrl.ShowPopup(reason.GetLocalizedString(), null);
               MenuObject.Instance.On_RequestArenaShopResult(pvplist, pvpMoney, state, refreshGold, 0, freshTime);
           }
-              else if(reason.Get() == EServerErrorType.ST_NO_ENOUGH_COIN)
+              else if(reason.Get() == EServerErrorType.eGS_LessMoney_Coin)
           {
               MenuObject.Instance.On_NoEnoughCoin();
           }
-              else if(reason.Get() == EServerErrorType.ST_NO_ENOUGH_GOLD)
+              else if(reason.Get() == EServerErrorType.eGS_LessMoney_Gold)
               {
                   MenuObject.Instance.On_NoEnoughGold();
               }
@@ -2921,11 +2921,11 @@ namespace ClientCSharp.Logic
           {
               MenuObject.Instance.On_BuyArenaShopItemResult();
           }
-          else if (reason.Get() == EServerErrorType.ST_NO_ENOUGH_COIN)
+          else if (reason.Get() == EServerErrorType.eGS_LessMoney_Coin)
           {
               MenuObject.Instance.On_NoEnoughCoin();
           }
-          else if (reason.Get() == EServerErrorType.ST_NO_ENOUGH_GOLD)
+          else if (reason.Get() == EServerErrorType.eGS_LessMoney_Gold)
           {
               MenuObject.Instance.On_NoEnoughGold();
           }
@@ -2940,11 +2940,11 @@ namespace ClientCSharp.Logic
               PanelManagerCtrl.ShowPopup(reason.GetLocalizedString(), null);
               MenuObject.Instance.On_UnlockArenaShopResult(ID);
           }
-          else if (reason.Get() == EServerErrorType.ST_NO_ENOUGH_COIN)
+          else if (reason.Get() == EServerErrorType.eGS_LessMoney_Coin)
           {
               MenuObject.Instance.On_NoEnoughCoin();
           }
-          else if (reason.Get() == EServerErrorType.ST_NO_ENOUGH_GOLD)
+          else if (reason.Get() == EServerErrorType.eGS_LessMoney_Gold)
           {
               MenuObject.Instance.On_NoEnoughGold();
           }
@@ -3074,7 +3074,7 @@ namespace ClientCSharp.Logic
       public void On_GetPveMapCountInfoResult(EMissionMode pveMode, SPveMapCount pveMapCountInfo)
       {
           LogManager.Log_Debug(string.Format("On_GetPveMapCountInfoResult",new object[0]));
-          if (pveMode.Get() == (int)EMissionMode.EMM_HARD)
+          if (pveMode.Get() == (int)EMissionMode.eHardMode)
           {
               PlayerInfomation.Instance.PveHardMapCountInfo = pveMapCountInfo;
           }

@@ -94,7 +94,7 @@ public class Panel_ClanMemberManage : MonoBehaviour
 
     void onFireConfirm(PopupEndResult res)
     {
-        if (res == PopupEndResult.Y)
+        if (res == PopupEndResult.OK)
         {
             CS_Main.Instance.g_commModule.SendMessageByGameProtocol(ProtocolGame_SendRequest.GuildFireMemberRequest(m_Info.MemberId));
 
@@ -109,7 +109,7 @@ public class Panel_ClanMemberManage : MonoBehaviour
 
     void onUpgradeConfirm(PopupEndResult res)
     {
-        if (res == PopupEndResult.Y)
+        if (res == PopupEndResult.OK)
         {
             CS_Main.Instance.g_commModule.SendMessageByGameProtocol(ProtocolGame_SendRequest.GuildSetMemberJob(m_Info.MemberId, new EGuildJobType(m_Info.MemberJob.Get() + 1)));
 
@@ -124,7 +124,7 @@ public class Panel_ClanMemberManage : MonoBehaviour
 
     void onDowngradeConfirm(PopupEndResult res)
     {
-        if (res == PopupEndResult.Y)
+        if (res == PopupEndResult.OK)
         {
             CS_Main.Instance.g_commModule.SendMessageByGameProtocol(ProtocolGame_SendRequest.GuildSetMemberJob(m_Info.MemberId, new EGuildJobType(m_Info.MemberJob.Get() - 1)));
 
@@ -139,7 +139,7 @@ public class Panel_ClanMemberManage : MonoBehaviour
 
     void onHandoverConfirm(PopupEndResult res)
     {
-        if (res == PopupEndResult.Y)
+        if (res == PopupEndResult.OK)
         {
             CS_Main.Instance.g_commModule.SendMessageByGameProtocol(ProtocolGame_SendRequest.GuildLeaderTransfe(m_Info.MemberId));
 
@@ -157,7 +157,7 @@ public class Panel_ClanMemberManage : MonoBehaviour
 
     void onApplyFriendResult(EServerErrorType result)
     {
-        if (result.Get() == (int)EServerErrorType.FriendFull)
+        if (result.Get() == (int)EServerErrorType.eFriendError_FullFriend)
             PanelManagerCtrl.ShowPopup(EServerErrorTypeLoc.GetLocalizedString(result), onApplyFriendResultFail);
         else
             PanelManagerCtrl.ShowPopup(EServerErrorTypeLoc.GetLocalizedString(result), (PopUpEndEvent)null);
@@ -165,13 +165,13 @@ public class Panel_ClanMemberManage : MonoBehaviour
 
     void onApplyFriendResultFail(PopupEndResult result)
     {
-        if (result == PopupEndResult.Y)
+        if (result == PopupEndResult.OK)
         {
             PanelManagerCtrl.BringIn("Mall_Panel", SwitchType.Move);
 
             PanelManagerCtrl.GetPanelComponent<Panel_Mall>("Mall_Panel").SetTab((int)Panel_Mall.EMallTab.MyFriends);
 
-            Panel_TopUI.Instance.SetTab((int)Panel_TopUI.ESubTab.Mail);
+            Panel_TopUI.Instance.SetTab((int)GameEnum.TopMenu.Social);
         }
     }
 

@@ -548,7 +548,7 @@ public class MainGameUnity : MonoBehaviour
 
     void reviveDialog(PopupEndResult result)
     {
-        if (result == PopupEndResult.PET_OK)
+        if (result == PopupEndResult.OK)
         {
             PanelManagerCtrl.ShowWait(StringLoc.Loc("tLoginConnect"));
             CS_Main.Instance.g_commModule.SendVIPMessageByBattleProtocol(ProtocolBattle_SendRequest.ReviveInBattle());
@@ -604,7 +604,7 @@ public class MainGameUnity : MonoBehaviour
                 }
 
                 PanelManagerCtrl.ShowWait(StringLoc.Loc("tWaiting"));
-                CS_Main.Instance.g_commModule.SendVIPMessageByBattleProtocol(ProtocolBattle_SendRequest.FinishBattle(winTeam == (int)(MainGame.EGameResult.eGameResult_ATK_Win),0, rewards, game.replay.GetReplayServerBase64(), (long)(SyncTime.GetSystemTime() - new DateTime(1970, 1, 1)).TotalSeconds));
+                CS_Main.Instance.g_commModule.SendVIPMessageByBattleProtocol(ProtocolBattle_SendRequest.FinishBattle(winTeam == (int)(MainGame.EGameResult.eGameResult_ATK_Win),0, rewards, game.replay.GetReplayServerBase64(), (long)(SyncTime.GetSystemTime() - new DateTime(1970, 1, 1)).TotalSeconds, false));
             }
         }
 

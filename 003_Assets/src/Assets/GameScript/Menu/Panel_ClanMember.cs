@@ -133,7 +133,7 @@ public class Panel_ClanMember:MonoBehaviour
 
     private void onDismissConfirm(PopupEndResult res)
     {
-        if(res==PopupEndResult.Ok)
+        if(res==PopupEndResult.OK)
         {
             CS_Main.Instance.g_commModule.SendMessageByGameProtocol(ProtocolGame_SendRequest.GuildTerminate());
             PanelManagerCtrl.ShowWait();
@@ -147,7 +147,7 @@ public class Panel_ClanMember:MonoBehaviour
 
     private void onExitConfirm(PopupEndResult res)
     {
-        if(res==PopupEndResult.Ok)
+        if(res==PopupEndResult.OK)
         {
             CS_Main.Instance.g_commModule.SendMessageByGameProtocol(ProtocolGame_SendRequest.GuildExit());
             PanelManagerCtrl.ShowWait();

@@ -82,7 +82,7 @@ public class Panel_CatchGame : MonoBehaviour
     /// </summary>       
     protected void OnStart()
     {
-        if (m_Type.Get() != ESmallGameType.eSGT_Watch)
+        if (m_Type.Get() != ESmallGameType.ESmallGameType_Tutorial)
         {
             StartGame();
         }
@@ -98,11 +98,11 @@ public class Panel_CatchGame : MonoBehaviour
         {
             // normal, watch = 20
             // hard = 30
-            case ESmallGameType.eSGT_Normal:
-            case ESmallGameType.eSGT_Watch:
+            case ESmallGameType.ESmallGameType_Normal:
+            case ESmallGameType.ESmallGameType_Tutorial:
                 m_Timer.SetTimelong(20);
                 break;
-            case ESmallGameType.eSGT_Hard:
+            case ESmallGameType.ESmallGameType_VIP:
                 m_Timer.SetTimelong(30);
                 break;
         }        
@@ -223,7 +223,7 @@ public class Panel_CatchGame : MonoBehaviour
 
         CS_Main.Instance.g_commModule.SendMessageByGameProtocol(ProtocolGame_SendRequest.StartSmallGame());
 
-        if (m_Type.Get() != ESmallGameType.eSGT_Watch)
+        if (m_Type.Get() != ESmallGameType.ESmallGameType_Tutorial)
         {
             m_Timer.StartTimer();
         }

@@ -56,7 +56,7 @@ public class Panel_CatchGameVIP : Panel_CatchGame
 
         CS_Main.Instance.g_commModule.SendMessageByGameProtocol(ProtocolGame_SendRequest.StartSmallGame());
 
-        if (m_Type.Get() != ESmallGameType.eSGT_Watch)
+        if (m_Type.Get() != ESmallGameType.ESmallGameType_Tutorial)
         {
             m_Timer.StartTimer();
         }

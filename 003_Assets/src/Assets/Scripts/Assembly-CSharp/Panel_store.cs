@@ -116,7 +116,7 @@ public class StoreVipItem : MonoBehaviour {
 
     private void GoToDisciples(PopupEndResult res)
     {
-        if (res == PopupEndResult.kOK)
+        if (res == PopupEndResult.OK)
         {
             PanelManagerCtrl.BringIn("CardHome_Panel", SwitchType.Move);
             Panel_TopUI.Instance.SetBackPanel("StartNew_Panel");
@@ -126,7 +126,7 @@ public class StoreVipItem : MonoBehaviour {
 
     private void onPopupEnd(PopupEndResult res)
     {
-        if (res == PopupEndResult.kOK)
+        if (res == PopupEndResult.OK)
         {
             if (this.IsLock)
             {
@@ -227,7 +227,7 @@ public class StoreVipItem : MonoBehaviour {
 
     private void SureFullDeck(PopupEndResult res)
     {
-        if (res == PopupEndResult.kOK)
+        if (res == PopupEndResult.OK)
         {
             this.BringInMall_Panel();
         }
@@ -239,7 +239,7 @@ public class StoreVipItem : MonoBehaviour {
 
     private void SureNoEnough(PopupEndResult res)
     {
-        if (res == PopupEndResult.kOK)
+        if (res == PopupEndResult.OK)
         {
             this.BringInCardHome_Panel();
         }
@@ -391,7 +391,7 @@ public class TenSummon : MonoBehaviour
 
     private void GoToDisciples1(PopupEndResult res)
     {
-        if (res == PopupEndResult.kOK)
+        if (res == PopupEndResult.OK)
         {
             PanelManagerCtrl.BringIn("CardHome_Panel", SwitchType.Move);
             Panel_TopUI.Instance.SetBackPanel("StartNew_Panel");
@@ -401,7 +401,7 @@ public class TenSummon : MonoBehaviour
 
     private void onPopupEnd(PopupEndResult res)
     {
-        if (res == PopupEndResult.kOK)
+        if (res == PopupEndResult.OK)
         {
             CS_Main.Instance.g_commModule.SendMessageByGameProtocol(ProtocolGame_SendRequest.BuyCardBag(this.m_Info, 0));
             PanelManagerCtrl.ShowWait();
@@ -416,7 +416,7 @@ public class TenSummon : MonoBehaviour
 
     private void SureFullDeck(PopupEndResult res)
     {
-        if (res == PopupEndResult.kOK)
+        if (res == PopupEndResult.OK)
         {
             this.BringInMall_Panel();
         }
@@ -428,7 +428,7 @@ public class TenSummon : MonoBehaviour
 
     private void SureNoEnough(PopupEndResult res)
     {
-        if (res == PopupEndResult.kOK)
+        if (res == PopupEndResult.OK)
         {
             this.BringInCardHome_Panel();
         }

@@ -44,11 +44,11 @@ public class Panel_Catch : MonoBehaviour
     {
         if (PlayerInfomation.Instance.TutorialState == 21) //小游戏教程
         {
-            m_Type = ESmallGameType.ALTERNATE;
+            m_Type = new ESmallGameType(ESmallGameType.ESmallGameType_Tutorial);
         }
         else
         {
-            m_Type = ESmallGameType.NORMAL;
+            m_Type = new ESmallGameType(ESmallGameType.ESmallGameType_Normal);
         }
         PanelManagerCtrl.BringIn("SelectArea_Panel", SwitchType.Move);
         PanelManagerCtrl.GetPanelComponent<Panel_SelectArea>("SelectArea_Panel").Init(40001, m_Type);
@@ -66,7 +66,7 @@ public class Panel_Catch : MonoBehaviour
 
     private void AdvanceCatch()
     {
-        m_Type = ESmallGameType.ADVANCED;
+        m_Type = new ESmallGameType(ESmallGameType.ESmallGameType_VIP);
         PanelManagerCtrl.BringIn("SelectArea_Panel", SwitchType.Move);
         PanelManagerCtrl.GetPanelComponent<Panel_SelectArea>("SelectArea_Panel").Init(40002, m_Type);
     }
@@ -86,7 +86,7 @@ public class Panel_Catch : MonoBehaviour
 
     private void SureeNormalCatchFullDecks(PopupEndResult res)
     {
-        if (res == PopupEndResult.Confirm)
+        if (res == PopupEndResult.OK)
         {
             BringInMall_Panel();
         }
@@ -98,7 +98,7 @@ public class Panel_Catch : MonoBehaviour
 
     private void SureNormalCatchEnough(PopupEndResult res)
     {
-        if (res == PopupEndResult.Confirm)
+        if (res == PopupEndResult.OK)
         {
             NormalCatch();
         }
@@ -110,7 +110,7 @@ public class Panel_Catch : MonoBehaviour
 
     private void SureAdvanceCatchFullDecks(PopupEndResult res)
     {
-        if (res == PopupEndResult.Confirm)
+        if (res == PopupEndResult.OK)
         {
             BringInMall_Panel();
         }
@@ -122,7 +122,7 @@ public class Panel_Catch : MonoBehaviour
 
     private void SureAdvanceCatchEnough(PopupEndResult res)
     {
-        if (res == PopupEndResult.Confirm)
+        if (res == PopupEndResult.OK)
         {
             AdvanceCatch();
         }

@@ -396,7 +396,7 @@ public class GameUI : MonoBehaviour
                         dropObject.GetComponent<PickObject>().PickUp();
                 }
 
-                TutorialManager.Instance.StartClientTutorial(107, tuteindex: 5);
+                TutorialManager.Instance.StartClientTutorial(107, 5);
                 m_SkillGroup.SetActive(false);
             }
             else
@@ -480,7 +480,7 @@ public class GameUI : MonoBehaviour
     void onFastEndPopup(PopupEndResult res)
     {
         OnPauseEnd();
-        if (res == PopupEndResult.Confirm)
+        if (res == PopupEndResult.OK)
         {
             MainGameUnity.Instance.FastEndGame();
             MainGameUnity.Instance.game.GameEnd = true;
@@ -489,7 +489,7 @@ public class GameUI : MonoBehaviour
 
     void OnOpenVIPPanel(PopupEndResult res)
     {
-        if (res == PopupEndResult.Confirm)
+        if (res == PopupEndResult.OK)
         {
             PanelManagerCtrl.ShowDialog("VipPackageM_Dlg");
             PanelManagerCtrl.GetDialogComponent<DialogBase>("VipPackageM_Dlg").onClose += OnPauseEnd;
@@ -782,7 +782,7 @@ public class GameUI : MonoBehaviour
     //総紀錄查看播放完畢時用
     void ShowReplayPop(PopupEndResult res)
     {
-        if (res == PopupEndResult.Confirm)
+        if (res == PopupEndResult.OK)
         {
             GUI_PopUp cPopUp = PanelManagerCtrl.GetDialogComponent<GUI_PopUp>("PopupS_Dlg");
             cPopUp.gameObject.transform.localPosition = new Vector3(-3000, 0, 0);

@@ -31,7 +31,7 @@ public class Panel_EventRankKing : MonoBehaviour
 
 	private int m_CurrentPage = 1;
 	private int m_RequestPage = 1;
-    private ELeaderboardType m_ELeaderboardType = new ELeaderboardType(ELeaderboardType.ERank);
+    private ELeaderboardType m_ELeaderboardType = new ELeaderboardType(ELeaderboardType.eLeaderboardType_Top);
 
     private int startRank;
     private int EndRank;
@@ -61,7 +61,7 @@ public class Panel_EventRankKing : MonoBehaviour
 
         EndRank = Panel_Activity_Info.m_CurrentRank;
 
-        m_ELeaderboardType.Set(ELeaderboardType.ENear);
+        m_ELeaderboardType.Set(ELeaderboardType.eLeaderboardType_Near);
         m_RankLabel.text = StringLoc.Loc("tTop");
 
         CS_Main.Instance.g_commModule.SendMessageByGameProtocol(ProtocolGame_SendRequest.RequestEventLeaderboard(m_ELeaderboardType, startRank, EndRank));
@@ -128,7 +128,7 @@ public class Panel_EventRankKing : MonoBehaviour
 		m_MyRankItem.Set(temp, StringLoc.Loc("tEPScore"));
 
 
-        if (m_ELeaderboardType.Get() == ELeaderboardType.ENear)
+        if (m_ELeaderboardType.Get() == ELeaderboardType.eLeaderboardType_Near)
         {
             m_NextPageBtn.gameObject.SetActive(false);
             m_PrevPageBtn.gameObject.SetActive(false);
@@ -143,14 +143,14 @@ public class Panel_EventRankKing : MonoBehaviour
 
     void NearDelegate(GameObject fObj)
     {
-        if (m_ELeaderboardType.Get() == ELeaderboardType.ERank && Panel_Activity_Info.m_CurrentRank == 0) {
+        if (m_ELeaderboardType.Get() == ELeaderboardType.eLeaderboardType_Top && Panel_Activity_Info.m_CurrentRank == 0) {
             PanelManagerCtrl.ShowPopup(StringLoc.Loc("tYouNoRank"), null);
             return;
         }
 
-        if (m_ELeaderboardType.Get() == ELeaderboardType.ENear)
+        if (m_ELeaderboardType.Get() == ELeaderboardType.eLeaderboardType_Near)
         {
-            m_ELeaderboardType.Set(ELeaderboardType.ERank);
+            m_ELeaderboardType.Set(ELeaderboardType.eLeaderboardType_Top);
             m_RequestPage = 1;
 
             m_RankLabel.text = StringLoc.Loc("tNear");
@@ -160,7 +160,7 @@ public class Panel_EventRankKing : MonoBehaviour
         }
         else
         {
-            m_ELeaderboardType.Set(ELeaderboardType.ENear);
+            m_ELeaderboardType.Set(ELeaderboardType.eLeaderboardType_Near);
             m_RequestPage = (Panel_Activity_Info.m_CurrentRank-1) / 10 + 1;
 
             m_RankLabel.text = StringLoc.Loc("tTop");

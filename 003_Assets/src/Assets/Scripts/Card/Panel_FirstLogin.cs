@@ -35,13 +35,13 @@ public class Panel_FirstLogin : MonoBehaviour
 
         if (name.Length < 4)
         {
-            PanelManagerCtrl.ShowPopup(EServerErrorTypeLoc.GetLocalizedString(EServerErrorType.ENeedError_Field_Desc), null);
+            PanelManagerCtrl.ShowPopup(EServerErrorTypeLoc.GetLocalizedString(new EServerErrorType(EServerErrorType.eNicknameInvalid)), null);
             return;
         }
 
         if (name.Length > 10)
         {
-            PanelManagerCtrl.ShowPopup(EServerErrorTypeLoc.GetLocalizedString(EServerErrorType.ENeedError_Field_Desc), null);
+            PanelManagerCtrl.ShowPopup(EServerErrorTypeLoc.GetLocalizedString(new EServerErrorType(EServerErrorType.eNicknameInvalid)), null);
             return;
         }
 
@@ -49,7 +49,7 @@ public class Panel_FirstLogin : MonoBehaviour
 		{
 			if (name.Contains(DataManager.Instance.Filterword[i]))
 			{
-				PanelManagerCtrl.ShowPopup(EServerErrorTypeLoc.GetLocalizedString(EServerErrorType.ENeedError_Field_Desc), null);
+				PanelManagerCtrl.ShowPopup(EServerErrorTypeLoc.GetLocalizedString(new EServerErrorType(EServerErrorType.eNicknameInvalid)), null);
 				return;
 			}
 		}

@@ -74,7 +74,7 @@ public class Panel_SwapEquipment : MonoBehaviour
     
     private void BoundEquip(PopupEndResult result)
     {
-        if (result == PopupEndResult.Ok)
+        if (result == PopupEndResult.OK)
         {
             PanelManagerCtrl.ShowWait();
             CS_Main.Instance.g_commModule.SendMessageByGameProtocol(ProtocolGame_SendRequest.PutOnEquip((byte)(Panel_EquipDeck.m_MainCardInfo.BagID), (uint)(Panel_EquipDeck.m_MainCardInfo.bagSlot), new EEquipmentPart(PutSlot), SwapSlot));

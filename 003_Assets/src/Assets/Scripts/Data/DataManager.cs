@@ -1354,4 +1354,13 @@ public class DataManager
         return newData;
     }
     #endregion
+
+    // the catch game's special cards (CatchCardItem: 1 loses time, 2 and 3 add time)
+    public enum SpecialCardIDs
+    {
+        TimeSub = 1,
+        TimeSub2 = 2,
+        TimeAdd = 3,
+        BlackCard = 4,
+    }
 }

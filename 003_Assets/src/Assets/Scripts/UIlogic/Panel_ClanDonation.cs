@@ -104,7 +104,7 @@ public class Panel_ClanDonation : MonoBehaviour
     }
     void OnSellEquipPopupEndDelegate(PopupEndResult res)
     {       
-        if (res == PopupEndResult.ok)
+        if (res == PopupEndResult.OK)
         {            
             CS_Main.Instance.g_commModule.SendMessageByGameProtocol(ProtocolGame_SendRequest.GuildDonationItemRequest(m_SellSlot));
         }
@@ -136,7 +136,7 @@ public class Panel_ClanDonation : MonoBehaviour
 
     void OnExchangePopupEndDelegate(PopupEndResult res)
     {
-        if (res == PopupEndResult.ok)
+        if (res == PopupEndResult.OK)
         {
             CS_Main.Instance.g_commModule.SendMessageByGameProtocol(ProtocolGame_SendRequest.GuildDonationItemRequest(m_SellSlot));
         }

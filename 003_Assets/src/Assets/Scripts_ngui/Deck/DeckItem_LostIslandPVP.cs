@@ -76,7 +76,7 @@ public class DeckItem_LostIslandPVP:DeckItem_Select
 
     void On_CooldownPopupEnd(PopupEndResult res)
 	{
-		if(res == PopupEndResult.PER_OK)
+		if(res == PopupEndResult.OK)
 		{	
 			CS_Main.Instance.g_commModule.SendMessageByGameProtocol(ProtocolGame_SendRequest.SpeedUpCardPvPCooldown((byte)Card.Info.BagID, (uint)Card.Info.bagSlot));
 			    

@@ -70,7 +70,7 @@ public class Dropdown_Card : DropdownButton {
 		}
 		else
 		{	
-			PanelManagerCtrl.ShowConfirm(StringLoc.Loc("cSell"), OnSellPopupEndDelegate, true);
+			PanelManagerCtrl.ShowConfirm(StringLoc.Loc("cSell"), OnSellPopupEndDelegate);
 			
 			m_SellSlot.Clear();
 			foreach(CardInfo c in cardlist)
@@ -82,7 +82,7 @@ public class Dropdown_Card : DropdownButton {
 	
 	void OnSellPopupEndDelegate(PopupEndResult res)
 	{
-		if(res == PopupEndResult.PER_OK)
+		if(res == PopupEndResult.OK)
 		{
 			PanelManagerCtrl.ShowWait();
 			// Sold

@@ -91,7 +91,7 @@ public class EquipEqiuipmentSlot : DropEquipmentSlot {
 	
 	void BoundEquip(PopupEndResult result)
 	{
-		if(result == PopupEndResult.PER_OK)
+		if(result == PopupEndResult.OK)
 		{
 			PanelManagerCtrl.ShowWait();
 		    Debug.LogError(PutSlot+"SwapSlot:"+SwapSlot);

@@ -262,11 +262,11 @@ public class Panel_EquipUpgrade : MonoBehaviour
 
     void onLevelupEquipResult(EServerErrorType result, byte srcbagID, int srcslot, int equipslot)
     {
-        if (result.Get() == (int)EServerErrorType.success)
+        if (result.Get() == (int)EServerErrorType.eSuccess)
         {
             SuccessEvolve(srcbagID, srcslot, equipslot);
         }
-        else if (result.Get() == (int)EServerErrorType.FailLevelupEquip)
+        else if (result.Get() == (int)EServerErrorType.eItemError_LevelupEquip_Fail)
         {
             FailUpgrade(srcbagID, srcslot, equipslot);
         }

@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using TheGate;
-using TheGate.Agent;
-using TheGate.MainGame;
+using static TheGate.Agent;
+using static TheGate.MainGame;
 
 public class MenuObject : MonoBehaviour
 {

@@ -197,23 +197,23 @@ public class AgentUnity : MonoBehaviour
 		{
 			if(!IsPlayerAgent())
 			{
-				healthBar.SetType(IngameHealthBar.BAR_TYPE.ENEMY);
+				healthBar.SetType(IngameHealthBar.ENEMY);
 				healthBar.Show(true);
 			}	
 			else
 			{
-				healthBar.SetType(IngameHealthBar.BAR_TYPE.NORMAL_ALLIE);
+				healthBar.SetType(IngameHealthBar.ALLIE);
 				healthBar.Show(true);
 			}
 		}
 		else if(vfxType == 0)
 		{
-			healthBar.SetType(IngameHealthBar.BAR_TYPE.CRYSTAL);
+			healthBar.SetType(IngameHealthBar.PLAYER);
 			healthBar.Show(false);
 		}
 		else
 		{
-			healthBar.SetType(IngameHealthBar.BAR_TYPE.BOSS);
+			healthBar.SetType(IngameHealthBar.ELITE);
 		}
 		
 		SetModelHeight(this.GetComponent<CapsuleCollider>().height);

@@ -480,7 +480,7 @@ public class PanelManagerCtrl : MonoBehaviour
         ShowWait(StringLoc.Loc("tWaiting"), 30);
     }
     
-    static public void ShowWait(string text, int timeout)
+    static public void ShowWait(string text, int timeout = 30)
     {
         ShowDialog("Wait_Dlg");
         GUI_Wait wt = GetDialogComponent<GUI_Wait>("Wait_Dlg");
@@ -537,7 +537,7 @@ public class PanelManagerCtrl : MonoBehaviour
         a.Show(fun);
     }
 
-    static public void ShowPopup(string text, PopUpEndEvent fun)
+    static public void ShowPopup(string text, PopUpEndEvent fun = null)
     {
         ShowPopup(text, StringLoc.Loc("OK"), fun);
     }

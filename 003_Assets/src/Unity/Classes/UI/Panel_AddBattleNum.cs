@@ -18,7 +18,7 @@ public class AddBattleNumItem : MonoBehaviour
     }
     private void BuyItem(PopupEndResult result)
     {
-        if (result == PopupEndResult.Ok)
+        if (result == PopupEndResult.OK)
         {
             PanelManagerCtrl.ShowDialog("EnergyAdd_Dlg");
             PanelManagerCtrl.GetDialogComponent<Panel_EnergyAdd>("EnergyAdd_Dlg").Set(m_ItemID);

@@ -101,7 +101,7 @@ public class Panel_SummonPreviews : MonoBehaviour {
 	
 	private void SureFullDeck(PopupEndResult res){
 
-		if(res == PopupEndResult.YES)
+		if(res == PopupEndResult.OK)
 		{
 			//Mall_Panel
 			BringInMall_Panel();
@@ -125,7 +125,7 @@ public class Panel_SummonPreviews : MonoBehaviour {
 	}
 	
 	private void onPopupEnd(PopupEndResult res) {
-		if(res == PopupEndResult.YES) {
+		if(res == PopupEndResult.OK) {
 			CS_Main.Instance.g_commModule.SendMessageByGameProtocol(ProtocolGame_SendRequest.BuyCardBag(m_Info, 0));
 			PanelManagerCtrl.ShowWait();
             Dictionary<string,string> log = new Dictionary<string,string>();
@@ -204,7 +204,7 @@ public class Panel_SummonPreviews : MonoBehaviour {
 		PanelManagerCtrl.ShowConfirm(EServerErrorTypeLoc.GetLocalizedString(_error),StringLoc.Loc("tGetMoneyGold"),StringLoc.Loc("OK"),onLessGoldPopupOpenCharge);
 	}
 	private void onLessCoinPopupOpenMall(PopupEndResult res){
-		if(res == PopupEndResult.YES){
+		if(res == PopupEndResult.OK){
 			PanelManagerCtrl.BringIn("Mall_Panel",SwitchType.Move);
 			PanelManagerCtrl.GetPanelComponent<Panel_Mall>("Mall_Panel").SetTab(2);
 			Panel_TopUI.Instance.SetTab(7);
@@ -213,7 +213,7 @@ public class Panel_SummonPreviews : MonoBehaviour {
 		
 	}
 	private void onLessGoldPopupOpenCharge(PopupEndResult res){
-		if(res == PopupEndResult.YES){
+		if(res == PopupEndResult.OK){
 			PanelManagerCtrl.BringIn("Charge_Panel",SwitchType.Move);
 			Panel_TopUI.Instance.SetTab(7);
 		}

@@ -192,7 +192,7 @@ public class StoreArenaItem : MonoBehaviour
 
     void SureFullDeck(PopupEndResult res)
     {
-        if (res == PopupEndResult.Sure)
+        if (res == PopupEndResult.OK)
         {
             BringInMall_Panel();
         }
@@ -204,7 +204,7 @@ public class StoreArenaItem : MonoBehaviour
 
     void SureNoEnough(PopupEndResult res)
     {
-        if (res == PopupEndResult.Sure)
+        if (res == PopupEndResult.OK)
         {
             BringInCardHome_Panel();
         }
@@ -232,7 +232,7 @@ public class StoreArenaItem : MonoBehaviour
 
     void onPopupEnd(PopupEndResult res)
     {
-        if (res == PopupEndResult.Sure)
+        if (res == PopupEndResult.OK)
         {
             if (IsLock)
             {
@@ -253,7 +253,7 @@ public class StoreArenaItem : MonoBehaviour
 
     void GoToDisciples(PopupEndResult res)
     {
-        if (res == PopupEndResult.Sure)
+        if (res == PopupEndResult.OK)
         {
             PanelManagerCtrl.BringIn(GameEnum.PanelName.T_CardHome_Panel, SwitchType.Move);
 

@@ -159,7 +159,7 @@ public class StoreItem : MonoBehaviour {
 
     void SureFullDeck(PopupEndResult res)
     {
-        if (res == PopupEndResult.Sure)
+        if (res == PopupEndResult.OK)
         {
             BringInMall_Panel();
         }
@@ -171,7 +171,7 @@ public class StoreItem : MonoBehaviour {
 
     void SureNoEnough(PopupEndResult res)
     {
-        if (res == PopupEndResult.Sure)
+        if (res == PopupEndResult.OK)
         {
             BringInCardHome_Panel();
         }
@@ -199,7 +199,7 @@ public class StoreItem : MonoBehaviour {
 
     void onPopupEnd( PopupEndResult res )
     {
-        if (res == PopupEndResult.Sure)
+        if (res == PopupEndResult.OK)
         {
             if (m_Extend)
             {
@@ -240,7 +240,7 @@ public class StoreItem : MonoBehaviour {
 	
 	void GoToDisciples1(PopupEndResult res)
     {
-        if (res == PopupEndResult.Sure)
+        if (res == PopupEndResult.OK)
         {
             PanelManagerCtrl.BringIn(GameEnum.PanelName.T_CardHome_Panel, SwitchType.Move);
 

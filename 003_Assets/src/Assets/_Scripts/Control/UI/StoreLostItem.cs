@@ -190,7 +190,7 @@ public class StoreLostItem : MonoBehaviour
 
     void SureFullDeck(PopupEndResult res)
     {
-        if (res == PopupEndResult.Sure)
+        if (res == PopupEndResult.OK)
         {
             BringInMall_Panel();
         }
@@ -202,7 +202,7 @@ public class StoreLostItem : MonoBehaviour
 
     void SureNoEnough(PopupEndResult res)
     {
-        if (res == PopupEndResult.Sure)
+        if (res == PopupEndResult.OK)
         {
             BringInCardHome_Panel();
         }
@@ -230,7 +230,7 @@ public class StoreLostItem : MonoBehaviour
 
     void onPopupEnd(PopupEndResult res)
     {
-        if (res == PopupEndResult.Sure)
+        if (res == PopupEndResult.OK)
         {
             if (IsLock)
             {
@@ -251,7 +251,7 @@ public class StoreLostItem : MonoBehaviour
 	
 	void GoToDisciples(PopupEndResult res)
     {
-        if (res == PopupEndResult.Sure)
+        if (res == PopupEndResult.OK)
         {
             PanelManagerCtrl.BringIn(GameEnum.PanelName.T_CardHome_Panel, SwitchType.Move);
 

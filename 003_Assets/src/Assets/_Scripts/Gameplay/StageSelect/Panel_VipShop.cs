@@ -202,7 +202,7 @@ public class Panel_VipShop : MonoBehaviour
 
     private void onLessCoinPopupOpenMall(PopupEndResult res)
     {
-        if (res == PopupEndResult.ePER_OK)
+        if (res == PopupEndResult.OK)
         {
             PanelManagerCtrl.BringIn("Mall_Panel", SwitchType.Move);
             PanelManagerCtrl.GetPanelComponent<Panel_Mall>("Mall_Panel").SetTab(2);
@@ -212,7 +212,7 @@ public class Panel_VipShop : MonoBehaviour
 
     private void onLessGoldPopupOpenCharge(PopupEndResult res)
     {
-        if (res == PopupEndResult.ePER_OK)
+        if (res == PopupEndResult.OK)
         {
             PanelManagerCtrl.BringIn("Charge_Panel", SwitchType.Move);
             Panel_TopUI.Instance.SetTab(7);

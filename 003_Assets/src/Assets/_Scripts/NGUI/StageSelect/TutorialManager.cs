@@ -8,6 +8,7 @@ public class TutorialManager : MonoBehaviour
     public event onUpdate onStateUpdate;
 
     public static TutorialManager Instance;
+    public static class ClientTutorialState { public const int eClient_CloseAll = 0; }
     [SerializeField]
     private int m_StateFlag;
     public int StateFlag
@@ -68,7 +69,7 @@ public class TutorialManager : MonoBehaviour
         return null;
     }
 
-    public bool StartClientTutorial(int baseID, int priority, float delay)
+    public bool StartClientTutorial(int baseID, int priority, float delay = 0)
     {
         if (GetClientFlag(baseID))
         {
@@ -84,7 +85,7 @@ public class TutorialManager : MonoBehaviour
         return false;
     }
 
-	public bool StartTutorial( int baseID, int priority, float delay )
+	public bool StartTutorial( int baseID, int priority, float delay = 0 )
 	{
 		return StartTutorial( baseID, priority, delay, false );
 	}

@@ -260,7 +260,7 @@ public class Panel_TopUI : MonoBehaviour
         m_BackPanelName = backPanel;
     }
 
-    public void Hide(float delay)
+    public void Hide(float delay = 0)
     {
         if (delay == 0.0f)
         {
@@ -281,7 +281,7 @@ public class Panel_TopUI : MonoBehaviour
         m_IsHide = true;
     }
 
-    public void Show(float delay)
+    public void Show(float delay = 0)
     {
         StartCoroutine(ShowCoroutine(delay));
     }
@@ -545,7 +545,7 @@ public class Panel_TopUI : MonoBehaviour
 
     void BackPopupDelegate(PopupEndResult res)
     {
-        if (res == PopupEndResult.RESULT_OK)
+        if (res == PopupEndResult.OK)
         {
             Hide(0.5f);
             GUI_PopUp dlg = PanelManagerCtrl.GetDialogComponent<GUI_PopUp>("Popup_Dlg");
@@ -724,7 +724,7 @@ public class Panel_TopUI : MonoBehaviour
     }
     void OpenVIP(PopupEndResult Result)
     {
-        if (Result == PopupEndResult.RESULT_OK)
+        if (Result == PopupEndResult.OK)
             PanelManagerCtrl.BringIn("Charge_Panel", SwitchType.Fade);	
     }
     
@@ -810,7 +810,7 @@ public class Panel_TopUI : MonoBehaviour
     }
     void SwitchCharge(PopupEndResult Result)
     {
-        if (Result == PopupEndResult.RESULT_OK)
+        if (Result == PopupEndResult.OK)
             PanelManagerCtrl.ShowDialog("VipAllInfo_Dlg");
     }
     int GetNextVIPLevel()

@@ -11,7 +11,7 @@ public class MapAttackNum : MonoBehaviour
 
     private int m_CurrentMapID = 101;
 
-    private EMissionMode m_MissionMode = new EMissionMode(EMissionMode.EMM_NORMAL);
+    private EMissionMode m_MissionMode = new EMissionMode(EMissionMode.eSimpleMode);
 
     void Start()
     {
@@ -135,7 +135,7 @@ public class MapAttackNum : MonoBehaviour
     {
         if(Result == PopupEndResult.OK)
         {
-            m_MissionMode.Set(Panel_Quest.Model ? EMissionMode.EMM_HARD : EMissionMode.EMM_NORMAL);
+            m_MissionMode.Set(Panel_Quest.Model ? EMissionMode.eHardMode : EMissionMode.eSimpleMode);
 
             PanelManagerCtrl.ShowWait();
             CS_Main.Instance.g_commModule.SendMessageByGameProtocol(ProtocolGame_SendRequest.ResetPveMapCount(m_CurrentMapID, m_MissionMode));

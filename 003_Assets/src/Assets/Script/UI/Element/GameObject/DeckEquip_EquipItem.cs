@@ -115,7 +115,7 @@ public class DeckEquip_EquipItem : DeckEquipItem
 
     void CompoundEquipment(PopupEndResult Result)
     {
-        if (Result == PopupEndResult.Yes)
+        if (Result == PopupEndResult.OK)
         {
            CS_Main.Instance.g_commModule.SendMessageByGameProtocol(ProtocolGame_SendRequest.splitComposeReq((byte)Equip.Info.BagID, (uint)Equip.Info.bagSlot));
            PanelManagerCtrl.ShowWait();

@@ -150,7 +150,7 @@ public class Panel_Buy : MonoBehaviour {
 
     void onPopupEnd(PopupEndResult res)
     {
-        if (res == PopupEndResult.Yes)
+        if (res == PopupEndResult.OK)
         {
             SBuyItemInfo tSB = new SBuyItemInfo();
             tSB.itemID = m_Item.ID;
@@ -212,7 +212,7 @@ public class Panel_Buy : MonoBehaviour {
     //Pop確定事件 - 開啟商城並關閉商品購買介面
     void onLessCoinPopupOpenMall(PopupEndResult res)
     {
-        if (res == PopupEndResult.Yes)
+        if (res == PopupEndResult.OK)
         {
             MenuObject.Instance.On_ClosePanel();
             PanelManagerCtrl.BringIn("Mall_Panel", SwitchType.Move);
@@ -228,7 +228,7 @@ public class Panel_Buy : MonoBehaviour {
 
     void onLessGoldPopupOpenCharge(PopupEndResult res)
     {
-        if (res == PopupEndResult.Yes)
+        if (res == PopupEndResult.OK)
         {
             MenuObject.Instance.On_ClosePanel();
             PanelManagerCtrl.BringIn("Charge_Panel", SwitchType.Move);

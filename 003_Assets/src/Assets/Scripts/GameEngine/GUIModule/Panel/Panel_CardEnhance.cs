@@ -178,7 +178,7 @@ public class Panel_CardEnhance : MonoBehaviour
     {
         PanelManagerCtrl.BringIn("Mall_Panel", SwitchType.Move);
         PanelManagerCtrl.GetPanelComponent<Panel_Mall>("Mall_Panel").SetTab(1);
-        Panel_TopUI.Instance.SetTab((int)Panel_TopUI.MenuType.Mall);
+        Panel_TopUI.Instance.SetTab((int)GameEnum.TopMenu.Mall);
     }
 
     private void CreateNumberUp()

@@ -17,7 +17,7 @@ public class GiftButton : MonoBehaviour
 	{
 		ResourceManager.LoadTexture(m_GiftTexture, "LobbyButton03");
 		MenuObject.Instance.onUpdateDayOnlineReward += OnUpdateDayOnlineReward;
-		if (TutorialManager.Instance.StateFlag == TutorialManager.State.Undo && PlayerInfomation.Instance.TutorialState >= 30)
+		if (TutorialManager.Instance.StateFlag == TutorialManager.ClientTutorialState.eClient_CloseAll && PlayerInfomation.Instance.TutorialState >= 30)
 		{
 			CS_Main.Instance.g_commModule.SendMessageByGameProtocol(ProtocolGame_SendRequest.GetDayReward());
 		}

@@ -51,7 +51,6 @@ public enum PopupEndResult
 
 
 
-public delegate void MailDetailEndEvent(SMailInfo s);
 
 public enum LayoutStyle
 {

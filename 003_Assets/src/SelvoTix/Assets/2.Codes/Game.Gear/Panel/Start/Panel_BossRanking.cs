@@ -28,7 +28,7 @@ public class Panel_BossRanking : MonoBehaviour
     private int m_CurrentPage = 1;
     private int m_RequestPage = 1;
 
-    private ELeaderboardType m_ELeaderboardType = new ELeaderboardType(ELeaderboardType.eLeaderboardType.E_Near);
+    private ELeaderboardType m_ELeaderboardType = new ELeaderboardType(ELeaderboardType.eLeaderboardType_Near);
 
     int startRank;
     int EndRank;
@@ -51,7 +51,7 @@ public class Panel_BossRanking : MonoBehaviour
         if (startRank <= 0) { startRank = 1; }
         EndRank = PlayerInfomation.Instance.bossRank;
 
-        m_ELeaderboardType.Set(ELeaderboardType.eLeaderboardType.E_Top);
+        m_ELeaderboardType.Set(ELeaderboardType.eLeaderboardType_Top);
         m_RequestPage = (PlayerInfomation.Instance.bossRank - 1) / 10 + 1;
         m_RankLabel.text = StringLoc.Loc("tTop");
         CS_Main.Instance.g_commModule.SendMessageByGameProtocol(ProtocolGame_SendRequest.RequestBossLeaderboard(m_ELeaderboardType, startRank, EndRank));
@@ -77,14 +77,14 @@ public class Panel_BossRanking : MonoBehaviour
 
     void NearClick(GameObject obj)
     {
-        if (m_ELeaderboardType.Get() == ELeaderboardType.eLeaderboardType.E_Near && PlayerInfomation.Instance.bossRank == 0)
+        if (m_ELeaderboardType.Get() == ELeaderboardType.eLeaderboardType_Near && PlayerInfomation.Instance.bossRank == 0)
         {
             PanelManagerCtrl.ShowPopup(StringLoc.Loc("tYouNoRank"), null);
             return;
         }
-        if (m_ELeaderboardType.Get() == ELeaderboardType.eLeaderboardType.E_Top)
+        if (m_ELeaderboardType.Get() == ELeaderboardType.eLeaderboardType_Top)
         {
-            m_ELeaderboardType.Set(ELeaderboardType.eLeaderboardType.E_Near);
+            m_ELeaderboardType.Set(ELeaderboardType.eLeaderboardType_Near);
             m_RequestPage = 1;
             m_RankLabel.text = StringLoc.Loc("tNear");
             CS_Main.Instance.g_commModule.SendMessageByGameProtocol(ProtocolGame_SendRequest.RequestBossLeaderboard(m_ELeaderboardType, (m_RequestPage - 1) * 10 + 1, 10 * m_RequestPage));
@@ -93,7 +93,7 @@ public class Panel_BossRanking : MonoBehaviour
         }
         else
         {
-            m_ELeaderboardType.Set(ELeaderboardType.eLeaderboardType.E_Top);
+            m_ELeaderboardType.Set(ELeaderboardType.eLeaderboardType_Top);
             m_RequestPage = (PlayerInfomation.Instance.bossRank - 1) / 10 + 1;
             m_RankLabel.text = StringLoc.Loc("tTop");
             CS_Main.Instance.g_commModule.SendMessageByGameProtocol(ProtocolGame_SendRequest.RequestBossLeaderboard(m_ELeaderboardType, startRank, EndRank));
@@ -142,7 +142,7 @@ public class Panel_BossRanking : MonoBehaviour
         m_MyRankItem.gameObject.SetActive(true);
         m_MyRankItem.Set(playerInfo2, StringLoc.Loc("tDam"));
 
-        if (m_ELeaderboardType.Get() == ELeaderboardType.eLeaderboardType.E_Top)
+        if (m_ELeaderboardType.Get() == ELeaderboardType.eLeaderboardType_Top)
         {
             m_NextPageBtn.gameObject.SetActive(false);
             m_PrevPageBtn.gameObject.SetActive(false);

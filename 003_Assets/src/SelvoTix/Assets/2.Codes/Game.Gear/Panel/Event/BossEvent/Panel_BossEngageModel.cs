@@ -21,7 +21,7 @@ public class Panel_BossEngageModel : MonoBehaviour
 
     private void Start()
     {
-        m_EBossAttackType = new EBossAttackType(EBossAttackType.eBossAttackType.oneTime);
+        m_EBossAttackType = new EBossAttackType(EBossAttackType.eBossAttackType_One);
         m_EngageBtn1.AddClickDelegate(EngageDelegate1);
         m_EngageBtn2.AddClickDelegate(EngageDelegate2);
         m_EngageBtn3.AddClickDelegate(EngageDelegate3);
@@ -51,19 +51,19 @@ public class Panel_BossEngageModel : MonoBehaviour
     }
     void EngageDelegate1(GameObject fObj)
     {
-        m_EBossAttackType.Set(EBossAttackType.eBossAttackType.oneTime);
+        m_EBossAttackType.Set(EBossAttackType.eBossAttackType_One);
         StartBtn();
     }
 
     void EngageDelegate2(GameObject fObj)
     {
-        m_EBossAttackType.Set(EBossAttackType.eBossAttackType.twoTime);
+        m_EBossAttackType.Set(EBossAttackType.eBossAttackType_Two);
         StartBtn();
     }
 
     void EngageDelegate3(GameObject fObj)
     {
-        m_EBossAttackType.Set(EBossAttackType.eBossAttackType.thressTime);
+        m_EBossAttackType.Set(EBossAttackType.eBossAttackType_Three);
         StartBtn();
     }
 

@@ -74,7 +74,7 @@ public class Panel_BossInfo : MonoBehaviour
         m_EngageBtn1.AddClickDelegate(EngageDelegate1);
         m_EngageBtn2.AddClickDelegate(EngageDelegate2);
         m_EngageBtn3.AddClickDelegate(EngageDelegate3);
-        m_eBossAttackType = new EBossAttackType(EBossAttackType.eBossAttackType.oneTime);
+        m_eBossAttackType = new EBossAttackType(EBossAttackType.eBossAttackType_One);
         UpdateRate();
         if (m_LeaderBtn != null)
         {
@@ -219,17 +219,17 @@ public class Panel_BossInfo : MonoBehaviour
             PanelManagerCtrl.ShowPopup(StringLoc.Loc("tInsufficientBosshope1"), null);
             return;
         }
-        if (m_eBossAttackType.Get() == EBossAttackType.eBossAttackType.oneTime && PlayerInfomation.Instance.BossEnergyergy < 1)
+        if (m_eBossAttackType.Get() == EBossAttackType.eBossAttackType_One && PlayerInfomation.Instance.BossEnergyergy < 1)
         {
             PanelManagerCtrl.ShowPopup(StringLoc.Loc("tInsufficientBosshope1"), GoToEnergyAdd_Dlg);
             return;
         }
-        if (m_eBossAttackType.Get() == EBossAttackType.eBossAttackType.twoTime && PlayerInfomation.Instance.BossEnergyergy < 2)
+        if (m_eBossAttackType.Get() == EBossAttackType.eBossAttackType_Two && PlayerInfomation.Instance.BossEnergyergy < 2)
         {
             PanelManagerCtrl.ShowPopup(StringLoc.Loc("tInsufficientBosshope1"), GoToEnergyAdd_Dlg);
             return;
         }
-        if (m_eBossAttackType.Get() == EBossAttackType.eBossAttackType.thressTime&& PlayerInfomation.Instance.BossEnergyergy < 3)
+        if (m_eBossAttackType.Get() == EBossAttackType.eBossAttackType_Three&& PlayerInfomation.Instance.BossEnergyergy < 3)
         {
             PanelManagerCtrl.ShowPopup(StringLoc.Loc("tInsufficientBosshope1"), GoToEnergyAdd_Dlg);
             return;
@@ -264,7 +264,7 @@ public class Panel_BossInfo : MonoBehaviour
 
     private void On_KillBossResultIsFailed(EServerErrorType result)
     {
-        if (result.Get() == EServerErrorType.UNIT_NOT_PORTAL_FAILED_NOT_A_VALID_PRESENT)
+        if (result.Get() == EServerErrorType.eGS_LessBossEnergy)
         {
             this.gameObject.transform.localPosition = new Vector3(0, 0, 0);
         }
@@ -273,7 +273,7 @@ public class Panel_BossInfo : MonoBehaviour
             PanelManagerCtrl.DestroyDialog(GameEnum.PANEL.BossInfo_Dlg);
             Panel_TopUI.Instance.Show(0.0f);
             PanelManagerCtrl.CurrentPanel.gameObject.SetActive(true);
-            PanelManagerCtrl.BringIn(GameEnum.PANEL.Quest_Panel, PanelManagerCtrl.SwitchType.Move);
+            PanelManagerCtrl.BringIn(GameEnum.PANEL.Quest_Panel, SwitchType.Move);
             Panel_TopUI.Instance.SetBackPanel(GameEnum.PANEL.StartNew_Panel);
         }
     }
@@ -321,13 +321,13 @@ public class Panel_BossInfo : MonoBehaviour
         PanelManagerCtrl.CurrentPanel.gameObject.SetActive(true);
         if (res == PopupEndResult.OK)
         {
-            PanelManagerCtrl.BringIn(GameEnum.PANEL.Mall_Panel, PanelManagerCtrl.SwitchType.Move);
+            PanelManagerCtrl.BringIn(GameEnum.PANEL.Mall_Panel, SwitchType.Move);
             PanelManagerCtrl.GetPanelComponent<Panel_Mall>(GameEnum.PANEL.Mall_Panel).SetTab(GameEnum.MallTab.Disciple);
             Panel_TopUI.Instance.SetTab((int)GameEnum.TopMenu.Mall);
         }
         else
         {
-            PanelManagerCtrl.BringIn(GameEnum.PANEL.CardHome_Panel, PanelManagerCtrl.SwitchType.Move);
+            PanelManagerCtrl.BringIn(GameEnum.PANEL.CardHome_Panel, SwitchType.Move);
             Panel_TopUI.Instance.SetBackPanel(GameEnum.PANEL.StartNew_Panel);
             Panel_TopUI.Instance.SetTab((int)GameEnum.TopMenu.Disciples);
         }
@@ -335,19 +335,19 @@ public class Panel_BossInfo : MonoBehaviour
 
     void EngageDelegate1(GameObject fObject)
     {
-        m_eBossAttackType.Set(EBossAttackType.eBossAttackType.oneTime);
+        m_eBossAttackType.Set(EBossAttackType.eBossAttackType_One);
         ClickStartDelegate(fObject);
     }
 
     void EngageDelegate2(GameObject fObject)
     {
-        m_eBossAttackType.Set(EBossAttackType.eBossAttackType.twoTime);
+        m_eBossAttackType.Set(EBossAttackType.eBossAttackType_Two);
         ClickStartDelegate(fObject);
     }
 
     void EngageDelegate3(GameObject fObject)
     {
-        m_eBossAttackType.Set(EBossAttackType.eBossAttackType.thressTime);
+        m_eBossAttackType.Set(EBossAttackType.eBossAttackType_Three);
         ClickStartDelegate(fObject);
     }
 

@@ -369,7 +369,7 @@ public class Panel_Quest : MonoBehaviour
 
     void GoToEnergyAdd_Dlg(PopupEndResult res)
     {
-        if (res == PopupEndResult.Result_0)
+        if (res == PopupEndResult.OK)
         {
             PanelManagerCtrl.ShowDialog("EnergyAdd_Dlg");
             PanelManagerCtrl.GetDialogComponent<Panel_EnergyAdd>("EnergyAdd_Dlg").Set(30001);
@@ -416,7 +416,7 @@ public class Panel_Quest : MonoBehaviour
 
     void BuyMapAttack(PopupEndResult Result)
     {
-        if (Result == PopupEndResult.Result_0)
+        if (Result == PopupEndResult.OK)
         {
             EMissionMode tmpMode;
             if (Model == false)
@@ -665,33 +665,33 @@ public class Panel_Quest : MonoBehaviour
 
     void GoToDisciples1(PopupEndResult res)
     {
-        if (res == PopupEndResult.Result_0)
+        if (res == PopupEndResult.OK)
         {
             PanelManagerCtrl.BringIn("CardHome_Panel", SwitchType.Move);
             Panel_TopUI.Instance.SetBackPanel("StartNew_Panel");
-            Panel_TopUI.Instance.SetTab(Panel_TopUI.TopTabType.Mission);
+            Panel_TopUI.Instance.SetTab((int)GameEnum.TopMenu.Quest);
         }
     }
 
     void GoToDisciples(PopupEndResult res)
     {
-        if (res == PopupEndResult.Result_0)
+        if (res == PopupEndResult.OK)
         {
             PanelManagerCtrl.BringIn("Mall_Panel", SwitchType.Move);
             (PanelManagerCtrl.GetPanelComponent<Panel_Mall>("Mall_Panel")).SetTab(4);
-            Panel_TopUI.Instance.SetTab(Panel_TopUI.TopTabType.Mall);
+            Panel_TopUI.Instance.SetTab((int)GameEnum.TopMenu.Mall);
         }
         else
         {
             PanelManagerCtrl.BringIn("CardHome_Panel", SwitchType.Move);
             Panel_TopUI.Instance.SetBackPanel("StartNew_Panel");
-            Panel_TopUI.Instance.SetTab(Panel_TopUI.TopTabType.Mission);
+            Panel_TopUI.Instance.SetTab((int)GameEnum.TopMenu.Quest);
         }
     }
 
     void SureIntoGame(PopupEndResult res)
     {
-        if (res == PopupEndResult.Result_0)
+        if (res == PopupEndResult.OK)
         {
             if (PlayerInfomation.Instance.FriendDict.Count > 0)
             {
@@ -709,7 +709,7 @@ public class Panel_Quest : MonoBehaviour
         {
             PanelManagerCtrl.BringIn("CardHome_Panel", SwitchType.Move);
             Panel_TopUI.Instance.SetBackPanel("StartNew_Panel");
-            Panel_TopUI.Instance.SetTab(Panel_TopUI.TopTabType.Mission);
+            Panel_TopUI.Instance.SetTab((int)GameEnum.TopMenu.Quest);
         }
     }
 
