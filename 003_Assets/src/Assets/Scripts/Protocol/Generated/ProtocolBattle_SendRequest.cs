@@ -12,7 +12,7 @@ public class ProtocolBattle_SendRequest {
 
 		pak.WriteInt(1153473809);
 
-	    size = pak.get_used_size() - 6;
+	    size = pak.used_size - 6;
         pak.Patch(size, 0);
 		return pak;
 	}
@@ -30,7 +30,7 @@ public class ProtocolBattle_SendRequest {
 		pak.WriteInt(596644181);
 		pak.WriteInt(itemID);
 
-	    size = pak.get_used_size() - 6;
+	    size = pak.used_size - 6;
         pak.Patch(size, 0);
 		return pak;
 	}
@@ -53,7 +53,7 @@ public class ProtocolBattle_SendRequest {
 		pak.WriteLong(clientTime);
 		pak.WriteBool(isUseFastEndCard);
 
-	    size = pak.get_used_size() - 6;
+	    size = pak.used_size - 6;
         pak.Patch(size, 0);
 		return pak;
 	}
@@ -70,7 +70,7 @@ public class ProtocolBattle_SendRequest {
 
 		pak.WriteInt(847950668);
 
-	    size = pak.get_used_size() - 6;
+	    size = pak.used_size - 6;
         pak.Patch(size, 0);
 		return pak;
 	}
