@@ -766,25 +766,25 @@ namespace ClientCSharp.Logic
       public void On_SendBagInfo(SBagGroup baggroupinfo)
       {
           PlayerInfomation.Instance.DeckData.Clear();
-          foreach (var i in baggroupinfo.equipbag.iteminfos)
+          foreach (SItemInfo i in baggroupinfo.equipbag.iteminfos)
           {
               CardInfo item = new CardInfo(i, 1);
               PlayerInfomation.Instance.DeckData.Add(i.slot, item);
           }
           PlayerInfomation.Instance.BagData.Clear();
-          foreach (var i in baggroupinfo.cardbag.iteminfos)
+          foreach (SItemInfo i in baggroupinfo.cardbag.iteminfos)
           {
               CardInfo item = new CardInfo(i,2);
               PlayerInfomation.Instance.BagData.Add(i.slot, item);
           }
           PlayerInfomation.Instance.BankBagData.Reset();
-          foreach (var i in baggroupinfo.bankbag.iteminfos)
+          foreach (SItemInfo i in baggroupinfo.bankbag.iteminfos)
           {
               PlayerInfomation.Instance.BankBagData.Update(i);
           }
 
           PlayerInfomation.Instance.EquipmentBagData.Clear();
-          foreach (var i in baggroupinfo.realEquipbag.iteminfos)
+          foreach (SItemInfo i in baggroupinfo.realEquipbag.iteminfos)
           {
               EquipmentInfo equipInfo = new EquipmentInfo(i,(int)EBagType.EBT_EQUIPMENT);
               PlayerInfomation.Instance.EquipmentBagData.Add(equipInfo.bagSlot, equipInfo);
@@ -1304,7 +1304,7 @@ namespace ClientCSharp.Logic
 
       public void On_UpdateAttackBattlefieldReportList(vectorBattlefieldReports reportlist)
       {
-          foreach (var i in reportlist)
+          foreach (SBattlefieldReport i in reportlist)
           {
               if (PlayerInfomation.Instance.AttackReport.ContainsKey(i.id))
               {
@@ -1333,7 +1333,7 @@ namespace ClientCSharp.Logic
 
       public void On_UpdateDefenceBattlefieldReportList(vectorBattlefieldReports reportlist)
       {
-          foreach (var i in reportlist)
+          foreach (SBattlefieldReport i in reportlist)
           {
               if (PlayerInfomation.Instance.DefenceReport.ContainsKey(i.id))
               {
@@ -1779,7 +1779,7 @@ namespace ClientCSharp.Logic
 
       public void On_RecvNewMail(vectorMailInfos vectorMailInfo)
       {
-          foreach (var newmail in vectorMailInfo)
+          foreach (SMailInfo newmail in vectorMailInfo)
           {
               if (PlayerInfomation.Instance.VIPLevel > 0)
               {
@@ -1804,7 +1804,7 @@ namespace ClientCSharp.Logic
               }
           }
 
-          foreach (var i in vectorMailInfo)
+          foreach (SMailInfo i in vectorMailInfo)
           {
               PlayerInfomation.Instance.Mails.Add(i.id, i);
               MenuObject.Instance.On_RecvNewMail(i.id);
@@ -1815,7 +1815,7 @@ namespace ClientCSharp.Logic
       public void On_GetPlayerMailResult(vectorMailInfos vectorMailInfo)
       {
           LogManager.Log_Error("vectorMailInfo:" + vectorMailInfo.Count);
-          foreach (var newmail in vectorMailInfo)
+          foreach (SMailInfo newmail in vectorMailInfo)
           {
               if (PlayerInfomation.Instance.VIPLevel > 0)
               {
@@ -1841,7 +1841,7 @@ namespace ClientCSharp.Logic
               }
           }
 
-          foreach (var i in vectorMailInfo)
+          foreach (SMailInfo i in vectorMailInfo)
           {
               if (PlayerInfomation.Instance.Mails.ContainsKey(i.id))
               {

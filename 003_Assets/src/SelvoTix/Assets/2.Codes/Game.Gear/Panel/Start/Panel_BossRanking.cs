@@ -124,9 +124,9 @@ public class Panel_BossRanking : MonoBehaviour
             else
             {
                 PlayerInfo playerInfo = new PlayerInfo();
-                playerInfo.Name = playerlist[i].nickname;
-                playerInfo.PVPRank = playerlist[i].rank;
-                playerInfo.PVPScore = playerlist[i].score;
+                playerInfo.Name = ((SPvPLeaderBoardInfo)playerlist[i]).nickname;
+                playerInfo.PVPRank = ((SPvPLeaderBoardInfo)playerlist[i]).rank;
+                playerInfo.PVPScore = ((SPvPLeaderBoardInfo)playerlist[i]).score;
                 m_Items[i].gameObject.SetActive(true);
                 m_Items[i].Set(playerInfo, StringLoc.Loc("tDam"));
                 ++count;
