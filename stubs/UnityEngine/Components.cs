@@ -156,6 +156,7 @@ namespace UnityEngine
 		public float speed { get; set; } = 1f;
 		public WrapMode wrapMode { get; set; }
 		internal float m_End = -1f;
+		public static implicit operator bool(AnimationState s) { return s != null; }
 	}
 
 	// Plays nothing: a state counts as playing until its length has passed (always, when it loops).
@@ -166,20 +167,15 @@ namespace UnityEngine
 
 		public AnimationState this[string name]
 		{
-			get
-			{
-				AnimationState s = m_States.FirstOrDefault(x => x.name == name);
-				if (s == null) m_States.Add(s = new AnimationState { name = name });
-				return s;
-			}
+			get { return m_States.FirstOrDefault(x => x.name == name); }
 		}
 		public IEnumerator GetEnumerator() { return m_States.ToArray().GetEnumerator(); }
-		public void AddClip(AnimationClip clip, string newName) { AnimationState s = this[newName]; }
+		public void AddClip(AnimationClip clip, string newName) { if (this[newName] == null) m_States.Add(new AnimationState { name = newName }); }
 
 		public bool isPlaying { get { return m_States.Any(s => IsPlaying(s.name)); } }
 		public bool IsPlaying(string name)
 		{
-			AnimationState s = m_States.FirstOrDefault(x => x.name == name);
+			AnimationState s = this[name];
 			if (s == null || s.m_End < 0) return false;
 			WrapMode w = s.wrapMode == WrapMode.Default ? wrapMode : s.wrapMode;
 			return w == WrapMode.Loop || w == WrapMode.PingPong || w == WrapMode.ClampForever || Time.time < s.m_End;
@@ -188,8 +184,9 @@ namespace UnityEngine
 		public bool Play() { return m_States.Count > 0 && Play(m_States[0].name); }
 		public bool Play(string animation)
 		{
-			foreach (AnimationState s in m_States) s.m_End = -1f;
 			AnimationState st = this[animation];
+			if (st == null) return false;
+			foreach (AnimationState s in m_States) s.m_End = -1f;
 			st.m_End = Time.time + (st.speed > 0 ? st.length / st.speed : 0f);
 			return true;
 		}
@@ -198,11 +195,12 @@ namespace UnityEngine
 		{
 			float start = m_States.Where(s => IsPlaying(s.name)).Select(s => s.m_End).DefaultIfEmpty(Time.time).Max();
 			AnimationState st = this[animation];
+			if (st == null) return null;
 			st.m_End = start + (st.speed > 0 ? st.length / st.speed : 0f);
 			return st;
 		}
 		public void Stop() { foreach (AnimationState s in m_States) s.m_End = -1f; }
-		public void Stop(string name) { this[name].m_End = -1f; }
+		public void Stop(string name) { AnimationState s = this[name]; if (s != null) s.m_End = -1f; }
 	}
 
 	public class Collider : Component
