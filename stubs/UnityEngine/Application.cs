@@ -29,8 +29,8 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width { get; set; } = 960;
-		public static int height { get; set; } = 640;
+		public static int width { get { return 960; } }
+		public static int height { get { return 640; } }
 		public static bool fullScreen { get; set; }
 		public static int sleepTimeout { get; set; }
 	}
@@ -46,7 +46,7 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		public static Vector3 mousePosition { get; set; }
+		public static Vector3 mousePosition { get { return Vector3.zero; } }
 		public static bool GetButton(string buttonName) { return false; }
 		public static bool GetButtonDown(string buttonName) { return false; }
 		public static bool GetButtonUp(string buttonName) { return false; }
