@@ -63,7 +63,7 @@ namespace UnityEngine
 			clone.transform.rotation = go.transform.rotation;
 			foreach (var pair in map.ToArray())
 				if (pair.Key is Component src && !(src is Transform)) Serialized.CopyFields(src, (Component)pair.Value, map);
-			clone.ActivateTree(true);
+			clone.ActivateTree();
 			return map[original];
 		}
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
@@ -125,7 +125,7 @@ namespace UnityEngine
 				if (before[i] != nodes[i].activeInHierarchy) nodes[i].ActivateSelf(!before[i]);
 		}
 
-		internal void ActivateTree(bool awake)
+		internal void ActivateTree()
 		{
 			foreach (GameObject g in Tree()) if (g.activeInHierarchy) g.ActivateSelf(true);
 		}
