@@ -101,7 +101,8 @@ namespace UnityEngine
 		public static Object Load(string path)
 		{
 			string dir = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path) ?? "");
-			string file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*", new EnumerationOptions { MatchCasing = MatchCasing.CaseInsensitive }).FirstOrDefault() : null;
+			string file = Directory.Exists(dir) ? Directory.GetFiles(dir).FirstOrDefault(f =>
+				string.Equals(Path.GetFileNameWithoutExtension(f), Path.GetFileName(path), StringComparison.OrdinalIgnoreCase)) : null;
 			return file == null ? null : new TextAsset { name = Path.GetFileName(path), text = File.ReadAllText(file) };
 		}
 		public static Object Load(string path, Type systemTypeInstance)
