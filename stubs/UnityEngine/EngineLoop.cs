@@ -53,7 +53,7 @@ namespace UnityEngine
 
 		public static void Run(float seconds)
 		{
-			for (float t = 0; t < seconds; t += 0.04f) Frame(0.04f);
+			for (int i = (int)Math.Ceiling(seconds / 0.04f - 0.001f); i > 0; i--) Frame(0.04f);
 		}
 
 		public static void Reset()
