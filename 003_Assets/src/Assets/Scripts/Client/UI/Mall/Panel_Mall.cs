@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+// The mall (Mall_Panel): tabs 1-4 (items, money, tickets, extensions), each a page of the store items the prefab holds
+// (StoreItem, StoreBtn, BuyButton, ...); SetTab shows one page and checks its tab.
+public class Panel_Mall : MonoBehaviour
+{
+    public enum EMallTab
+    {
+        MyFriends = 4, // the extension page, where the friend list grows
+    }
+
+    [SerializeField]
+    List<NGUICheckbox> m_Tabs;
+    [SerializeField]
+    List<GameObject> m_Pages;
+
+    void Start()
+    {
+        for (int i = 0; i < m_Tabs.Count; i++)
+            NGUIEventListener.Get(m_Tabs[i].gameObject).onClick = TabDelegate;
+    }
+
+    void TabDelegate(GameObject obj)
+    {
+        SetTab(m_Tabs.FindIndex(x => x.gameObject == obj) + 1);
+    }
+
+    public void SetTab(int tab)
+    {
+        for (int i = 0; i < m_Pages.Count; i++)
+            NGUITools.SetActive(m_Pages[i], i == tab - 1);
+        if (tab >= 1 && tab <= m_Tabs.Count)
+            m_Tabs[tab - 1].isChecked = true;
+    }
+}
