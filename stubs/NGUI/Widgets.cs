@@ -21,6 +21,7 @@ public class NGUILabel : NGUIWidget
 {
 	public string text = "";
 	public int fontSize = 20;
+	public int lineWidth = 0;
 
 	// The printed size in lines and characters (NGUI measures it in font heights).
 	public Vector2 relativeSize
