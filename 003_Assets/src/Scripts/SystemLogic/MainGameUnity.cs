@@ -5,7 +5,7 @@ using TheGate;
 using UnityEngine;
 using Action = TheGate.Action;
 
-public class MainGameUnity : MonoBehaviour
+public partial class MainGameUnity : MonoBehaviour
 {
 	public static MainGameUnity Instance;
 	[HideInInspector]

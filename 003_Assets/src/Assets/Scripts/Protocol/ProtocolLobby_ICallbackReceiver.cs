@@ -1,0 +1,4 @@
+// The lobby protocol's callbacks (ProtocolLobby_ReceiveCallback.Parse calls none).
+public interface ProtocolLobby_ICallbackReceiver
+{
+}
