@@ -1,0 +1,7 @@
+public class ItemTable
+{
+    public enum eType
+    {
+        COIN = 99999,
+    }
+}
