@@ -31,7 +31,7 @@ namespace TheGate
 		public override void IdleUpdate()
 		{
 			base.IdleUpdate();
-			if (this.agentBody.agentType == Agent.AG_ALIGN.AG_AL_NULL && !this.agentBody.isAI && this.agentBody.game.GameStyle != MainGame.EGameStyle.eGameStyle_Tutorial)
+			if (this.agentBody.agentType == Agent.AG_TYPE.AG_TYPE_PLAYER && !this.agentBody.isAI && this.agentBody.game.GameStyle != MainGame.EGameStyle.eGameStyle_Tutorial)
 			{
 				this.FoundAndActionNearby(this.AttackRange + this.agentBody.radius);
 			}

@@ -14,6 +14,17 @@ namespace TheGate
 			eGameStyle_Tutorial,
 		}
 
+		public enum EGameResult : int
+		{
+			eGameResult_ATK_Win = 0,
+			eGameResult_DEF_Win,
+		}
+
+		public enum ReplayVerFlag : int
+		{
+			HeaderVer = 1,
+		}
+
 		public enum DEVENT : int
 		{
 			DELAY_EVENT_BEGIN = 0,

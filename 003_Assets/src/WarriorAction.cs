@@ -79,7 +79,7 @@ namespace TheGate
 		public override void IdleUpdate()
 		{
 			base.IdleUpdate();
-			if (this.agentBody.agentType == Agent.AG_ALIGN.AG_AL_NULL && !this.agentBody.isAI)
+			if (this.agentBody.agentType == Agent.AG_TYPE.AG_TYPE_PLAYER && !this.agentBody.isAI)
 			{
 				if (this.agentBody.game.GameStyle == MainGame.EGameStyle.eGameStyle_Tutorial)
 				{

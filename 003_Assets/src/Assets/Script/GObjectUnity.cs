@@ -40,7 +40,7 @@ public class GObjectUnity : MonoBehaviour {
     {
         if (destroyEffect)
         {
-            if (style == TheGate.GObject.eDestroyStyle.eDestroyStyle_Expire || style == TheGate.GObject.eDestroyStyle.eDestroyStyle_Hit)
+            if (style == TheGate.GObject.eDestroyStyle.eDestroyStyle_TimeOut || style == TheGate.GObject.eDestroyStyle.eDestroyStyle_Hit)
             {
                 Transform ef = Instantiate(destroyEffect, mTrans.position + new Vector3(0.0f, 0.8f, -0.5f), mTrans.rotation) as Transform;
                 Destroy(gameObject);

@@ -662,7 +662,7 @@ public class MainGameUnity : MonoBehaviour
     {
         if (ag.teamID == 1)
         {
-            if (game.GameStyle == MainGame.EGameStyle.eGameStyle_Normal)
+            if (game.GameStyle == MainGame.EGameStyle.eGameStyle_PvE)
             {
                 AgentUnity agVictim = GetAgentFromID(ag.id);
                 if (agVictim != null)
@@ -1203,7 +1203,7 @@ public class MainGameUnity : MonoBehaviour
         {
             if (Input.GetKeyDown(elementKey[i]))
             {
-                UseItem((GameItem.GI_TYPE)((int)GameItem.GI_TYPE.GIT_ELEMENT_WATER + i));
+                UseItem((GameItem.GI_TYPE)((int)GameItem.GI_TYPE.GI_TYPE_WATER_SKILL + i));
             }
         }
     }

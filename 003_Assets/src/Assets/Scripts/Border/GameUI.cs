@@ -207,7 +207,7 @@ public class GameUI : MonoBehaviour
         {
             for (int i = 0; i < ag.agent.skills.Count; ++i)
             {
-                if (ag.agent.skills[i].UseType != GameSkill.SKL_USE_TYPE.SKL_USE_PASSIVE && ag.agent.skills[i].skillType != GameSkill.SKL_TYPE.SKL_BASEMAGE01)
+                if (ag.agent.skills[i].UseType != GameSkill.SKL_USE_TYPE.SKU_PASSIVE && ag.agent.skills[i].skillType != GameSkill.SKL_TYPE.SKL_BASEMAGE01)
                 {
                     NGUITools.SetActive(m_SkillItems[j].gameObject, true);
                     m_SkillItems[j].Set(ag.agent.skills[i]);

@@ -34,7 +34,7 @@ public class Loading : MonoBehaviour
         tips.AddRange(DataManager.Instance.LoadingTips[0]);
         tips.AddRange(DataManager.Instance.LoadingTips[m_Type]);
 
-        int hintIndex = Random.Range(0, m_HintGroup.Length + tips.Count - 1);
+        int hintIndex = UnityEngine.Random.Range(0, m_HintGroup.Length + tips.Count - 1);
         if (PlayerInfomation.Instance.TutorialState == 0)
             hintIndex = 1;
         else if (PlayerInfomation.Instance.TutorialState == 1)

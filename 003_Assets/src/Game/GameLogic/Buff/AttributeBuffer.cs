@@ -67,16 +67,16 @@ namespace TheGate
                 switch (attribute[i])
                 {
                     case AttributeType.ATT_WATER_DAMAGE:
-                        owner.elementBound[(int)Agent.AG_ELEMENT_TYPE.AG_ELEMENT_WATER] += boundchange[i];
+                        owner.elementBound[(int)MainGame.EMT_TYPE.EMT_WATER] += boundchange[i];
                         break;
                     case AttributeType.ATT_FIRE_DAMAGE:
-                        owner.elementBound[(int)Agent.AG_ELEMENT_TYPE.AG_ELEMENT_FIRE] += boundchange[i];
+                        owner.elementBound[(int)MainGame.EMT_TYPE.EMT_FIRE] += boundchange[i];
                         break;
                     case AttributeType.ATT_WIND_DAMAGE:
-                        owner.elementBound[(int)Agent.AG_ELEMENT_TYPE.AG_ELEMENT_WIND] += boundchange[i];
+                        owner.elementBound[(int)MainGame.EMT_TYPE.EMT_WIND] += boundchange[i];
                         break;
                     case AttributeType.ATT_EARTH_DAMAGE:
-                        owner.elementBound[(int)Agent.AG_ELEMENT_TYPE.AG_ELEMENT_EARTH] += boundchange[i];
+                        owner.elementBound[(int)MainGame.EMT_TYPE.EMT_EARTH] += boundchange[i];
                         break;
                     case AttributeType.ATT_ALL_DAMAGE:
                         owner.PhyDamgeBound += boundchange[i];
@@ -101,16 +101,16 @@ namespace TheGate
                         owner.CritBound += boundchange[i];
                         break;
                     case AttributeType.ATT_WATER_DEFEND:
-                        owner.elementDefendBound[(int)Agent.AG_ELEMENT_TYPE.AG_ELEMENT_WATER] += boundchange[i];
+                        owner.elementDefendBound[(int)MainGame.EMT_TYPE.EMT_WATER] += boundchange[i];
                         break;
                     case AttributeType.ATT_FIRE_DEFEND:
-                        owner.elementDefendBound[(int)Agent.AG_ELEMENT_TYPE.AG_ELEMENT_FIRE] += boundchange[i];
+                        owner.elementDefendBound[(int)MainGame.EMT_TYPE.EMT_FIRE] += boundchange[i];
                         break;
                     case AttributeType.ATT_WIND_DEFEND:
-                        owner.elementDefendBound[(int)Agent.AG_ELEMENT_TYPE.AG_ELEMENT_WIND] += boundchange[i];
+                        owner.elementDefendBound[(int)MainGame.EMT_TYPE.EMT_WIND] += boundchange[i];
                         break;
                     case AttributeType.ATT_EARTH_DEFEND:
-                         owner.elementDefendBound[(int)Agent.AG_ELEMENT_TYPE.AG_ELEMENT_EARTH] += boundchange[i];
+                         owner.elementDefendBound[(int)MainGame.EMT_TYPE.EMT_EARTH] += boundchange[i];
                         break;
                     case AttributeType.ATT_DEDAMAGE:
                         owner.DeDamageBound += boundchange[i];
@@ -141,16 +141,16 @@ namespace TheGate
                 switch (attribute[i])
                 {
                     case AttributeType.ATT_WATER_DAMAGE:
-                        owner.elementBound[(int)Agent.AG_ELEMENT_TYPE.AG_ELEMENT_WATER] -= Bound[i];
+                        owner.elementBound[(int)MainGame.EMT_TYPE.EMT_WATER] -= Bound[i];
                         break;
                     case AttributeType.ATT_FIRE_DAMAGE:
-                        owner.elementBound[(int)Agent.AG_ELEMENT_TYPE.AG_ELEMENT_FIRE] -= Bound[i];
+                        owner.elementBound[(int)MainGame.EMT_TYPE.EMT_FIRE] -= Bound[i];
                         break;
                     case AttributeType.ATT_WIND_DAMAGE:
-                        owner.elementBound[(int)Agent.AG_ELEMENT_TYPE.AG_ELEMENT_WIND] -= Bound[i];
+                        owner.elementBound[(int)MainGame.EMT_TYPE.EMT_WIND] -= Bound[i];
                         break;
                     case AttributeType.ATT_EARTH_DAMAGE:
-                        owner.elementBound[(int)Agent.AG_ELEMENT_TYPE.AG_ELEMENT_EARTH] -= Bound[i];
+                        owner.elementBound[(int)MainGame.EMT_TYPE.EMT_EARTH] -= Bound[i];
                         break;
                     case AttributeType.ATT_ALL_DAMAGE:
                         owner.PhyDamgeBound -= Bound[i];
@@ -175,16 +175,16 @@ namespace TheGate
                         owner.CritBound -= Bound[i];
                         break;
                     case AttributeType.ATT_WATER_DEFEND:
-                        owner.elementDefendBound[(int)Agent.AG_ELEMENT_TYPE.AG_ELEMENT_WATER] -= Bound[i];
+                        owner.elementDefendBound[(int)MainGame.EMT_TYPE.EMT_WATER] -= Bound[i];
                         break;
                     case AttributeType.ATT_FIRE_DEFEND:
-                        owner.elementDefendBound[(int)Agent.AG_ELEMENT_TYPE.AG_ELEMENT_FIRE] -= Bound[i];
+                        owner.elementDefendBound[(int)MainGame.EMT_TYPE.EMT_FIRE] -= Bound[i];
                         break;
                     case AttributeType.ATT_WIND_DEFEND:
-                        owner.elementDefendBound[(int)Agent.AG_ELEMENT_TYPE.AG_ELEMENT_WIND] -= Bound[i];
+                        owner.elementDefendBound[(int)MainGame.EMT_TYPE.EMT_WIND] -= Bound[i];
                         break;
                     case AttributeType.ATT_EARTH_DEFEND:
-                        owner.elementDefendBound[(int)Agent.AG_ELEMENT_TYPE.AG_ELEMENT_EARTH] -= Bound[i];
+                        owner.elementDefendBound[(int)MainGame.EMT_TYPE.EMT_EARTH] -= Bound[i];
                         break;
                     case AttributeType.ATT_DEDAMAGE:
                         owner.DeDamageBound -= Bound[i];

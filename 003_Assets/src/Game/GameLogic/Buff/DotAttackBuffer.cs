@@ -25,8 +25,8 @@ namespace TheGate
             //触发概率赋值
             if (owner.game.rand.value() < triggerChance && delta < 0)
             {
-                int a = (int)type - (int)BF_TYPE.BF_TYPE_DOT_ATT_WATER;
-                HPChangeBuffer temp = (HPChangeBuffer)GameBuffer.AddBufferToAgent(target, BF_TYPE.BF_TYPE_DOT_FIRE +a , owner, (float)delta * DotDamagePrecent * 0.2f, 1 + a, DotTime * 0.199f);
+                int a = (int)type - (int)BF_TYPE.BF_TYPE_LUCKY_WATER_SKILL;
+                HPChangeBuffer temp = (HPChangeBuffer)GameBuffer.AddBufferToAgent(target, BF_TYPE.BF_TYPE_WATER_DOT +a , owner, (float)delta * DotDamagePrecent * 0.2f, 1 + a, DotTime * 0.199f);
                 if (temp != null)
                 {
                     temp.HaveDuration = true;

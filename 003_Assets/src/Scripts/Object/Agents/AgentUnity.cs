@@ -187,13 +187,13 @@ public class AgentUnity : MonoBehaviour
 		healthBar = healthBarObj.GetComponent<IngameHealthBar>();
 		
 		healthBar.SetValue( (float)agent.health / (float)agent.maxHealth );
-		if(agent.actionType == Action.ACT_TYPE.ACT_PRIEST)
+		if(agent.actionType == TheGate.Action.ACT_TYPE.ACT_PRIEST)
 		{
 			healthBar.SetElement(5);
 		}
 		else
 		healthBar.SetElement((int)agent.element);
-		if(agent.agentType == Agent.AGENT_TYPE.BATTLE)
+		if(agent.agentType == Agent.AG_TYPE.AG_TYPE_PLAYER)
 		{
 			if(!IsPlayerAgent())
 			{
@@ -243,7 +243,7 @@ public class AgentUnity : MonoBehaviour
 	public void OnRevive()
 	{	
 		//reset agents to defaults
-		if(agent.agentType == Agent.AGENT_TYPE.BATTLE && MainGameUnity.Instance.game.GameStyle != MainGame.EGameStyle.eGameStyle_Tutorial)
+		if(agent.agentType == Agent.AG_TYPE.AG_TYPE_PLAYER && MainGameUnity.Instance.game.GameStyle != MainGame.EGameStyle.eGameStyle_Tutorial)
 		{		
 			if(collider)
 			collider.enabled = true;
@@ -259,7 +259,7 @@ public class AgentUnity : MonoBehaviour
 		agAnim.OnDeath();
 		if(MainGameUnity.Instance.curSelectAgent == this)
 		MainGameUnity.Instance.SetSelectAgent(null);
-		if(agent.agentType != Agent.AGENT_TYPE.BATTLE || MainGameUnity.Instance.game.GameStyle == MainGame.EGameStyle.eGameStyle_Tutorial || agent.isSummonAgent)
+		if(agent.agentType != Agent.AG_TYPE.AG_TYPE_PLAYER || MainGameUnity.Instance.game.GameStyle == MainGame.EGameStyle.eGameStyle_Tutorial || agent.isSummonAgent)
 		{
 			if(agent.isSpecialAgent)
 			{
@@ -314,7 +314,7 @@ public class AgentUnity : MonoBehaviour
 		if(fromAg != null && _changeType == Agent.AG_HURT_TYPE.AG_HURT_WEAPON && fromAg.weaponSound != null)
 		{
 			fromAg.weaponSound.Play("Impact", this.gameObject);
-			if(fromAg.agent.actionType == Action.ACT_TYPE.ACT_ATTACK)
+			if(fromAg.agent.actionType == TheGate.Action.ACT_TYPE.ACT_WARRIOR)
 			{
 				Instantiate(VFXManager.Instance.CommonVFX[1], center.position, Quaternion.identity);
 			}
@@ -347,7 +347,7 @@ public class AgentUnity : MonoBehaviour
 			for(int i=0; i<agent.skills.Count; i++)
 			{
 				GameSkill s = agent.skills[i];
-				if(s.UseType != GameSkill.SKL_USETYPE_PASSIVE && 
+				if(s.UseType != GameSkill.SKL_USE_TYPE.SKU_PASSIVE && 
 					s.skillType != GameSkill.SKL_TYPE.SKL_BASEMAGE01 && 
 					s.curCoolTime <= 0)
 				{

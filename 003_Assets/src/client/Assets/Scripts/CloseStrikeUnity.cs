@@ -38,7 +38,7 @@ public class CloseStrikeUnity : MonoBehaviour {
 				delayTime -= Time.deltaTime;
 				if(delayTime < 0.1f && fired == false)
 				{
-					if(closeSkill.StrikeType < CloseStrike.SKTYPE.SKT_SLASH)
+					if(closeSkill.StrikeType < CloseStrike.eStrike_type.eBleedStrike)
 					{
 						Vector3 shootPos = Vector3.zero;
 						VFXManager.sSkillVFX skillVFX = GameSkillUnity.GetSkillVFX (closeSkill.mainId);
@@ -65,7 +65,7 @@ public class CloseStrikeUnity : MonoBehaviour {
 					fired = true;
 				}
 			}else{				
-				if(closeSkill.StrikeType < CloseStrike.SKTYPE.SKT_SLASH && target != null)
+				if(closeSkill.StrikeType < CloseStrike.eStrike_type.eBleedStrike && target != null)
 				{
 					MainGameUnity.Instance.ShakeCamera();
 				}

@@ -5,7 +5,7 @@ public static class GameSkillUnity
 {	
 	public static void TryUseSkillPosition(this GameSkill _skill, Vector3 _position) 
 	{
-		if(MainGameUnity.Instance.isGameStart() == false || _skill.owner.state == Agent.AG_STATE.AG_STATE_DEAD || _skill.owner.IsActive() == false)
+		if(MainGameUnity.Instance.isGameStart() == false || _skill.owner.state == Agent.AG_STATES.STATE_DEAD || _skill.owner.IsActive() == false)
 			return;
 		
 		_skill.UseSkill(MainGameUnity.Instance.serverPosition(_position));
@@ -16,7 +16,7 @@ public static class GameSkillUnity
 	
 	public static void TryUseSkill(this GameSkill _skill) 
 	{
-		if(MainGameUnity.Instance.isGameStart() == false || _skill.owner.state == Agent.AG_STATE.AG_STATE_DEAD || _skill.owner.IsActive() == false)
+		if(MainGameUnity.Instance.isGameStart() == false || _skill.owner.state == Agent.AG_STATES.STATE_DEAD || _skill.owner.IsActive() == false)
 			return;
 		
 		if(_skill.curCoolTime > 0 || _skill.owner.publicCooldownTime > 0)

@@ -410,7 +410,7 @@ namespace TheGate
                 // 命中目标的效果
                 for (int i = 0; i < 4; ++i)
                 {
-                    GameBuffer bf = GameBuffer.GetBufferFromAgent(this, (GameBuffer.BF_TYPE)((int)(GameBuffer.BF_TYPE.BF_TYPE_DEADELE) + i));
+                    GameBuffer bf = GameBuffer.GetBufferFromAgent(this, (GameBuffer.BF_TYPE)((int)(GameBuffer.BF_TYPE.BF_TYPE_LUCKY_WATER_SKILL) + i));
                     DotAttackBuffer dotBuf = (DotAttackBuffer)bf;
                     if (dotBuf != null && dotBuf.IsWork)
                     {
@@ -724,7 +724,7 @@ namespace TheGate
                         {
                             if ((int)element == 1 + i)
                             {
-                                GameBuffer elemisImmune = (GameBuffer)GameBuffer.GetBufferFromAgent(this, (GameBuffer.BF_TYPE)((int)(GameBuffer.BF_TYPE.BF_TYPE_IMMUNITEELE) + i));
+                                GameBuffer elemisImmune = (GameBuffer)GameBuffer.GetBufferFromAgent(this, (GameBuffer.BF_TYPE)((int)(GameBuffer.BF_TYPE.BF_TYPE_WATER_IMMUNITY) + i));
                                 if (elemisImmune != null && elemisImmune.IsWork)
                                 {
                                     damageAdjust = 0.0f;
@@ -964,7 +964,7 @@ namespace TheGate
         {
             for (int i = 0; i < skills.Count; ++i)
             {
-                if (skills[i].UseType == SkillRelease.SK_USE_TYPE.SK_USE_TYPE_INIT)
+                if (skills[i].UseType == GameSkill.SKL_USE_TYPE.SKU_PASSIVE)
                 {
                     skills[i].UseSkill();
                 }
@@ -1005,7 +1005,7 @@ namespace TheGate
                 }
                 if (AIDefaultType == AG_AI_TYPE.AG_AI_DEFAULT)
                 {
-                    if (actionType == Action.ACT_TYPE.ACT_CLOSE || actionType == Action.ACT_TYPE.ACT_SKILL_ATTACKER)
+                    if (actionType == Action.ACT_TYPE.ACT_WARRIOR || actionType == Action.ACT_TYPE.ACT_SKILL_ATTACKER)
                     {
                         aiModule.aiType = AIModule.AIType.AIType_Close_Normal;
                     }
