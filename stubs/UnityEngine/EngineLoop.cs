@@ -13,6 +13,7 @@ namespace UnityEngine
 		internal static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
 		internal static readonly List<(Object obj, float due)> s_Destroys = new List<(Object, float)>();
 		internal static string s_PendingLevel;
+		internal static int s_Frame;
 		static readonly Dictionary<(Type, string, bool), MethodInfo> s_Methods = new Dictionary<(Type, string, bool), MethodInfo>();
 
 		public static Action<string> LevelLoader;
@@ -20,6 +21,7 @@ namespace UnityEngine
 		public static void Frame(float deltaTime = 0.04f)
 		{
 			Time.Advance(deltaTime);
+			s_Frame++;
 			MonoBehaviour[] list = s_Behaviours.ToArray();
 			foreach (MonoBehaviour mb in list)
 				if (Live(mb) && !mb.m_Started) { mb.m_Started = true; Call(mb, "Start"); }
@@ -31,7 +33,9 @@ namespace UnityEngine
 					if (mb.m_Destroyed || Time.time < inv.due || !mb.m_Invokes.Contains(inv)) continue;
 					if (inv.rate < 0) mb.m_Invokes.Remove(inv);
 					else inv.due += Math.Max(inv.rate, 0.0001f);
-					Invoke(mb, FindMethod(mb.GetType(), inv.name, null), null);
+					MethodInfo m = FindMethod(mb.GetType(), inv.name, null);
+					if (m == null) Debug.LogError("Trying to Invoke method: " + mb.GetType().Name + "." + inv.name + " couldn't be called.");
+					else Invoke(mb, m, null);
 				}
 			foreach (MonoBehaviour mb in list) if (Live(mb) && mb.m_Started) Call(mb, "LateUpdate");
 			StepRoutines(list, true);
@@ -111,12 +115,13 @@ namespace UnityEngine
 			public bool done;
 			object m_Wait;
 			float m_Until;
+			int m_Frame;
 
 			public bool Ready(bool endOfFrame)
 			{
 				if (done) return false;
 				if (m_Wait is WaitForEndOfFrame) return endOfFrame;
-				if (endOfFrame) return false;
+				if (endOfFrame || m_Frame == s_Frame) return false;
 				if (m_Wait is WaitForSeconds) return Time.time >= m_Until;
 				if (m_Wait is WWW w) return w.isDone;
 				if (m_Wait is Routine r) return r.done;
@@ -125,6 +130,7 @@ namespace UnityEngine
 
 			public void Step()
 			{
+				m_Frame = s_Frame;
 				while (stack.Count > 0)
 				{
 					IEnumerator e = stack.Peek();
