@@ -84,9 +84,9 @@ namespace UnityEngine
 		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
 		public static void Save()
 		{
-			Directory.CreateDirectory(Path.GetDirectoryName(s_Path ?? Path.Combine(Application.persistentDataPath, "x")));
-			File.WriteAllLines(Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"),
-				Values.Select(p => Escape(p.Key) + "\t" + (p.Value is int ? "i" : "s") + "\t" + Escape(p.Value.ToString())));
+			Dictionary<string, object> values = Values;
+			Directory.CreateDirectory(Application.persistentDataPath);
+			File.WriteAllLines(s_Path, values.Select(p => Escape(p.Key) + "\t" + (p.Value is int ? "i" : "s") + "\t" + Escape(p.Value.ToString())));
 		}
 	}
 
