@@ -5,7 +5,7 @@ using TheGate;
 using UnityEngine;
 using Action = TheGate.Action;
 
-public class MainGameUnity : MonoBehaviour
+public partial class MainGameUnity : MonoBehaviour
 {
 	public static MainGameUnity Instance;
 	[HideInInspector]
@@ -548,7 +548,7 @@ public class MainGameUnity : MonoBehaviour
 
     void reviveDialog(PopupEndResult result)
     {
-        if (result == PopupEndResult.PET_OK)
+        if (result == PopupEndResult.OK)
         {
             PanelManagerCtrl.ShowWait(StringLoc.Loc("tLoginConnect"));
             CS_Main.Instance.g_commModule.SendVIPMessageByBattleProtocol(ProtocolBattle_SendRequest.ReviveInBattle());
@@ -604,7 +604,7 @@ public class MainGameUnity : MonoBehaviour
                 }
 
                 PanelManagerCtrl.ShowWait(StringLoc.Loc("tWaiting"));
-                CS_Main.Instance.g_commModule.SendVIPMessageByBattleProtocol(ProtocolBattle_SendRequest.FinishBattle(winTeam == (int)(MainGame.EGameResult.eGameResult_ATK_Win),0, rewards, game.replay.GetReplayServerBase64(), (long)(SyncTime.GetSystemTime() - new DateTime(1970, 1, 1)).TotalSeconds));
+                CS_Main.Instance.g_commModule.SendVIPMessageByBattleProtocol(ProtocolBattle_SendRequest.FinishBattle(winTeam == (int)(MainGame.EGameResult.eGameResult_ATK_Win),0, rewards, game.replay.GetReplayServerBase64(), (long)(SyncTime.GetSystemTime() - new DateTime(1970, 1, 1)).TotalSeconds, false));
             }
         }
 
@@ -662,7 +662,7 @@ public class MainGameUnity : MonoBehaviour
     {
         if (ag.teamID == 1)
         {
-            if (game.GameStyle == MainGame.EGameStyle.eGameStyle_Normal)
+            if (game.GameStyle == MainGame.EGameStyle.eGameStyle_PvE)
             {
                 AgentUnity agVictim = GetAgentFromID(ag.id);
                 if (agVictim != null)
@@ -1203,7 +1203,7 @@ public class MainGameUnity : MonoBehaviour
         {
             if (Input.GetKeyDown(elementKey[i]))
             {
-                UseItem((GameItem.GI_TYPE)((int)GameItem.GI_TYPE.GIT_ELEMENT_WATER + i));
+                UseItem((GameItem.GI_TYPE)((int)GameItem.GI_TYPE.GI_TYPE_WATER_SKILL + i));
             }
         }
     }
