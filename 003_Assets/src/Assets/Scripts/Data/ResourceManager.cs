@@ -6,10 +6,8 @@ using Object = UnityEngine.Object;
 
 // Loads the game's assets through the engine's Resources: data tables, textures, models, sound sets and levels.
 // There are no asset bundles here, so everything loads at once and isLoadingBundle stays false.
-public class ResourceManager : MonoBehaviour
+public partial class ResourceManager : MonoBehaviour
 {
-    public enum ResType { eSFX, eSFXVoice }
-
     // The level Application.LoadLevel gets when a battle scene is left: it has no roots of its own.
     public const string EmptyLevel = "Empty";
 
@@ -41,7 +39,7 @@ public class ResourceManager : MonoBehaviour
             LogManager.Log_Error("Data file not found: " + name);
             return new string[0];
         }
-        hash = CRC32.GetCRC32(asset.text);
+        hash = CRC32.GetCRC32(System.Text.Encoding.UTF8.GetBytes(asset.text));
         return asset.text.TrimEnd('\r', '\n').Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
     }
 
@@ -82,57 +80,6 @@ public class ResourceManager : MonoBehaviour
     public static string GetResolution()
     {
         return Screen.width + "x" + Screen.height;
-    }
-
-    public static void LoadModel(AgentUnity ag)
-    {
-        Transform model = Spawn(ag.BundleName).transform;
-        model.parent = ag.modelHolder;
-        model.localPosition = Vector3.zero;
-        model.localRotation = Quaternion.identity;
-        model.localScale = Vector3.one * ag.ModelScale;
-        ag.model = model;
-        ag.modelRender = model.GetComponentInChildren<SkinnedMeshRenderer>();
-
-        Animation anim = model.GetComponentInChildren<Animation>();
-        if (anim == null)
-        {
-            anim = model.gameObject.AddComponent<Animation>();
-        }
-        if (ag.AnimGroup != null)
-        {
-            foreach (AnimationClip clip in ag.AnimGroup.clips)
-            {
-                if (clip != null)
-                {
-                    anim.AddClip(clip, clip.name);
-                }
-            }
-        }
-        ag.agAnim.mAnim = anim;
-        ag.agAnim.AnimInit();
-    }
-
-    public static void LoadUIModel(Transform holder, int modelID, float scale)
-    {
-        Transform model = Spawn(DataManager.Instance.ModelData[modelID].Name).transform;
-        model.parent = holder;
-        model.localPosition = Vector3.zero;
-        model.localRotation = Quaternion.identity;
-        model.localScale = Vector3.one * scale;
-        model.gameObject.layer = holder.gameObject.layer;
-    }
-
-    public static void LoadSFX(AgentUnity ag, ResType type)
-    {
-        if (type == ResType.eSFXVoice)
-        {
-            ag.VOSound = LoadSoundSet(ag.VOBundleName, ag.mTran);
-        }
-        else
-        {
-            ag.weaponSound = LoadSoundSet(ag.WeaponSoundBundleName, ag.mTran);
-        }
     }
 
     public static void LoadSFXSkill(int skillID)
