@@ -32,8 +32,13 @@ public class SoundManager : MonoBehaviour
         PlayFadeAudio(m_Music, false, 0f);
     }
 
+    // source is null when the sound set has no such sound.
     public void PlayFadeAudio(AudioSource source, bool fadeIn, float time)
     {
+        if (source == null)
+        {
+            return;
+        }
         if (fadeIn)
         {
             source.Play();
