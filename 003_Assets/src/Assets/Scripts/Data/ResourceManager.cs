@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 // Loads the game's assets through the engine's Resources: data tables, textures, models, sound sets and levels.
 // There are no asset bundles here, so everything loads at once and isLoadingBundle stays false.
