@@ -70,11 +70,11 @@ public class Panel_EquipmentSelect : MonoBehaviour
             EquipmentInfo tmpInfo = m_EquipmentList[i];
             switch (tmpInfo.BagID)
             {
-                case (int)EEquipmentBag.DECK_EQUIP_BAG:
+                case (int)EBagType.EBT_EQUIP:
                     continue;
-                case (int)EEquipmentBag.EQUIP_BAG:
+                case (int)EBagType.EBT_EQUIPMENT:
                     continue;
-                case (int)EEquipmentBag.PRIORITY_EQUIP_BAG:
+                case (int)EBagType.EBT_CARD:
                     continue;
             }
         }

@@ -57,7 +57,7 @@ public class DeckItem_LostIslandPVP:DeckItem_Select
 
 	void DoActivate()
 	{
-        int leftminute = (int)(SyncTime.GetLeftTime(Card.Info.Attribute[(int)ECardAttribute.ECDA_PVPWaitTime]).TotalMinutes);
+        int leftminute = (int)(SyncTime.GetLeftTime(Card.Info.Attribute[(int)E_Attribute_Type.E_ATT_PVP_UNAVAILABLE]).TotalMinutes);
 		
 		int flag = 0;
 		

@@ -28,7 +28,7 @@ public class DeckItem_SelectPVP:DeckItem_Select
 	{
 		if(m_IsCoolDown)
 		{
-			TimeSpan cooldown = SyncTime.GetLeftTime(Card.Info.Attribute[(int)ECardAttribute.ECDA_PVPWaitTime]);
+			TimeSpan cooldown = SyncTime.GetLeftTime(Card.Info.Attribute[(int)E_Attribute_Type.E_ATT_PVP_UNAVAILABLE]);
 			if(cooldown.TotalSeconds <= 0)
 			{
 				m_IsCoolDown = false;
@@ -71,7 +71,7 @@ public class DeckItem_SelectPVP:DeckItem_Select
 		else
 		{
 			m_InCoolDownGroup.SetActive(true);
-			TimeSpan cooldown = SyncTime.GetLeftTime(cardInfo.Attribute[(int)ECardAttribute.ECDA_PVPWaitTime]);
+			TimeSpan cooldown = SyncTime.GetLeftTime(cardInfo.Attribute[(int)E_Attribute_Type.E_ATT_PVP_UNAVAILABLE]);
 			if(cooldown.TotalHours >= 1)
 			{
 				m_CoolDownTimeText.text = string.Format(StringLoc.Loc("fPlayerCooldown"), cooldown.Hours);
@@ -95,7 +95,7 @@ public class DeckItem_SelectPVP:DeckItem_Select
 
 	void DoActivate()
 	{
-        int leftminute = (int)(SyncTime.GetLeftTime(Card.Info.Attribute[(int)ECardAttribute.ECDA_PVPWaitTime]).TotalMinutes);
+        int leftminute = (int)(SyncTime.GetLeftTime(Card.Info.Attribute[(int)E_Attribute_Type.E_ATT_PVP_UNAVAILABLE]).TotalMinutes);
 		
 		int flag = 0;
 		

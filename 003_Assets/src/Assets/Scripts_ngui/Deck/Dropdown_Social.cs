@@ -99,7 +99,7 @@ public class Dropdown_Social : DropdownButton {
 		{
 			m_ClanNum = 0;
 		}
-		else if(PlayerInfomation.Instance.Clan.MyJob >= (int)(clanjob.CLANJOB_VICEPRES))
+		else if(PlayerInfomation.Instance.Clan.MyJob >= (int)(EGuildJobType.VicePresident))
 		{
 			m_ClanNum = PlayerInfomation.Instance.Clan.ApplicantList.Count;
 		}

@@ -57,7 +57,7 @@ public class EquipCardSlot : DropSlot {
 		if(DragManager.Instance == null)
 			return;
 		
-		if(TutorialManager.Instance.StateFlag == (int)EGameStateFlag.EGSF_CardDeck)
+		if(TutorialManager.Instance.StateFlag == (int)TutorialState.Deck)
 			return;
 			
 		if(Card != null)

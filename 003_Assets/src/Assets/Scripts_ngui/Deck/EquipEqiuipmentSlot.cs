@@ -105,7 +105,7 @@ public class EquipEqiuipmentSlot : DropEquipmentSlot {
 		if(DragManager.Instance == null)
 			return;
 		
-		if(TutorialManager.Instance.StateFlag == (int)EGameStateFlag.EGSF_CardDeck)
+		if(TutorialManager.Instance.StateFlag == (int)TutorialState.Deck)
 			return;
 	}
 	

@@ -190,16 +190,16 @@ public class Panel_EquipUpgrade : MonoBehaviour
     {
         oldData = DataManager.Instance.EquipmentData [m_EquipmentInfo.Data.Id];
 
-        if (srcbagID == (byte)EBag.Bank)
+        if (srcbagID == (byte)EBagType.EBT_BANK)
         {
             m_EquipmentInfo = PlayerInfomation.Instance.EquipmentBagData[srcslot];
         }
-        else if (srcbagID == (byte)EBag.Deck)
+        else if (srcbagID == (byte)EBagType.EBT_EQUIP)
         {
             CardInfo card = PlayerInfomation.Instance.DeckData[srcslot];
             m_EquipmentInfo = card.Equipments[equipslot];
         }
-        else if (srcbagID == (byte)EBag.Bag)
+        else if (srcbagID == (byte)EBagType.EBT_CARD)
         {
             CardInfo card = PlayerInfomation.Instance.BagData[srcslot];
             m_EquipmentInfo = card.Equipments[equipslot];

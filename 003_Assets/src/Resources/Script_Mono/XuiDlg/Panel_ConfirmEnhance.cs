@@ -140,7 +140,7 @@ public class Panel_ConfirmEnhance : MonoBehaviour {
         Dictionary<int,int> tBDevilFruit = PlayerInfomation.Instance.BankBagData.Get(m_Item.ID,m_Current);
         foreach(KeyValuePair<int,int> tS in tBDevilFruit){
             SDevilFruitInfo tSInfo = new SDevilFruitInfo();
-            tSInfo.srcbagID = (byte)BagType.BANKBAG;
+            tSInfo.srcbagID = (byte)EBagType.EBT_BANK;
             tSInfo.srcslot = (uint)tS.Key;
             tSInfo.count = (uint)tS.Value;
             tDFInfo.Add(tSInfo);

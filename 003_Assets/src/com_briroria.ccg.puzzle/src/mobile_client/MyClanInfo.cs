@@ -15,7 +15,7 @@ public class MyClanInfo
         Level = (int)info.GuildLevel;
         CurrentMapID = (int)info.GuildLastPveMapId;
         Liveness = (uint)info.GuildLiveness;
-        MyJob = (int)E_JobType.FounderJob;
+        MyJob = (int)EGuildJobType.Leader;
         MemberList.Add(MemberData.MemberId, MemberData);
     }
 

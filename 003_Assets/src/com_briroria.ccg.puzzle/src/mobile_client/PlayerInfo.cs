@@ -69,7 +69,7 @@ public class PlayerInfo
         Deck.Clear();
         foreach (SItemInfo deck in bagInfo.iteminfos)
         {
-            CardInfo cardInfo = new CardInfo(deck, (int)E_BagType.E_BAGTYPE_DEFENSIVE);
+            CardInfo cardInfo = new CardInfo(deck, (int)EBagType.EBT_DEFENSIVE);
             Deck.Add(deck.slot, cardInfo);
         }
     }

@@ -70,11 +70,11 @@ public class Panel_ClanEquipmentSelect : MonoBehaviour
             EquipmentInfo card = m_EquipmentList[i];
             switch (card.BagID)
             {
-                case (int)tBagType.SHOP:
+                case (int)EBagType.EBT_BANK:
                     continue;
-                case (int)tBagType.STUDIO:
+                case (int)EBagType.EBT_CARD:
                     continue;
-                case (int)tBagType.DECK:
+                case (int)EBagType.EBT_EQUIP:
                     continue;
                 default:
                     break;

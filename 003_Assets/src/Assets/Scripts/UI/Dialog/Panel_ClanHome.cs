@@ -65,7 +65,7 @@ public class Panel_ClanHome : MonoBehaviour
         m_IntroText.text = string.Empty;
         m_LivenessText.text = string.Empty;
         m_IntroBtn.AddClickDelegate(MakeClanIntroDelegate);
-        if (PlayerInfomation.Instance.Clan.MyJob != Clan_Job.NORMAL)
+        if (PlayerInfomation.Instance.Clan.MyJob != EGuildJobType.Member)
         {
             m_IntroBtn.isEnabled = true;
         }
@@ -241,7 +241,7 @@ public class Panel_ClanHome : MonoBehaviour
     {
         
 
-        if (PlayerInfomation.Instance.Clan.MyJob == Clan_Job.OWNER)
+        if (PlayerInfomation.Instance.Clan.MyJob == EGuildJobType.Leader)
         {
             m_LevelUpBtn.gameObject.SetActive(true);
             m_DonateBtn.gameObject.transform.localPosition = new Vector3(-417.8278f, 440.2791f, 0);
@@ -252,7 +252,7 @@ public class Panel_ClanHome : MonoBehaviour
             m_DonateBtn.gameObject.transform.localPosition = new Vector3(-612.4412f, 440.2791f, 0);
 
         }
-        if (PlayerInfomation.Instance.Clan.MyJob != Clan_Job.NORMAL)
+        if (PlayerInfomation.Instance.Clan.MyJob != EGuildJobType.Member)
         {
             m_IntroBtn.isEnabled = true;
         }

@@ -257,7 +257,7 @@ public class Panel_Home : MonoBehaviour {
         {
             SellType = (int)EShopType.EquipShop;
             PanelManagerCtrl.ShowWait();
-            CS_Main.Instance.g_commModule.SendMessageByGameProtocol(ProtocolGame_SendRequest.SaleItem((int)GoodsType.GoodsType_EquipBag, m_SellSlot));
+            CS_Main.Instance.g_commModule.SendMessageByGameProtocol(ProtocolGame_SendRequest.SaleItem((int)EBagType.EBT_EQUIPMENT, m_SellSlot));
         }
         m_SellSlot.Clear();
     }
@@ -266,7 +266,7 @@ public class Panel_Home : MonoBehaviour {
         if (res == PopupEndResult.OK) {
             SellType = (int)EShopType.CardShop;
             PanelManagerCtrl.ShowWait();
-            CS_Main.Instance.g_commModule.SendMessageByGameProtocol(ProtocolGame_SendRequest.SaleItem((int)GoodsType.GoodsType_CardBag, m_SellSlot));
+            CS_Main.Instance.g_commModule.SendMessageByGameProtocol(ProtocolGame_SendRequest.SaleItem((int)EBagType.EBT_CARD, m_SellSlot));
         }
         m_SellSlot.Clear();
     }

@@ -213,9 +213,9 @@ public class StoreArenaItem : MonoBehaviour
 
     void BringInCardHome_Panel()
     {
-        PanelManagerCtrl.BringIn(GameEnum.PanelName.T_CardHome_Panel, SwitchType.Move);
+        PanelManagerCtrl.BringIn(GameEnum.PANEL.CardHome_Panel, SwitchType.Move);
 
-        Panel_TopUI.Instance.SetBackPanel(GameEnum.PanelName.T_StartNew_Panel);
+        Panel_TopUI.Instance.SetBackPanel(GameEnum.PANEL.StartNew_Panel);
 
         Panel_TopUI.Instance.SetTab((int)GameEnum.TopUIStateIndex.Button_CardHome);
     }
@@ -223,9 +223,9 @@ public class StoreArenaItem : MonoBehaviour
 
     void BringInMall_Panel()
     {
-        PanelManagerCtrl.BringIn(GameEnum.PanelName.T_Mall_Panel, SwitchType.Move);
+        PanelManagerCtrl.BringIn(GameEnum.PANEL.Mall_Panel, SwitchType.Move);
 
-        PanelManagerCtrl.GetPanelComponent<Panel_Mall>(GameEnum.PanelName.T_Mall_Panel).SetTab((int)GameEnum.ClickOtherTab.Extend);
+        PanelManagerCtrl.GetPanelComponent<Panel_Mall>(GameEnum.PANEL.Mall_Panel).SetTab((int)GameEnum.ClickOtherTab.Extend);
 
         Panel_TopUI.Instance.SetTab((int)GameEnum.TopUIStateIndex.Button_Recruit);
     }
@@ -255,9 +255,9 @@ public class StoreArenaItem : MonoBehaviour
     {
         if (res == PopupEndResult.Sure)
         {
-            PanelManagerCtrl.BringIn(GameEnum.PanelName.T_CardHome_Panel, SwitchType.Move);
+            PanelManagerCtrl.BringIn(GameEnum.PANEL.CardHome_Panel, SwitchType.Move);
 
-            Panel_TopUI.Instance.SetBackPanel(GameEnum.PanelName.T_StartNew_Panel);
+            Panel_TopUI.Instance.SetBackPanel(GameEnum.PANEL.StartNew_Panel);
             
             Panel_TopUI.Instance.SetTab((int)GameEnum.TopUIStateIndex.Button_CardHome);
         }

@@ -14,8 +14,8 @@ public class StoreBtn : MonoBehaviour
     }
 
     void OnClick() {
-		PanelManagerCtrl.BringIn( GameEnum.PanelName.T_Mall_Panel , SwitchType.Move);
-		Panel_TopUI.Instance.SetBackPanel(GameEnum.PanelName.T_StartNew_Panel); 
+		PanelManagerCtrl.BringIn( GameEnum.PANEL.Mall_Panel , SwitchType.Move);
+		Panel_TopUI.Instance.SetBackPanel(GameEnum.PANEL.StartNew_Panel); 
         PlayerInfomation.Instance.LastQuestID = 0;
         PlayerInfomation.Instance.LastQuestID_Hard = 0;
         Panel_TopUI.Instance.SetQuestTab();

@@ -180,9 +180,9 @@ public class StoreItem : MonoBehaviour {
 
     void BringInCardHome_Panel()
     {
-        PanelManagerCtrl.BringIn(GameEnum.PanelName.T_CardHome_Panel, SwitchType.Move);
+        PanelManagerCtrl.BringIn(GameEnum.PANEL.CardHome_Panel, SwitchType.Move);
 
-        Panel_TopUI.Instance.SetBackPanel(GameEnum.PanelName.T_StartNew_Panel);
+        Panel_TopUI.Instance.SetBackPanel(GameEnum.PANEL.StartNew_Panel);
 
         Panel_TopUI.Instance.SetTab((int)GameEnum.TopUIStateIndex.Button_CardHome);
     }
@@ -190,9 +190,9 @@ public class StoreItem : MonoBehaviour {
 
     void BringInMall_Panel()
     {
-        PanelManagerCtrl.BringIn(GameEnum.PanelName.T_Mall_Panel, SwitchType.Move);
+        PanelManagerCtrl.BringIn(GameEnum.PANEL.Mall_Panel, SwitchType.Move);
 
-        PanelManagerCtrl.GetPanelComponent<Panel_Mall>(GameEnum.PanelName.T_Mall_Panel).SetTab((int)GameEnum.ClickOtherTab.Extend);
+        PanelManagerCtrl.GetPanelComponent<Panel_Mall>(GameEnum.PANEL.Mall_Panel).SetTab((int)GameEnum.ClickOtherTab.Extend);
 
         Panel_TopUI.Instance.SetTab((int)GameEnum.TopUIStateIndex.Button_Recruit);
     }
@@ -242,9 +242,9 @@ public class StoreItem : MonoBehaviour {
     {
         if (res == PopupEndResult.Sure)
         {
-            PanelManagerCtrl.BringIn(GameEnum.PanelName.T_CardHome_Panel, SwitchType.Move);
+            PanelManagerCtrl.BringIn(GameEnum.PANEL.CardHome_Panel, SwitchType.Move);
 
-            Panel_TopUI.Instance.SetBackPanel(GameEnum.PanelName.T_StartNew_Panel);
+            Panel_TopUI.Instance.SetBackPanel(GameEnum.PANEL.StartNew_Panel);
             
             Panel_TopUI.Instance.SetTab((int)GameEnum.TopUIStateIndex.Button_CardHome);
         }

@@ -71,7 +71,7 @@ public class BossListItem : MonoBehaviour {
             case (int)CardData.MonsterKind.IceMonster:      colorIndex = 5; break;
         }
         m_BossName.text = string.Format("{1}{0}[-]", cardData.Name, GameEnum.BossColorString[colorIndex]);
-        if (m_BossInfo.bossType.Get() == (int)BossType.BT_WorldBoss)
+        if (m_BossInfo.bossType.Get() == (int)EBossType.EBossType_World)
         {
            m_BossName.text = string.Format("{1}{0}[-]", cardData.Name, GameEnum.worldBossColor);
         }
@@ -100,7 +100,7 @@ public class BossListItem : MonoBehaviour {
             }
         }
 
-        if (m_BossInfo.bossType.Get() == (int)BossType.BT_WorldBoss)
+        if (m_BossInfo.bossType.Get() == (int)EBossType.EBossType_World)
         {
             NGUITools.SetActive(m_OwnerText.gameObject, false);
         }

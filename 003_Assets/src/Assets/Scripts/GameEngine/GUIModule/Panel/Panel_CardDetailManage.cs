@@ -89,7 +89,7 @@ public class Panel_CardDetailManage : Panel_CardDetail
             m_SmFindCardItem.Set(info, gameObject);
         }
 
-        if (info.BagID == (int)GameEnum.RowLabel.Deck)
+        if (info.BagID == (int)EBagType.EBT_EQUIP)
         {
             m_EquipText.text = StringLoc.Loc("bUnequip");
         }
@@ -253,7 +253,7 @@ public class Panel_CardDetailManage : Panel_CardDetail
             }
         }
 
-        if (PlayerInfomation.Instance.TutorialState <= (int)GameEnum.TutorialType.TUTORIAL_FOLLOW)
+        if (PlayerInfomation.Instance.TutorialState <= (int)TutorialType.TUTORIAL_FOLLOW)
         {
             showAni = false;
         }
@@ -263,7 +263,7 @@ public class Panel_CardDetailManage : Panel_CardDetail
 
     private void EquipDelegate(GameObject obj)
     {
-        if (m_Holder.Card.Info.BagID == (int)GameEnum.RowLabel.Deck)
+        if (m_Holder.Card.Info.BagID == (int)EBagType.EBT_EQUIP)
         {
             if (PlayerInfomation.Instance.DeckData.ContainsKey((int)GameEnum.TopRowCardNumber.Slot0))
             {
@@ -275,9 +275,9 @@ public class Panel_CardDetailManage : Panel_CardDetail
                 }
             }
             CS_Main.Instance.g_commModule.SendMessageByGameProtocol(ProtocolGame_SendRequest.SwapItem(
-                (int)GameEnum.RowLabel.Deck,
+                (int)EBagType.EBT_EQUIP,
                 (uint)m_Holder.Card.Info.bagSlot,
-                (int)GameEnum.RowLabel.Bag,
+                (int)EBagType.EBT_CARD,
                 65535u
                 ));
         }
@@ -296,9 +296,9 @@ public class Panel_CardDetailManage : Panel_CardDetail
                 }
 
                 CS_Main.Instance.g_commModule.SendMessageByGameProtocol(ProtocolGame_SendRequest.SwapItem(
-                    (int)GameEnum.RowLabel.Bag,
+                    (int)EBagType.EBT_CARD,
                     (uint)m_Holder.Card.Info.bagSlot,
-                    (int)GameEnum.RowLabel.Deck,
+                    (int)EBagType.EBT_EQUIP,
                     (uint)i));
                 break;
             }
@@ -453,7 +453,7 @@ public class Panel_CardDetailManage : Panel_CardDetail
         int id = DataManager.Instance.CardData[tCardInfo.ID].Rarity;
         int eveLvl = DataManager.Instance.CardData[tCardInfo.ID].evolve;
         int exp = 0;
-        if (tCardInfo.Data.JobType == GameEnum.JobType.Item)
+        if (tCardInfo.Data.JobType == (int)EJob.Item)
         {
             if (tCardInfo.ID == 80001)
             {

@@ -68,11 +68,11 @@ public class Panel_CardRebirthAnimation : MonoBehaviour
 		yield return new WaitForSeconds(0.5f);
 
 		CardInfo newInfo = null;
-		if (m_CardInfo.BagID == (int)GameEnum.EBagType.BATTLE_DECK)
+		if (m_CardInfo.BagID == (int)EBagType.EBT_EQUIP)
 		{
 			newInfo = PlayerInfomation.Instance.DeckData[m_CardInfo.bagSlot];
 		}
-		else if (m_CardInfo.BagID == (int)GameEnum.EBagType.BATTLE_BAG)
+		else if (m_CardInfo.BagID == (int)EBagType.EBT_CARD)
 		{
 			newInfo = PlayerInfomation.Instance.BagData[m_CardInfo.bagSlot];
 		}

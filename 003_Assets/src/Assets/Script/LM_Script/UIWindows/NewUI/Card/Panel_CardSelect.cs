@@ -69,20 +69,20 @@ public class Panel_CardSelect : MonoBehaviour
 			CardInfo cardInfo = m_CardList[i];
 			switch (cardInfo.BagID)
 			{
-				case (int)GameEnum.EBagType.BATTLE_DECK:
+				case (int)EBagType.EBT_EQUIP:
 					if (PlayerInfomation.Instance.DeckData.ContainsKey(cardInfo.bagSlot))
 					{
 						cardInfo.Attribute = PlayerInfomation.Instance.DeckData[cardInfo.bagSlot].Attribute;
 
 					}
 					break;
-				case (int)GameEnum.EBagType.BATTLE_BAG:
+				case (int)EBagType.EBT_CARD:
 					if (PlayerInfomation.Instance.BagData.ContainsKey(cardInfo.bagSlot))
 					{
 						cardInfo.Attribute = PlayerInfomation.Instance.BagData[cardInfo.bagSlot].Attribute;
 					}
 					break;
-				case (int)GameEnum.EBagType.RESERVE_BAG:
+				case (int)EBagType.EBT_DEFENSIVE:
 					break;
 
 			}

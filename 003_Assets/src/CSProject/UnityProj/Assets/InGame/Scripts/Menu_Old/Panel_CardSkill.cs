@@ -202,11 +202,11 @@ public class Panel_CardSkill : MonoBehaviour
 	
 	private void On_EquipSkillOK()
 	{
-		if (m_CardInfo.BagID == ECARD_LOCATION.BAG)
+		if (m_CardInfo.BagID == (int)EBagType.EBT_CARD)
 		{
 			m_CardInfo = PlayerInfomation.Instance.BagData[m_CardInfo.bagSlot];
 		}
-		else if (m_CardInfo.BagID == ECARD_LOCATION.DECK)
+		else if (m_CardInfo.BagID == (int)EBagType.EBT_EQUIP)
 		{
 			m_CardInfo = PlayerInfomation.Instance.DeckData[m_CardInfo.bagSlot];
 		}

@@ -185,20 +185,20 @@ public class Panel_EquipDetailManage : Panel_EquipDetail {
         if (m_Holder.Equip.Info.IsFragment) {
             return false;
         }
-        if (m_Holder.Equip.Info.BagID == (int)ECardLocation.CardLocationTeam) {
+        if (m_Holder.Equip.Info.BagID == (int)EBagType.EBT_EQUIP) {
             return false;
         }
-        if (m_Holder.Equip.Info.BagID == (int)ECardLocation.CardLocationCache1) {
+        if (m_Holder.Equip.Info.BagID == (int)EBagType.EBT_CARD) {
             return false;
         }
         return true;
     }
 
     public bool CanSell() {
-        if (m_Holder.Equip.Info.BagID == (int)ECardLocation.CardLocationTeam) {
+        if (m_Holder.Equip.Info.BagID == (int)EBagType.EBT_EQUIP) {
             return false;
         }
-        if (m_Holder.Equip.Info.BagID == (int)ECardLocation.CardLocationCache1) {
+        if (m_Holder.Equip.Info.BagID == (int)EBagType.EBT_CARD) {
             return false;
         }
         return true;

@@ -45,7 +45,7 @@ public class Panel_LostIslandInfo : MonoBehaviour {
 
     public void UpdateLostIslandInfo(int mapID)
     {
-        m_EarnText.text = string.Format(StringLoc.Loc("tEarnLm"), DataManager.Instance.LevelData[mapID].HonourCoin + GameEnum.GetMoneyType(GameEnum.EMoneyType.TYPE_MONEY_LOSTISLAND));
+        m_EarnText.text = string.Format(StringLoc.Loc("tEarnLm"), DataManager.Instance.LevelData[mapID].HonourCoin + GameEnum.GetMoneyType((int)GameEnum.CurrencyType.CT_LostArenaPoint));
     }
     void PrizeClickDelegate(GameObject obj) {
     }

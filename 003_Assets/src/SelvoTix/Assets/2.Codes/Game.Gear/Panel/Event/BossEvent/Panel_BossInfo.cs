@@ -273,7 +273,7 @@ public class Panel_BossInfo : MonoBehaviour
             PanelManagerCtrl.DestroyDialog(GameEnum.PANEL.BossInfo_Dlg);
             Panel_TopUI.Instance.Show(0.0f);
             PanelManagerCtrl.CurrentPanel.gameObject.SetActive(true);
-            PanelManagerCtrl.BringIn(GameEnum.PANEL.Quest_Panel, PanelManagerCtrl.SwitchType.Move);
+            PanelManagerCtrl.BringIn(GameEnum.PANEL.Quest_Panel, SwitchType.Move);
             Panel_TopUI.Instance.SetBackPanel(GameEnum.PANEL.StartNew_Panel);
         }
     }
@@ -321,15 +321,15 @@ public class Panel_BossInfo : MonoBehaviour
         PanelManagerCtrl.CurrentPanel.gameObject.SetActive(true);
         if (res == PopupEndResult.OK)
         {
-            PanelManagerCtrl.BringIn(GameEnum.PANEL.Mall_Panel, PanelManagerCtrl.SwitchType.Move);
-            PanelManagerCtrl.GetPanelComponent<Panel_Mall>(GameEnum.PANEL.Mall_Panel).SetTab(GameEnum.MallTab.Disciple);
-            Panel_TopUI.Instance.SetTab((int)GameEnum.TopMenu.Mall);
+            PanelManagerCtrl.BringIn(GameEnum.PANEL.Mall_Panel, SwitchType.Move);
+            PanelManagerCtrl.GetPanelComponent<Panel_Mall>(GameEnum.PANEL.Mall_Panel).SetTab((int)GameEnum.ClickOtherTab.Extend);
+            Panel_TopUI.Instance.SetTab((int)GameEnum.TopUIStateIndex.Button_Recruit);
         }
         else
         {
-            PanelManagerCtrl.BringIn(GameEnum.PANEL.CardHome_Panel, PanelManagerCtrl.SwitchType.Move);
+            PanelManagerCtrl.BringIn(GameEnum.PANEL.CardHome_Panel, SwitchType.Move);
             Panel_TopUI.Instance.SetBackPanel(GameEnum.PANEL.StartNew_Panel);
-            Panel_TopUI.Instance.SetTab((int)GameEnum.TopMenu.Disciples);
+            Panel_TopUI.Instance.SetTab((int)GameEnum.TopUIStateIndex.Button_CardHome);
         }
     }
 

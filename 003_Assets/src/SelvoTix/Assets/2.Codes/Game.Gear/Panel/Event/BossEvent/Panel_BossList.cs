@@ -52,7 +52,7 @@ public class Panel_BossList : MonoBehaviour
 
     private void On_CombatStart(int mapID)
     {
-        PanelManagerCtrl.BringIn(GameEnum.PANEL.Ingame_Panel, PanelManagerCtrl.SwitchType.Fade);
+        PanelManagerCtrl.BringIn(GameEnum.PANEL.Ingame_Panel, SwitchType.Fade);
         Panel_TopUI.Instance.Hide(0.5f);
     }
 
