@@ -22,9 +22,9 @@ public static class GameEnum
     }
 
     // Panel_TopUI.SetTab index
-    public enum TopUIStateIndex { Button_CardHome = 4, Button_Recruit = 7 }
-    // Panel_Mall.SetTab index
-    public enum ClickOtherTab { Extend = 4 }
+    public enum TopMenu { Quest = 1, Disciples = 4, Social = 6, Mall = 7 }
+    // a card's bag in the card screens
+    public enum RowLabel { Deck = (int)EBagType.EBT_EQUIP, Bag = (int)EBagType.EBT_CARD }
     public enum TopRowCardNumber { Slot0 = 0 }
     // seconds PanelManagerCtrl.ShowWaitingConfirm waits before OK can be pressed
     public enum ConfirmWaitingTime { BuyCard = 0, BuyCommonItem = 5 }

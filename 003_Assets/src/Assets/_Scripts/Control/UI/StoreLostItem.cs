@@ -215,7 +215,7 @@ public class StoreLostItem : MonoBehaviour
 
         Panel_TopUI.Instance.SetBackPanel(GameEnum.PANEL.StartNew_Panel);
         
-        Panel_TopUI.Instance.SetTab((int)GameEnum.TopUIStateIndex.Button_CardHome);
+        Panel_TopUI.Instance.SetTab((int)GameEnum.TopMenu.Disciples);
     }
 
 
@@ -223,9 +223,9 @@ public class StoreLostItem : MonoBehaviour
     {
         PanelManagerCtrl.BringIn(GameEnum.PANEL.Mall_Panel, SwitchType.Move);
 
-        PanelManagerCtrl.GetPanelComponent<Panel_Mall>(GameEnum.PANEL.Mall_Panel).SetTab((int)GameEnum.ClickOtherTab.Extend);
+        PanelManagerCtrl.GetPanelComponent<Panel_Mall>(GameEnum.PANEL.Mall_Panel).SetTab((int)Panel_Mall.EMallTab.MyFriends);
 
-        Panel_TopUI.Instance.SetTab((int)GameEnum.TopUIStateIndex.Button_Recruit);
+        Panel_TopUI.Instance.SetTab((int)GameEnum.TopMenu.Mall);
     }
 
     void onPopupEnd(PopupEndResult res)
@@ -257,7 +257,7 @@ public class StoreLostItem : MonoBehaviour
 
             Panel_TopUI.Instance.SetBackPanel(GameEnum.PANEL.StartNew_Panel);
             
-            Panel_TopUI.Instance.SetTab((int)GameEnum.TopUIStateIndex.Button_CardHome);
+            Panel_TopUI.Instance.SetTab((int)GameEnum.TopMenu.Disciples);
         }
     }
 

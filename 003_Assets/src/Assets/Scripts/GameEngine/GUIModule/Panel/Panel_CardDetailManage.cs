@@ -89,7 +89,7 @@ public class Panel_CardDetailManage : Panel_CardDetail
             m_SmFindCardItem.Set(info, gameObject);
         }
 
-        if (info.BagID == (int)EBagType.EBT_EQUIP)
+        if (info.BagID == (int)GameEnum.RowLabel.Deck)
         {
             m_EquipText.text = StringLoc.Loc("bUnequip");
         }
@@ -263,7 +263,7 @@ public class Panel_CardDetailManage : Panel_CardDetail
 
     private void EquipDelegate(GameObject obj)
     {
-        if (m_Holder.Card.Info.BagID == (int)EBagType.EBT_EQUIP)
+        if (m_Holder.Card.Info.BagID == (int)GameEnum.RowLabel.Deck)
         {
             if (PlayerInfomation.Instance.DeckData.ContainsKey((int)GameEnum.TopRowCardNumber.Slot0))
             {
@@ -275,9 +275,9 @@ public class Panel_CardDetailManage : Panel_CardDetail
                 }
             }
             CS_Main.Instance.g_commModule.SendMessageByGameProtocol(ProtocolGame_SendRequest.SwapItem(
-                (int)EBagType.EBT_EQUIP,
+                (int)GameEnum.RowLabel.Deck,
                 (uint)m_Holder.Card.Info.bagSlot,
-                (int)EBagType.EBT_CARD,
+                (int)GameEnum.RowLabel.Bag,
                 65535u
                 ));
         }
@@ -296,9 +296,9 @@ public class Panel_CardDetailManage : Panel_CardDetail
                 }
 
                 CS_Main.Instance.g_commModule.SendMessageByGameProtocol(ProtocolGame_SendRequest.SwapItem(
-                    (int)EBagType.EBT_CARD,
+                    (int)GameEnum.RowLabel.Bag,
                     (uint)m_Holder.Card.Info.bagSlot,
-                    (int)EBagType.EBT_EQUIP,
+                    (int)GameEnum.RowLabel.Deck,
                     (uint)i));
                 break;
             }

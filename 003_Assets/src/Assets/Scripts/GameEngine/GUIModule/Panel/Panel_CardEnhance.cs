@@ -89,11 +89,11 @@ public class Panel_CardEnhance : MonoBehaviour
     {
         PanelManagerCtrl.DestroyDialog("ConfirmEnhance_Dlg");
         CardInfo tCardInfo = null;
-        if (m_CardInfo.BagID == (int)EBagType.EBT_CARD)
+        if (m_CardInfo.BagID == (int)GameEnum.RowLabel.Bag)
         {
             tCardInfo = PlayerInfomation.Instance.BagData[m_CardInfo.bagSlot];
         }
-        else if (m_CardInfo.BagID == (int)EBagType.EBT_EQUIP)
+        else if (m_CardInfo.BagID == (int)GameEnum.RowLabel.Deck)
         {
             tCardInfo = PlayerInfomation.Instance.DeckData[m_CardInfo.bagSlot];
         }

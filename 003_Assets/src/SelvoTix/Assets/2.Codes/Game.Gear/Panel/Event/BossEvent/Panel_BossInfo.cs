@@ -322,7 +322,7 @@ public class Panel_BossInfo : MonoBehaviour
         if (res == PopupEndResult.OK)
         {
             PanelManagerCtrl.BringIn(GameEnum.PANEL.Mall_Panel, SwitchType.Move);
-            PanelManagerCtrl.GetPanelComponent<Panel_Mall>(GameEnum.PANEL.Mall_Panel).SetTab(GameEnum.MallTab.Disciple);
+            PanelManagerCtrl.GetPanelComponent<Panel_Mall>(GameEnum.PANEL.Mall_Panel).SetTab((int)Panel_Mall.EMallTab.MyFriends);
             Panel_TopUI.Instance.SetTab((int)GameEnum.TopMenu.Mall);
         }
         else
