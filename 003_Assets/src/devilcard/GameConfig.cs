@@ -10,6 +10,6 @@ public static class GameConfig
     // sound and music are on until switched off, auto battle is off
     public static int GetConfigInt(string key)
     {
-        return PlayerPrefs.GetInt(key, key == KEY_AutoOnOff ? 0 : 1);
+        return PlayerPrefs.HasKey(key) ? PlayerPrefs.GetInt(key) : key == KEY_AutoOnOff ? 0 : 1;
     }
 }
