@@ -127,10 +127,10 @@ public static class GameEnum
         return id > 99998 && id < 100009;
     }
 
-    // cards that fight: not magic cards and not item cards (exp, joke)
+    // cards that fight, not item cards (exp, joke)
     public static bool IsBattleCard(CardInfo card)
     {
-        return card.Data.JobType != (int)EJob.Job_Magic && card.Data.JobType < (int)EJob.Item;
+        return card.Data.JobType < (int)EJob.Item;
     }
 
     public static bool CanHaveEquipment(CardInfo card)

@@ -223,7 +223,7 @@ public class CardInfo
     {
         get
         {
-            if (Data.JobType == (int)EJob.Job_Magic) return 0;
+            if (Data.JobType == (int)EJob.Item) return 0;
 
             return (int)((Attribute[(int)E_Attribute_Type.E_ATT_HP_PERCENT] * 0.0001f) * Data.HP * (0.08f * (Level - 1) + 1f) * (1f + HpEquipment) * this.Range);
         }
@@ -236,7 +236,7 @@ public class CardInfo
     {
         get
         {
-            if (Data.JobType == (int)EJob.Job_Magic) return 0;
+            if (Data.JobType == (int)EJob.Item) return 0;
 
             return (int)((Attribute[(int)E_Attribute_Type.E_ATT_ATK_PERCENT] * 0.0001f) * Data.ATK * (0.08f * (Level - 1) + 1f) * (1 + AtkEquipment) * this.Range);
         }
@@ -249,7 +249,7 @@ public class CardInfo
     {
         get
         {
-            if (Data.JobType == (int)EJob.Job_Magic) return 0;
+            if (Data.JobType == (int)EJob.Item) return 0;
 
             return (int)((Attribute[(int)E_Attribute_Type.E_ATT_DEF_PERCENT] * 0.0001f) * Data.DEF * (0.08f * (Level - 1) + 1f) * (1 + DefEquipment) * this.Range);
         }
@@ -259,7 +259,7 @@ public class CardInfo
     {
         get
         {
-            if (Data.JobType == (int)EJob.Job_Magic) return 0;
+            if (Data.JobType == (int)EJob.Item) return 0;
 
             return (int)((Attribute[(int)E_Attribute_Type.E_ATT_HP_PERCENT] * 0.0001f) * Data.HP * (0.08f * (Level - 1) + 1f) * (1 + 0) * this.Range);
         }
@@ -272,7 +272,7 @@ public class CardInfo
     {
         get
         {
-            if (Data.JobType == (int)EJob.Job_Magic) return 0;
+            if (Data.JobType == (int)EJob.Item) return 0;
 
             return (int)((Attribute[(int)E_Attribute_Type.E_ATT_ATK_PERCENT] * 0.0001f) * Data.ATK * (0.08f * (Level - 1) + 1f) * (1 + 0) * this.Range);
         }
@@ -285,7 +285,7 @@ public class CardInfo
     {
         get
         {
-            if (Data.JobType == (int)EJob.Job_Magic) return 0;
+            if (Data.JobType == (int)EJob.Item) return 0;
 
             return (int)((Attribute[(int)E_Attribute_Type.E_ATT_DEF_PERCENT] * 0.0001f) * Data.DEF * (0.08f * (Level - 1) + 1f) * (1 + 0) * this.Range);
         }
@@ -309,7 +309,7 @@ public class CardInfo
     {
         get
         {
-            if (Data.JobType == (int)EJob.Job_Magic) return 0;
+            if (Data.JobType == (int)EJob.Item) return 0;
 
             return (int)((Hp + HpEnhance) / 10 + (Atk + AtkEnhance) / Data.AttackDuration + (Def + DefEnhance) / 2) * (Data.Rarity + Level);
         }
@@ -531,7 +531,7 @@ public class CardInfo
         int rarity = DataManager.Instance.CardData[tCardInfo.ID].Rarity;
         int evolve = DataManager.Instance.CardData[tCardInfo.ID].evolve;
         int exp = 0;
-        if (tCardInfo.Data.JobType == (int)EJob.Job_Magic)//如果是物品卡，得到固定的经验
+        if (tCardInfo.Data.JobType == (int)EJob.Item)//如果是物品卡，得到固定的经验
         {
             if (tCardInfo.ID == 80001)
             {

@@ -14,8 +14,8 @@ public enum EBagType
     EBT_DEFENSIVE = 5,
 }
 
-// card job (CardData.JobType); magic cards have no hit points
-public enum EJob { Job_Magic = 1, Item = 3 }
+// card job (CardData.JobType): 0 warrior, 1 priest, 2 mage fight; items (exp cards) have no hit points
+public enum EJob { Job_Magic = 2, Item = 3 }
 
 // card attribute ids (SItemAttributeInfo.attrID)
 public enum E_Attribute_Type
@@ -51,7 +51,7 @@ public enum StartUPStates { START, LOGIN, SELECTLOGIN, CONTINUELOGIN, STATUS }
 public enum CardOrderType { LevelHigh = 0, LevelLow, RarityHigh, RarityLow, PowerHigh, PowerLow, AtkHigh, AtkLow }
 
 // cooldown.basic ids
-public enum CooldownType { Skill = 1, PVP = 2, Friend = 3 }
+public enum CooldownType { Skill = 0, Friend = 1, PVP = 2 }
 
 // MenuObject.On_OnCombatStart type
 public enum EMatchType { EMT_PVP = 2 }

@@ -226,7 +226,7 @@ public class PlayerInfomation
         Dictionary<int, LevelData> levels = DataManager.Instance.LevelData;
         if (levels.ContainsKey(state))
         {
-            return levels[state].NextID;
+            return levels[state].NextID != 0 ? levels[state].NextID : state;
         }
         int first = 0;
         foreach (LevelData data in levels.Values)
