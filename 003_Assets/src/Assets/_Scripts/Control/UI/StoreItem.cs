@@ -180,21 +180,21 @@ public class StoreItem : MonoBehaviour {
 
     void BringInCardHome_Panel()
     {
-        PanelManagerCtrl.BringIn(GameEnum.PanelName.T_CardHome_Panel, SwitchType.Move);
+        PanelManagerCtrl.BringIn(GameEnum.PANEL.CardHome_Panel, SwitchType.Move);
 
-        Panel_TopUI.Instance.SetBackPanel(GameEnum.PanelName.T_StartNew_Panel);
+        Panel_TopUI.Instance.SetBackPanel(GameEnum.PANEL.StartNew_Panel);
 
-        Panel_TopUI.Instance.SetTab((int)GameEnum.TopUIStateIndex.Button_CardHome);
+        Panel_TopUI.Instance.SetTab((int)GameEnum.TopMenu.Disciples);
     }
 
 
     void BringInMall_Panel()
     {
-        PanelManagerCtrl.BringIn(GameEnum.PanelName.T_Mall_Panel, SwitchType.Move);
+        PanelManagerCtrl.BringIn(GameEnum.PANEL.Mall_Panel, SwitchType.Move);
 
-        PanelManagerCtrl.GetPanelComponent<Panel_Mall>(GameEnum.PanelName.T_Mall_Panel).SetTab((int)GameEnum.ClickOtherTab.Extend);
+        PanelManagerCtrl.GetPanelComponent<Panel_Mall>(GameEnum.PANEL.Mall_Panel).SetTab((int)Panel_Mall.EMallTab.MyFriends);
 
-        Panel_TopUI.Instance.SetTab((int)GameEnum.TopUIStateIndex.Button_Recruit);
+        Panel_TopUI.Instance.SetTab((int)GameEnum.TopMenu.Mall);
     }
 
     void onPopupEnd( PopupEndResult res )
@@ -242,11 +242,11 @@ public class StoreItem : MonoBehaviour {
     {
         if (res == PopupEndResult.OK)
         {
-            PanelManagerCtrl.BringIn(GameEnum.PanelName.T_CardHome_Panel, SwitchType.Move);
+            PanelManagerCtrl.BringIn(GameEnum.PANEL.CardHome_Panel, SwitchType.Move);
 
-            Panel_TopUI.Instance.SetBackPanel(GameEnum.PanelName.T_StartNew_Panel);
+            Panel_TopUI.Instance.SetBackPanel(GameEnum.PANEL.StartNew_Panel);
             
-            Panel_TopUI.Instance.SetTab((int)GameEnum.TopUIStateIndex.Button_CardHome);
+            Panel_TopUI.Instance.SetTab((int)GameEnum.TopMenu.Disciples);
         }
     }
 }

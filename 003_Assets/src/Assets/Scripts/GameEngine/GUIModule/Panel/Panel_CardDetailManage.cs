@@ -253,7 +253,7 @@ public class Panel_CardDetailManage : Panel_CardDetail
             }
         }
 
-        if (PlayerInfomation.Instance.TutorialState <= (int)GameEnum.TutorialType.TUTORIAL_FOLLOW)
+        if (PlayerInfomation.Instance.TutorialState <= (int)TutorialType.TUTORIAL_FOLLOW)
         {
             showAni = false;
         }
@@ -453,7 +453,7 @@ public class Panel_CardDetailManage : Panel_CardDetail
         int id = DataManager.Instance.CardData[tCardInfo.ID].Rarity;
         int eveLvl = DataManager.Instance.CardData[tCardInfo.ID].evolve;
         int exp = 0;
-        if (tCardInfo.Data.JobType == GameEnum.JobType.Item)
+        if (tCardInfo.Data.JobType == (int)EJob.Item)
         {
             if (tCardInfo.ID == 80001)
             {
