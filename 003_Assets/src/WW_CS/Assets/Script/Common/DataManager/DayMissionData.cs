@@ -15,4 +15,19 @@ public class DayMissionData
     public int MissionNumber { get; private set; }
     public int MissionReward { get; private set; }
     public int MissionRewardNum { get; private set; }
+
+    // the description with its %s filled by the card or area the mission names
+    public string GetMissionName(int contentID)
+    {
+        string info = contentID.ToString();
+        if (MissionType == (byte)global::MissionType.DKT_MISSIONTYPE_GETCARD && DataManager.Instance.CardData.ContainsKey(contentID))
+        {
+            info = DataManager.Instance.CardData[contentID].Name;
+        }
+        else if (MissionType == (byte)global::MissionType.DKT_MISSIONTYPE_PVEMAP && DataManager.Instance.LevelData.ContainsKey(contentID * 10))
+        {
+            info = DataManager.Instance.LevelData[contentID * 10].Name;
+        }
+        return Description.Replace("%s", info);
+    }
 }
