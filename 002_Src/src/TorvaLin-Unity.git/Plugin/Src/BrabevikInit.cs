@@ -8,11 +8,7 @@ public static class BrabevikInit
     {
         if (BrabevikApiClient.instance == null)
         {
-#if UNITY_ANDROID
-            BrabevikInternal.instance = new Brabevik();
-#else
-            BrabevikInternal.instance = new BrabevikInternal();
-#endif
+            BrabevikInternal.instance = Application.platform == RuntimePlatform.Android ? new Brabevik() : new BrabevikInternal();
             ///The object's name is the default target of the frames' pna:// callbacks.
             new GameObject("Brabevik").AddComponent<BrabevikApiClient>();
         }
