@@ -84,9 +84,9 @@ namespace UnityEngine
 		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
 		public static void Save()
 		{
-			Directory.CreateDirectory(Path.GetDirectoryName(s_Path ?? Path.Combine(Application.persistentDataPath, "x")));
-			File.WriteAllLines(Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"),
-				Values.Select(p => Escape(p.Key) + "\t" + (p.Value is int ? "i" : "s") + "\t" + Escape(p.Value.ToString())));
+			Dictionary<string, object> values = Values;
+			Directory.CreateDirectory(Application.persistentDataPath);
+			File.WriteAllLines(s_Path, values.Select(p => Escape(p.Key) + "\t" + (p.Value is int ? "i" : "s") + "\t" + Escape(p.Value.ToString())));
 		}
 	}
 
@@ -101,7 +101,8 @@ namespace UnityEngine
 		public static Object Load(string path)
 		{
 			string dir = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path) ?? "");
-			string file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*", new EnumerationOptions { MatchCasing = MatchCasing.CaseInsensitive }).FirstOrDefault() : null;
+			string file = Directory.Exists(dir) ? Directory.GetFiles(dir).FirstOrDefault(f =>
+				string.Equals(Path.GetFileNameWithoutExtension(f), Path.GetFileName(path), StringComparison.OrdinalIgnoreCase)) : null;
 			return file == null ? null : new TextAsset { name = Path.GetFileName(path), text = File.ReadAllText(file) };
 		}
 		public static Object Load(string path, Type systemTypeInstance)
