@@ -11,14 +11,14 @@ public class Panel_Mall : MonoBehaviour
     }
 
     [SerializeField]
-    List<NGUICheckbox> m_Tabs;
+    List<XUIButton> m_Tabs;
     [SerializeField]
     List<GameObject> m_Pages;
 
     void Start()
     {
         for (int i = 0; i < m_Tabs.Count; i++)
-            NGUIEventListener.Get(m_Tabs[i].gameObject).onClick = TabDelegate;
+            m_Tabs[i].AddClickDelegate(TabDelegate);
     }
 
     void TabDelegate(GameObject obj)
@@ -31,6 +31,6 @@ public class Panel_Mall : MonoBehaviour
         for (int i = 0; i < m_Pages.Count; i++)
             NGUITools.SetActive(m_Pages[i], i == tab - 1);
         if (tab >= 1 && tab <= m_Tabs.Count)
-            m_Tabs[tab - 1].isChecked = true;
+            m_Tabs[tab - 1].GetComponent<NGUICheckbox>().isChecked = true;
     }
 }

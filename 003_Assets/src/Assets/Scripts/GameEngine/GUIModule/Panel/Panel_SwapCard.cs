@@ -25,7 +25,7 @@ public class Panel_SwapCard : MonoBehaviour
             if (PlayerInfomation.Instance.DeckData.TryGetValue(i, out info))
             {
                 m_Items[i].Set(info);
-                NGUIEventListener.Get(m_Items[i].gameObject).onClick = ItemClickDelegate;
+                m_Items[i].GetComponent<XUIButton>().AddClickDelegate(ItemClickDelegate);
             }
         }
     }

@@ -41,7 +41,7 @@ public class Panel_MailHome : MonoBehaviour
         {
             MailInfoItem item = NGUITools.AddChild(m_Grid.gameObject, m_ItemPrefab.gameObject).GetComponent<MailInfoItem>();
             item.Set(mail);
-            NGUIEventListener.Get(item.gameObject).onClick = OpenDelegate;
+            item.GetComponent<XUIButton>().AddClickDelegate(OpenDelegate);
             m_Items.Add(item);
         }
         m_Grid.Reposition();
