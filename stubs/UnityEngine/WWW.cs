@@ -1,4 +1,6 @@
 // Stands in for Unity's WWW and WWWForm: real HTTP through System.Net.Http; a coroutine yielding a WWW waits until isDone.
+// The setting GAME_HTTP_HOST (an environment variable, e.g. 127.0.0.1:8080) sends every request to that host instead,
+// keeping the path and query: the game's servers are then the server stand-in on this machine.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -34,7 +36,15 @@ namespace UnityEngine
 		string m_Error;
 
 		public WWW(string url) : this(url, (WWWForm)null) { }
-		public WWW(string url, WWWForm form) { m_Task = Fetch(url, form); }
+		public WWW(string url, WWWForm form) { m_Task = Fetch(Redirect(url), form); }
+
+		static string Redirect(string url)
+		{
+			string host = Environment.GetEnvironmentVariable("GAME_HTTP_HOST");
+			if (string.IsNullOrEmpty(host)) return url;
+			Uri uri = new Uri(url);
+			return "http://" + host + uri.PathAndQuery;
+		}
 
 		async Task Fetch(string url, WWWForm form)
 		{

@@ -1,0 +1,180 @@
+// Stands in for the Unity player: builds the Main scene's root objects in code (and a battle scene's when the game loads a level),
+// runs frames at the game's 25 a second, and reads commands on stdin in place of the touch screen:
+// click NAME, type NAME TEXT, wait SECONDS, screen, quit.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Threading;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+public static class Player
+{
+	// prefab names whose class is not named the other way round (Panel_X <-> X_Panel / X_Dlg)
+	static readonly Dictionary<string, Type> s_Exceptions = new Dictionary<string, Type>
+	{
+		{ "CardDetailN_Dlg", typeof(Panel_CardDetail) }, { "BossList2_Panel", typeof(Panel_BossList) },
+		{ "VipPackageM_Dlg", typeof(Panel_VipPackage) }, { "Wait_Dlg", typeof(GUI_Wait) }, { "Popup_Dlg", typeof(GUI_PopUp) },
+		{ "PopupS_Dlg", typeof(GUI_PopUp) }, { "PopupAuto_Dlg", typeof(GUI_PopUp) }, { "PopupWait_Dlg", typeof(GUI_PopUpWait) },
+		{ "Loading_Dlg", typeof(Loading) },
+	};
+
+	public static int Main(string[] args)
+	{
+		EngineLoop.LevelLoader = LoadLevel;
+		BuildMainScene();
+
+		BlockingCollection<string> lines = new BlockingCollection<string>();
+		new Thread(() =>
+		{
+			string line;
+			while ((line = Console.ReadLine()) != null) lines.Add(line);
+			lines.Add("quit");
+		}) { IsBackground = true }.Start();
+
+		Stopwatch clock = Stopwatch.StartNew();
+		double next = 0, waitUntil = 0;
+		while (true)
+		{
+			double now = clock.Elapsed.TotalSeconds;
+			if (now < next) { Thread.Sleep(TimeSpan.FromSeconds(next - now)); continue; }
+			next += 0.04;
+			EngineLoop.Frame(0.04f);
+			string command;
+			while (now >= waitUntil && lines.TryTake(out command))
+			{
+				string[] words = command.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+				if (words.Length == 0) continue;
+				switch (words[0])
+				{
+					case "quit": return 0;
+					case "wait": waitUntil = now + double.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture); break;
+					case "screen": PrintScreen(); break;
+					case "click": Click(words); break;
+					case "type": Type(words); break;
+					default: Console.WriteLine("commands: click NAME, type NAME TEXT, wait SECONDS, screen, quit"); break;
+				}
+			}
+		}
+	}
+
+	static T Root<T>(string name) where T : Component
+	{
+		GameObject go = new GameObject(name);
+		Object.DontDestroyOnLoad(go);
+		return go.AddComponent<T>();
+	}
+
+	// the Main scene, in the order its roots expect one another
+	static void BuildMainScene()
+	{
+		Root<ResourceManager>("ResourceManager");
+		Root<SoundManager>("SoundManager");
+		Root<InputManager>("InputManager");
+		Root<VFXManager>("VFXManager");
+		Root<Camera>("UICamera").gameObject.AddComponent<CameraTool>();
+		Root<CS_Main>("CS_Main");
+		Root<MenuObject>("MenuObject");
+		Root<ChargeManager>("ChargeManager");
+		Root<TutorialManager>("TutorialManager");
+		Root<Notification>("Notification");
+		Root<DragManager>("DragManager");
+
+		GameObject prefabs = new GameObject("Prefabs");
+		prefabs.SetActive(false);
+		Object.DontDestroyOnLoad(prefabs);
+		List<GameObject> panels = new List<GameObject>(), dialogs = new List<GameObject>();
+		foreach (var prefab in PrefabClasses())
+		{
+			GameObject go = new GameObject(prefab.Key);
+			go.transform.parent = prefabs.transform;
+			go.AddComponent(prefab.Value.Name);
+			(prefab.Key.EndsWith("_Panel") ? panels : dialogs).Add(go);
+		}
+
+		GameObject ui = new GameObject("PanelManagerCtrl");
+		ui.SetActive(false);
+		PanelManagerCtrl ctrl = ui.AddComponent<PanelManagerCtrl>();
+		ctrl.m_MenuPanels = panels.ToArray();
+		ctrl.m_MenuDialogs = dialogs.ToArray();
+		ui.SetActive(true);
+	}
+
+	static IEnumerable<KeyValuePair<string, Type>> PrefabClasses()
+	{
+		foreach (Type t in typeof(PanelManagerCtrl).Assembly.GetTypes())
+		{
+			if (!t.IsSubclassOf(typeof(MonoBehaviour)) || t.IsAbstract || !t.Name.StartsWith("Panel_")) continue;
+			string name = t.Name.Substring("Panel_".Length);
+			yield return new KeyValuePair<string, Type>(name + "_Panel", t);
+			yield return new KeyValuePair<string, Type>(name + "_Dlg", t);
+		}
+		foreach (var e in s_Exceptions) yield return e;
+	}
+
+	// a battle level: its camera, prefabs, game, UI and player creator (and the tutorial on the tutorial level)
+	static void LoadLevel(string name)
+	{
+		if (name == ResourceManager.EmptyLevel) return;
+		GameObject cam = new GameObject("Main Camera");
+		cam.tag = "MainCamera";
+		cam.AddComponent<Camera>();
+		cam.AddComponent<GameCamera>();
+		new GameObject("GamePrefabs").AddComponent<GamePrefabs>();
+		GameObject game = new GameObject("MainGameUnity");
+		game.SetActive(false);
+		if (name == "Tutorial") game.AddComponent<Tutorial>();
+		game.AddComponent<MainGameUnity>();
+		game.SetActive(true);
+		new GameObject("GameUI").AddComponent<GameUI>();
+		new GameObject("PlayerCreatorUnity").AddComponent<PlayerCreatorUnity>();
+	}
+
+	// the panels and dialogs on the screen: those of the panel manager that are active and not moved out of view
+	static IEnumerable<Transform> OpenScreens()
+	{
+		Transform root = PanelManagerCtrl.Instance.transform;
+		for (int i = 0; i < root.childCount; i++)
+		{
+			Transform t = root.GetChild(i);
+			if (t.gameObject.activeInHierarchy && t.localPosition.magnitude < 1000) yield return t;
+		}
+	}
+
+	static GameObject Find(string name)
+	{
+		foreach (Transform screen in OpenScreens())
+			foreach (Transform t in screen.GetComponentsInChildren<Transform>())
+				if (t.name == name) return t.gameObject;
+		Console.WriteLine("no " + name + " on the screen");
+		return null;
+	}
+
+	static void Click(string[] words)
+	{
+		GameObject go = words.Length > 1 ? Find(words[1]) : null;
+		if (go != null) go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+	}
+
+	static void Type(string[] words)
+	{
+		GameObject go = words.Length > 1 ? Find(words[1]) : null;
+		NGUIInput input = go == null ? null : go.GetComponent<NGUIInput>();
+		if (input != null) input.text = words.Length > 2 ? words[2] : "";
+		else if (go != null) Console.WriteLine(words[1] + " is no input");
+	}
+
+	static void PrintScreen()
+	{
+		foreach (Transform screen in OpenScreens())
+		{
+			Console.WriteLine(screen.name);
+			foreach (NGUILabel label in screen.GetComponentsInChildren<NGUILabel>())
+				if (!string.IsNullOrEmpty(label.text)) Console.WriteLine("  " + label.name + ": " + label.text);
+			foreach (XUIButton button in screen.GetComponentsInChildren<XUIButton>())
+				Console.WriteLine("  [" + button.name + "]");
+		}
+	}
+}
