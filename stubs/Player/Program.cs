@@ -139,7 +139,7 @@ public static class Player
 		for (int i = 0; i < root.childCount; i++)
 		{
 			Transform t = root.GetChild(i);
-			if (t.gameObject.activeInHierarchy && t.localPosition.magnitude < 1000) yield return t;
+			if (t.gameObject.activeInHierarchy && t.localPosition.magnitude < 1000 && (t.name.EndsWith("_Panel") || t.name.EndsWith("_Dlg"))) yield return t;
 		}
 	}
 

@@ -190,7 +190,7 @@ namespace UnityEngine
 					else if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
 					{
 						if (s_Depth > MaxDepth || t.IsAbstract) continue;
-						var child = new GameObject(f.Name);
+						var child = new GameObject(f.Name) { m_SceneData = true };
 						child.transform.SetParentRaw(go.transform);
 						f.SetValue(o, t == typeof(GameObject) ? child : t == typeof(Transform) ? child.transform : (object)child.AddComponent(t));
 					}

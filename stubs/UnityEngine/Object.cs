@@ -188,7 +188,14 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
-		internal Component GetComponent(Type t) { return m_Components.FirstOrDefault(c => t.IsInstanceOfType(c) && !c.m_Destroyed); }
+		internal Component GetComponent(Type t)
+		{
+			Component c = m_Components.FirstOrDefault(x => t.IsInstanceOfType(x) && !x.m_Destroyed);
+			// a blank object standing for scene data supplies what the game asks of it, as the prefab it stands for held it
+			if (c == null && m_SceneData && !t.IsAbstract) c = AddComponent(t);
+			return c;
+		}
+		internal bool m_SceneData;
 		public T GetComponentInChildren<T>() where T : Component { return GetComponentsInChildren<T>().FirstOrDefault(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
@@ -247,7 +254,7 @@ namespace UnityEngine
 
 		internal static GameObject CloneTree(GameObject src, Transform parent, Dictionary<Object, Object> map)
 		{
-			var go = new GameObject(src.name) { tag = src.tag, layer = src.layer, m_ActiveSelf = src.m_ActiveSelf };
+			var go = new GameObject(src.name) { tag = src.tag, layer = src.layer, m_ActiveSelf = src.m_ActiveSelf, m_SceneData = src.m_SceneData };
 			map[src] = go;
 			map[src.m_Transform] = go.m_Transform;
 			go.m_Transform.SetLocal(src.m_Transform);
