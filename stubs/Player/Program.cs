@@ -68,7 +68,7 @@ public static class Player
 	}
 
 	// the Main scene, in the order its roots expect one another
-	static void BuildMainScene()
+	public static void BuildMainScene()
 	{
 		Root<ResourceManager>("ResourceManager");
 		Root<SoundManager>("SoundManager");
@@ -115,7 +115,7 @@ public static class Player
 	}
 
 	// a battle level: its camera, prefabs, game, UI and player creator (and the tutorial on the tutorial level)
-	static void LoadLevel(string name)
+	public static void LoadLevel(string name)
 	{
 		if (name == ResourceManager.EmptyLevel) return;
 		GameObject cam = new GameObject("Main Camera");
