@@ -18,7 +18,7 @@ public static class Player
 		{ "CardDetailN_Dlg", typeof(Panel_CardDetail) }, { "BossList2_Panel", typeof(Panel_BossList) },
 		{ "VipPackageM_Dlg", typeof(Panel_VipPackage) }, { "Wait_Dlg", typeof(GUI_Wait) }, { "Popup_Dlg", typeof(GUI_PopUp) },
 		{ "PopupS_Dlg", typeof(GUI_PopUp) }, { "PopupAuto_Dlg", typeof(GUI_PopUp) }, { "PopupWait_Dlg", typeof(GUI_PopUpWait) },
-		{ "Loading_Dlg", typeof(Loading) },
+		{ "Loading_Dlg", typeof(Loading) }, { "PanelSwitch_Dlg", typeof(PanelSwitch) }, { "PanelSwitchM_Dlg", typeof(PanelSwitch) },
 	};
 
 	public static int Main(string[] args)
