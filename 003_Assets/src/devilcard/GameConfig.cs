@@ -7,9 +7,9 @@ public static class GameConfig
     public const string KEY_MusicOnOff = "KEY_MusicOnOff";
     public const string KEY_AutoOnOff = "KEY_AutoOnOff";
 
-    // sound and music are on until switched off, auto battle is off
+    // 0, a setting's value until one is saved, is on for sound and music (Panel_Option) and off for auto battle
     public static int GetConfigInt(string key)
     {
-        return PlayerPrefs.HasKey(key) ? PlayerPrefs.GetInt(key) : key == KEY_AutoOnOff ? 0 : 1;
+        return PlayerPrefs.GetInt(key);
     }
 }
