@@ -114,7 +114,7 @@ public static class Server
 						foreach (JArray cb in replies) Send(s, cb);
 			}
 		}
-		catch (Exception e) when (e is IOException || e is EndOfStreamException) { }
+		catch (IOException) { }
 		lock (s_Clients) s_Clients.Remove(s);
 		Console.WriteLine("closed " + c.Client.RemoteEndPoint);
 	}
@@ -236,11 +236,19 @@ public static class Server
 			JObject o = j as JObject ?? new JObject(j.Zip(fields, (e, f) => new JProperty(f.Name, e)));
 			object v = Activator.CreateInstance(t);
 			using (JsonReader jr = o.CreateReader()) s.Populate(jr, v);
-			foreach (FieldInfo f in fields)
-				if (f.GetValue(v) == null)
-					f.SetValue(v, f.FieldType == typeof(string) ? "" : CanConvert(f.FieldType) ? new JObject().ToObject(f.FieldType, s)
-						: f.FieldType.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(f.FieldType) : null);
+			Blank(v);
 			return v;
+		}
+
+		static void Blank(object v)
+		{
+			foreach (FieldInfo f in v.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+				if (f.GetValue(v) == null && (f.FieldType == typeof(string) || f.FieldType.GetConstructor(Type.EmptyTypes) != null))
+				{
+					object b = f.FieldType == typeof(string) ? "" : Activator.CreateInstance(f.FieldType);
+					f.SetValue(v, b);
+					if (!(b is string)) Blank(b);
+				}
 		}
 		public override void WriteJson(JsonWriter w, object v, JsonSerializer s) { }
 	}
