@@ -18,7 +18,7 @@ public static class Player
 		{ "CardDetailN_Dlg", typeof(Panel_CardDetail) }, { "BossList2_Panel", typeof(Panel_BossList) },
 		{ "VipPackageM_Dlg", typeof(Panel_VipPackage) }, { "Wait_Dlg", typeof(GUI_Wait) }, { "Popup_Dlg", typeof(GUI_PopUp) },
 		{ "PopupS_Dlg", typeof(GUI_PopUp) }, { "PopupAuto_Dlg", typeof(GUI_PopUp) }, { "PopupWait_Dlg", typeof(GUI_PopUpWait) },
-		{ "Loading_Dlg", typeof(Loading) },
+		{ "Loading_Dlg", typeof(Loading) }, { "PanelSwitch_Dlg", typeof(PanelSwitch) }, { "PanelSwitchM_Dlg", typeof(PanelSwitch) },
 	};
 
 	public static int Main(string[] args)
@@ -68,7 +68,7 @@ public static class Player
 	}
 
 	// the Main scene, in the order its roots expect one another
-	static void BuildMainScene()
+	public static void BuildMainScene()
 	{
 		Root<ResourceManager>("ResourceManager");
 		Root<SoundManager>("SoundManager");
@@ -115,7 +115,7 @@ public static class Player
 	}
 
 	// a battle level: its camera, prefabs, game, UI and player creator (and the tutorial on the tutorial level)
-	static void LoadLevel(string name)
+	public static void LoadLevel(string name)
 	{
 		if (name == ResourceManager.EmptyLevel) return;
 		GameObject cam = new GameObject("Main Camera");

@@ -1,0 +1,53 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[Collection("Engine")]
+public class BrabevikTests
+{
+    const string Frame = "{\"Status\":\"Ok\",\"Expiration\":10,\"Background\":{\"ImageUrl\":\"https://ads.example/bg.png\",\"Width\":320,\"Height\":270,\"Orientation\":\"Detect\",\"Portrait\":{\"X\":50,\"Y\":50},\"Landscape\":{\"X\":10,\"Y\":10}},"
+        + "\"AdLocation\":{\"X\":10,\"Y\":20,\"Width\":300,\"Height\":240},\"CloseButton\":{\"ImageUrl\":\"https://ads.example/close.png\",\"X\":290,\"Y\":5,\"Width\":20,\"Height\":20},"
+        + "\"Ad\":{\"ImageUrl\":\"https://ads.example/ad.png\",\"ImpressionUrl\":\"https://ads.example/v1/impression?n={0}\",\"CloseUrl\":\"https://ads.example/v1/close\"}}";
+
+    [Fact]
+    public void ShowFrameFetchesTheFrameShowsItAndRetriesAFailedImpression()
+    {
+        string prefsPath = Application.persistentDataPath;
+        Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "BrabevikTests" + Guid.NewGuid().ToString("N"));
+        bool impressionFails = true;
+        int frames = 0;
+        using var server = new LoopbackServer(path =>
+            path.StartsWith("/v1/ads") ? (200, Frame.Replace("{0}", (++frames).ToString()))
+            : (path.StartsWith("/v1/impression") && impressionFails ? 500 : 200, "image"));
+        EngineLoop.Reset();
+
+        BrabevikInit.ShowFrame("GameLoad");
+        RunUntil(() => server.Requests.Contains("/v1/impression?n=1"));
+
+        Assert.Contains(server.Requests, p => p.StartsWith("/v1/ads?") && p.Contains("f=GameLoad"));
+        Assert.True(GameObject.Find("Ad_GameLoad").GetComponent<MonoBehaviour>().enabled);
+        GameObject brabevik = GameObject.Find("Brabevik");
+        RunUntil(() =>
+        {
+            brabevik.SendMessage("OnApplicationExit", SendMessageOptions.RequireReceiver);
+            return PlayerPrefs.GetString("_BrabevikUnfinishedRequests").Contains("impression?n=1");
+        });
+
+        impressionFails = false;
+        EngineLoop.Reset();
+        BrabevikInit.ShowFrame("GameLoad");
+        RunUntil(() => server.Requests.Count(p => p == "/v1/impression?n=1") == 2);
+        Application.persistentDataPath = prefsPath;
+    }
+
+    internal static void RunUntil(Func<bool> done)
+    {
+        for (int i = 0; i < 500 && !done(); i++)
+        {
+            EngineLoop.Frame();
+            System.Threading.Thread.Sleep(10);
+        }
+        Assert.True(done());
+    }
+}
