@@ -58,6 +58,7 @@ public static class Server
 			lock (s_Clients)
 				foreach (NetworkStream client in s_Clients) Send(client, a);
 		}
+		Thread.Sleep(Timeout.Infinite); // stdin closed: serve on until killed
 	}
 
 	// the method tables: request id -> its sender method (argument types), callback name -> id and receiver method
