@@ -21,6 +21,13 @@ public static class Player
 		{ "Loading_Dlg", typeof(Loading) }, { "PanelSwitch_Dlg", typeof(PanelSwitch) }, { "PanelSwitchM_Dlg", typeof(PanelSwitch) },
 	};
 
+	// prefab objects that sit in a group the game switches through their parent: prefab, object, group
+	static readonly string[,] s_Groups =
+	{
+		{ "StartNew_Panel", "m_ServerIPInput", "m_ServerIPPanel" }, { "TopUI_Dlg", "m_TicketAllNumText", "TicketGroup" },
+		{ "CardUpgradeAnimation_Panel", "m_ExpBar", "ExpGroup" },
+	};
+
 	public static int Main(string[] args)
 	{
 		EngineLoop.LevelLoader = LoadLevel;
@@ -92,6 +99,13 @@ public static class Player
 			go.transform.parent = prefabs.transform;
 			go.AddComponent(prefab.Value.Name);
 			(prefab.Key.EndsWith("_Panel") ? panels : dialogs).Add(go);
+		}
+		for (int i = 0; i < s_Groups.GetLength(0); i++)
+		{
+			Transform prefab = prefabs.transform.Find(s_Groups[i, 0]);
+			Transform group = prefab.Find(s_Groups[i, 2]) ?? new GameObject(s_Groups[i, 2]).transform;
+			group.parent = prefab;
+			prefab.Find(s_Groups[i, 1]).parent = group;
 		}
 
 		GameObject ui = new GameObject("PanelManagerCtrl");

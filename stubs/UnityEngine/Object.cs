@@ -63,6 +63,9 @@ namespace UnityEngine
 			clone.transform.rotation = go.transform.rotation;
 			foreach (var pair in map.ToArray())
 				if (pair.Key is Component src && !(src is Transform)) Serialized.CopyFields(src, (Component)pair.Value, map);
+			// scene data left unset below the prefab's depth limit is given now, as the clone comes alive
+			foreach (var pair in map.ToArray())
+				if (pair.Value is Component nc && !(nc is Transform)) Serialized.Fill(nc);
 			clone.ActivateTree();
 			return map[original];
 		}
