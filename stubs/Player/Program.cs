@@ -52,18 +52,25 @@ public static class Player
 			string command;
 			while (now >= waitUntil && lines.TryTake(out command))
 			{
-				string[] words = command.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
-				if (words.Length == 0) continue;
-				switch (words[0])
-				{
-					case "quit": return 0;
-					case "wait": waitUntil = now + double.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture); break;
-					case "screen": PrintScreen(); break;
-					case "click": Click(words); break;
-					case "type": Type(words); break;
-					default: Console.WriteLine("commands: click NAME, type NAME TEXT, wait SECONDS, screen, quit"); break;
-				}
+				string[] words = command.Trim().Split(new[] { ' ' }, 2);
+				if (words[0] == "quit") return 0;
+				if (words[0] == "wait") waitUntil = now + double.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture);
+				else Command(command);
 			}
+		}
+	}
+
+	// a command standing in for the touch screen: click NAME, type NAME TEXT, screen
+	public static void Command(string command)
+	{
+		string[] words = command.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0) return;
+		switch (words[0])
+		{
+			case "screen": PrintScreen(); break;
+			case "click": Click(words); break;
+			case "type": Type(words); break;
+			default: Console.WriteLine("commands: click NAME, type NAME TEXT, wait SECONDS, screen, quit"); break;
 		}
 	}
 

@@ -10,6 +10,7 @@ public class ChargeTests
     {
         using var server = new LoopbackServer(path => (200, path == "/get_api_address.php" ? "http://api.example" : "KEY"));
         EngineLoop.Reset();
+        RSATool.publicKey = null; // as a fresh start has it
         new GameObject("InputManager").AddComponent<InputManager>();
         new GameObject("MenuObject").AddComponent<MenuObject>();
         var prefabs = new GameObject("Prefabs");

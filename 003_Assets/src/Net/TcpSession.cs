@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Net.Sockets;
-using System.Threading.Tasks;
+using System.Threading;
 
 public enum ESessionError
 {
@@ -26,7 +26,8 @@ public class TcpSession
 
 	public void Connect(string ip, int port)
 	{
-		Task.Run(() =>
+		// the session's own thread: it blocks on the socket for as long as the session lives
+		new Thread(() =>
 		{
 			try
 			{
@@ -41,7 +42,7 @@ public class TcpSession
 			}
 			m_Handler.OnConnect(this, ESessionError.Success);
 			Receive();
-		});
+		}) { IsBackground = true }.Start();
 	}
 
 	void Receive()

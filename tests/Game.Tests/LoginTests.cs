@@ -1,0 +1,85 @@
+using System;
+using System.IO;
+using System.Net.Sockets;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+// J01: logging in on the player's first screen, as a person types it, against the server stand-in and its login.json.
+[Collection("Engine")]
+public class LoginTests : IDisposable
+{
+    static readonly StringWriter s_Out = new StringWriter();
+
+    static LoginTests()
+    {
+        Console.SetOut(TextWriter.Synchronized(s_Out));
+        new Thread(() => Server.Main(new[] { Path.Combine(AppContext.BaseDirectory, "login.json") })) { IsBackground = true }.Start();
+        Assert.True(RunUntil(() => { try { new TcpClient("127.0.0.1", 7001).Dispose(); return true; } catch (SocketException) { return false; } }, 10));
+    }
+
+    // the game quits: its connection closes
+    public void Dispose()
+    {
+        CS_Main.Instance.g_commModule.Shutdown();
+    }
+
+    static void StartGame()
+    {
+        EngineLoop.Reset();
+        Environment.SetEnvironmentVariable("GAME_HTTP_HOST", "127.0.0.1:8080");
+        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        Player.BuildMainScene();
+        RunUntil(() => false, 1);
+    }
+
+    // frames at the player's pace, the network in real time
+    static bool RunUntil(Func<bool> done, double seconds)
+    {
+        for (DateTime end = DateTime.UtcNow.AddSeconds(seconds); DateTime.UtcNow < end; Thread.Sleep(5))
+        {
+            if (done()) return true;
+            EngineLoop.Frame();
+        }
+        return done();
+    }
+
+    static string Screen()
+    {
+        int from = s_Out.ToString().Length;
+        Player.Command("screen");
+        return s_Out.ToString().Substring(from);
+    }
+
+    [Fact]
+    public void GuestLogsInAndTheFirstScreenShowsWhatTheServerGave()
+    {
+        StartGame();
+        Player.Command("click m_StartUpBtn");
+        RunUntil(() => false, 1);
+        Player.Command("click m_GuestLoginBtn");
+        string screen = "";
+        Assert.True(RunUntil(() => (screen = Screen()).Contains("Quest_Panel"), 20));
+        Assert.Contains("m_NameText: Ryu", screen);
+        Assert.Contains("m_LevelText: Lv. 12", screen);
+        Assert.Contains("m_CoinText: 12500", screen);
+        string server = s_Out.ToString();
+        Assert.Contains("RequestToken \"guest", server);
+        Assert.Contains("UserLogin \"guest", server);
+        Assert.Contains("GetPlayerMail", server);
+    }
+
+    [Fact]
+    public void AccountLoginWithARefusedPasswordEndsInTheGamesPopup()
+    {
+        StartGame();
+        Player.Command("click m_ExistingUserBtn");
+        Player.Command("type m_UserNameInput alice");
+        Player.Command("type m_PasswordInput wrong");
+        Player.Command("click m_StartBtn");
+        Assert.True(RunUntil(() => Screen().Contains("PopupS_Dlg"), 20));
+        Assert.Contains("m_ContentText: " + StringLoc.Loc("tLoginFailPwd"), Screen());
+        Assert.Contains("game_login.php plat=lornerio account=alice password=", s_Out.ToString());
+        Assert.DoesNotContain("Quest_Panel", Screen());
+    }
+}
