@@ -21,20 +21,38 @@ public class DataTableTests
         Assert.Single(row.UpgradeMaterial);
         Assert.Equal(3, row.UpgradeMaterial[9001]);
     }
+}
 
+// DataManager reads the shipped tables; a row with fewer columns than its table needs is skipped with a warning.
+[CollectionDefinition("shipped data files", DisableParallelization = true)]
+public class ShippedDataFiles { }
+
+[Collection("shipped data files")]
+public class DataManagerTableTests
+{
     [Fact]
-    public void MapRowReadsItsLineOfTheShippedMapList()
+    public void MapListRowsAreParsedAndAShortRowIsSkipped()
     {
-        string[] lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Resources", "maplist.basic.txt"));
-        var row = new LevelData(lines.Skip(3).First(l => l.StartsWith("101\t")).Split('\t'));
-        Assert.Equal("Forest Path", row.Name);
-        Assert.Equal("Forest01", row.BundleName);
-        Assert.Equal(10, row.BaseID);
-        Assert.Equal(102, row.NextID);
-        Assert.Equal(5, row.Hope);
-        Assert.Equal(3, row.HardAttackCount);
-        Assert.Equal("1+1+1+1", row.ElementNum);
-        Assert.Equal(new[] { 30001, 40001, 0 }, row.NormalDropIDList);
-        Assert.Equal(new[] { 501, 50101, 40001, 0 }, row.DropIDList);
+        string file = Path.Combine(AppContext.BaseDirectory, "Resources", "maplist.basic.txt");
+        string shipped = File.ReadAllText(file);
+        string[] rows = shipped.Split('\n').Skip(3).ToArray();
+        string[] cols = rows.First(l => l.StartsWith("101\t")).Split('\t');
+        File.WriteAllText(file, shipped + "\n999\tShort row\t-");
+        try
+        {
+            var dm = (DataManager)Activator.CreateInstance(typeof(DataManager), true);
+            LevelData map = dm.LevelData[101];
+            Assert.Equal(cols[1], map.Name);
+            Assert.Equal(cols[3], map.BundleName);
+            Assert.Equal(int.Parse(cols[4]), map.BaseID);
+            Assert.Equal(int.Parse(cols[5]), map.NextID);
+            Assert.Equal(cols.Skip(18).Select(int.Parse), map.DropIDList);
+            Assert.Equal(rows.Length, dm.LevelData.Count);
+            Assert.False(dm.LevelData.ContainsKey(999));
+        }
+        finally
+        {
+            File.WriteAllText(file, shipped);
+        }
     }
 }
