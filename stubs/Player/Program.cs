@@ -147,7 +147,11 @@ public static class Player
 		GameObject game = new GameObject("MainGameUnity");
 		game.SetActive(false);
 		if (name == "Tutorial") game.AddComponent<Tutorial>();
-		game.AddComponent<MainGameUnity>();
+		MainGameUnity main = game.AddComponent<MainGameUnity>();
+		// the agents chosen and touched at run time: the scene leaves them unset
+		Object.Destroy(main.curSelectAgent.gameObject);
+		Object.Destroy(main.curTouchAgent.gameObject);
+		main.curSelectAgent = main.curTouchAgent = null;
 		game.SetActive(true);
 		new GameObject("GameUI").AddComponent<GameUI>();
 		new GameObject("PlayerCreatorUnity").AddComponent<PlayerCreatorUnity>();
