@@ -2,10 +2,12 @@
 // runs frames at the game's 25 a second, and reads commands on stdin in place of the touch screen:
 // click NAME, type NAME TEXT, wait SECONDS, screen, quit.
 using System;
+using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using Object = UnityEngine.Object;
@@ -26,6 +28,12 @@ public static class Player
 	{
 		{ "StartNew_Panel", "m_ServerIPInput", "m_ServerIPPanel" }, { "TopUI_Dlg", "m_TicketAllNumText", "TicketGroup" },
 		{ "CardUpgradeAnimation_Panel", "m_ExpBar", "ExpGroup" },
+	};
+
+	// serialized arrays and lists that the game indexes up to a count it knows: prefab, field, count
+	static readonly (string prefab, string field, int count)[] s_Lists =
+	{
+		("Loading_Dlg", "m_HintGroup", 2), ("CardEnhance_Panel", "m_Items", 9), ("DayReward_Dlg", "m_Items", 31),
 	};
 
 	public static int Main(string[] args)
@@ -107,6 +115,8 @@ public static class Player
 			go.AddComponent(prefab.Value.Name);
 			(prefab.Key.EndsWith("_Panel") ? panels : dialogs).Add(go);
 		}
+		foreach (var list in s_Lists)
+			FillList(prefabs.transform.Find(list.prefab), list.field, list.count);
 		for (int i = 0; i < s_Groups.GetLength(0); i++)
 		{
 			Transform prefab = prefabs.transform.Find(s_Groups[i, 0]);
@@ -121,6 +131,30 @@ public static class Player
 		ctrl.m_MenuPanels = panels.ToArray();
 		ctrl.m_MenuDialogs = dialogs.ToArray();
 		ui.SetActive(true);
+	}
+
+	static void FillList(Transform prefab, string field, int count)
+	{
+		foreach (Component c in prefab.GetComponents<MonoBehaviour>())
+		{
+			FieldInfo f = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (f == null) continue;
+			Type t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
+			IList items = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(t));
+			for (int i = 0; i < count; i++)
+			{
+				GameObject go = new GameObject(field + i);
+				go.transform.parent = prefab;
+				items.Add(t == typeof(GameObject) ? go : (object)go.AddComponent(t.Name));
+			}
+			if (f.FieldType.IsArray)
+			{
+				Array a = Array.CreateInstance(t, count);
+				items.CopyTo(a, 0);
+				f.SetValue(c, a);
+			}
+			else f.SetValue(c, items);
+		}
 	}
 
 	static IEnumerable<KeyValuePair<string, Type>> PrefabClasses()
