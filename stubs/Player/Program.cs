@@ -14,13 +14,29 @@ using Object = UnityEngine.Object;
 
 public static class Player
 {
-	// prefab names whose class is not named the other way round (Panel_X <-> X_Panel / X_Dlg)
+	// prefab names whose class is not named the other way round (Panel_X <-> X_Panel / X_Dlg): the class the game's code
+	// asks of that name (GetPanelComponent / GetDialogComponent), else the panel the name plainly is; a panel with nothing
+	// of its own is a bare NGUIPanel
 	static readonly Dictionary<string, Type> s_Exceptions = new Dictionary<string, Type>
 	{
 		{ "CardDetailN_Dlg", typeof(Panel_CardDetail) }, { "BossList2_Panel", typeof(Panel_BossList) },
 		{ "VipPackageM_Dlg", typeof(Panel_VipPackage) }, { "Wait_Dlg", typeof(GUI_Wait) }, { "Popup_Dlg", typeof(GUI_PopUp) },
 		{ "PopupS_Dlg", typeof(GUI_PopUp) }, { "PopupAuto_Dlg", typeof(GUI_PopUp) }, { "PopupWait_Dlg", typeof(GUI_PopUpWait) },
 		{ "Loading_Dlg", typeof(Loading) }, { "PanelSwitch_Dlg", typeof(PanelSwitch) }, { "PanelSwitchM_Dlg", typeof(PanelSwitch) },
+		{ "CardDetailMap_Dlg", typeof(Panel_CardInMap) }, { "CardEquipDeck_Panel", typeof(Panel_EquipDeck) }, { "CardHome_Panel", typeof(Panel_Home) },
+		{ "ClanBossRanking_Dlg", typeof(Panel_ClanBossranking) }, { "ClanCoinExchange_Dlg", typeof(Panel_ClanExchange) },
+		{ "ClanGoldExchange_Dlg", typeof(Panel_ClanExchange) }, { "ConfirmCompound_Dlg", typeof(Panel_ConfirmConpound) },
+		{ "EquipDetial_Dlg", typeof(Panel_EquipDetailManage) }, { "EquipDetial1_Dlg", typeof(Panel_EquipDetailManage) },
+		{ "EquipUpradeSucces_Dlg", typeof(Panel_EquipUpgradeResult) }, { "ExchangeCard_Panel", typeof(Panel_ExchangeHome) },
+		{ "IngameMenu_Dlg", typeof(DialogBase) }, { "LevelUpSkill_Dlg", typeof(Panel_SkillLevelUp) },
+		{ "LostIslandPrepare_Panel", typeof(Panel_LostIsLandPrepare) }, { "OrderEquipment_Dlg", typeof(Panel_EquipmentOrder) },
+		{ "Order_Dlg", typeof(Panel_CardOrder) }, { "RandCardShow_Dlg", typeof(Panel_CardShow) }, { "Reward_Dlg", typeof(Panel_RewardList) },
+		{ "RuneEvolve_Panel", typeof(Panel_RuneEvolove) }, { "WorldBoss_Dlg", typeof(Panel_WorldBossRank) },
+		{ "ArenaShop_Panel", typeof(Panel_AreanShop) }, { "CardMain_Panel", typeof(Panel_CardManage) }, { "CardShardBag_Panel", typeof(Panel_CardshardBag) },
+		{ "CatchGameV_Panel", typeof(Panel_CatchGameVIP) }, { "CatchMain_Panel", typeof(Panel_Catch) }, { "EventRanking_Dlg", typeof(Panel_EventRankKing) },
+		{ "MatchEndLose_Dlg", typeof(Panel_MatchEnd) }, { "RedeemHome_Panel", typeof(Panel_Redeem) }, { "Social_Panel", typeof(Panel_FriendHome) },
+		{ "VIPInfo_Dlg", typeof(Panel_VipInfo) }, { "VIPShop_Panel", typeof(Panel_VipShop) },
+		{ "Empty_Panel", typeof(NGUIPanel) }, { "Support_Panel", typeof(NGUIPanel) },
 	};
 
 	// prefab objects that sit in a group the game switches through their parent: prefab, object, group
@@ -34,7 +50,11 @@ public static class Player
 	static readonly (string prefab, string field, int count)[] s_Lists =
 	{
 		("Loading_Dlg", "m_HintGroup", 2), ("CardEnhance_Panel", "m_Items", 9), ("DayReward_Dlg", "m_Items", 31),
+		("CardHome_Panel", "m_DeckItems", 4),
 	};
+
+	// components that sit beside a prefab object's own: prefab, object, component
+	static readonly string[,] s_Components = { { "TopUI_Dlg", "m_SocialBtn", "Dropdown_Social" } };
 
 	public static int Main(string[] args)
 	{
@@ -114,9 +134,12 @@ public static class Player
 			go.transform.parent = prefabs.transform;
 			go.AddComponent(prefab.Value.Name);
 			(prefab.Key.EndsWith("_Panel") ? panels : dialogs).Add(go);
+			Resources.Prefabs[(prefab.Key.EndsWith("_Panel") ? "Panels/" : "PanelSub/") + prefab.Key] = go;
 		}
 		foreach (var list in s_Lists)
 			FillList(prefabs.transform.Find(list.prefab), list.field, list.count);
+		for (int i = 0; i < s_Components.GetLength(0); i++)
+			prefabs.transform.Find(s_Components[i, 0]).Find(s_Components[i, 1]).gameObject.AddComponent(s_Components[i, 2]);
 		for (int i = 0; i < s_Groups.GetLength(0); i++)
 		{
 			Transform prefab = prefabs.transform.Find(s_Groups[i, 0]);
@@ -143,8 +166,7 @@ public static class Player
 			IList items = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(t));
 			for (int i = 0; i < count; i++)
 			{
-				GameObject go = new GameObject(field + i);
-				go.transform.parent = prefab;
+				GameObject go = EngineLoop.SceneObject(field + i, prefab);
 				items.Add(t == typeof(GameObject) ? go : (object)go.AddComponent(t.Name));
 			}
 			if (f.FieldType.IsArray)
@@ -202,11 +224,16 @@ public static class Player
 		}
 	}
 
+	// the object of that name on the screen, else the button whose label reads so
 	static GameObject Find(string name)
 	{
 		foreach (Transform screen in OpenScreens())
 			foreach (Transform t in screen.GetComponentsInChildren<Transform>())
 				if (t.name == name) return t.gameObject;
+		foreach (Transform screen in OpenScreens())
+			foreach (NGUILabel label in screen.GetComponentsInChildren<NGUILabel>())
+				for (Transform t = label.transform; label.text == name && t != screen; t = t.parent)
+					if (t.GetComponents<XUIButton>().Length > 0) return t.gameObject;
 		Console.WriteLine("no " + name + " on the screen");
 		return null;
 	}

@@ -98,8 +98,12 @@ namespace UnityEngine
 	// Reads the game's Resources folder beside the assembly; a missing asset of a given type is a blank one.
 	public static class Resources
 	{
+		// the prefabs the player (the scene stand-in) put in the Resources folder, by path
+		public static readonly Dictionary<string, Object> Prefabs = new Dictionary<string, Object>();
+
 		public static Object Load(string path)
 		{
+			if (Prefabs.TryGetValue(path, out Object prefab)) return prefab;
 			string dir = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path) ?? "");
 			string file = Directory.Exists(dir) ? Directory.GetFiles(dir).FirstOrDefault(f =>
 				string.Equals(Path.GetFileNameWithoutExtension(f), Path.GetFileName(path), StringComparison.OrdinalIgnoreCase)) : null;

@@ -55,6 +55,14 @@ namespace UnityEngine
 			}
 		}
 
+		// a blank object standing for scene data, as a component's unset fields get (the player builds prefab content with it)
+		public static GameObject SceneObject(string name, Transform parent)
+		{
+			var go = new GameObject(name) { m_SceneData = true };
+			go.transform.SetParentRaw(parent);
+			return go;
+		}
+
 		public static void Run(float seconds)
 		{
 			for (int i = (int)Math.Ceiling(seconds / 0.04f - 0.001f); i > 0; i--) Frame(0.04f);
@@ -63,6 +71,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject g in Roots()) g.DestroyNow();
+			Resources.Prefabs.Clear();
 			s_Destroys.Clear();
 			s_PendingLevel = null;
 			Time.Reset();
@@ -190,8 +199,7 @@ namespace UnityEngine
 					else if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
 					{
 						if (s_Depth > MaxDepth || t.IsAbstract) continue;
-						var child = new GameObject(f.Name) { m_SceneData = true };
-						child.transform.SetParentRaw(go.transform);
+						var child = EngineLoop.SceneObject(f.Name, go.transform);
 						f.SetValue(o, t == typeof(GameObject) ? child : t == typeof(Transform) ? child.transform : (object)child.AddComponent(t));
 					}
 					else if (t.IsClass && !t.IsAbstract && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(t)

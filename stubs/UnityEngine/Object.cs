@@ -427,7 +427,10 @@ namespace UnityEngine
 			Transform t = this;
 			foreach (string part in name.Split('/'))
 			{
+				Transform parent = t;
 				t = t.m_Children.FirstOrDefault(c => c.name == part);
+				// a blank object standing for scene data holds the children the game looks for in it
+				if (t == null && parent.gameObject.m_SceneData) t = EngineLoop.SceneObject(part, parent).transform;
 				if (t == null) return null;
 			}
 			return t;
