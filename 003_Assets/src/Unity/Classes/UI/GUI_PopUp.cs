@@ -38,10 +38,12 @@ public class GUI_PopUp : MonoBehaviour
     {
         PopUpEndEvent fun = m_EndEvent;
         m_EndEvent = null;
-        PanelManagerCtrl.DestroyDialog(gameObject.name);
         if (fun != null)
         {
             fun(result);
         }
+        // the end event still sees its popup (and may show it again)
+        if (m_EndEvent == null)
+            PanelManagerCtrl.DestroyDialog(gameObject.name);
     }
 }
