@@ -199,7 +199,7 @@ namespace UnityEngine
 			return c;
 		}
 		internal bool m_SceneData;
-		public T GetComponentInChildren<T>() where T : Component { return GetComponentsInChildren<T>().FirstOrDefault(); }
+		public T GetComponentInChildren<T>() where T : Component { return GetComponentsInChildren<T>().FirstOrDefault() ?? (m_SceneData ? (T)GetComponent(typeof(T)) : null); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
 		{

@@ -46,6 +46,12 @@ sealed class GameHarness : IDisposable
         Comm.Update();
     }
 
+    public static SItemInfo Item(int id, int slot)
+    {
+        return new SItemInfo { ID = id, slot = slot, guid = new ItemGuid(), property = new vectorSItemAttributeInfos(), curSkillMap = new mapIntInt(),
+            skillInfoMap = new ItemSkillInfoMap(), equipmentMap = new CardEquipMap() };
+    }
+
     // the next request of this method the game sent, read up to its arguments
     public Packet Request(int methodId)
     {

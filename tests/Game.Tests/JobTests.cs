@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -85,5 +86,75 @@ public class JobTests
         Assert.Equal(1, pk.ReadInt());
         Assert.Equal(16, pk.ReadInt());
         Assert.Equal(25, pk.ReadInt());
+    }
+
+    [Fact]
+    public void J09_EnergyScrollIsUsedFromTheBank()
+    {
+        using var game = new GameHarness();
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(3); SItemInfo.Write(pk, GameHarness.Item(30001, 4)); });
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<Panel_TopUI>("TopUI_Dlg"), "m_EnergyTextField");
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<Panel_EnergyAdd>("EnergyAdd_Dlg"), "m_UseBtn");
+        var pk = game.Request(ProtocolGame_METHOD.uMethodID_UseItem);
+        Assert.Equal(3, pk.ReadByte());
+        Assert.Equal(4u, pk.ReadUint());
+    }
+
+    [Fact]
+    public void J12_MailFromTheServerIsListedAndOpens()
+    {
+        using var game = new GameHarness();
+        var panel = GameHarness.Open<Panel_MailHome>("MailHome_Panel");
+        GameHarness.Find(PanelManagerCtrl.GetDialogComponent<Panel_TopUI>("TopUI_Dlg").transform, "m_NewGroup").gameObject.AddComponent<NGUILabel>(); // the prefab's badge count
+        var mails = new vectorMailInfos();
+        mails.Add(new SMailInfo { id = 77, title = "Gift", type = new EMailType(), state = new EMailState(), itemVec = new vectorItemInfos(), reason = new EMailReason() });
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_GetPlayerMailResult, pk => vectorMailInfos.Write(pk, mails));
+        var item = GameHarness.Find(panel.transform, "m_Grid").GetComponentInChildren<MailInfoItem>();
+        item.gameObject.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
+        Assert.Equal(77, game.Request(ProtocolGame_METHOD.uMethodID_OpenMail).ReadLong());
+    }
+
+    [Fact]
+    public void J17_EventPanelAsksForTheEventRank()
+    {
+        using var game = new GameHarness();
+        GameHarness.Open<Panel_Activity>("Activity_Panel");
+        game.Request(ProtocolGame_METHOD.uMethodID_RequestEventRank);
+    }
+
+    [Fact]
+    public void J19_CollectionRewardIsClaimedForThePage()
+    {
+        using var game = new GameHarness();
+        var cards = new CardCollectInfoMap();
+        foreach (int id in DataManager.Instance.CardSetData[1].CardID) cards[id] = new SCardCollectInfo { ID = id };
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_UpdateCardCollectInfoMap, pk => CardCollectInfoMap.Write(pk, cards));
+        var panel = GameHarness.Open<Panel_Collection>("Collection_Panel");
+        GameHarness.Click(panel, "m_GetRewardBtn");
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<Panel_CollectionReward>("CollectionReward_Dlg"), "m_okBtn");
+        Assert.Equal(1, game.Request(ProtocolGame_METHOD.uMethodID_GetCardSetReward).ReadInt());
+    }
+
+    [Fact]
+    public void J24_LostIslandResetIsConfirmedAndSent()
+    {
+        using var game = new GameHarness();
+        PlayerInfomation.Instance.VIPLevel = 1;
+        var panel = GameHarness.Open<Panel_HomeLostIsland>("HomeLostIsland_Panel");
+        GameHarness.Click(panel, "m_RefreshBtn");
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<GUI_PopUp>("Popup_Dlg"), "m_OkButton");
+        game.Request(ProtocolGame_METHOD.uMethodID_ResetLostIsland);
+    }
+
+    [Fact]
+    public void J27_RedeemCodeIsPostedAndTheAnswerShown()
+    {
+        using var web = new LoopbackServer(path => (200, path == "/api/redeem/" ? "INVALID_CODE" : ""));
+        using var game = new GameHarness();
+        var panel = GameHarness.Open<Panel_Redeem>("Redeem_Panel");
+        GameHarness.Type(panel, "m_RedeemField", "ABC123");
+        GameHarness.Click(panel, "m_Ok");
+        BrabevikTests.RunUntil(() => GameHarness.Label(PanelManagerCtrl.GetDialogComponent<GUI_PopUp>("PopupS_Dlg"), "m_ContentText") == StringLoc.Loc("Warn_WrongRedeemCode"));
+        Assert.Contains("/api/redeem/", web.Requests);
     }
 }
