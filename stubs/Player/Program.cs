@@ -112,7 +112,10 @@ public static class Player
 	// the Main scene, in the order its roots expect one another
 	public static void BuildMainScene()
 	{
-		Root<ResourceManager>("ResourceManager");
+		// the card prefab shows a card's 4 skill slots
+		GameObject card = Root<ResourceManager>("ResourceManager").CardPrefab;
+		card.AddComponent<CardItem>();
+		FillList(card.transform, "m_SkillItem", 4);
 		Root<SoundManager>("SoundManager");
 		Root<InputManager>("InputManager");
 		Root<VFXManager>("VFXManager");

@@ -157,4 +157,42 @@ public class JobTests
         BrabevikTests.RunUntil(() => GameHarness.Label(PanelManagerCtrl.GetDialogComponent<GUI_PopUp>("PopupS_Dlg"), "m_ContentText") == StringLoc.Loc("Warn_WrongRedeemCode"));
         Assert.Contains("/api/redeem/", web.Requests);
     }
+
+    [Fact]
+    public void J03_AClearedStageOpensTheNextOnTheQuestMap()
+    {
+        using var game = new GameHarness();
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_UpdateUserMission, pk => { pk.WriteInt(101); pk.WriteInt(0); });
+        Assert.Equal(102, Panel_Quest.GetLastMapID());
+        Assert.True(PlayerInfomation.Instance.IsUnlock(102));
+        Assert.True(PlayerInfomation.Instance.IsNew(102));
+        Assert.False(PlayerInfomation.Instance.IsUnlock(103));
+    }
+
+    [Fact]
+    public void J04_AutoDeckPutsTheBagsCardInTheDeck()
+    {
+        using var game = new GameHarness();
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(2); SItemInfo.Write(pk, GameHarness.Item(101, 5)); });
+        GameHarness.Click(GameHarness.Open<Panel_Home>("CardHome_Panel"), "m_AutoChooseBtn");
+        var pk = game.Request(ProtocolGame_METHOD.uMethodID_SwapItem);
+        Assert.Equal(new[] { 2, 5, 1, 0 }, new[] { pk.ReadByte(), (int)pk.ReadUint(), pk.ReadByte(), (int)pk.ReadUint() });
+    }
+
+    [Fact]
+    public void J16_BossIsEngagedWithTheChosenAttack()
+    {
+        using var game = new GameHarness();
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_UpdateBossEnergy, pk => { pk.WriteInt(3); pk.WriteUint(0); });
+        PlayerInfomation.Instance.BagCapacity = 50;
+        PanelManagerCtrl.ShowDialog("BossInfo_Dlg"); // as the boss list's item does
+        var panel = PanelManagerCtrl.GetDialogComponent<Panel_BossInfo>("BossInfo_Dlg");
+        panel.Set(new SBossInfo { dbID = 9001, bossID = 15003, leftHP = 40000, bossType = new EBossType() });
+        EngineLoop.Run(0.2f);
+        GameHarness.Click(panel, "m_EngageBtn2");
+        var pk = game.Request(ProtocolGame_METHOD.uMethodID_KillBoss);
+        Assert.Equal(9001, pk.ReadLong());
+        Assert.Equal("", pk.ReadString());
+        Assert.Equal(2, pk.ReadInt());
+    }
 }
