@@ -195,4 +195,24 @@ public class JobTests
         Assert.Equal("", pk.ReadString());
         Assert.Equal(2, pk.ReadInt());
     }
+
+    [Fact]
+    public void J05_UpgradeFeedsTheChosenCard()
+    {
+        using var game = new GameHarness();
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_UpdateMoneyInfo, pk => SMoneyInfo.Write(pk, new SMoneyInfo { coin = 100000 }));
+        for (int slot = 1; slot <= 2; slot++)
+            GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(2); SItemInfo.Write(pk, GameHarness.Item(101, slot)); });
+        var panel = GameHarness.Open<Panel_CardUpgrade>("CardUpgrade_Panel");
+        panel.SetCard(PlayerInfomation.Instance.BagData[1]); // as the card's detail does
+        EngineLoop.Frame();
+        GameHarness.Find(panel.transform, "CardItem000").gameObject.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
+        GameHarness.Click(panel, "m_ProcessBtn");
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<GUI_PopUp>("Popup_Dlg"), "m_OkButton"); // feeding a rare card
+        var pk = game.Request(ProtocolGame_METHOD.uMethodID_LevelUpCard);
+        Assert.Equal(2, pk.ReadByte());
+        Assert.Equal(1u, pk.ReadUint());
+        vectorInt.Read(pk, out vectorInt feed);
+        Assert.Equal(new[] { 2 }, feed);
+    }
 }
