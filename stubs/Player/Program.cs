@@ -50,7 +50,7 @@ public static class Player
 	static readonly (string prefab, string field, int count)[] s_Lists =
 	{
 		("Loading_Dlg", "m_HintGroup", 2), ("CardEnhance_Panel", "m_Items", 9), ("DayReward_Dlg", "m_Items", 31),
-		("CardHome_Panel", "m_DeckItems", 4),
+		("CardHome_Panel", "m_DeckItems", 4), ("EquipUpgrade_Panel", "m_Items", 5),
 	};
 
 	// components that sit beside a prefab object's own: prefab, object, component
@@ -112,10 +112,12 @@ public static class Player
 	// the Main scene, in the order its roots expect one another
 	public static void BuildMainScene()
 	{
-		// the card prefab shows a card's 4 skill slots
-		GameObject card = Root<ResourceManager>("ResourceManager").CardPrefab;
-		card.AddComponent<CardItem>();
-		FillList(card.transform, "m_SkillItem", 4);
+		// the card and equipment prefabs show 4 skill slots
+		ResourceManager res = Root<ResourceManager>("ResourceManager");
+		res.CardPrefab.AddComponent<CardItem>();
+		res.EquipPrefab.AddComponent<EquipItem>();
+		FillList(res.CardPrefab.transform, "m_SkillItem", 4);
+		FillList(res.EquipPrefab.transform, "m_SkillItem", 4);
 		Root<SoundManager>("SoundManager");
 		Root<InputManager>("InputManager");
 		Root<VFXManager>("VFXManager");

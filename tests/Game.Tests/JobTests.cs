@@ -215,4 +215,22 @@ public class JobTests
         vectorInt.Read(pk, out vectorInt feed);
         Assert.Equal(new[] { 2 }, feed);
     }
+
+    [Fact]
+    public void J07_EquipmentUpgradeSpendsItsMaterials()
+    {
+        using var game = new GameHarness();
+        var material = GameHarness.Item(40001, 7);
+        material.count = 3;
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(3); SItemInfo.Write(pk, material); });
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(4); SItemInfo.Write(pk, GameHarness.Item(500100, 3)); });
+        var panel = GameHarness.Open<Panel_EquipUpgrade>("EquipUpgrade_Panel");
+        panel.Set(PlayerInfomation.Instance.EquipmentBagData[3]); // as the equipment's detail does
+        GameHarness.Click(panel, "m_Start");
+        var pk = game.Request(ProtocolGame_METHOD.uMethodID_LevelupEquip);
+        Assert.Equal(4, pk.ReadByte());
+        Assert.Equal(3u, pk.ReadUint());
+        vectorInt.Read(pk, out vectorInt materials);
+        Assert.Equal(new[] { 7 }, materials);
+    }
 }
