@@ -18,6 +18,7 @@ sealed class GameHarness : IDisposable
     public GameHarness()
     {
         EngineLoop.Reset();
+        PlayerInfomation.Instance.Reset();
         Player.BuildMainScene();
         EngineLoop.Run(0.2f);
         // the game keeps its server port in a short
