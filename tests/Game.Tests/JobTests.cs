@@ -233,4 +233,24 @@ public class JobTests
         vectorInt.Read(pk, out vectorInt materials);
         Assert.Equal(new[] { 7 }, materials);
     }
+
+    [Fact]
+    public void J18_SignInRewardsShowTheDaysAlreadyCollected()
+    {
+        using var game = new GameHarness();
+        GameHarness.Click(GameHarness.Open<Panel_More>("More_Panel"), "m_DailyReward");
+        game.Request(ProtocolGame_METHOD.uMethodID_RequestDayReward);
+        var day = new SDayReward { dayID = 3, returnCode = new EServerErrorType(), dayRewardStatusVec = new vectorInt() };
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_RequestDayRewardOK, pk =>
+        {
+            SDayReward.Write(pk, day);
+            SDayReward.Write(pk, day);
+            pk.WriteInt(5);
+            vectorInt.Write(pk, new vectorInt());
+        });
+        var panel = PanelManagerCtrl.GetDialogComponent<Panel_DayRewardNew>("DayRewardNew_Dlg");
+        var days = GameHarness.Find(panel.transform, "m_ContinuousGrid").GetComponentsInChildren<DayRewardContinuousItem>(true);
+        Assert.Equal(DataManager.Instance.DayRewardLXData.Count, days.Length);
+        Assert.Equal(new[] { true, true, false }, days.Take(3).Select(d => GameHarness.Find(d.transform, "m_ReCollection").gameObject.activeSelf));
+    }
 }
