@@ -27,8 +27,13 @@ public class JobTests
     public void J10_VipShopAsksForItsItems()
     {
         using var game = new GameHarness();
-        GameHarness.Open<Panel_VipShop>("VIPShop_Panel");
+        var panel = GameHarness.Open<Panel_VipShop>("VIPShop_Panel");
         game.Request(ProtocolGame_METHOD.uMethodID_RequestVIPShop);
+        var items = new vectorInt();
+        items.AddRange(DataManager.Instance.VIPShopData.Keys.Take(2));
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_RequestVIPShopResult, pk => { vectorInt.Write(pk, items); pk.WriteUint64(0); pk.WriteInt(20); pk.WriteInt(0); pk.WriteUint64(0); });
+        Assert.Equal("20" + GameEnum.GetMoneyType(2), GameHarness.Label(panel, "m_RefreshMoney"));
+        Assert.Equal(10, GameHarness.Find(panel.transform, "m_Grid").GetComponentsInChildren<StoreVipItem>().Length); // the offers, then the locked slots
     }
 
     [Fact]
@@ -59,6 +64,8 @@ public class JobTests
         PlayerInfomation.Instance.pvpLeftNum = 3;
         var panel = GameHarness.Open<Panel_Arena>("Arena_Panel");
         game.Request(ProtocolGame_METHOD.uMethodID_RequestPvPRank);
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_RequestPvPRankResult, pk => pk.WriteInt(7));
+        Assert.Equal("7", GameHarness.Label(panel, "m_RankText"));
         GameHarness.Click(panel, "m_BattleBtn");
         game.Request(ProtocolGame_METHOD.uMethodID_CreatePvPGame);
     }
@@ -74,6 +81,8 @@ public class JobTests
         pk.ReadInt();
         Assert.Equal("", pk.ReadString());
         Assert.Equal("hello", pk.ReadString());
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_ChatResponse, r => { r.WriteInt(EChatType.Server); r.WriteString("Ryu"); r.WriteString("hello"); });
+        Assert.Equal("Ryu: hello", GameHarness.Label(GameHarness.Find(panel.transform, "m_WorldGrid").GetComponentInChildren<ChatItem>(), "m_ChatName"));
     }
 
     [Fact]
