@@ -45,6 +45,10 @@ public class JobTests
         GameHarness.Type(panel, "m_SearchField", "Ken");
         GameHarness.Click(panel, "m_SearchBtn");
         Assert.Equal("Ken", game.Request(ProtocolGame_METHOD.uMethodID_GetCharInfoByNickname).ReadString());
+        var ken = new SFriendApplyInfo { nickname = "Ken", level = 9, account = "ken1", cardInfo = new SFriendCardInfo { cardinfo = GameHarness.Item(101, 0) } };
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_GetCharInfoByNicknameResult, pk => { SFriendApplyInfo.Write(pk, ken); pk.WriteInt(0); });
+        var found = GameHarness.Find(panel.transform, "m_Grid").GetComponentsInChildren<FriendSearchItem>();
+        Assert.Equal("Ken", GameHarness.Label(Assert.Single(found), "m_NameText"));
     }
 
     [Fact]
@@ -55,6 +59,9 @@ public class JobTests
         GameHarness.Type(panel, "m_SearchField", "Wolves");
         GameHarness.Click(panel, "m_SearchBtn");
         Assert.Equal("Wolves", game.Request(ProtocolGame_METHOD.uMethodID_GuildSearchRequest).ReadString());
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_GuildSearchSucceed, pk => GuildInfo.Write(pk, new GuildInfo { GuildId = 5, GuildName = "Wolves", GuildLevel = 2 }));
+        var found = GameHarness.Find(panel.transform, "m_Grid").GetComponentsInChildren<ClanItem>();
+        Assert.Equal("Wolves", GameHarness.Label(Assert.Single(found), "m_NameText"));
     }
 
     [Fact]
