@@ -15,7 +15,7 @@ public class CommModule : INetworkEventHandler
 	{
 		Shutdown();
 		m_Session = new TcpSession(this);
-		m_Session.Connect(ip, port);
+		m_Session.Connect(ip, (ushort)port);
 	}
 
 	public void Update()
