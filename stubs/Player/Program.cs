@@ -1,0 +1,266 @@
+// Stands in for the Unity player: builds the Main scene's root objects in code (and a battle scene's when the game loads a level),
+// runs frames at the game's 25 a second, and reads commands on stdin in place of the touch screen:
+// click NAME, type NAME TEXT, wait SECONDS, screen, quit.
+using System;
+using System.Collections;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+public static class Player
+{
+	// prefab names whose class is not named the other way round (Panel_X <-> X_Panel / X_Dlg): the class the game's code
+	// asks of that name (GetPanelComponent / GetDialogComponent), else the panel the name plainly is; a panel with nothing
+	// of its own is a bare NGUIPanel
+	static readonly Dictionary<string, Type> s_Exceptions = new Dictionary<string, Type>
+	{
+		{ "CardDetailN_Dlg", typeof(Panel_CardDetail) }, { "BossList2_Panel", typeof(Panel_BossList) },
+		{ "VipPackageM_Dlg", typeof(Panel_VipPackage) }, { "Wait_Dlg", typeof(GUI_Wait) }, { "Popup_Dlg", typeof(GUI_PopUp) },
+		{ "PopupS_Dlg", typeof(GUI_PopUp) }, { "PopupAuto_Dlg", typeof(GUI_PopUp) }, { "PopupWait_Dlg", typeof(GUI_PopUpWait) },
+		{ "Loading_Dlg", typeof(Loading) }, { "PanelSwitch_Dlg", typeof(PanelSwitch) }, { "PanelSwitchM_Dlg", typeof(PanelSwitch) },
+		{ "CardDetailMap_Dlg", typeof(Panel_CardInMap) }, { "CardEquipDeck_Panel", typeof(Panel_EquipDeck) }, { "CardHome_Panel", typeof(Panel_Home) },
+		{ "ClanBossRanking_Dlg", typeof(Panel_ClanBossranking) }, { "ClanCoinExchange_Dlg", typeof(Panel_ClanExchange) },
+		{ "ClanGoldExchange_Dlg", typeof(Panel_ClanExchange) }, { "ConfirmCompound_Dlg", typeof(Panel_ConfirmConpound) },
+		{ "EquipDetial_Dlg", typeof(Panel_EquipDetailManage) }, { "EquipDetial1_Dlg", typeof(Panel_EquipDetailManage) },
+		{ "EquipUpradeSucces_Dlg", typeof(Panel_EquipUpgradeResult) }, { "ExchangeCard_Panel", typeof(Panel_ExchangeHome) },
+		{ "IngameMenu_Dlg", typeof(DialogBase) }, { "LevelUpSkill_Dlg", typeof(Panel_SkillLevelUp) },
+		{ "LostIslandPrepare_Panel", typeof(Panel_LostIsLandPrepare) }, { "OrderEquipment_Dlg", typeof(Panel_EquipmentOrder) },
+		{ "Order_Dlg", typeof(Panel_CardOrder) }, { "RandCardShow_Dlg", typeof(Panel_CardShow) }, { "Reward_Dlg", typeof(Panel_RewardList) },
+		{ "RuneEvolve_Panel", typeof(Panel_RuneEvolove) }, { "WorldBoss_Dlg", typeof(Panel_WorldBossRank) },
+		{ "ArenaShop_Panel", typeof(Panel_AreanShop) }, { "CardMain_Panel", typeof(Panel_CardManage) }, { "CardShardBag_Panel", typeof(Panel_CardshardBag) },
+		{ "CatchGameV_Panel", typeof(Panel_CatchGameVIP) }, { "CatchMain_Panel", typeof(Panel_Catch) }, { "EventRanking_Dlg", typeof(Panel_EventRankKing) },
+		{ "MatchEndLose_Dlg", typeof(Panel_MatchEnd) }, { "RedeemHome_Panel", typeof(Panel_Redeem) }, { "Social_Panel", typeof(Panel_FriendHome) },
+		{ "VIPInfo_Dlg", typeof(Panel_VipInfo) }, { "VIPShop_Panel", typeof(Panel_VipShop) },
+		{ "Empty_Panel", typeof(NGUIPanel) }, { "Support_Panel", typeof(NGUIPanel) },
+	};
+
+	// prefab objects that sit in a group the game switches through their parent: prefab, object, group
+	static readonly string[,] s_Groups =
+	{
+		{ "StartNew_Panel", "m_ServerIPInput", "m_ServerIPPanel" }, { "TopUI_Dlg", "m_TicketAllNumText", "TicketGroup" },
+		{ "CardUpgradeAnimation_Panel", "m_ExpBar", "ExpGroup" },
+	};
+
+	// serialized arrays and lists that the game indexes up to a count it knows: prefab, field, count
+	static readonly (string prefab, string field, int count)[] s_Lists =
+	{
+		("Loading_Dlg", "m_HintGroup", 2), ("CardEnhance_Panel", "m_Items", 9), ("DayReward_Dlg", "m_Items", 31),
+		("CardHome_Panel", "m_DeckItems", 4),
+	};
+
+	// components that sit beside a prefab object's own: prefab, object, component
+	static readonly string[,] s_Components = { { "TopUI_Dlg", "m_SocialBtn", "Dropdown_Social" } };
+
+	public static int Main(string[] args)
+	{
+		EngineLoop.LevelLoader = LoadLevel;
+		BuildMainScene();
+
+		BlockingCollection<string> lines = new BlockingCollection<string>();
+		new Thread(() =>
+		{
+			string line;
+			while ((line = Console.ReadLine()) != null) lines.Add(line);
+			lines.Add("quit");
+		}) { IsBackground = true }.Start();
+
+		Stopwatch clock = Stopwatch.StartNew();
+		double next = 0, waitUntil = 0;
+		while (true)
+		{
+			double now = clock.Elapsed.TotalSeconds;
+			if (now < next) { Thread.Sleep(TimeSpan.FromSeconds(next - now)); continue; }
+			next += 0.04;
+			EngineLoop.Frame(0.04f);
+			string command;
+			while (now >= waitUntil && lines.TryTake(out command))
+			{
+				string[] words = command.Trim().Split(new[] { ' ' }, 2);
+				if (words[0] == "quit") return 0;
+				if (words[0] == "wait") waitUntil = now + double.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture);
+				else Command(command);
+			}
+		}
+	}
+
+	// a command standing in for the touch screen: click NAME, type NAME TEXT, screen
+	public static void Command(string command)
+	{
+		string[] words = command.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0) return;
+		switch (words[0])
+		{
+			case "screen": PrintScreen(); break;
+			case "click": Click(words); break;
+			case "type": Type(words); break;
+			default: Console.WriteLine("commands: click NAME, type NAME TEXT, wait SECONDS, screen, quit"); break;
+		}
+	}
+
+	static T Root<T>(string name) where T : Component
+	{
+		GameObject go = new GameObject(name);
+		Object.DontDestroyOnLoad(go);
+		return go.AddComponent<T>();
+	}
+
+	// the Main scene, in the order its roots expect one another
+	public static void BuildMainScene()
+	{
+		Root<ResourceManager>("ResourceManager");
+		Root<SoundManager>("SoundManager");
+		Root<InputManager>("InputManager");
+		Root<VFXManager>("VFXManager");
+		Root<Camera>("UICamera").gameObject.AddComponent<CameraTool>();
+		Root<CS_Main>("CS_Main");
+		Root<MenuObject>("MenuObject");
+		Root<ChargeManager>("ChargeManager");
+		Root<TutorialManager>("TutorialManager");
+		Root<Notification>("Notification");
+		Root<DragManager>("DragManager");
+
+		GameObject prefabs = new GameObject("Prefabs");
+		prefabs.SetActive(false);
+		Object.DontDestroyOnLoad(prefabs);
+		List<GameObject> panels = new List<GameObject>(), dialogs = new List<GameObject>();
+		foreach (var prefab in PrefabClasses())
+		{
+			GameObject go = new GameObject(prefab.Key);
+			go.transform.parent = prefabs.transform;
+			go.AddComponent(prefab.Value.Name);
+			(prefab.Key.EndsWith("_Panel") ? panels : dialogs).Add(go);
+			Resources.Prefabs[(prefab.Key.EndsWith("_Panel") ? "Panels/" : "PanelSub/") + prefab.Key] = go;
+		}
+		foreach (var list in s_Lists)
+			FillList(prefabs.transform.Find(list.prefab), list.field, list.count);
+		for (int i = 0; i < s_Components.GetLength(0); i++)
+			prefabs.transform.Find(s_Components[i, 0]).Find(s_Components[i, 1]).gameObject.AddComponent(s_Components[i, 2]);
+		for (int i = 0; i < s_Groups.GetLength(0); i++)
+		{
+			Transform prefab = prefabs.transform.Find(s_Groups[i, 0]);
+			Transform group = prefab.Find(s_Groups[i, 2]) ?? new GameObject(s_Groups[i, 2]).transform;
+			group.parent = prefab;
+			prefab.Find(s_Groups[i, 1]).parent = group;
+		}
+
+		GameObject ui = new GameObject("PanelManagerCtrl");
+		ui.SetActive(false);
+		PanelManagerCtrl ctrl = ui.AddComponent<PanelManagerCtrl>();
+		ctrl.m_MenuPanels = panels.ToArray();
+		ctrl.m_MenuDialogs = dialogs.ToArray();
+		ui.SetActive(true);
+	}
+
+	static void FillList(Transform prefab, string field, int count)
+	{
+		foreach (Component c in prefab.GetComponents<MonoBehaviour>())
+		{
+			FieldInfo f = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (f == null) continue;
+			Type t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
+			IList items = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(t));
+			for (int i = 0; i < count; i++)
+			{
+				GameObject go = EngineLoop.SceneObject(field + i, prefab);
+				items.Add(t == typeof(GameObject) ? go : (object)go.AddComponent(t.Name));
+			}
+			if (f.FieldType.IsArray)
+			{
+				Array a = Array.CreateInstance(t, count);
+				items.CopyTo(a, 0);
+				f.SetValue(c, a);
+			}
+			else f.SetValue(c, items);
+		}
+	}
+
+	static IEnumerable<KeyValuePair<string, Type>> PrefabClasses()
+	{
+		foreach (Type t in typeof(PanelManagerCtrl).Assembly.GetTypes())
+		{
+			if (!t.IsSubclassOf(typeof(MonoBehaviour)) || t.IsAbstract || !t.Name.StartsWith("Panel_")) continue;
+			string name = t.Name.Substring("Panel_".Length);
+			yield return new KeyValuePair<string, Type>(name + "_Panel", t);
+			yield return new KeyValuePair<string, Type>(name + "_Dlg", t);
+		}
+		foreach (var e in s_Exceptions) yield return e;
+	}
+
+	// a battle level: its camera, prefabs, game, UI and player creator (and the tutorial on the tutorial level)
+	public static void LoadLevel(string name)
+	{
+		if (name == ResourceManager.EmptyLevel) return;
+		GameObject cam = new GameObject("Main Camera");
+		cam.tag = "MainCamera";
+		cam.AddComponent<Camera>();
+		cam.AddComponent<GameCamera>();
+		new GameObject("GamePrefabs").AddComponent<GamePrefabs>();
+		GameObject game = new GameObject("MainGameUnity");
+		game.SetActive(false);
+		if (name == "Tutorial") game.AddComponent<Tutorial>();
+		MainGameUnity main = game.AddComponent<MainGameUnity>();
+		// the agents chosen and touched at run time: the scene leaves them unset
+		Object.Destroy(main.curSelectAgent.gameObject);
+		Object.Destroy(main.curTouchAgent.gameObject);
+		main.curSelectAgent = main.curTouchAgent = null;
+		game.SetActive(true);
+		new GameObject("GameUI").AddComponent<GameUI>();
+		new GameObject("PlayerCreatorUnity").AddComponent<PlayerCreatorUnity>();
+	}
+
+	// the panels and dialogs on the screen: those of the panel manager that are active and not moved out of view
+	static IEnumerable<Transform> OpenScreens()
+	{
+		Transform root = PanelManagerCtrl.Instance.transform;
+		for (int i = 0; i < root.childCount; i++)
+		{
+			Transform t = root.GetChild(i);
+			if (t.gameObject.activeInHierarchy && t.localPosition.magnitude < 1000 && (t.name.EndsWith("_Panel") || t.name.EndsWith("_Dlg"))) yield return t;
+		}
+	}
+
+	// the object of that name on the screen, else the button whose label reads so
+	static GameObject Find(string name)
+	{
+		foreach (Transform screen in OpenScreens())
+			foreach (Transform t in screen.GetComponentsInChildren<Transform>())
+				if (t.name == name) return t.gameObject;
+		foreach (Transform screen in OpenScreens())
+			foreach (NGUILabel label in screen.GetComponentsInChildren<NGUILabel>())
+				for (Transform t = label.transform; label.text == name && t != screen; t = t.parent)
+					if (t.GetComponents<XUIButton>().Length > 0) return t.gameObject;
+		Console.WriteLine("no " + name + " on the screen");
+		return null;
+	}
+
+	static void Click(string[] words)
+	{
+		GameObject go = words.Length > 1 ? Find(words[1]) : null;
+		if (go != null) go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+	}
+
+	static void Type(string[] words)
+	{
+		GameObject go = words.Length > 1 ? Find(words[1]) : null;
+		NGUIInput input = go == null ? null : go.GetComponent<NGUIInput>();
+		if (input != null) input.text = words.Length > 2 ? words[2] : "";
+		else if (go != null) Console.WriteLine(words[1] + " is no input");
+	}
+
+	static void PrintScreen()
+	{
+		foreach (Transform screen in OpenScreens())
+		{
+			Console.WriteLine(screen.name);
+			foreach (NGUILabel label in screen.GetComponentsInChildren<NGUILabel>())
+				if (!string.IsNullOrEmpty(label.text)) Console.WriteLine("  " + label.name + ": " + label.text);
+			foreach (XUIButton button in screen.GetComponentsInChildren<XUIButton>())
+				Console.WriteLine("  [" + button.name + "]");
+		}
+	}
+}
