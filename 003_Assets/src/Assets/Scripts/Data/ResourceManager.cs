@@ -5,7 +5,7 @@ using UnityEngine;
 
 // Loads the game's assets through the engine's Resources: data tables, textures, models, sound sets and levels.
 // There are no asset bundles here, so everything loads at once and isLoadingBundle stays false.
-public partial class ResourceManager : MonoBehaviour
+public class ResourceManager : MonoBehaviour
 {
     // The level Application.LoadLevel gets when a battle scene is left: it has no roots of its own.
     public const string EmptyLevel = "Empty";
@@ -111,5 +111,59 @@ public partial class ResourceManager : MonoBehaviour
     public static IEnumerator WarmUpFX()
     {
         yield return null;
+    }
+
+    // card models: a battle agent's, with its sound sets, or one shown in a panel
+    public enum ResType { eSFX, eSFXVoice }
+
+    public static void LoadModel(AgentUnity ag)
+    {
+        Transform model = Spawn(ag.BundleName).transform;
+        model.parent = ag.modelHolder;
+        model.localPosition = Vector3.zero;
+        model.localRotation = Quaternion.identity;
+        model.localScale = Vector3.one * ag.ModelScale;
+        ag.model = model;
+        ag.modelRender = model.GetComponentInChildren<SkinnedMeshRenderer>();
+
+        Animation anim = model.GetComponentInChildren<Animation>();
+        if (anim == null)
+        {
+            anim = model.gameObject.AddComponent<Animation>();
+        }
+        if (ag.AnimGroup != null)
+        {
+            foreach (AnimationClip clip in ag.AnimGroup.clips)
+            {
+                if (clip != null)
+                {
+                    anim.AddClip(clip, clip.name);
+                }
+            }
+        }
+        ag.agAnim.mAnim = anim;
+        ag.agAnim.AnimInit();
+    }
+
+    public static void LoadSFX(AgentUnity ag, ResType type)
+    {
+        if (type == ResType.eSFXVoice)
+        {
+            ag.VOSound = LoadSoundSet(ag.VOBundleName, ag.mTran);
+        }
+        else
+        {
+            ag.weaponSound = LoadSoundSet(ag.WeaponSoundBundleName, ag.mTran);
+        }
+    }
+
+    public static void LoadUIModel(Transform holder, int modelID, float scale)
+    {
+        Transform model = Spawn(DataManager.Instance.ModelData[modelID].Name).transform;
+        model.parent = holder;
+        model.localPosition = Vector3.zero;
+        model.localRotation = Quaternion.identity;
+        model.localScale = Vector3.one * scale;
+        model.gameObject.layer = holder.gameObject.layer;
     }
 }
