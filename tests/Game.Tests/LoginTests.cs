@@ -10,12 +10,33 @@ using Xunit;
 public class LoginTests : IDisposable
 {
     static readonly StringWriter s_Out = new StringWriter();
+    static readonly int s_HttpPort = FreePort(), s_TcpPort = FreePort();
 
+    // the server stand-in with its login.json, on free ports
     static LoginTests()
     {
         Console.SetOut(TextWriter.Synchronized(s_Out));
-        new Thread(() => Server.Main(new[] { Path.Combine(AppContext.BaseDirectory, "login.json") })) { IsBackground = true }.Start();
-        Assert.True(RunUntil(() => { try { new TcpClient("127.0.0.1", 7001).Dispose(); return true; } catch (SocketException) { return false; } }, 10));
+        string replies = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        File.WriteAllText(replies, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "login.json")).Replace("127.0.0.1:7001", "127.0.0.1:" + s_TcpPort));
+        string[] args = { replies, s_HttpPort.ToString(), s_TcpPort.ToString() };
+        new Thread(() => Server.Main(args)) { IsBackground = true }.Start();
+        Assert.True(RunUntil(() => { try { new TcpClient("127.0.0.1", s_TcpPort).Dispose(); return true; } catch (SocketException) { return false; } }, 10));
+    }
+
+    // a free port the game's short (ChargeManager.ServerPort) holds
+    static int FreePort()
+    {
+        for (int port = new System.Random().Next(20000, 30000); ; port++)
+        {
+            try
+            {
+                var l = new TcpListener(System.Net.IPAddress.Loopback, port);
+                l.Start();
+                l.Stop();
+                return port;
+            }
+            catch (SocketException) { }
+        }
     }
 
     // the game quits: its connection closes
@@ -27,7 +48,7 @@ public class LoginTests : IDisposable
     static void StartGame()
     {
         EngineLoop.Reset();
-        Environment.SetEnvironmentVariable("GAME_HTTP_HOST", "127.0.0.1:8080");
+        Environment.SetEnvironmentVariable("GAME_HTTP_HOST", "127.0.0.1:" + s_HttpPort);
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         Player.BuildMainScene();
         RunUntil(() => false, 1);
