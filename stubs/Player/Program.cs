@@ -50,7 +50,8 @@ public static class Player
 	static readonly (string prefab, string field, int count)[] s_Lists =
 	{
 		("Loading_Dlg", "m_HintGroup", 2), ("CardEnhance_Panel", "m_Items", 9), ("DayReward_Dlg", "m_Items", 31),
-		("CardHome_Panel", "m_DeckItems", 4), ("EquipUpgrade_Panel", "m_Items", 5),
+		("CardHome_Panel", "m_DeckItems", 4), ("EquipUpgrade_Panel", "m_Items", 5), ("CatchGame_Panel", "m_CardItems", 12),
+		("CatchGame_Panel", "m_CountDownVFX", 4),
 	};
 
 	// components that sit beside a prefab object's own: prefab, object, component
@@ -172,7 +173,7 @@ public static class Player
 			for (int i = 0; i < count; i++)
 			{
 				GameObject go = EngineLoop.SceneObject(field + i, prefab);
-				items.Add(t == typeof(GameObject) ? go : (object)go.AddComponent(t.Name));
+				items.Add(t == typeof(GameObject) ? go : t == typeof(Transform) ? go.transform : (object)go.AddComponent(t.Name));
 			}
 			if (f.FieldType.IsArray)
 			{

@@ -269,4 +269,18 @@ public class JobTests
         Assert.Equal(DataManager.Instance.DayRewardLXData.Count, days.Length);
         Assert.Equal(new[] { true, true, false }, days.Take(3).Select(d => GameHarness.Find(d.transform, "m_ReCollection").gameObject.activeSelf));
     }
+
+    [Fact]
+    public void J23_CatchGameStartsAfterItsCountdown()
+    {
+        using var game = new GameHarness();
+        GameHarness.Open<Panel_SelectArea>("SelectArea_Panel");
+        var cards = new vectorInt();
+        cards.AddRange(DataManager.Instance.CardData.Keys.Take(5));
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_CreateSmallGameOK, pk => { vectorInt.Write(pk, cards); pk.WriteInt(0); pk.WriteInt(ESmallGameType.ESmallGameType_Normal); });
+        EngineLoop.Run(8f);
+        game.Request(ProtocolGame_METHOD.uMethodID_StartSmallGame);
+        var items = PanelManagerCtrl.GetPanelComponent<Panel_CatchGame>("CatchGame_Panel").Cards;
+        Assert.All(cards, id => Assert.Equal(2, items.Count(c => c.CardID == id)));
+    }
 }
