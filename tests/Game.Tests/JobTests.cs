@@ -283,4 +283,23 @@ public class JobTests
         var items = PanelManagerCtrl.GetPanelComponent<Panel_CatchGame>("CatchGame_Panel").Cards;
         Assert.All(cards, id => Assert.Equal(2, items.Count(c => c.CardID == id)));
     }
+
+    [Fact]
+    public void J06_ALearnedSkillIsEquippedInTheChosenSlot()
+    {
+        using var game = new GameHarness();
+        var card = GameHarness.Item(101, 1);
+        card.skillInfoMap[31701] = new SItemSkillInfo { skillID = 31701 };
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(2); SItemInfo.Write(pk, card); });
+        PanelManagerCtrl.BringIn("CardSkill_Panel", SwitchType.None);
+        var panel = PanelManagerCtrl.GetPanelComponent<Panel_CardSkill>("CardSkill_Panel");
+        panel.SetCard(PlayerInfomation.Instance.BagData[1]); // as the card's detail does
+        EngineLoop.Run(0.2f);
+        GameHarness.Click(panel, "m_Items0");
+        GameHarness.Click(panel, "m_CardSkillSlot0");
+        GameHarness.Click(panel, "m_EquipBtn");
+        var pk = game.Request(ProtocolGame_METHOD.uMethodID_EquipCardSkill);
+        Assert.Equal(new[] { 2, 1, 0 }, new[] { pk.ReadByte(), (int)pk.ReadUint(), (int)pk.ReadUint() });
+        Assert.Equal(31701, pk.ReadInt());
+    }
 }
