@@ -89,6 +89,7 @@ sealed class GameHarness : IDisposable
     {
         Transform b = Find(panel.transform, button);
         Assert.NotNull(b);
+        EngineLoop.Frame();
         b.gameObject.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
         EngineLoop.Frame();
     }

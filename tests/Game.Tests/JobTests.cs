@@ -37,6 +37,22 @@ public class JobTests
     }
 
     [Fact]
+    public void J10_BuyingWithoutGoldLeadsToTheChargePanel()
+    {
+        using var game = new GameHarness();
+        var panel = GameHarness.Open<Panel_VipShop>("VIPShop_Panel");
+        var items = new vectorInt { DataManager.Instance.VIPShopData.Keys.First() };
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_RequestVIPShopResult, pk => { vectorInt.Write(pk, items); pk.WriteUint64(0); pk.WriteInt(20); pk.WriteInt(0); pk.WriteUint64(0); });
+        GameHarness.Click(GameHarness.Find(panel.transform, "m_Grid").GetComponentInChildren<StoreVipItem>(), "m_BuyButton");
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<GUI_PopUpWait>("PopupWait_Dlg"), "m_OkButton");
+        Assert.Equal(items[0], game.Request(ProtocolGame_METHOD.uMethodID_BuyVIPShopItem).ReadInt());
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_BuyVIPShopItemResult, pk => pk.WriteInt(EServerErrorType.eGS_LessMoney_Gold));
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<GUI_PopUp>("Popup_Dlg"), "m_OkButton");
+        EngineLoop.Run(2f);
+        Assert.IsType<Panel_Charge>(PanelManagerCtrl.CurrentPanel);
+    }
+
+    [Fact]
     public void J13_FriendSearchSendsTheTypedNickname()
     {
         using var game = new GameHarness();
