@@ -52,7 +52,8 @@ public static class Player
 		("Loading_Dlg", "m_HintGroup", 2), ("CardEnhance_Panel", "m_Items", 9), ("DayReward_Dlg", "m_Items", 31),
 		("CardHome_Panel", "m_DeckItems", 4), ("EquipUpgrade_Panel", "m_Items", 5), ("CatchGame_Panel", "m_CardItems", 12),
 		("CatchGame_Panel", "m_CountDownVFX", 4), ("CardSkill_Panel", "m_Items", 7), ("CardSkill_Panel", "m_CardSkillSlot", 4),
-		("CardSkill_Panel/m_Card", "m_SkillItem", 4),
+		("CardSkill_Panel/m_Card", "m_SkillItem", 4), ("Reward_Dlg", "m_Items", 10), ("Reward_Dlg", "m_EquipItems", 10),
+		("Reward_Dlg", "m_RareCountText", 4),
 	};
 
 	// components that sit beside a prefab object's own: prefab, object, component
