@@ -16,6 +16,21 @@ public class JobTests
     }
 
     [Fact]
+    public void J02_TopBarTabsBringInTheirPanels()
+    {
+        using var game = new GameHarness();
+        var top = PanelManagerCtrl.GetDialogComponent<Panel_TopUI>("TopUI_Dlg");
+        var tabs = new (string button, System.Type panel)[] { ("m_CardHomeBtn", typeof(Panel_Home)), ("m_QuestBtn", typeof(Panel_Quest)),
+            ("m_ShopBtn", typeof(Panel_Shop)), ("m_MoreBtn", typeof(Panel_More)), ("m_CoinTextField", typeof(Panel_Mall)), ("m_GoldTextField", typeof(Panel_Charge)) };
+        foreach (var tab in tabs)
+        {
+            GameHarness.Click(top, tab.button);
+            EngineLoop.Run(2f);
+            Assert.IsType(tab.panel, PanelManagerCtrl.CurrentPanel);
+        }
+    }
+
+    [Fact]
     public void J08_SummonShowsTheCardsTheServerGave()
     {
         using var game = new GameHarness();
