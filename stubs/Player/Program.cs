@@ -53,7 +53,7 @@ public static class Player
 		("CardHome_Panel", "m_DeckItems", 4), ("EquipUpgrade_Panel", "m_Items", 5), ("CatchGame_Panel", "m_CardItems", 12),
 		("CatchGame_Panel", "m_CountDownVFX", 4), ("CardSkill_Panel", "m_Items", 7), ("CardSkill_Panel", "m_CardSkillSlot", 4),
 		("CardSkill_Panel/m_Card", "m_SkillItem", 4), ("Reward_Dlg", "m_Items", 10), ("Reward_Dlg", "m_EquipItems", 10),
-		("Reward_Dlg", "m_RareCountText", 4),
+		("Reward_Dlg", "m_RareCountText", 4), ("PVPRanking_Dlg", "m_Items", 10),
 	};
 
 	// components that sit beside a prefab object's own: prefab, object, component

@@ -140,6 +140,14 @@ public class JobTests
         Assert.Equal(1, pk.ReadInt());
         Assert.Equal(16, pk.ReadInt());
         Assert.Equal(25, pk.ReadInt());
+        var board = new vectorPvPLeaderBoardInfos { new SPvPLeaderBoardInfo { nickname = "Ken", rank = 16 }, new SPvPLeaderBoardInfo { nickname = "Ann", rank = 17 } };
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_RequestPvPLeaderboardOK, r => { r.WriteInt(1); vectorPvPLeaderBoardInfos.Write(r, board); });
+        var panel = PanelManagerCtrl.GetDialogComponent<Panel_PVPRanking>("PVPRanking_Dlg");
+        Assert.Equal(new[] { "Ken", "Ann" }, new[] { "m_Items0", "m_Items1" }.Select(i => GameHarness.Label(GameHarness.Find(panel.transform, i), "m_RankName")));
+        Assert.False(GameHarness.Find(panel.transform, "m_Items2").gameObject.activeSelf);
+        Assert.Equal(string.Format(StringLoc.Loc("fPVPRankZ"), 25), GameHarness.Label(GameHarness.Find(panel.transform, "m_MyRankItem"), "m_Ranging"));
+        GameHarness.Click(panel, "m_Items0");
+        Assert.Equal("Ken", game.Request(ProtocolGame_METHOD.uMethodID_GetLeaderboardDetailInfo).ReadString());
     }
 
     [Fact]
