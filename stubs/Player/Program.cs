@@ -146,6 +146,12 @@ public static class Player
 		}
 		foreach (var list in s_Lists)
 			FillList(prefabs.transform.Find(list.prefab), list.field, list.count);
+		// a panel's item templates (its ...Prefab fields) are prefabs of their own, outside its tree, not live in each copy
+		foreach (Transform prefab in prefabs.transform.Cast<Transform>().ToList())
+			foreach (MonoBehaviour c in prefab.GetComponents<MonoBehaviour>())
+				foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+					if (f.Name.EndsWith("Prefab") && f.GetValue(c) is Object o && ((o as Component)?.transform ?? (o as GameObject)?.transform) is Transform t && t.parent == prefab)
+						t.parent = prefabs.transform;
 		for (int i = 0; i < s_Components.GetLength(0); i++)
 			prefabs.transform.Find(s_Components[i, 0]).Find(s_Components[i, 1]).gameObject.AddComponent(s_Components[i, 2]);
 		for (int i = 0; i < s_Groups.GetLength(0); i++)

@@ -163,7 +163,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J12_MailFromTheServerIsListedAndOpens()
+    public void J12_MailFromTheServerIsListedOpenedAndDeleted()
     {
         using var game = new GameHarness();
         var panel = GameHarness.Open<Panel_MailHome>("MailHome_Panel");
@@ -174,6 +174,12 @@ public class JobTests
         var item = GameHarness.Find(panel.transform, "m_Grid").GetComponentInChildren<MailInfoItem>();
         item.gameObject.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
         Assert.Equal(77, game.Request(ProtocolGame_METHOD.uMethodID_OpenMail).ReadLong());
+        GameHarness.Click(panel, "m_LeftBtn");
+        Assert.Equal(77, game.Request(ProtocolGame_METHOD.uMethodID_DeleteMail).ReadLong());
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_DeleteMailResult, pk => { pk.WriteInt(0); vectorUint64.Write(pk, new vectorUint64 { 77 }); });
+        EngineLoop.Frame();
+        Assert.Empty(PlayerInfomation.Instance.Mails);
+        Assert.Empty(GameHarness.Find(panel.transform, "m_Grid").GetComponentsInChildren<MailInfoItem>());
     }
 
     [Fact]
