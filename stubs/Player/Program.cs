@@ -54,6 +54,7 @@ public static class Player
 		("CatchGame_Panel", "m_CountDownVFX", 4), ("CardSkill_Panel", "m_Items", 7), ("CardSkill_Panel", "m_CardSkillSlot", 4),
 		("CardSkill_Panel/m_Card", "m_SkillItem", 4), ("Reward_Dlg", "m_Items", 10), ("Reward_Dlg", "m_EquipItems", 10),
 		("Reward_Dlg", "m_RareCountText", 4), ("PVPRanking_Dlg", "m_Items", 10),
+		("PVPPrepare_Panel", "m_OppEquipSlots", 4), ("PVPPrepare_Panel", "m_MyEquipSlots", 4),
 	};
 
 	// components that sit beside a prefab object's own: prefab, object, component

@@ -103,7 +103,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J15_ArenaFightCreatesAPvPGame()
+    public void J15_ArenaFightFindsAnOpponent()
     {
         using var game = new GameHarness();
         PlayerInfomation.Instance.pvpLeftNum = 3;
@@ -113,6 +113,13 @@ public class JobTests
         Assert.Equal("7", GameHarness.Label(panel, "m_RankText"));
         GameHarness.Click(panel, "m_BattleBtn");
         game.Request(ProtocolGame_METHOD.uMethodID_CreatePvPGame);
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_CreatePvPGameResult, pk => pk.WriteInt(0));
+        game.Request(ProtocolGame_METHOD.uMethodID_RequestPvPOpponent);
+        var deck = new SBagInfo { iteminfos = new vectorItemInfos { GameHarness.Item(102, 0) } };
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_RequestPvPOpponentOK, pk => SPvPOpponentInfo.Write(pk, new SPvPOpponentInfo { account = "ann1", nickname = "Ann", defBag = deck }));
+        EngineLoop.Run(2f);
+        var prepare = (Panel_PVPPrepare)PanelManagerCtrl.CurrentPanel;
+        Assert.Equal(102, GameHarness.Find(prepare.transform, "m_OppEquipSlots0").GetComponent<CardHolder>().Card.Info.ID); // the opponent's deck
     }
 
     [Fact]
