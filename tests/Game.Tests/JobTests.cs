@@ -170,6 +170,21 @@ public class JobTests
     }
 
     [Fact]
+    public void J09_BuyingMoreScrollsSendsTheCountAndCurrency()
+    {
+        using var game = new GameHarness();
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<Panel_TopUI>("TopUI_Dlg"), "m_EnergyTextField");
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<Panel_EnergyAdd>("EnergyAdd_Dlg"), "m_BuyBtn");
+        var buy = PanelManagerCtrl.GetDialogComponent<Panel_Buy>("Buy_Dlg");
+        GameHarness.Click(buy, "m_AddButton");
+        GameHarness.Click(buy, "m_AddButton");
+        GameHarness.Click(buy, "m_OkButton");
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<GUI_PopUpWait>("PopupWait_Dlg"), "m_OkButton");
+        SBuyItemInfo.Read(game.Request(ProtocolGame_METHOD.uMethodID_BuyItem), out SBuyItemInfo item);
+        Assert.Equal((30001, 3u, (sbyte)DataManager.Instance.ShopItemData[30001].CurrencyType), (item.itemID, item.count, item.currencyType));
+    }
+
+    [Fact]
     public void J12_MailFromTheServerIsListedOpenedAndDeleted()
     {
         using var game = new GameHarness();
