@@ -55,6 +55,7 @@ public static class Player
 		("CardSkill_Panel/m_Card", "m_SkillItem", 4), ("Reward_Dlg", "m_Items", 10), ("Reward_Dlg", "m_EquipItems", 10),
 		("Reward_Dlg", "m_RareCountText", 4), ("PVPRanking_Dlg", "m_Items", 10),
 		("PVPPrepare_Panel", "m_OppEquipSlots", 4), ("PVPPrepare_Panel", "m_MyEquipSlots", 4),
+		("ClanHome_Panel", "m_Tabs", 6), ("ClanHome_Panel/m_ClanDonationPanel", "m_Icons", 4),
 	};
 
 	// components that sit beside a prefab object's own: prefab, object, component

@@ -103,6 +103,25 @@ public class JobTests
     }
 
     [Fact]
+    public void J14_ACreatedClanOpensTheClanHome()
+    {
+        using var game = new GameHarness();
+        GameHarness.Click(GameHarness.Open<Panel_ClanHomeEmpty>("ClanHomeEmpty_Panel"), "m_CreateBtn");
+        var create = PanelManagerCtrl.GetDialogComponent<Panel_ClanCreate>("ClanCreate_Dlg");
+        GameHarness.Type(create, "m_NameField", "Wolves");
+        GameHarness.Click(create, "m_CreateBtn");
+        var pk = game.Request(ProtocolGame_METHOD.uMethodID_GuildCreateRequest);
+        Assert.Equal(("Wolves", 1), (pk.ReadString(), pk.ReadInt()));
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_GuildCreateSucceed, r =>
+        {
+            GuildProperty.Write(r, new GuildProperty { GuildId = 5, GuildName = "Wolves", GuildBadge = 1, GuildLevel = 1 });
+            GuildMemberInfo.Write(r, new GuildMemberInfo { MemberId = 1, MemberName = "Ryu", MemberJob = new EGuildJobType() });
+        });
+        EngineLoop.Run(2f);
+        Assert.Equal("Wolves", GameHarness.Label(Assert.IsType<Panel_ClanHome>(PanelManagerCtrl.CurrentPanel), "m_NameText"));
+    }
+
+    [Fact]
     public void J15_ArenaFightFindsAnOpponent()
     {
         using var game = new GameHarness();
