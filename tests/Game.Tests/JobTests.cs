@@ -294,10 +294,12 @@ public class JobTests
         using var game = new GameHarness();
         GameHarness.Receive(ProtocolGame_METHOD.uMethodID_UpdateBossEnergy, pk => { pk.WriteInt(3); pk.WriteUint(0); });
         PlayerInfomation.Instance.BagCapacity = 50;
-        PanelManagerCtrl.ShowDialog("BossInfo_Dlg"); // as the boss list's item does
-        var panel = PanelManagerCtrl.GetDialogComponent<Panel_BossInfo>("BossInfo_Dlg");
-        panel.Set(new SBossInfo { dbID = 9001, bossID = 15003, leftHP = 40000, bossType = new EBossType() });
+        PanelManagerCtrl.BringIn("BossList_Panel", SwitchType.None); // as the quest map's raid button does
+        var list = PanelManagerCtrl.GetPanelComponent<Panel_BossList>("BossList_Panel");
+        list.Init(new System.Collections.Generic.List<SBossInfo> { new SBossInfo { dbID = 9001, bossID = 15003, leftHP = 40000, targetTime = SyncTime.GetSystemTimeLong() + 3600, bossType = new EBossType() } });
         EngineLoop.Run(0.2f);
+        GameHarness.Click(GameHarness.Find(list.transform, "m_Grid").GetComponentInChildren<BossListItem>(), "m_StartButton");
+        var panel = PanelManagerCtrl.GetDialogComponent<Panel_BossInfo>("BossInfo_Dlg");
         GameHarness.Click(panel, "m_EngageBtn2");
         var pk = game.Request(ProtocolGame_METHOD.uMethodID_KillBoss);
         Assert.Equal(9001, pk.ReadLong());
