@@ -50,11 +50,14 @@ public static class Player
 	static readonly (string prefab, string field, int count)[] s_Lists =
 	{
 		("Loading_Dlg", "m_HintGroup", 2), ("CardEnhance_Panel", "m_Items", 9), ("DayReward_Dlg", "m_Items", 31),
-		("CardHome_Panel", "m_DeckItems", 4),
+		("CardHome_Panel", "m_DeckItems", 4), ("ResourceManager/CardPrefab", "m_SkillItem", 4), ("Shop_Panel", "m_Items", 3), ("ResourceManager/EquipPrefab", "m_SkillItem", 4),
 	};
 
-	// components that sit beside a prefab object's own: prefab, object, component
-	static readonly string[,] s_Components = { { "TopUI_Dlg", "m_SocialBtn", "Dropdown_Social" } };
+	// components that sit beside a prefab object's own: prefab (or scene root), object, component
+	static readonly string[,] s_Components =
+	{
+		{ "TopUI_Dlg", "m_SocialBtn", "Dropdown_Social" }, { "ResourceManager", "CardPrefab", "CardItem" }, { "ResourceManager", "EquipPrefab", "EquipItem" },
+	};
 
 	public static int Main(string[] args)
 	{
@@ -136,10 +139,10 @@ public static class Player
 			(prefab.Key.EndsWith("_Panel") ? panels : dialogs).Add(go);
 			Resources.Prefabs[(prefab.Key.EndsWith("_Panel") ? "Panels/" : "PanelSub/") + prefab.Key] = go;
 		}
-		foreach (var list in s_Lists)
-			FillList(prefabs.transform.Find(list.prefab), list.field, list.count);
 		for (int i = 0; i < s_Components.GetLength(0); i++)
-			prefabs.transform.Find(s_Components[i, 0]).Find(s_Components[i, 1]).gameObject.AddComponent(s_Components[i, 2]);
+			(prefabs.transform.Find(s_Components[i, 0]) ?? GameObject.Find(s_Components[i, 0]).transform).Find(s_Components[i, 1]).gameObject.AddComponent(s_Components[i, 2]);
+		foreach (var list in s_Lists)
+			FillList(prefabs.transform.Find(list.prefab) ?? GameObject.Find(list.prefab).transform, list.field, list.count);
 		for (int i = 0; i < s_Groups.GetLength(0); i++)
 		{
 			Transform prefab = prefabs.transform.Find(s_Groups[i, 0]);
