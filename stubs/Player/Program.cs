@@ -50,7 +50,15 @@ public static class Player
 	static readonly (string prefab, string field, int count)[] s_Lists =
 	{
 		("Loading_Dlg", "m_HintGroup", 2), ("CardEnhance_Panel", "m_Items", 9), ("DayReward_Dlg", "m_Items", 31),
-		("CardHome_Panel", "m_DeckItems", 4), ("ResourceManager/CardPrefab", "m_SkillItem", 4), ("Shop_Panel", "m_Items", 3), ("ResourceManager/EquipPrefab", "m_SkillItem", 4),
+		("CardHome_Panel", "m_DeckItems", 4), ("ResourceManager/CardPrefab", "m_SkillItem", 4), ("Shop_Panel", "m_Items", 3), ("CardDeck_Panel", "m_EquipSlots", 4),
+		("Quest_Panel", "m_BigArea", 1), ("Quest_Panel", "m_AreaBtn", 1), ("Quest_Panel", "m_SmallAreaGroup", 1), ("Quest_Panel/m_InfoPanel", "m_ListButton", 3),
+		("Quest_Panel/m_InfoPanel/m_MissionModelShow/m_HardModel", "mListObject", 4), ("ResourceManager/EquipPrefab", "m_SkillItem", 4),
+	};
+
+	// values set in a prefab (the quest map's area ids, from maplist): object, component, field, value
+	static readonly (string path, Type component, string field, object value)[] s_Values =
+	{
+		("Quest_Panel/m_BigArea0", typeof(QuestBigArea), "ID", 1), ("Quest_Panel/m_AreaBtn0", typeof(QuestArea), "mapID", 10),
 	};
 
 	// components that sit beside a prefab object's own: prefab (or scene root), object, component
@@ -140,9 +148,14 @@ public static class Player
 			Resources.Prefabs[(prefab.Key.EndsWith("_Panel") ? "Panels/" : "PanelSub/") + prefab.Key] = go;
 		}
 		for (int i = 0; i < s_Components.GetLength(0); i++)
-			(prefabs.transform.Find(s_Components[i, 0]) ?? GameObject.Find(s_Components[i, 0]).transform).Find(s_Components[i, 1]).gameObject.AddComponent(s_Components[i, 2]);
+			Resolve(prefabs.transform, s_Components[i, 0] + "/" + s_Components[i, 1]).gameObject.AddComponent(s_Components[i, 2]);
 		foreach (var list in s_Lists)
-			FillList(prefabs.transform.Find(list.prefab) ?? GameObject.Find(list.prefab).transform, list.field, list.count);
+			FillList(Resolve(prefabs.transform, list.prefab), list.field, list.count);
+		foreach (var v in s_Values)
+		{
+			Component c = prefabs.transform.Find(v.path).GetComponents<MonoBehaviour>().First(v.component.IsInstanceOfType);
+			c.GetType().GetField(v.field).SetValue(c, v.value);
+		}
 		for (int i = 0; i < s_Groups.GetLength(0); i++)
 		{
 			Transform prefab = prefabs.transform.Find(s_Groups[i, 0]);
@@ -157,6 +170,28 @@ public static class Player
 		ctrl.m_MenuPanels = panels.ToArray();
 		ctrl.m_MenuDialogs = dialogs.ToArray();
 		ui.SetActive(true);
+	}
+
+	// a prefab's (else a scene root's) object by path, each part a child or a component field, given the scene data
+	// below the depth the engine fills on creation
+	static Transform Resolve(Transform prefabs, string path)
+	{
+		string[] parts = path.Split('/');
+		Transform t = prefabs.Find(parts[0]) ?? GameObject.Find(parts[0]).transform;
+		foreach (string part in parts.Skip(1))
+		{
+			foreach (MonoBehaviour c in t.GetComponents<MonoBehaviour>())
+			{
+				FieldInfo f = c.GetType().GetField(part, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				if (f == null || !typeof(Component).IsAssignableFrom(f.FieldType)) continue;
+				if (f.GetValue(c) == null) f.SetValue(c, EngineLoop.SceneObject(part, t).AddComponent(f.FieldType.Name));
+				t = ((Component)f.GetValue(c)).transform;
+				goto next;
+			}
+			t = t.Find(part);
+			next:;
+		}
+		return t;
 	}
 
 	static void FillList(Transform prefab, string field, int count)
