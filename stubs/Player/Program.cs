@@ -52,7 +52,9 @@ public static class Player
 		("Loading_Dlg", "m_HintGroup", 2), ("CardEnhance_Panel", "m_Items", 9), ("DayReward_Dlg", "m_Items", 31),
 		("CardHome_Panel", "m_DeckItems", 4), ("ResourceManager/CardPrefab", "m_SkillItem", 4), ("Shop_Panel", "m_Items", 3), ("CardDeck_Panel", "m_EquipSlots", 4),
 		("Quest_Panel", "m_BigArea", 1), ("Quest_Panel", "m_AreaBtn", 1), ("Quest_Panel", "m_SmallAreaGroup", 1), ("Quest_Panel/m_InfoPanel", "m_ListButton", 3),
-		("Quest_Panel/m_InfoPanel/m_MissionModelShow/m_HardModel", "mListObject", 4), ("ResourceManager/EquipPrefab", "m_SkillItem", 4),
+		("Quest_Panel/m_InfoPanel/m_MissionModelShow/m_HardModel", "mListObject", 4),
+		("PVPPrepare_Panel", "m_OppEquipSlots", 4), ("PVPPrepare_Panel", "m_MyEquipSlots", 4),
+		("Reward_Dlg", "m_RareCountText", 4), ("Reward_Dlg", "m_Items", 10), ("Reward_Dlg", "m_EquipItems", 10), ("ResourceManager/EquipPrefab", "m_SkillItem", 4),
 	};
 
 	// values set in a prefab (the quest map's area ids, from maplist): object, component, field, value
