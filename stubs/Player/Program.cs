@@ -185,9 +185,9 @@ public static class Player
 			foreach (MonoBehaviour c in t.GetComponents<MonoBehaviour>())
 			{
 				FieldInfo f = c.GetType().GetField(part, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-				if (f == null || !typeof(Component).IsAssignableFrom(f.FieldType)) continue;
+				if (f == null || !typeof(Component).IsAssignableFrom(f.FieldType) && f.FieldType != typeof(GameObject)) continue;
 				if (f.GetValue(c) == null) f.SetValue(c, EngineLoop.SceneObject(part, t).AddComponent(f.FieldType.Name));
-				t = ((Component)f.GetValue(c)).transform;
+				t = f.GetValue(c) is GameObject go ? go.transform : ((Component)f.GetValue(c)).transform;
 				goto next;
 			}
 			t = t.Find(part);

@@ -199,7 +199,7 @@ namespace UnityEngine
 					else if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
 					{
 						if (s_Depth > MaxDepth || t.IsAbstract) continue;
-						var child = EngineLoop.SceneObject(f.Name, go.transform);
+						var child = EngineLoop.SceneObject(f.Name, f.Name.EndsWith("Prefab") ? PrefabHolder(go) : go.transform);
 						f.SetValue(o, t == typeof(GameObject) ? child : t == typeof(Transform) ? child.transform : (object)child.AddComponent(t));
 					}
 					else if (t.IsClass && !t.IsAbstract && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(t)
@@ -212,6 +212,16 @@ namespace UnityEngine
 				}
 			}
 			finally { s_Depth--; }
+		}
+
+		// a prefab a component clones (a field named so) is an asset, out of the scene: kept in an inactive holder beside it
+		static Transform PrefabHolder(GameObject go)
+		{
+			for (int i = 0; i < go.transform.childCount; i++)
+				if (go.transform.GetChild(i).name == "(prefabs)") return go.transform.GetChild(i);
+			var holder = EngineLoop.SceneObject("(prefabs)", go.transform);
+			holder.SetActive(false);
+			return holder.transform;
 		}
 
 		internal static void CopyFields(Component src, Component dst, Dictionary<Object, Object> map)
