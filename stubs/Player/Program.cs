@@ -67,6 +67,7 @@ public static class Player
 	static readonly string[,] s_Components =
 	{
 		{ "TopUI_Dlg", "m_SocialBtn", "Dropdown_Social" }, { "ResourceManager", "CardPrefab", "CardItem" }, { "ResourceManager", "EquipPrefab", "EquipItem" },
+		{ "Collection_Panel", "m_GridCard", "GridCards" },
 	};
 
 	public static int Main(string[] args)

@@ -51,8 +51,8 @@ public class PlayerInfomation
     public int EnergyMax;
     public long EnergyUpdateTime;
     public int energyStone;
-    public int CatchTicket;
-    public int GoldTicket;
+    public int CatchTicket { get { return BankBagData.GetNum(40001); } } // the catch tickets (Panel_Catch asks 40001 and 40002 of the area)
+    public int GoldTicket { get { return BankBagData.GetNum(40002); } }
     public int MonthCardLeftDay;
     public int getHopeNum;
 
