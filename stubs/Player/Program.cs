@@ -54,7 +54,8 @@ public static class Player
 		("Quest_Panel", "m_BigArea", 1), ("Quest_Panel", "m_AreaBtn", 1), ("Quest_Panel", "m_SmallAreaGroup", 1), ("Quest_Panel/m_InfoPanel", "m_ListButton", 3),
 		("Quest_Panel/m_InfoPanel/m_MissionModelShow/m_HardModel", "mListObject", 4),
 		("PVPPrepare_Panel", "m_OppEquipSlots", 4), ("PVPPrepare_Panel", "m_MyEquipSlots", 4),
-		("Reward_Dlg", "m_RareCountText", 4), ("Reward_Dlg", "m_Items", 10), ("Reward_Dlg", "m_EquipItems", 10), ("ResourceManager/EquipPrefab", "m_SkillItem", 4),
+		("Reward_Dlg", "m_RareCountText", 4), ("Reward_Dlg", "m_Items", 10), ("Reward_Dlg", "m_EquipItems", 10),
+		("CatchGame_Panel", "m_CardItems", 16), ("CatchGame_Panel", "m_CountDownVFX", 4), ("ResourceManager/EquipPrefab", "m_SkillItem", 4),
 	};
 
 	// values set in a prefab (the quest map's area ids, from maplist): object, component, field, value
@@ -208,7 +209,7 @@ public static class Player
 			for (int i = 0; i < count; i++)
 			{
 				GameObject go = EngineLoop.SceneObject(field + i, prefab);
-				items.Add(t == typeof(GameObject) ? go : (object)go.AddComponent(t.Name));
+				items.Add(t == typeof(GameObject) ? go : t == typeof(Transform) ? go.transform : (object)go.AddComponent(t.Name));
 			}
 			if (f.FieldType.IsArray)
 			{
