@@ -19,7 +19,7 @@ public static class Player
 	// of its own is a bare NGUIPanel
 	static readonly Dictionary<string, Type> s_Exceptions = new Dictionary<string, Type>
 	{
-		{ "CardDetailN_Dlg", typeof(Panel_CardDetail) }, { "BossList2_Panel", typeof(Panel_BossList) },
+		{ "CardDetailN_Dlg", typeof(Panel_CardDetail) }, { "CardDetail_Dlg", typeof(Panel_CardDetailManage) }, { "BossList2_Panel", typeof(Panel_BossList) },
 		{ "VipPackageM_Dlg", typeof(Panel_VipPackage) }, { "Wait_Dlg", typeof(GUI_Wait) }, { "Popup_Dlg", typeof(GUI_PopUp) },
 		{ "PopupS_Dlg", typeof(GUI_PopUp) }, { "PopupAuto_Dlg", typeof(GUI_PopUp) }, { "PopupWait_Dlg", typeof(GUI_PopUpWait) },
 		{ "Loading_Dlg", typeof(Loading) }, { "PanelSwitch_Dlg", typeof(PanelSwitch) }, { "PanelSwitchM_Dlg", typeof(PanelSwitch) },
@@ -58,10 +58,14 @@ public static class Player
 		("CatchGame_Panel", "m_CardItems", 16), ("CatchGame_Panel", "m_CountDownVFX", 4), ("ResourceManager/EquipPrefab", "m_SkillItem", 4),
 	};
 
-	// values set in a prefab (the quest map's area ids, from maplist): object, component, field, value
+	// values set in a prefab (the quest map's area ids, from maplist; the home deck's cards open their details): object, component, field, value
 	static readonly (string path, Type component, string field, object value)[] s_Values =
 	{
 		("Quest_Panel/m_BigArea0", typeof(QuestBigArea), "ID", 1), ("Quest_Panel/m_AreaBtn0", typeof(QuestArea), "mapID", 10),
+		("CardHome_Panel/m_DeckItems0", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems0", typeof(CardHolder), "m_IsMyCard", true),
+		("CardHome_Panel/m_DeckItems1", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems1", typeof(CardHolder), "m_IsMyCard", true),
+		("CardHome_Panel/m_DeckItems2", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems2", typeof(CardHolder), "m_IsMyCard", true),
+		("CardHome_Panel/m_DeckItems3", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems3", typeof(CardHolder), "m_IsMyCard", true),
 	};
 
 	// components that sit beside a prefab object's own: prefab (or scene root), object, component
@@ -158,7 +162,7 @@ public static class Player
 		foreach (var v in s_Values)
 		{
 			Component c = prefabs.transform.Find(v.path).GetComponents<MonoBehaviour>().First(v.component.IsInstanceOfType);
-			c.GetType().GetField(v.field).SetValue(c, v.value);
+			c.GetType().GetField(v.field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(c, v.value);
 		}
 		for (int i = 0; i < s_Groups.GetLength(0); i++)
 		{
@@ -227,8 +231,8 @@ public static class Player
 		{
 			if (!t.IsSubclassOf(typeof(MonoBehaviour)) || t.IsAbstract || !t.Name.StartsWith("Panel_")) continue;
 			string name = t.Name.Substring("Panel_".Length);
-			yield return new KeyValuePair<string, Type>(name + "_Panel", t);
-			yield return new KeyValuePair<string, Type>(name + "_Dlg", t);
+			if (!s_Exceptions.ContainsKey(name + "_Panel")) yield return new KeyValuePair<string, Type>(name + "_Panel", t);
+			if (!s_Exceptions.ContainsKey(name + "_Dlg")) yield return new KeyValuePair<string, Type>(name + "_Dlg", t);
 		}
 		foreach (var e in s_Exceptions) yield return e;
 	}
