@@ -19,7 +19,7 @@ public static class Player
 	// of its own is a bare NGUIPanel
 	static readonly Dictionary<string, Type> s_Exceptions = new Dictionary<string, Type>
 	{
-		{ "CardDetailN_Dlg", typeof(Panel_CardDetail) }, { "BossList2_Panel", typeof(Panel_BossList) },
+		{ "CardDetailN_Dlg", typeof(Panel_CardDetail) }, { "CardDetail_Dlg", typeof(Panel_CardDetailManage) }, { "BossList2_Panel", typeof(Panel_BossList) },
 		{ "VipPackageM_Dlg", typeof(Panel_VipPackage) }, { "Wait_Dlg", typeof(GUI_Wait) }, { "Popup_Dlg", typeof(GUI_PopUp) },
 		{ "PopupS_Dlg", typeof(GUI_PopUp) }, { "PopupAuto_Dlg", typeof(GUI_PopUp) }, { "PopupWait_Dlg", typeof(GUI_PopUpWait) },
 		{ "Loading_Dlg", typeof(Loading) }, { "PanelSwitch_Dlg", typeof(PanelSwitch) }, { "PanelSwitchM_Dlg", typeof(PanelSwitch) },
@@ -50,15 +50,31 @@ public static class Player
 	static readonly (string prefab, string field, int count)[] s_Lists =
 	{
 		("Loading_Dlg", "m_HintGroup", 2), ("CardEnhance_Panel", "m_Items", 9), ("DayReward_Dlg", "m_Items", 31),
-		("CardHome_Panel", "m_DeckItems", 4), ("EquipUpgrade_Panel", "m_Items", 5), ("CatchGame_Panel", "m_CardItems", 12),
-		("CatchGame_Panel", "m_CountDownVFX", 4), ("CardSkill_Panel", "m_Items", 7), ("CardSkill_Panel", "m_CardSkillSlot", 4),
-		("CardSkill_Panel/m_Card", "m_SkillItem", 4), ("Reward_Dlg", "m_Items", 10), ("Reward_Dlg", "m_EquipItems", 10),
-		("Reward_Dlg", "m_RareCountText", 4), ("PVPRanking_Dlg", "m_Items", 10),
-		("PVPPrepare_Panel", "m_OppEquipSlots", 4), ("PVPPrepare_Panel", "m_MyEquipSlots", 4),
+		("CardHome_Panel", "m_DeckItems", 4), ("ResourceManager/CardPrefab", "m_SkillItem", 4), ("Shop_Panel", "m_Items", 3), ("CardDeck_Panel", "m_EquipSlots", 4),
+		("Quest_Panel", "m_BigArea", 1), ("Quest_Panel", "m_AreaBtn", 1), ("Quest_Panel", "m_SmallAreaGroup", 1), ("Quest_Panel/m_InfoPanel", "m_ListButton", 3),
+		("Quest_Panel/m_InfoPanel/m_MissionModelShow/m_HardModel", "mListObject", 4),
+		("PVPPrepare_Panel", "m_OppEquipSlots", 4), ("PVPPrepare_Panel", "m_MyEquipSlots", 4), ("PVPRanking_Dlg", "m_Items", 10),
+		("Reward_Dlg", "m_RareCountText", 4), ("Reward_Dlg", "m_Items", 10), ("Reward_Dlg", "m_EquipItems", 10),
+		("CatchGame_Panel", "m_CardItems", 16), ("CatchGame_Panel", "m_CountDownVFX", 4), ("ResourceManager/EquipPrefab", "m_SkillItem", 4),
+		("EquipUpgrade_Panel", "m_Items", 5), ("CardSkill_Panel", "m_Items", 7), ("CardSkill_Panel", "m_CardSkillSlot", 4), ("CardSkill_Panel/m_Card", "m_SkillItem", 4),
 	};
 
-	// components that sit beside a prefab object's own: prefab, object, component
-	static readonly string[,] s_Components = { { "TopUI_Dlg", "m_SocialBtn", "Dropdown_Social" } };
+	// values set in a prefab (the quest map's area ids, from maplist; the home deck's cards open their details): object, component, field, value
+	static readonly (string path, Type component, string field, object value)[] s_Values =
+	{
+		("Quest_Panel/m_BigArea0", typeof(QuestBigArea), "ID", 1), ("Quest_Panel/m_AreaBtn0", typeof(QuestArea), "mapID", 10),
+		("CardHome_Panel/m_DeckItems0", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems0", typeof(CardHolder), "m_IsMyCard", true),
+		("CardHome_Panel/m_DeckItems1", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems1", typeof(CardHolder), "m_IsMyCard", true),
+		("CardHome_Panel/m_DeckItems2", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems2", typeof(CardHolder), "m_IsMyCard", true),
+		("CardHome_Panel/m_DeckItems3", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems3", typeof(CardHolder), "m_IsMyCard", true),
+	};
+
+	// components that sit beside a prefab object's own: prefab (or scene root), object, component
+	static readonly string[,] s_Components =
+	{
+		{ "TopUI_Dlg", "m_SocialBtn", "Dropdown_Social" }, { "ResourceManager", "CardPrefab", "CardItem" }, { "ResourceManager", "EquipPrefab", "EquipItem" },
+		{ "Collection_Panel", "m_GridCard", "GridCards" },
+	};
 
 	public static int Main(string[] args)
 	{
@@ -145,16 +161,15 @@ public static class Player
 			(prefab.Key.EndsWith("_Panel") ? panels : dialogs).Add(go);
 			Resources.Prefabs[(prefab.Key.EndsWith("_Panel") ? "Panels/" : "PanelSub/") + prefab.Key] = go;
 		}
-		foreach (var list in s_Lists)
-			FillList(prefabs.transform.Find(list.prefab), list.field, list.count);
-		// a panel's item templates (its ...Prefab fields) are prefabs of their own, outside its tree, not live in each copy
-		foreach (Transform prefab in prefabs.transform.Cast<Transform>().ToList())
-			foreach (MonoBehaviour c in prefab.GetComponents<MonoBehaviour>())
-				foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-					if (f.Name.EndsWith("Prefab") && f.GetValue(c) is Object o && ((o as Component)?.transform ?? (o as GameObject)?.transform) is Transform t && t.parent == prefab)
-						t.parent = prefabs.transform;
 		for (int i = 0; i < s_Components.GetLength(0); i++)
-			prefabs.transform.Find(s_Components[i, 0]).Find(s_Components[i, 1]).gameObject.AddComponent(s_Components[i, 2]);
+			Resolve(prefabs.transform, s_Components[i, 0] + "/" + s_Components[i, 1]).gameObject.AddComponent(s_Components[i, 2]);
+		foreach (var list in s_Lists)
+			FillList(Resolve(prefabs.transform, list.prefab), list.field, list.count);
+		foreach (var v in s_Values)
+		{
+			Component c = prefabs.transform.Find(v.path).GetComponents<MonoBehaviour>().First(v.component.IsInstanceOfType);
+			c.GetType().GetField(v.field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(c, v.value);
+		}
 		for (int i = 0; i < s_Groups.GetLength(0); i++)
 		{
 			Transform prefab = prefabs.transform.Find(s_Groups[i, 0]);
@@ -169,6 +184,28 @@ public static class Player
 		ctrl.m_MenuPanels = panels.ToArray();
 		ctrl.m_MenuDialogs = dialogs.ToArray();
 		ui.SetActive(true);
+	}
+
+	// a prefab's (else a scene root's) object by path, each part a child or a component field, given the scene data
+	// below the depth the engine fills on creation
+	static Transform Resolve(Transform prefabs, string path)
+	{
+		string[] parts = path.Split('/');
+		Transform t = prefabs.Find(parts[0]) ?? GameObject.Find(parts[0]).transform;
+		foreach (string part in parts.Skip(1))
+		{
+			foreach (MonoBehaviour c in t.GetComponents<MonoBehaviour>())
+			{
+				FieldInfo f = c.GetType().GetField(part, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				if (f == null || !typeof(Component).IsAssignableFrom(f.FieldType) && f.FieldType != typeof(GameObject)) continue;
+				if (f.GetValue(c) == null) f.SetValue(c, EngineLoop.SceneObject(part, t).AddComponent(f.FieldType.Name));
+				t = f.GetValue(c) is GameObject go ? go.transform : ((Component)f.GetValue(c)).transform;
+				goto next;
+			}
+			t = t.Find(part);
+			next:;
+		}
+		return t;
 	}
 
 	static void FillList(Transform prefab, string field, int count)
@@ -200,8 +237,8 @@ public static class Player
 		{
 			if (!t.IsSubclassOf(typeof(MonoBehaviour)) || t.IsAbstract || !t.Name.StartsWith("Panel_")) continue;
 			string name = t.Name.Substring("Panel_".Length);
-			yield return new KeyValuePair<string, Type>(name + "_Panel", t);
-			yield return new KeyValuePair<string, Type>(name + "_Dlg", t);
+			if (!s_Exceptions.ContainsKey(name + "_Panel")) yield return new KeyValuePair<string, Type>(name + "_Panel", t);
+			if (!s_Exceptions.ContainsKey(name + "_Dlg")) yield return new KeyValuePair<string, Type>(name + "_Dlg", t);
 		}
 		foreach (var e in s_Exceptions) yield return e;
 	}
