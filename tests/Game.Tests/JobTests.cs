@@ -268,7 +268,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J03_AClearedStageOpensTheNextOnTheQuestMap()
+    public void J03_AClearedStageOpensTheNextWhichStartsAMission()
     {
         using var game = new GameHarness();
         GameHarness.Receive(ProtocolGame_METHOD.uMethodID_UpdateUserMission, pk => { pk.WriteInt(101); pk.WriteInt(0); });
@@ -276,6 +276,13 @@ public class JobTests
         Assert.True(PlayerInfomation.Instance.IsUnlock(102));
         Assert.True(PlayerInfomation.Instance.IsNew(102));
         Assert.False(PlayerInfomation.Instance.IsUnlock(103));
+        PlayerInfomation.Instance.Energy = 50;
+        PlayerInfomation.Instance.BagCapacity = 50;
+        var panel = GameHarness.Open<Panel_Quest>("Quest_Panel");
+        GameHarness.Click(panel, "m_AreaBtn0");
+        GameHarness.Click(panel, "m_StartBtn");
+        var pk = game.Request(ProtocolGame_METHOD.uMethodID_CreateMissionGame);
+        Assert.Equal((102, 0), (pk.ReadInt(), pk.ReadInt()));
     }
 
     [Fact]
