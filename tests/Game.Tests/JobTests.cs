@@ -46,7 +46,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_VipShopAsksForItsItems()
+    public void J10_VipShopShowsTheServersOffers()
     {
         using var game = new GameHarness();
         var panel = GameHarness.Open<Panel_VipShop>("VIPShop_Panel");
@@ -75,7 +75,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J13_FriendSearchSendsTheTypedNickname()
+    public void J13_FriendSearchFindsAPlayerByNickname()
     {
         using var game = new GameHarness();
         var panel = GameHarness.Open<Panel_FriendSearch>("FriendSearch_Panel");
@@ -90,7 +90,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J14_ClanSearchSendsTheTypedName()
+    public void J14_ClanSearchListsTheFoundClan()
     {
         using var game = new GameHarness();
         var panel = GameHarness.Open<Panel_ClanHomeEmpty>("ClanHomeEmpty_Panel");
@@ -142,7 +142,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J25_ChatSendsTheTypedMessage()
+    public void J25_ChatSendsAndShowsWorldMessages()
     {
         using var game = new GameHarness();
         var panel = GameHarness.Open<Panel_ChatHome>("ChatHome_Panel");
@@ -157,7 +157,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J26_PvPRankingAsksForTheRanksAroundThePlayer()
+    public void J26_PvPRankingShowsTheBoardAroundThePlayer()
     {
         using var game = new GameHarness();
         PlayerInfomation.Instance.PVPRank = 25;
