@@ -19,6 +19,7 @@ sealed class GameHarness : IDisposable
     {
         EngineLoop.Reset();
         PlayerInfomation.Instance.Reset();
+        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         Player.BuildMainScene();
         EngineLoop.Run(0.2f);
         // the game keeps its server port in a short

@@ -404,4 +404,20 @@ public class JobTests
         Assert.Equal(new[] { 2, 1, 0 }, new[] { pk.ReadByte(), (int)pk.ReadUint(), (int)pk.ReadUint() });
         Assert.Equal(31701, pk.ReadInt());
     }
+
+    [Fact]
+    public void J27_SoundTurnedOffInTheOptionsStaysOff()
+    {
+        using var game = new GameHarness();
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<Panel_TopUI>("TopUI_Dlg"), "m_OptionBtn");
+        var option = PanelManagerCtrl.GetDialogComponent<Panel_Option>("Option_Dlg");
+        GameHarness.Click(option, "m_SoundCheckBox");
+        Assert.Equal(0f, SoundManager.Instance.MainSoundVolume);
+        GameHarness.Click(option, "m_OKBtn");
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<Panel_TopUI>("TopUI_Dlg"), "m_OptionBtn");
+        option = PanelManagerCtrl.GetDialogComponent<Panel_Option>("Option_Dlg");
+        EngineLoop.Frame();
+        Assert.False(GameHarness.Find(option.transform, "m_SoundCheckBox").GetComponent<NGUICheckbox>().isChecked);
+        Assert.True(GameHarness.Find(option.transform, "m_MusicCheckBox").GetComponent<NGUICheckbox>().isChecked);
+    }
 }
