@@ -420,4 +420,16 @@ public class JobTests
         Assert.False(GameHarness.Find(option.transform, "m_SoundCheckBox").GetComponent<NGUICheckbox>().isChecked);
         Assert.True(GameHarness.Find(option.transform, "m_MusicCheckBox").GetComponent<NGUICheckbox>().isChecked);
     }
+
+    [Fact]
+    public void J11_FreeVipFromThePackageLightsTheTopBar()
+    {
+        using var game = new GameHarness();
+        GameHarness.Click(GameHarness.Open<Panel_VipPackage>("VipPackageM_Dlg"), "m_FreeBtn");
+        game.Request(ProtocolGame_METHOD.uMethodID_BuyFreeVIPRequest);
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_UpdateVIPInfo, pk => SVipInfo.Write(pk, new SVipInfo { vipLevel = 1, vipTimeout = (int)SyncTime.GetSystemTimeLong() + 86400 }));
+        Assert.Equal(1, PlayerInfomation.Instance.VIPLevel);
+        var top = PanelManagerCtrl.GetDialogComponent<Panel_TopUI>("TopUI_Dlg");
+        Assert.Equal("bb01", GameHarness.Find(top.transform, "m_VIPSprite").GetComponent<NGUISprite>().spriteName);
+    }
 }
