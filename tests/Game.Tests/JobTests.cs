@@ -245,6 +245,16 @@ public class JobTests
     }
 
     [Fact]
+    public void J19_ACompletedAchievementIsCountedOnTheAchievementPanel()
+    {
+        using var game = new GameHarness();
+        int id = DataManager.Instance.AchivementData.Keys.First();
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_SendCompleteAchievement, pk => pk.WriteInt(id));
+        var panel = GameHarness.Open<Panel_Achievement>("Achievement_Panel");
+        Assert.Equal(string.Format(StringLoc.Loc("tAchievementTitle"), 1, DataManager.Instance.AchivementData.Count), GameHarness.Label(panel, "m_Title"));
+    }
+
+    [Fact]
     public void J24_LostIslandResetIsConfirmedAndSent()
     {
         using var game = new GameHarness();
