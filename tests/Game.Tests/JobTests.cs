@@ -146,6 +146,9 @@ public class JobTests
     {
         using var game = new GameHarness();
         var panel = GameHarness.Open<Panel_ChatHome>("ChatHome_Panel");
+        GameHarness.Type(panel, "m_InputInfo", "  ");
+        GameHarness.Click(panel, "m_SendBtn");
+        Assert.Equal(StringLoc.Loc("tChatSendMessageNotNull"), GameHarness.Label(PanelManagerCtrl.GetDialogComponent<GUI_PopUp>("PopupS_Dlg"), "m_ContentText"));
         GameHarness.Type(panel, "m_InputInfo", "hello");
         GameHarness.Click(panel, "m_SendBtn");
         var pk = game.Request(ProtocolGame_METHOD.uMethodID_ChatRequest);
