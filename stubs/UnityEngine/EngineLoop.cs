@@ -182,7 +182,7 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo f in Fields(o.GetType()))
 				{
-					if (!IsSerialized(f) || !ReferenceEquals(f.GetValue(o), null)) continue;
+					if (!IsSerialized(f) || f.IsDefined(typeof(HideInInspector)) || !ReferenceEquals(f.GetValue(o), null)) continue; // hidden: no scene sets it
 					Type t = f.FieldType;
 					if (t == typeof(string)) f.SetValue(o, "");
 					else if (t.IsArray) f.SetValue(o, Array.CreateInstance(t.GetElementType(), 0));

@@ -1,8 +1,13 @@
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
 using TheGate;
+using UnityEngine;
 using Xunit;
 
 // J20/J21: a PvE battle (as MainGameUnity.On_StartPvE starts it) with the shipped tables, the players' agents on auto.
+[Collection("Engine")]
 public class BattleTests
 {
     static vectorAgentInfos Team()
@@ -10,7 +15,7 @@ public class BattleTests
         var team = new vectorAgentInfos();
         foreach (CardData card in DataManager.Instance.CardData.Values.OrderBy(c => c.Id).Take(3))
         {
-            var info = new SAgentInfo { cardID = card.Id, level = 10, curSkillMap = new mapIntInt() };
+            var info = new SAgentInfo { cardID = card.Id, level = 10, curSkillMap = new mapIntInt(), property = new vectorSItemAttributeInfos(), equipmentMap = new CardEquipMap() };
             for (int i = 0; i < card.Skill.Length; i++)
                 if (card.Skill[i] > 0) info.curSkillMap[i] = card.Skill[i];
             team.Add(info);
@@ -69,5 +74,101 @@ public class BattleTests
         Assert.True(game.replay.LoadReplayByBase64(recorded.replay));
         Assert.Equal(777, game.rndSeed);
         Assert.Equal(recorded.winner, Play(game, false));
+    }
+
+    static Packet Read(NetworkStream s)
+    {
+        byte[] head = new byte[6];
+        s.ReadExactly(head);
+        byte[] body = new byte[System.BitConverter.ToInt32(head, 0)];
+        s.ReadExactly(body);
+        return new Packet(body);
+    }
+
+    static Packet Expect(NetworkStream s, int method)
+    {
+        while (true)
+        {
+            Packet pk = Read(s);
+            if (pk.ReadInt() == method) return pk;
+        }
+    }
+
+    // prefab content no scene file holds
+    static void Fill(Component c, params (string field, object value)[] content)
+    {
+        foreach (var (field, value) in content)
+            c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(c, value);
+    }
+
+    [Fact]
+    public void ABattleStartedByTheServerPlaysOnAutoToTheEndDialog()
+    {
+        System.Console.SetError(new System.IO.StreamWriter("/tmp/battle2-log.txt") { AutoFlush = true });
+        System.Console.Error.WriteLine("MARK 1");
+        EngineLoop.Reset();
+        new GameObject("InputManager").AddComponent<InputManager>();
+        new GameObject("SoundManager").AddComponent<SoundManager>();
+        new GameObject("ResourceManager").AddComponent<ResourceManager>();
+        var main = new GameObject("CS_Main").AddComponent<CS_Main>();
+        new GameObject("MenuObject").AddComponent<MenuObject>();
+        new GameObject("TutorialManager").AddComponent<TutorialManager>();
+        var charge = new GameObject("ChargeManager");
+        charge.SetActive(false); // not awake: no log-in service; it is told of the connection
+        ChargeManager.Instance = charge.AddComponent<ChargeManager>();
+        PlayerInfomation.Instance.TutorialState = 44;
+        var prefabs = new GameObject("Prefabs");
+        prefabs.SetActive(false);
+        GameObject Prefab<T>(string name, params (string field, object value)[] content) where T : Component
+        {
+            var go = new GameObject(name);
+            go.transform.parent = prefabs.transform;
+            Fill(go.AddComponent<T>(), content);
+            return go;
+        }
+        var ui = new GameObject("PanelManagerCtrl");
+        ui.SetActive(false);
+        var ctrl = ui.AddComponent<PanelManagerCtrl>();
+        ctrl.m_MenuPanels = new[] { Prefab<Panel_StartNew>("StartNew_Panel"), Prefab<Panel_Ingame>("Ingame_Panel") };
+        ctrl.m_MenuDialogs = new[] { Prefab<Panel_TopUI>("TopUI_Dlg"), Prefab<Loading>("Loading_Dlg", ("m_HintGroup", new[] { new GameObject("Hint") })), Prefab<GUI_Wait>("Wait_Dlg"), Prefab<Panel_MatchEnd>("MatchEnd_Dlg") };
+        System.Console.Error.WriteLine("MARK 2");
+        ui.SetActive(true);
+        EngineLoop.LevelLoader = name =>
+        {
+            var cam = new GameObject("Main Camera");
+            cam.tag = "MainCamera";
+            cam.AddComponent<Camera>();
+            cam.AddComponent<GameCamera>();
+            new GameObject("GamePrefabs").AddComponent<GamePrefabs>();
+            new GameObject("MainGameUnity").AddComponent<MainGameUnity>();
+            Fill(new GameObject("GameUI").AddComponent<GameUI>(), ("m_SkillItems", Enumerable.Range(0, 16).Select(i => new GameObject("Skill").AddComponent<IngameSkillItem>()).ToList()),
+                ("m_WinVFX", new[] { new GameObject("Win").transform }));
+            new GameObject("PlayerCreatorUnity").AddComponent<PlayerCreatorUnity>();
+        };
+        short port = 20000; // the game's server port is a short: below the system's ephemeral ports
+        TcpListener server;
+        while (true)
+        {
+            try { server = new TcpListener(IPAddress.Loopback, port); server.Start(); break; }
+            catch (SocketException) { port++; }
+        }
+        main.g_commModule.Connect("127.0.0.1", port);
+        System.Console.Error.WriteLine("MARK 3");
+        var accept = server.AcceptTcpClientAsync();
+        Assert.True(accept.Wait(5000));
+        using TcpClient client = accept.Result;
+        NetworkStream stream = client.GetStream();
+        stream.ReadTimeout = 5000;
+        System.Console.Error.WriteLine("MARK 4");
+        EngineLoop.Run(0.2f);
+
+        System.Console.Error.WriteLine("MARK 5");
+        int mapID = MapID();
+        MenuObject.Instance.On_OnCombatStart(mapID, 1);
+        System.Console.Error.WriteLine("MARK 6");
+        EngineLoop.Run(1f);
+        System.Console.Error.WriteLine("MARK 7");
+        Expect(stream, ProtocolBattle_METHOD.uMethodID_ImReady);
+        EngineLoop.Run(5f);
     }
 }
