@@ -5,6 +5,7 @@ using System.Reflection;
 using TheGate;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 // J20/J21: a PvE battle (as MainGameUnity.On_StartPvE starts it) with the shipped tables, the players' agents on auto.
 [Collection("Engine")]
@@ -94,6 +95,24 @@ public class BattleTests
         }
     }
 
+    static void Send(NetworkStream s, int method, System.Action<Packet> args)
+    {
+        var pk = new Packet();
+        pk.WriteInt(0);
+        pk.WriteShort(0);
+        pk.WriteInt(method);
+        args(pk);
+        pk.Patch(pk.used_size - 6, 0);
+        s.Write(pk.ToArray());
+    }
+
+    static T Root<T>(string name) where T : Component
+    {
+        var go = new GameObject(name);
+        Object.DontDestroyOnLoad(go);
+        return go.GetComponent<T>() ?? go.AddComponent<T>();
+    }
+
     // prefab content no scene file holds
     static void Fill(Component c, params (string field, object value)[] content)
     {
@@ -107,18 +126,20 @@ public class BattleTests
         System.Console.SetError(new System.IO.StreamWriter("/tmp/battle2-log.txt") { AutoFlush = true });
         System.Console.Error.WriteLine("MARK 1");
         EngineLoop.Reset();
-        new GameObject("InputManager").AddComponent<InputManager>();
-        new GameObject("SoundManager").AddComponent<SoundManager>();
-        new GameObject("ResourceManager").AddComponent<ResourceManager>();
-        var main = new GameObject("CS_Main").AddComponent<CS_Main>();
-        new GameObject("MenuObject").AddComponent<MenuObject>();
-        new GameObject("TutorialManager").AddComponent<TutorialManager>();
-        var charge = new GameObject("ChargeManager");
+        Root<InputManager>("InputManager");
+        Root<SoundManager>("SoundManager");
+        Root<ResourceManager>("ResourceManager");
+        var main = Root<CS_Main>("CS_Main");
+        Root<MenuObject>("MenuObject");
+        Root<TutorialManager>("TutorialManager");
+        var charge = Root<Transform>("ChargeManager").gameObject;
         charge.SetActive(false); // not awake: no log-in service; it is told of the connection
         ChargeManager.Instance = charge.AddComponent<ChargeManager>();
         PlayerInfomation.Instance.TutorialState = 44;
+        PlayerInfomation.Instance.MissionState = 200;
         var prefabs = new GameObject("Prefabs");
         prefabs.SetActive(false);
+        Object.DontDestroyOnLoad(prefabs);
         GameObject Prefab<T>(string name, params (string field, object value)[] content) where T : Component
         {
             var go = new GameObject(name);
@@ -169,6 +190,40 @@ public class BattleTests
         EngineLoop.Run(1f);
         System.Console.Error.WriteLine("MARK 7");
         Expect(stream, ProtocolBattle_METHOD.uMethodID_ImReady);
-        EngineLoop.Run(5f);
+
+        Send(stream, ProtocolBattle_METHOD.uMethodID_StartPvE, pk =>
+        {
+            vectorAgentInfos.Write(pk, Team());
+            SAgentInfo.Write(pk, new SAgentInfo { property = new vectorSItemAttributeInfos(), curSkillMap = new mapIntInt(), equipmentMap = new CardEquipMap() });
+            pk.WriteInt(mapID);
+            pk.WriteInt(0);
+            pk.WriteInt(0);
+            vectorRewardItems.Write(pk, new vectorRewardItems());
+            pk.WriteInt(0);
+        });
+        EngineLoop.Run(1f);
+        System.Console.Error.WriteLine("MARK started " + MainGameUnity.Instance.agentList.Count + " " + MainGameUnity.Instance.isGameStart());
+        GameUI.Instance.GetAutoButton().gameObject.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
+        MainGame game = MainGameUnity.Instance.game;
+        for (int i = 0; i < 25 * 700 && !game.GameEnd; i++)
+            EngineLoop.Frame();
+        System.Console.Error.WriteLine("MARK end " + game.GameEnd + " " + game.curkeyframe);
+        Packet finish = Expect(stream, ProtocolBattle_METHOD.uMethodID_FinishBattle);
+        bool win = finish.ReadBool();
+        finish.ReadInt();
+        vectorRewardItems.Read(finish, out _);
+        Assert.Equal(game.replay.GetReplayServerBase64(), finish.ReadString());
+        Assert.Equal(win, game.resultData[MainGame.RESULT_TYPE.eResult_WinTeam] == 0);
+
+        Send(stream, ProtocolBattle_METHOD.uMethodID_GameFinish, pk =>
+        {
+            pk.WriteByte((byte)(win ? 0 : 1));
+            pk.WriteInt8(0);
+            pk.WriteInt(120);
+            vectorRewardItems.Write(pk, new vectorRewardItems());
+        });
+        EngineLoop.Run(10f);
+        var end = PanelManagerCtrl.GetDialogComponent<Panel_MatchEnd>("MatchEnd_Dlg");
+        Assert.True(end.gameObject.activeInHierarchy);
     }
 }
