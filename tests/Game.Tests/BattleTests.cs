@@ -77,24 +77,20 @@ public class BattleTests
         Assert.Equal(recorded.winner, Play(game, false));
     }
 
-    static Packet Read(NetworkStream s)
-    {
-        byte[] head = new byte[6];
-        s.ReadExactly(head);
-        byte[] body = new byte[System.BitConverter.ToInt32(head, 0)];
-        s.ReadExactly(body);
-        return new Packet(body);
-    }
-
     static Packet Expect(NetworkStream s, int method)
     {
         while (true)
         {
-            Packet pk = Read(s);
+            byte[] head = new byte[6];
+            s.ReadExactly(head);
+            byte[] body = new byte[System.BitConverter.ToInt32(head, 0)];
+            s.ReadExactly(body);
+            var pk = new Packet(body);
             if (pk.ReadInt() == method) return pk;
         }
     }
 
+    // a message as the server writes it
     static void Send(NetworkStream s, int method, System.Action<Packet> args)
     {
         var pk = new Packet();
@@ -114,56 +110,56 @@ public class BattleTests
     }
 
     // prefab content no scene file holds
-    static void Fill(Component c, params (string field, object value)[] content)
+    static T Fill<T>(T c, string field, object value) where T : Component
     {
-        foreach (var (field, value) in content)
-            c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(c, value);
+        typeof(T).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(c, value);
+        return c;
     }
 
     [Fact]
-    public void ABattleStartedByTheServerPlaysOnAutoToTheEndDialog()
+    public void ABattleTheServerStartsPlaysOnAutoToFinishBattleAndTheEndDialog()
     {
         System.Console.SetError(new System.IO.StreamWriter("/tmp/battle2-log.txt") { AutoFlush = true });
-        System.Console.Error.WriteLine("MARK 1");
         EngineLoop.Reset();
         Root<InputManager>("InputManager");
         Root<SoundManager>("SoundManager");
-        Root<ResourceManager>("ResourceManager");
-        var main = Root<CS_Main>("CS_Main");
+        CS_Main main = Root<CS_Main>("CS_Main");
         Root<MenuObject>("MenuObject");
         Root<TutorialManager>("TutorialManager");
-        var charge = Root<Transform>("ChargeManager").gameObject;
-        charge.SetActive(false); // not awake: no log-in service; it is told of the connection
+        GameObject charge = Root<Transform>("ChargeManager").gameObject;
+        charge.SetActive(false); // not awake: no log-in service, only told of the connection
         ChargeManager.Instance = charge.AddComponent<ChargeManager>();
         PlayerInfomation.Instance.TutorialState = 44;
         PlayerInfomation.Instance.MissionState = 200;
-        var prefabs = new GameObject("Prefabs");
+        GameObject prefabs = Root<Transform>("Prefabs").gameObject;
         prefabs.SetActive(false);
-        Object.DontDestroyOnLoad(prefabs);
-        GameObject Prefab<T>(string name, params (string field, object value)[] content) where T : Component
+        GameObject Prefab<T>(string name) where T : Component
         {
             var go = new GameObject(name);
             go.transform.parent = prefabs.transform;
-            Fill(go.AddComponent<T>(), content);
+            go.AddComponent<T>();
             return go;
         }
+        GameObject loading = Prefab<Loading>("Loading_Dlg");
+        Fill(loading.GetComponent<Loading>(), "m_HintGroup", new[] { new GameObject("Hint") });
         var ui = new GameObject("PanelManagerCtrl");
         ui.SetActive(false);
         var ctrl = ui.AddComponent<PanelManagerCtrl>();
         ctrl.m_MenuPanels = new[] { Prefab<Panel_StartNew>("StartNew_Panel"), Prefab<Panel_Ingame>("Ingame_Panel") };
-        ctrl.m_MenuDialogs = new[] { Prefab<Panel_TopUI>("TopUI_Dlg"), Prefab<Loading>("Loading_Dlg", ("m_HintGroup", new[] { new GameObject("Hint") })), Prefab<GUI_Wait>("Wait_Dlg"), Prefab<Panel_MatchEnd>("MatchEnd_Dlg") };
-        System.Console.Error.WriteLine("MARK 2");
+        ctrl.m_MenuDialogs = new[] { Prefab<Panel_TopUI>("TopUI_Dlg"), loading, Prefab<GUI_Wait>("Wait_Dlg"),
+            Prefab<Panel_MatchEnd>("MatchEnd_Dlg"), Prefab<Panel_MatchEnd>("MatchEndLose_Dlg") };
         ui.SetActive(true);
         EngineLoop.LevelLoader = name =>
         {
-            var cam = new GameObject("Main Camera");
-            cam.tag = "MainCamera";
+            var cam = new GameObject("Main Camera") { tag = "MainCamera" };
             cam.AddComponent<Camera>();
             cam.AddComponent<GameCamera>();
             new GameObject("GamePrefabs").AddComponent<GamePrefabs>();
             new GameObject("MainGameUnity").AddComponent<MainGameUnity>();
-            Fill(new GameObject("GameUI").AddComponent<GameUI>(), ("m_SkillItems", Enumerable.Range(0, 16).Select(i => new GameObject("Skill").AddComponent<IngameSkillItem>()).ToList()),
-                ("m_WinVFX", new[] { new GameObject("Win").transform }));
+            var gameUI = new GameObject("GameUI");
+            gameUI.AddComponent<ComeoutHintArrow>();
+            Fill(Fill(gameUI.AddComponent<GameUI>(), "m_WinVFX", new[] { new GameObject("Win").transform }), "m_SkillItems",
+                Enumerable.Range(0, 16).Select(i => { var go = new GameObject("Skill"); go.AddComponent<XUIButton>(); return go.AddComponent<IngameSkillItem>(); }).ToList());
             new GameObject("PlayerCreatorUnity").AddComponent<PlayerCreatorUnity>();
         };
         short port = 20000; // the game's server port is a short: below the system's ephemeral ports
@@ -174,23 +170,16 @@ public class BattleTests
             catch (SocketException) { port++; }
         }
         main.g_commModule.Connect("127.0.0.1", port);
-        System.Console.Error.WriteLine("MARK 3");
-        var accept = server.AcceptTcpClientAsync();
-        Assert.True(accept.Wait(5000));
-        using TcpClient client = accept.Result;
+        using TcpClient client = server.AcceptTcpClient();
+        server.Stop();
         NetworkStream stream = client.GetStream();
         stream.ReadTimeout = 5000;
-        System.Console.Error.WriteLine("MARK 4");
-        EngineLoop.Run(0.2f);
+        EngineLoop.Frame();
 
-        System.Console.Error.WriteLine("MARK 5");
         int mapID = MapID();
-        MenuObject.Instance.On_OnCombatStart(mapID, 1);
-        System.Console.Error.WriteLine("MARK 6");
-        EngineLoop.Run(1f);
-        System.Console.Error.WriteLine("MARK 7");
+        Send(stream, ProtocolGame_METHOD.uMethodID_CreateMissionGameOK, pk => { pk.WriteInt(mapID); vectorRewardItems.Write(pk, new vectorRewardItems()); });
+        EngineLoop.Run(0.5f);
         Expect(stream, ProtocolBattle_METHOD.uMethodID_ImReady);
-
         Send(stream, ProtocolBattle_METHOD.uMethodID_StartPvE, pk =>
         {
             vectorAgentInfos.Write(pk, Team());
@@ -201,19 +190,20 @@ public class BattleTests
             vectorRewardItems.Write(pk, new vectorRewardItems());
             pk.WriteInt(0);
         });
-        EngineLoop.Run(1f);
-        System.Console.Error.WriteLine("MARK started " + MainGameUnity.Instance.agentList.Count + " " + MainGameUnity.Instance.isGameStart());
-        GameUI.Instance.GetAutoButton().gameObject.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
+        EngineLoop.Run(0.5f);
         MainGame game = MainGameUnity.Instance.game;
-        for (int i = 0; i < 25 * 700 && !game.GameEnd; i++)
+        Assert.Equal(mapID, game.cur_mapID);
+        GameUI.Instance.GetAutoButton().gameObject.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
+        Assert.All(game.CurAgentList.Where(a => a.isPlayerAgent), a => Assert.True(a.isAI));
+        for (int i = 0; i < MainGame.FPS * 700 && !game.GameEnd; i++)
             EngineLoop.Frame();
-        System.Console.Error.WriteLine("MARK end " + game.GameEnd + " " + game.curkeyframe);
+
         Packet finish = Expect(stream, ProtocolBattle_METHOD.uMethodID_FinishBattle);
         bool win = finish.ReadBool();
+        Assert.Equal(game.resultData[MainGame.RESULT_TYPE.eResult_WinTeam] == 0, win);
         finish.ReadInt();
         vectorRewardItems.Read(finish, out _);
         Assert.Equal(game.replay.GetReplayServerBase64(), finish.ReadString());
-        Assert.Equal(win, game.resultData[MainGame.RESULT_TYPE.eResult_WinTeam] == 0);
 
         Send(stream, ProtocolBattle_METHOD.uMethodID_GameFinish, pk =>
         {
@@ -223,7 +213,8 @@ public class BattleTests
             vectorRewardItems.Write(pk, new vectorRewardItems());
         });
         EngineLoop.Run(10f);
-        var end = PanelManagerCtrl.GetDialogComponent<Panel_MatchEnd>("MatchEnd_Dlg");
-        Assert.True(end.gameObject.activeInHierarchy);
+        Transform end = PanelManagerCtrl.Instance.transform.Find(win ? "MatchEnd_Dlg" : "MatchEndLose_Dlg");
+        Assert.Equal(StringLoc.Loc(win ? "tWin" : "tLose"), end.Find("m_TitleText").GetComponent<NGUILabel>().text);
+        Assert.Equal(string.Format(StringLoc.Loc("fExpGain"), 120), end.Find("m_ExpText").GetComponent<NGUILabel>().text);
     }
 }
