@@ -102,6 +102,16 @@ public class BattleTests
         s.Write(pk.ToArray());
     }
 
+    // frames until the server's message has come in and done its work
+    static void Until(System.Func<bool> done)
+    {
+        for (int i = 0; i < 500 && !done(); i++)
+        {
+            System.Threading.Thread.Sleep(2);
+            EngineLoop.Frame();
+        }
+    }
+
     static T Root<T>(string name) where T : Component
     {
         var go = new GameObject(name);
@@ -119,7 +129,6 @@ public class BattleTests
     [Fact]
     public void ABattleTheServerStartsPlaysOnAutoToFinishBattleAndTheEndDialog()
     {
-        System.Console.SetError(new System.IO.StreamWriter("/tmp/battle2-log.txt") { AutoFlush = true });
         EngineLoop.Reset();
         Root<InputManager>("InputManager");
         Root<SoundManager>("SoundManager");
@@ -178,7 +187,7 @@ public class BattleTests
 
         int mapID = MapID();
         Send(stream, ProtocolGame_METHOD.uMethodID_CreateMissionGameOK, pk => { pk.WriteInt(mapID); vectorRewardItems.Write(pk, new vectorRewardItems()); });
-        EngineLoop.Run(0.5f);
+        Until(() => MainGameUnity.Instance != null && MainGameUnity.Instance.game != null);
         Expect(stream, ProtocolBattle_METHOD.uMethodID_ImReady);
         Send(stream, ProtocolBattle_METHOD.uMethodID_StartPvE, pk =>
         {
@@ -190,7 +199,7 @@ public class BattleTests
             vectorRewardItems.Write(pk, new vectorRewardItems());
             pk.WriteInt(0);
         });
-        EngineLoop.Run(0.5f);
+        Until(() => MainGameUnity.Instance.isGameStart());
         MainGame game = MainGameUnity.Instance.game;
         Assert.Equal(mapID, game.cur_mapID);
         GameUI.Instance.GetAutoButton().gameObject.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
@@ -212,9 +221,10 @@ public class BattleTests
             pk.WriteInt(120);
             vectorRewardItems.Write(pk, new vectorRewardItems());
         });
-        EngineLoop.Run(10f);
-        Transform end = PanelManagerCtrl.Instance.transform.Find(win ? "MatchEnd_Dlg" : "MatchEndLose_Dlg");
+        Transform end = null;
+        Until(() => (end = PanelManagerCtrl.Instance.transform.Find(win ? "MatchEnd_Dlg" : "MatchEndLose_Dlg")) != null);
         Assert.Equal(StringLoc.Loc(win ? "tWin" : "tLose"), end.Find("m_TitleText").GetComponent<NGUILabel>().text);
         Assert.Equal(string.Format(StringLoc.Loc("fExpGain"), 120), end.Find("m_ExpText").GetComponent<NGUILabel>().text);
+        EngineLoop.LevelLoader = null;
     }
 }
