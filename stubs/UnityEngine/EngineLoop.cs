@@ -182,14 +182,14 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo f in Fields(o.GetType()))
 				{
-					if (!IsSerialized(f) || f.IsDefined(typeof(HideInInspector)) || !ReferenceEquals(f.GetValue(o), null)) continue; // hidden: no scene sets it
+					if (!IsSerialized(f) || !ReferenceEquals(f.GetValue(o), null)) continue;
 					Type t = f.FieldType;
 					if (t == typeof(string)) f.SetValue(o, "");
 					else if (t.IsArray) f.SetValue(o, Array.CreateInstance(t.GetElementType(), 0));
 					else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(o, Activator.CreateInstance(t));
 					else if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
 					{
-						if (s_Depth > MaxDepth || t.IsAbstract) continue;
+						if (s_Depth > MaxDepth || t.IsAbstract || f.IsDefined(typeof(HideInInspector))) continue; // hidden: no scene points it anywhere
 						var child = new GameObject(f.Name) { m_SceneData = true };
 						child.transform.SetParentRaw(go.transform);
 						f.SetValue(o, t == typeof(GameObject) ? child : t == typeof(Transform) ? child.transform : (object)child.AddComponent(t));
