@@ -63,6 +63,9 @@ namespace UnityEngine
 			clone.transform.rotation = go.transform.rotation;
 			foreach (var pair in map.ToArray())
 				if (pair.Key is Component src && !(src is Transform)) Serialized.CopyFields(src, (Component)pair.Value, map);
+			// scene data left unset below the prefab's depth limit is given now, as the clone comes alive
+			foreach (var pair in map.ToArray())
+				if (pair.Value is Component nc && !(nc is Transform)) Serialized.Fill(nc);
 			clone.ActivateTree();
 			return map[original];
 		}
@@ -424,7 +427,10 @@ namespace UnityEngine
 			Transform t = this;
 			foreach (string part in name.Split('/'))
 			{
+				Transform parent = t;
 				t = t.m_Children.FirstOrDefault(c => c.name == part);
+				// a blank object standing for scene data holds the children the game looks for in it
+				if (t == null && parent.gameObject.m_SceneData) t = EngineLoop.SceneObject(part, parent).transform;
 				if (t == null) return null;
 			}
 			return t;
