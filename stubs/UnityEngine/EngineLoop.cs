@@ -198,7 +198,7 @@ namespace UnityEngine
 					else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(o, Activator.CreateInstance(t));
 					else if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
 					{
-						if (s_Depth > MaxDepth || t.IsAbstract) continue;
+						if (s_Depth > MaxDepth || t.IsAbstract || f.IsDefined(typeof(HideInInspector))) continue; // hidden: no scene points it anywhere
 						var child = EngineLoop.SceneObject(f.Name, go.transform);
 						f.SetValue(o, t == typeof(GameObject) ? child : t == typeof(Transform) ? child.transform : (object)child.AddComponent(t));
 					}
