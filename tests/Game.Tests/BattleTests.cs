@@ -5,7 +5,6 @@ using System.Reflection;
 using TheGate;
 using UnityEngine;
 using Xunit;
-using Object = UnityEngine.Object;
 
 // J20/J21: a PvE battle (as MainGameUnity.On_StartPvE starts it) with the shipped tables, the players' agents on auto.
 [Collection("Engine")]
@@ -112,78 +111,39 @@ public class BattleTests
         }
     }
 
-    static T Root<T>(string name) where T : Component
+    static void SetField(Component c, string field, object value)
     {
-        var go = new GameObject(name);
-        Object.DontDestroyOnLoad(go);
-        return go.GetComponent<T>() ?? go.AddComponent<T>();
-    }
-
-    // prefab content no scene file holds
-    static T Fill<T>(T c, string field, object value) where T : Component
-    {
-        typeof(T).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(c, value);
-        return c;
+        c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(c, value);
     }
 
     [Fact]
     public void ABattleTheServerStartsPlaysOnAutoToFinishBattleAndTheEndDialog()
     {
         EngineLoop.Reset();
-        Root<InputManager>("InputManager");
-        Root<SoundManager>("SoundManager");
-        CS_Main main = Root<CS_Main>("CS_Main");
-        Root<MenuObject>("MenuObject");
-        Root<TutorialManager>("TutorialManager");
-        GameObject charge = Root<Transform>("ChargeManager").gameObject;
-        charge.SetActive(false); // not awake: no log-in service, only told of the connection
-        ChargeManager.Instance = charge.AddComponent<ChargeManager>();
+        Player.BuildMainScene();
         PlayerInfomation.Instance.TutorialState = 44;
         PlayerInfomation.Instance.MissionState = 200;
-        GameObject prefabs = Root<Transform>("Prefabs").gameObject;
-        prefabs.SetActive(false);
-        GameObject Prefab<T>(string name) where T : Component
-        {
-            var go = new GameObject(name);
-            go.transform.parent = prefabs.transform;
-            go.AddComponent<T>();
-            return go;
-        }
-        GameObject loading = Prefab<Loading>("Loading_Dlg");
-        Fill(loading.GetComponent<Loading>(), "m_HintGroup", new[] { new GameObject("Hint") });
-        var ui = new GameObject("PanelManagerCtrl");
-        ui.SetActive(false);
-        var ctrl = ui.AddComponent<PanelManagerCtrl>();
-        ctrl.m_MenuPanels = new[] { Prefab<Panel_StartNew>("StartNew_Panel"), Prefab<Panel_Ingame>("Ingame_Panel") };
-        ctrl.m_MenuDialogs = new[] { Prefab<Panel_TopUI>("TopUI_Dlg"), loading, Prefab<GUI_Wait>("Wait_Dlg"),
-            Prefab<Panel_MatchEnd>("MatchEnd_Dlg"), Prefab<Panel_MatchEnd>("MatchEndLose_Dlg") };
-        ui.SetActive(true);
-        EngineLoop.LevelLoader = name =>
+        EngineLoop.LevelLoader = name => // as Player.LoadLevel, with what GameUI's prefab holds
         {
             var cam = new GameObject("Main Camera") { tag = "MainCamera" };
             cam.AddComponent<Camera>();
             cam.AddComponent<GameCamera>();
             new GameObject("GamePrefabs").AddComponent<GamePrefabs>();
             new GameObject("MainGameUnity").AddComponent<MainGameUnity>();
-            var gameUI = new GameObject("GameUI");
-            gameUI.AddComponent<ComeoutHintArrow>();
-            Fill(Fill(gameUI.AddComponent<GameUI>(), "m_WinVFX", new[] { new GameObject("Win").transform }), "m_SkillItems",
-                Enumerable.Range(0, 16).Select(i => { var go = new GameObject("Skill"); go.AddComponent<XUIButton>(); return go.AddComponent<IngameSkillItem>(); }).ToList());
+            var go = new GameObject("GameUI");
+            go.AddComponent<ComeoutHintArrow>();
+            var ui = go.AddComponent<GameUI>();
+            SetField(ui, "m_WinVFX", new[] { new GameObject("Win").transform });
+            SetField(ui, "m_SkillItems", Enumerable.Range(0, 16).Select(i => { var item = new GameObject("Skill"); item.AddComponent<XUIButton>(); return item.AddComponent<IngameSkillItem>(); }).ToList());
             new GameObject("PlayerCreatorUnity").AddComponent<PlayerCreatorUnity>();
         };
-        short port = 20000; // the game's server port is a short: below the system's ephemeral ports
-        TcpListener server;
-        while (true)
-        {
-            try { server = new TcpListener(IPAddress.Loopback, port); server.Start(); break; }
-            catch (SocketException) { port++; }
-        }
-        main.g_commModule.Connect("127.0.0.1", port);
+        var server = new TcpListener(IPAddress.Loopback, 0);
+        server.Start();
+        CS_Main.Instance.g_commModule.Connect("127.0.0.1", (short)((IPEndPoint)server.LocalEndpoint).Port);
         using TcpClient client = server.AcceptTcpClient();
         server.Stop();
         NetworkStream stream = client.GetStream();
         stream.ReadTimeout = 5000;
-        EngineLoop.Frame();
 
         int mapID = MapID();
         Send(stream, ProtocolGame_METHOD.uMethodID_CreateMissionGameOK, pk => { pk.WriteInt(mapID); vectorRewardItems.Write(pk, new vectorRewardItems()); });
