@@ -186,5 +186,6 @@ public class BattleTests
         Assert.Equal(StringLoc.Loc(win ? "tWin" : "tLose"), end.Find("m_TitleText").GetComponent<NGUILabel>().text);
         Assert.Equal(string.Format(StringLoc.Loc("fExpGain"), 120), end.Find("m_ExpText").GetComponent<NGUILabel>().text);
         EngineLoop.LevelLoader = null;
+        CS_Main.Instance.g_commModule.Shutdown();
     }
 }
