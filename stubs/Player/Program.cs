@@ -255,13 +255,16 @@ public static class Player
 		GameObject game = new GameObject("MainGameUnity");
 		game.SetActive(false);
 		if (name == "Tutorial") game.AddComponent<Tutorial>();
-		MainGameUnity main = game.AddComponent<MainGameUnity>();
-		// the agents chosen and touched at run time: the scene leaves them unset
-		Object.Destroy(main.curSelectAgent.gameObject);
-		Object.Destroy(main.curTouchAgent.gameObject);
-		main.curSelectAgent = main.curTouchAgent = null;
+		game.AddComponent<MainGameUnity>();
 		game.SetActive(true);
-		new GameObject("GameUI").AddComponent<GameUI>();
+		// GameUI's prefab: the hint arrow beside it, its skill buttons and its win effect
+		GameObject ui = new GameObject("GameUI");
+		ui.SetActive(false);
+		ui.AddComponent<ComeoutHintArrow>();
+		ui.AddComponent<GameUI>();
+		FillList(ui.transform, "m_SkillItems", 16);
+		FillList(ui.transform, "m_WinVFX", 1);
+		ui.SetActive(true);
 		new GameObject("PlayerCreatorUnity").AddComponent<PlayerCreatorUnity>();
 	}
 

@@ -111,11 +111,6 @@ public class BattleTests
         }
     }
 
-    static void SetField(Component c, string field, object value)
-    {
-        c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(c, value);
-    }
-
     [Fact]
     public void ABattleTheServerStartsPlaysOnAutoToFinishBattleAndTheEndDialog()
     {
@@ -123,20 +118,7 @@ public class BattleTests
         Player.BuildMainScene();
         PlayerInfomation.Instance.TutorialState = 44;
         PlayerInfomation.Instance.MissionState = 200;
-        EngineLoop.LevelLoader = name => // as Player.LoadLevel, with what GameUI's prefab holds
-        {
-            var cam = new GameObject("Main Camera") { tag = "MainCamera" };
-            cam.AddComponent<Camera>();
-            cam.AddComponent<GameCamera>();
-            new GameObject("GamePrefabs").AddComponent<GamePrefabs>();
-            new GameObject("MainGameUnity").AddComponent<MainGameUnity>();
-            var go = new GameObject("GameUI");
-            go.AddComponent<ComeoutHintArrow>();
-            var ui = go.AddComponent<GameUI>();
-            SetField(ui, "m_WinVFX", new[] { new GameObject("Win").transform });
-            SetField(ui, "m_SkillItems", Enumerable.Range(0, 16).Select(i => { var item = new GameObject("Skill"); item.AddComponent<XUIButton>(); return item.AddComponent<IngameSkillItem>(); }).ToList());
-            new GameObject("PlayerCreatorUnity").AddComponent<PlayerCreatorUnity>();
-        };
+        EngineLoop.LevelLoader = Player.LoadLevel;
         var server = new TcpListener(IPAddress.Loopback, 0);
         server.Start();
         CS_Main.Instance.g_commModule.Connect("127.0.0.1", (short)((IPEndPoint)server.LocalEndpoint).Port);
