@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using TheGate;
 using UnityEngine;
 using Xunit;
