@@ -1,8 +1,12 @@
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using TheGate;
+using UnityEngine;
 using Xunit;
 
 // J20/J21: a PvE battle (as MainGameUnity.On_StartPvE starts it) with the shipped tables, the players' agents on auto.
+[Collection("Engine")]
 public class BattleTests
 {
     static vectorAgentInfos Team()
@@ -10,7 +14,7 @@ public class BattleTests
         var team = new vectorAgentInfos();
         foreach (CardData card in DataManager.Instance.CardData.Values.OrderBy(c => c.Id).Take(3))
         {
-            var info = new SAgentInfo { cardID = card.Id, level = 10, curSkillMap = new mapIntInt() };
+            var info = new SAgentInfo { cardID = card.Id, level = 10, curSkillMap = new mapIntInt(), property = new vectorSItemAttributeInfos(), equipmentMap = new CardEquipMap() };
             for (int i = 0; i < card.Skill.Length; i++)
                 if (card.Skill[i] > 0) info.curSkillMap[i] = card.Skill[i];
             team.Add(info);
@@ -69,5 +73,100 @@ public class BattleTests
         Assert.True(game.replay.LoadReplayByBase64(recorded.replay));
         Assert.Equal(777, game.rndSeed);
         Assert.Equal(recorded.winner, Play(game, false));
+    }
+
+    static Packet Expect(NetworkStream s, int method)
+    {
+        while (true)
+        {
+            byte[] head = new byte[6];
+            s.ReadExactly(head);
+            byte[] body = new byte[System.BitConverter.ToInt32(head, 0)];
+            s.ReadExactly(body);
+            var pk = new Packet(body);
+            if (pk.ReadInt() == method) return pk;
+        }
+    }
+
+    // a message as the server writes it
+    static void Send(NetworkStream s, int method, System.Action<Packet> args)
+    {
+        var pk = new Packet();
+        pk.WriteInt(0);
+        pk.WriteShort(0);
+        pk.WriteInt(method);
+        args(pk);
+        pk.Patch(pk.used_size - 6, 0);
+        s.Write(pk.ToArray());
+    }
+
+    // frames until the server's message has come in and done its work
+    static void Until(System.Func<bool> done)
+    {
+        for (int i = 0; i < 500 && !done(); i++)
+        {
+            System.Threading.Thread.Sleep(2);
+            EngineLoop.Frame();
+        }
+    }
+
+    [Fact]
+    public void ABattleTheServerStartsPlaysOnAutoToFinishBattleAndTheEndDialog()
+    {
+        EngineLoop.Reset();
+        Player.BuildMainScene();
+        PlayerInfomation.Instance.TutorialState = 44;
+        PlayerInfomation.Instance.MissionState = 200;
+        EngineLoop.LevelLoader = Player.LoadLevel;
+        var server = new TcpListener(IPAddress.Loopback, 0);
+        server.Start();
+        CS_Main.Instance.g_commModule.Connect("127.0.0.1", (short)((IPEndPoint)server.LocalEndpoint).Port);
+        using TcpClient client = server.AcceptTcpClient();
+        server.Stop();
+        NetworkStream stream = client.GetStream();
+        stream.ReadTimeout = 5000;
+
+        int mapID = MapID();
+        Send(stream, ProtocolGame_METHOD.uMethodID_CreateMissionGameOK, pk => { pk.WriteInt(mapID); vectorRewardItems.Write(pk, new vectorRewardItems()); });
+        Until(() => MainGameUnity.Instance != null && MainGameUnity.Instance.game != null);
+        Expect(stream, ProtocolBattle_METHOD.uMethodID_ImReady);
+        Send(stream, ProtocolBattle_METHOD.uMethodID_StartPvE, pk =>
+        {
+            vectorAgentInfos.Write(pk, Team());
+            SAgentInfo.Write(pk, new SAgentInfo { property = new vectorSItemAttributeInfos(), curSkillMap = new mapIntInt(), equipmentMap = new CardEquipMap() });
+            pk.WriteInt(mapID);
+            pk.WriteInt(0);
+            pk.WriteInt(0);
+            vectorRewardItems.Write(pk, new vectorRewardItems());
+            pk.WriteInt(0);
+        });
+        Until(() => MainGameUnity.Instance.isGameStart());
+        MainGame game = MainGameUnity.Instance.game;
+        Assert.Equal(mapID, game.cur_mapID);
+        GameUI.Instance.GetAutoButton().gameObject.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
+        Assert.All(game.CurAgentList.Where(a => a.isPlayerAgent), a => Assert.True(a.isAI));
+        for (int i = 0; i < MainGame.FPS * 700 && !game.GameEnd; i++)
+            EngineLoop.Frame();
+
+        Packet finish = Expect(stream, ProtocolBattle_METHOD.uMethodID_FinishBattle);
+        bool win = finish.ReadBool();
+        Assert.Equal(game.resultData[MainGame.RESULT_TYPE.eResult_WinTeam] == 0, win);
+        finish.ReadInt();
+        vectorRewardItems.Read(finish, out _);
+        Assert.Equal(game.replay.GetReplayServerBase64(), finish.ReadString());
+
+        Send(stream, ProtocolBattle_METHOD.uMethodID_GameFinish, pk =>
+        {
+            pk.WriteByte((byte)(win ? 0 : 1));
+            pk.WriteInt8(0);
+            pk.WriteInt(120);
+            vectorRewardItems.Write(pk, new vectorRewardItems());
+        });
+        Transform end = null;
+        Until(() => (end = PanelManagerCtrl.Instance.transform.Find(win ? "MatchEnd_Dlg" : "MatchEndLose_Dlg")) != null);
+        Assert.Equal(StringLoc.Loc(win ? "tWin" : "tLose"), end.Find("m_TitleText").GetComponent<NGUILabel>().text);
+        Assert.Equal(string.Format(StringLoc.Loc("fExpGain"), 120), end.Find("m_ExpText").GetComponent<NGUILabel>().text);
+        EngineLoop.LevelLoader = null;
+        CS_Main.Instance.g_commModule.Shutdown();
     }
 }
