@@ -74,7 +74,7 @@ public static class Player
 	static readonly string[,] s_Components =
 	{
 		{ "TopUI_Dlg", "m_SocialBtn", "Dropdown_Social" }, { "ResourceManager", "CardPrefab", "CardItem" }, { "ResourceManager", "EquipPrefab", "EquipItem" },
-		{ "Collection_Panel", "m_GridCard", "GridCards" },
+		{ "Collection_Panel", "m_GridCard", "GridCards" }, { "TopUI_Dlg", "m_SocialBtn/m_NewGroup", "NGUILabel" },
 	};
 
 	public static int Main(string[] args)

@@ -211,7 +211,6 @@ public class JobTests
     {
         using var game = new GameHarness();
         var panel = GameHarness.Open<Panel_MailHome>("MailHome_Panel");
-        GameHarness.Find(PanelManagerCtrl.GetDialogComponent<Panel_TopUI>("TopUI_Dlg").transform, "m_NewGroup").gameObject.AddComponent<NGUILabel>(); // the prefab's badge count
         var mails = new vectorMailInfos();
         mails.Add(new SMailInfo { id = 77, title = "Gift", type = new EMailType(), state = new EMailState(), itemVec = new vectorItemInfos(), reason = new EMailReason() });
         GameHarness.Receive(ProtocolGame_METHOD.uMethodID_GetPlayerMailResult, pk => vectorMailInfos.Write(pk, mails));
