@@ -90,6 +90,19 @@ public class JobTests
     }
 
     [Fact]
+    public void J13_AnInviteCodeIsSentAndItsReferrerKept()
+    {
+        using var game = new GameHarness();
+        var invite = GameHarness.Open<Panel_InputInvite>("InputInvite_Dlg");
+        GameHarness.Type(invite, "m_Input", "ABC123");
+        GameHarness.Click(invite, "m_SendBtn");
+        Assert.Equal("ABC123", game.Request(ProtocolGame_METHOD.uMethodID_InviteFriendCode).ReadString());
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_InviteFriendCodeResult, pk => { pk.WriteInt(0); pk.WriteString("ABC123"); });
+        Assert.Equal("ABC123", PlayerInfomation.Instance.Friendreferrer);
+        Assert.Equal(StringLoc.Loc("tInviteSuccess"), GameHarness.Label(PanelManagerCtrl.GetDialogComponent<GUI_PopUp>("Popup_Dlg"), "m_ContentText"));
+    }
+
+    [Fact]
     public void J14_ClanSearchListsTheFoundClan()
     {
         using var game = new GameHarness();
