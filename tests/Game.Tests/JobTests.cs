@@ -281,6 +281,19 @@ public class JobTests
     }
 
     [Fact]
+    public void J24_LostIslandFightOpensThePrepareScreen()
+    {
+        using var game = new GameHarness();
+        var panel = GameHarness.Open<Panel_HomeLostIsland>("HomeLostIsland_Panel");
+        GameHarness.Click(panel, "m_StartBtn");
+        game.Request(ProtocolGame_METHOD.uMethodID_CreateIslandGame);
+        var cards = new vectorItemInfos { GameHarness.Item(101, 0), GameHarness.Item(102, 1) };
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_CreateIslandGameResult, pk => { vectorItemInfos.Write(pk, cards); pk.WriteInt(0); });
+        EngineLoop.Run(2f);
+        Assert.IsType<Panel_LostIsLandPrepare>(PanelManagerCtrl.CurrentPanel);
+    }
+
+    [Fact]
     public void J27_RedeemCodeIsPostedAndTheAnswerShown()
     {
         using var web = new LoopbackServer(path => (200, path == "/api/redeem/" ? "INVALID_CODE" : ""));
