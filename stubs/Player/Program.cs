@@ -166,12 +166,6 @@ public static class Player
 			Component c = prefabs.transform.Find(v.path).GetComponents<MonoBehaviour>().First(v.component.IsInstanceOfType);
 			c.GetType().GetField(v.field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(c, v.value);
 		}
-		// a panel's item templates (its ...Prefab fields) are prefabs of their own, outside its tree, not live in each copy
-		foreach (Transform prefab in prefabs.transform.Cast<Transform>().ToList())
-			foreach (MonoBehaviour c in prefab.GetComponents<MonoBehaviour>())
-				foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-					if (f.Name.EndsWith("Prefab") && f.GetValue(c) is Object o && ((o as Component)?.transform ?? (o as GameObject)?.transform) is Transform t && t.parent == prefab)
-						t.parent = prefabs.transform;
 		for (int i = 0; i < s_Groups.GetLength(0); i++)
 		{
 			Transform prefab = prefabs.transform.Find(s_Groups[i, 0]);
