@@ -470,4 +470,23 @@ public class JobTests
         var top = PanelManagerCtrl.GetDialogComponent<Panel_TopUI>("TopUI_Dlg");
         Assert.Equal("bb01", GameHarness.Find(top.transform, "m_VIPSprite").GetComponent<NGUISprite>().spriteName);
     }
+
+    [Fact]
+    public void J05_EvolveFromTheCardDetailSendsTheCardAndShowsTheRebirth()
+    {
+        using var game = new GameHarness();
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(2); SItemInfo.Write(pk, GameHarness.Item(101, 1)); });
+        GameHarness.Open<Panel_Home>("CardHome_Panel");
+        var detail = GameHarness.Open<Panel_CardDetailManage>("CardDetailManage_Dlg");
+        detail.Set(PlayerInfomation.Instance.BagData[1]);
+        GameHarness.Click(detail, "m_EvolveBtn");
+        EngineLoop.Run(3f);
+        GameHarness.Click(Assert.IsType<Panel_CardRebirth>(PanelManagerCtrl.CurrentPanel), "m_ProcessBtn");
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<GUI_PopUp>("Popup_Dlg"), "m_OkButton");
+        var pk = game.Request(ProtocolGame_METHOD.uMethodID_EvolveCard);
+        Assert.Equal(((byte)2, 1u), (pk.ReadByte(), pk.ReadUint()));
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_EvolveCardResult, r => r.WriteInt(0));
+        EngineLoop.Run(1f);
+        Assert.IsType<Panel_CardRebirthAnimation>(PanelManagerCtrl.CurrentPanel);
+    }
 }
