@@ -363,6 +363,7 @@ public class JobTests
         panel.SetCard(PlayerInfomation.Instance.BagData[1]); // as the card's detail does
         EngineLoop.Frame();
         GameHarness.Find(panel.transform, "CardItem000").gameObject.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
+        Assert.Equal("+1800Exp", GameHarness.Label(panel, "m_AddExp")); // a same card of rarity 3 at level 1, first stage
         GameHarness.Click(panel, "m_ProcessBtn");
         GameHarness.Click(PanelManagerCtrl.GetDialogComponent<GUI_PopUp>("Popup_Dlg"), "m_OkButton"); // feeding a rare card
         var pk = game.Request(ProtocolGame_METHOD.uMethodID_LevelUpCard);
