@@ -62,8 +62,16 @@ public class PlayerInfomation
     public long VIPTime;
     public int VIPExp;
     public int vipGold;
-    public float VIPNeedExp;
-    public float VIPNextGold;
+    // what the next VIP level needs (VIP.exp; the top level's own at the top), as exp and as gold spent
+    public float VIPNeedExp
+    {
+        get
+        {
+            VIPExpData next;
+            return DataManager.Instance.VIPExpData.TryGetValue(System.Math.Min(VIPLevel + 1, VipMaxLevel - 1), out next) ? next.Exp : 0;
+        }
+    }
+    public float VIPNextGold { get { return VIPNeedExp; } }
     public float VIPNeedGold { get { return VIPNextGold - vipGold; } }
 
     // tutorial and quests
