@@ -58,12 +58,13 @@ public static class Player
 		("CatchGame_Panel", "m_CardItems", 16), ("CatchGame_Panel", "m_CountDownVFX", 4), ("ResourceManager/EquipPrefab", "m_SkillItem", 4),
 		("EquipUpgrade_Panel", "m_Items", 5), ("CardSkill_Panel", "m_Items", 7), ("CardSkill_Panel", "m_CardSkillSlot", 4), ("CardSkill_Panel/m_Card", "m_SkillItem", 4),
 		("ClanHome_Panel", "m_Tabs", 6), ("ClanHome_Panel/m_ClanDonationPanel", "m_Icons", 4), ("CardRebirth_Panel", "m_Materials", 3),
+		("HomeLostIsland_Panel", "m_AreaBtn", 1), ("HomeLostIsland_Panel", "m_bagList", 3), ("HomeLostIsland_Panel/m_LostIsLandInfo", "m_ListButton", 2),
 	};
 
 	// values set in a prefab (the quest map's area ids, from maplist; the home deck's cards open their details): object, component, field, value
 	static readonly (string path, Type component, string field, object value)[] s_Values =
 	{
-		("Quest_Panel/m_BigArea0", typeof(QuestBigArea), "ID", 1), ("Quest_Panel/m_AreaBtn0", typeof(QuestArea), "mapID", 10),
+		("Quest_Panel/m_BigArea0", typeof(QuestBigArea), "ID", 1), ("Quest_Panel/m_AreaBtn0", typeof(QuestArea), "mapID", 10), ("HomeLostIsland_Panel/m_AreaBtn0", typeof(QuestArea), "mapID", 550),
 		("CardHome_Panel/m_DeckItems0", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems0", typeof(CardHolder), "m_IsMyCard", true),
 		("CardHome_Panel/m_DeckItems1", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems1", typeof(CardHolder), "m_IsMyCard", true),
 		("CardHome_Panel/m_DeckItems2", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems2", typeof(CardHolder), "m_IsMyCard", true),

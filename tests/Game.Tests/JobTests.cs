@@ -490,4 +490,14 @@ public class JobTests
         EngineLoop.Run(1f);
         Assert.IsType<Panel_CardRebirthAnimation>(PanelManagerCtrl.CurrentPanel);
     }
+
+    [Fact]
+    public void J24_LostIslandHomeShowsTheStageReached()
+    {
+        using var game = new GameHarness();
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_UpdateLostIslandLevel, pk => { pk.WriteInt(5502); pk.WriteInt(0); });
+        var panel = GameHarness.Open<Panel_HomeLostIsland>("HomeLostIsland_Panel");
+        Assert.Equal(DataManager.Instance.LevelData[5502].Name, GameHarness.Label(panel, "m_TitleText"));
+        Assert.Equal(new[] { false, true }, new[] { "m_ListButton0", "m_ListButton1" }.Select(b => GameHarness.Find(panel.transform, b).GetComponent<XUIButton>().isEnabled));
+    }
 }
