@@ -500,4 +500,28 @@ public class JobTests
         Assert.Equal(DataManager.Instance.LevelData[5502].Name, GameHarness.Label(panel, "m_TitleText"));
         Assert.Equal(new[] { false, true }, new[] { "m_ListButton0", "m_ListButton1" }.Select(b => GameHarness.Find(panel.transform, b).GetComponent<XUIButton>().isEnabled));
     }
+
+    [Fact]
+    public void J10_LostShopSellsOutTheBoughtItemAndRefreshWithoutGoldLeadsToCharge()
+    {
+        using var game = new GameHarness();
+        var panel = GameHarness.Open<Panel_LostTheShop>("LostTheShop_Panel");
+        game.Request(ProtocolGame_METHOD.uMethodID_RequestLostShop);
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_RequestLostShopResult, pk => { vectorInt.Write(pk, new vectorInt { 1, 2 }); pk.WriteInt(500); pk.WriteUint64(0); pk.WriteInt(10); pk.WriteInt(0); pk.WriteUint64(0); });
+        var item = GameHarness.Find(panel.transform, "m_Grid").GetComponentsInChildren<StoreLostItem>().First(i => i.GetPositionIndex() == 1);
+        GameHarness.Click(item, "m_BuyButton");
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<GUI_PopUpWait>("PopupWait_Dlg"), "m_OkButton");
+        Assert.Equal(1, game.Request(ProtocolGame_METHOD.uMethodID_BuyLostShopItem).ReadInt());
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_BuyLostShopItemResult, pk => pk.WriteInt(0));
+        Assert.True(GameHarness.Find(item.transform, "m_SoldOutObj").gameObject.activeSelf);
+        GameHarness.Click(panel, "m_RefreshBtn");
+        game.Request(ProtocolGame_METHOD.uMethodID_RefreshLostShop);
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_RefreshLostShopResult, pk =>
+        {
+            pk.WriteInt(EServerErrorType.eGS_LessMoney_Gold); vectorInt.Write(pk, new vectorInt()); pk.WriteInt(0); pk.WriteUint64(0); pk.WriteInt(0); pk.WriteInt(0); pk.WriteUint64(0);
+        });
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<GUI_PopUp>("Popup_Dlg"), "m_OkButton");
+        EngineLoop.Run(2f);
+        Assert.IsType<Panel_Charge>(PanelManagerCtrl.CurrentPanel);
+    }
 }

@@ -27,6 +27,7 @@ public class Panel_LostTheShop : MonoBehaviour
 		MenuObject.Instance.onBuyLostShopItemResult += onBuyLostShopItemResult;
 		MenuObject.Instance.onUnlockLostShopResult += onUnlockLostShopResult;
 		MenuObject.Instance.onUpdateHonor += onUpdateHonor;
+		MenuObject.Instance.OnNoEnoughGold += On_NoEnoughGold;
 		CS_Main.Instance.g_commModule.SendMessageByGameProtocol(ProtocolGame_SendRequest.RequestLostShop());
 		PanelManagerCtrl.ShowWait();
 	}
@@ -37,6 +38,22 @@ public class Panel_LostTheShop : MonoBehaviour
 		MenuObject.Instance.onBuyLostShopItemResult -= onBuyLostShopItemResult;
 		MenuObject.Instance.onUnlockLostShopResult -= onUnlockLostShopResult;
 		MenuObject.Instance.onUpdateHonor -= onUpdateHonor;
+		MenuObject.Instance.OnNoEnoughGold -= On_NoEnoughGold;
+	}
+
+	void On_NoEnoughGold()
+	{
+		PanelManagerCtrl.DestroyDialog("Popup_Dlg");
+		PanelManagerCtrl.ShowConfirm(EServerErrorTypeLoc.GetLocalizedString(new EServerErrorType(37)), StringLoc.Loc("tGetMoneyGold"), StringLoc.Loc("OK"), onLessGoldPopupOpenCharge);
+	}
+
+	void onLessGoldPopupOpenCharge(PopupEndResult res)
+	{
+		if (res == PopupEndResult.OK)
+		{
+			PanelManagerCtrl.BringIn("Charge_Panel", SwitchType.Move);
+			Panel_TopUI.Instance.SetTab((int)GameEnum.TopMenu.Mall);
+		}
 	}
 
 	void Update()
