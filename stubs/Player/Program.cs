@@ -58,7 +58,7 @@ public static class Player
 		("CatchGame_Panel", "m_CardItems", 16), ("CatchGame_Panel", "m_CountDownVFX", 4), ("ResourceManager/EquipPrefab", "m_SkillItem", 4),
 		("EquipUpgrade_Panel", "m_Items", 5), ("CardSkill_Panel", "m_Items", 7), ("CardSkill_Panel", "m_CardSkillSlot", 4), ("CardSkill_Panel/m_Card", "m_SkillItem", 4),
 		("ClanHome_Panel", "m_Tabs", 6), ("ClanHome_Panel/m_ClanDonationPanel", "m_Icons", 4), ("CardRebirth_Panel", "m_Materials", 3),
-		("HomeLostIsland_Panel", "m_AreaBtn", 1), ("HomeLostIsland_Panel", "m_bagList", 3), ("HomeLostIsland_Panel/m_LostIsLandInfo", "m_ListButton", 2),
+		("HomeLostIsland_Panel", "m_AreaBtn", 1), ("HomeLostIsland_Panel", "m_bagList", 3), ("HomeLostIsland_Panel/m_LostIsLandInfo", "m_ListButton", 2), ("Mission_Dlg", "m_ListMission", 4),
 	};
 
 	// values set in a prefab (the quest map's area ids, from maplist; the home deck's cards open their details): object, component, field, value

@@ -524,4 +524,21 @@ public class JobTests
         EngineLoop.Run(2f);
         Assert.IsType<Panel_Charge>(PanelManagerCtrl.CurrentPanel);
     }
+
+    [Fact]
+    public void J18_DailyMissionIsAcceptedThenCommittedWhenDone()
+    {
+        using var game = new GameHarness();
+        var panel = GameHarness.Open<Panel_Mission>("Mission_Dlg");
+        var map = new mapMissionControl();
+        for (int i = 0; i < 4; i++) map[10 + i] = new SMissionControlInfo { id = i % 3 + 1, dbID = 10 + i, maxNum = 3, left = 2, contentID = 101, type = new EMissionTrackType() };
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_SendMissionControlMap, pk => mapMissionControl.Write(pk, map));
+        var item = GameHarness.Find(panel.transform, "m_ListMission0");
+        GameHarness.Click(item, "m_GetBtn");
+        Assert.Equal(10, game.Request(ProtocolGame_METHOD.uMethodID_AcceptMissionRequest).ReadLong());
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_UpdateMissionInfo, pk => SMissionTrackInfo.Write(pk, new SMissionTrackInfo { id = 1, dbID = 10, nowCount = 3, state = new EMissionState(1) }));
+        Assert.Equal("3/3", GameHarness.Label(item, "m_State"));
+        GameHarness.Click(item, "m_GetBtn");
+        Assert.Equal(10, game.Request(ProtocolGame_METHOD.uMethodID_CommitMissionRequest).ReadLong());
+    }
 }
