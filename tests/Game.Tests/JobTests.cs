@@ -541,4 +541,33 @@ public class JobTests
         GameHarness.Click(item, "m_GetBtn");
         Assert.Equal(10, game.Request(ProtocolGame_METHOD.uMethodID_CommitMissionRequest).ReadLong());
     }
+
+    [Fact]
+    public void J05_EnhanceFeedsTheChosenFruitsAndCountsUpTheGain()
+    {
+        using var game = new GameHarness();
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(2); SItemInfo.Write(pk, GameHarness.Item(101, 1)); });
+        var fruit = GameHarness.Item(20001, 5);
+        fruit.count = 3;
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(3); SItemInfo.Write(pk, fruit); });
+        PanelManagerCtrl.BringIn("CardEnhance_Panel", SwitchType.None);
+        var panel = PanelManagerCtrl.GetPanelComponent<Panel_CardEnhance>("CardEnhance_Panel");
+        panel.SetCard(PlayerInfomation.Instance.BagData[1]); // as the card's detail does
+        EngineLoop.Run(0.2f);
+        GameHarness.Find(panel.transform, "m_Items0").gameObject.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
+        var confirm = PanelManagerCtrl.GetDialogComponent<Panel_ConfirmEnhance>("ConfirmEnhance_Dlg");
+        GameHarness.Click(confirm, "m_AddButton");
+        GameHarness.Click(confirm, "m_OkButton");
+        var pk = game.Request(ProtocolGame_METHOD.uMethodID_UseDevilFruit);
+        vectorSDevilFruitInfos.Read(pk, out var fruits);
+        var fed = Assert.IsType<SDevilFruitInfo>(Assert.Single(fruits));
+        Assert.Equal((5u, 2u, (byte)2, 1u), (fed.srcslot, fed.count, pk.ReadByte(), pk.ReadUint()));
+        var card = GameHarness.Item(101, 1);
+        card.property.Add(new SItemAttributeInfo { attrID = (byte)E_Attribute_Type.E_ADD_HP_BASIC, attrVal = 60 });
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, r => { r.WriteByte(2); SItemInfo.Write(r, card); });
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_UseDevilFruitResult, r => r.WriteInt(0));
+        EngineLoop.Run(3f);
+        Assert.Equal("(+60)", GameHarness.Label(panel, "m_EnhanceHpText"));
+        Assert.False(CameraTool.locked); // the count-up let the screen go
+    }
 }

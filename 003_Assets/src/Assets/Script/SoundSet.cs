@@ -16,39 +16,28 @@ public class SoundSet : MonoBehaviour
 
 	AudioSource Create(string soundName, Transform parent, Vector3 position)
 	{
-		foreach (Sound s in sounds)
-		{
-			if (s.name == soundName && s.clips.Length > 0)
-			{
-				GameObject go = new GameObject("Sound_" + soundName);
-				go.transform.parent = parent;
-				go.transform.position = position;
-				AudioSource source = go.AddComponent<AudioSource>();
-				source.clip = s.clips[UnityEngine.Random.Range(0, s.clips.Length)];
-				source.Play();
-				return source;
-			}
-		}
-		return null;
+		GameObject go = new GameObject("Sound_" + soundName);
+		go.transform.parent = parent;
+		go.transform.position = position;
+		AudioSource source = go.AddComponent<AudioSource>();
+		// a name without clips plays silence: callers keep and destroy the source
+		Sound s = Array.Find(sounds, x => x.name == soundName && x.clips.Length > 0);
+		if (s != null) source.clip = s.clips[UnityEngine.Random.Range(0, s.clips.Length)];
+		source.Play();
+		return source;
 	}
 
 	public AudioSource Play(string soundName, GameObject target)
 	{
 		AudioSource source = Create(soundName, target.transform, target.transform.position);
-		if (source != null)
-		{
-			Destroy(source.gameObject, oneShotLife);
-		}
+		Destroy(source.gameObject, oneShotLife);
 		return source;
 	}
 
 	public AudioSource Play(string soundName, Vector3 position)
 	{
 		AudioSource source = Create(soundName, null, position);
-		if (source != null)
-		{
-			Destroy(source.gameObject, oneShotLife);
-		}
+		Destroy(source.gameObject, oneShotLife);
 		return source;
 	}
 
