@@ -59,12 +59,15 @@ public static class Player
 		("EquipUpgrade_Panel", "m_Items", 5), ("CardSkill_Panel", "m_Items", 7), ("CardSkill_Panel", "m_CardSkillSlot", 4), ("CardSkill_Panel/m_Card", "m_SkillItem", 4),
 		("ClanHome_Panel", "m_Tabs", 6), ("ClanHome_Panel/m_ClanDonationPanel", "m_Icons", 4), ("CardRebirth_Panel", "m_Materials", 3),
 		("HomeLostIsland_Panel", "m_AreaBtn", 1), ("HomeLostIsland_Panel", "m_bagList", 3), ("HomeLostIsland_Panel/m_LostIsLandInfo", "m_ListButton", 2), ("Mission_Dlg", "m_ListMission", 4),
+		("ClanQuest_Panel", "m_BigArea", 1), ("ClanQuest_Panel", "m_SmallAreaGroup", 1), ("ClanQuest_Panel", "m_AreaBtn", 2),
+		("ClanQuest_Panel/m_InfoPanel/m_ClanModelDropOutItem", "mListObject", 7),
 	};
 
 	// values set in a prefab (the quest map's area ids, from maplist; the home deck's cards open their details): object, component, field, value
 	static readonly (string path, Type component, string field, object value)[] s_Values =
 	{
 		("Quest_Panel/m_BigArea0", typeof(QuestBigArea), "ID", 1), ("Quest_Panel/m_AreaBtn0", typeof(QuestArea), "mapID", 10), ("HomeLostIsland_Panel/m_AreaBtn0", typeof(QuestArea), "mapID", 550),
+		("ClanQuest_Panel/m_BigArea0", typeof(QuestBigArea), "ID", 650), ("ClanQuest_Panel/m_AreaBtn0", typeof(QuestArea), "mapID", 650), ("ClanQuest_Panel/m_AreaBtn1", typeof(QuestArea), "mapID", 651),
 		("CardHome_Panel/m_DeckItems0", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems0", typeof(CardHolder), "m_IsMyCard", true),
 		("CardHome_Panel/m_DeckItems1", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems1", typeof(CardHolder), "m_IsMyCard", true),
 		("CardHome_Panel/m_DeckItems2", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems2", typeof(CardHolder), "m_IsMyCard", true),

@@ -570,4 +570,24 @@ public class JobTests
         Assert.Equal("(+60)", GameHarness.Label(panel, "m_EnhanceHpText"));
         Assert.False(CameraTool.locked); // the count-up let the screen go
     }
+
+    [Fact]
+    public void J14_ClanQuestShowsTheBossLeftAndStartsTheStage()
+    {
+        using var game = new GameHarness();
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_GuildCreateSucceed, r =>
+        {
+            GuildProperty.Write(r, new GuildProperty { GuildId = 5, GuildName = "Wolves", GuildBadge = 1, GuildLevel = 1 });
+            GuildMemberInfo.Write(r, new GuildMemberInfo { MemberId = 1, MemberName = "Ryu", MemberJob = new EGuildJobType() });
+        });
+        var panel = GameHarness.Open<Panel_ClanQuest>("ClanQuest_Panel");
+        game.Request(ProtocolGame_METHOD.uMethodID_GuildGetPveProgress);
+        var progress = new vectorGuildPveProgress { new GuildPveProgress { MapId = 650, Progress = 20000, AttackCount = 1 } };
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_GuildGetPveProgressSucceed, r => vectorGuildPveProgress.Write(r, progress));
+        GameHarness.Click(panel, "m_BigArea0");
+        EngineLoop.Run(1.5f); // the map zooms to the area
+        Assert.Equal(string.Format("{0:#,#}/{1:#,#}", 30000, 50000), GameHarness.Label(panel, "m_RemainHp"));
+        GameHarness.Click(panel, "m_StartBtn");
+        Assert.Equal(650, game.Request(ProtocolGame_METHOD.uMethodID_GuildStartPve).ReadInt());
+    }
 }
