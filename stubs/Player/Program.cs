@@ -57,7 +57,7 @@ public static class Player
 		("Reward_Dlg", "m_RareCountText", 4), ("Reward_Dlg", "m_Items", 10), ("Reward_Dlg", "m_EquipItems", 10),
 		("CatchGame_Panel", "m_CardItems", 16), ("CatchGame_Panel", "m_CountDownVFX", 4), ("ResourceManager/EquipPrefab", "m_SkillItem", 4),
 		("EquipUpgrade_Panel", "m_Items", 5), ("CardSkill_Panel", "m_Items", 7), ("CardSkill_Panel", "m_CardSkillSlot", 4), ("CardSkill_Panel/m_Card", "m_SkillItem", 4),
-		("ClanHome_Panel", "m_Tabs", 6), ("ClanHome_Panel/m_ClanDonationPanel", "m_Icons", 4),
+		("ClanHome_Panel", "m_Tabs", 6), ("VFXManager", "CommonVFX", 7), ("VFXManager", "R3VFX", 3), ("VFXManager", "R4VFX", 3), ("ClanHome_Panel/m_ClanDonationPanel", "m_Icons", 4),
 	};
 
 	// values set in a prefab (the quest map's area ids, from maplist; the home deck's cards open their details): object, component, field, value
@@ -204,7 +204,8 @@ public static class Player
 		return t;
 	}
 
-	static void FillList(Transform prefab, string field, int count)
+	// the items as children of the prefab, else of a holder (prefabs the game clones), each with the component given
+	static void FillList(Transform prefab, string field, int count, Type component = null, Transform holder = null)
 	{
 		foreach (Component c in prefab.GetComponents<MonoBehaviour>())
 		{
@@ -214,7 +215,8 @@ public static class Player
 			IList items = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(t));
 			for (int i = 0; i < count; i++)
 			{
-				GameObject go = EngineLoop.SceneObject(field + i, prefab);
+				GameObject go = EngineLoop.SceneObject(field + i, holder ?? prefab);
+				if (component != null) go.AddComponent(component.Name);
 				items.Add(t == typeof(GameObject) ? go : t == typeof(Transform) ? go.transform : (object)go.AddComponent(t.Name));
 			}
 			if (f.FieldType.IsArray)
@@ -247,7 +249,23 @@ public static class Player
 		cam.tag = "MainCamera";
 		cam.AddComponent<Camera>();
 		cam.AddComponent<GameCamera>();
-		new GameObject("GamePrefabs").AddComponent<GamePrefabs>();
+		GamePrefabs prefabs = new GameObject("GamePrefabs").AddComponent<GamePrefabs>();
+		Transform assets = EngineLoop.SceneObject("(prefabs)", prefabs.transform).transform;
+		assets.gameObject.SetActive(false);
+		FillList(prefabs.transform, "healthBarPrefab", 2, typeof(IngameHealthBar), assets);
+		FillList(prefabs.transform, "GObjectPrefabs", Enum.GetValues(typeof(TheGate.GObject.GO_TYPE)).Length, typeof(GObjectUnity), assets);
+		FillList(prefabs.transform, "PickObjectPrefabs", 3, typeof(PickObject), assets);
+		int[] drops = { 99999, 40001, 40002 }; // coin, card or equipment, other item: the ids the drop counter (IngameDropItem) counts
+		for (int i = 0; i < drops.Length; i++)
+		{
+			PickObject drop = prefabs.PickObjectPrefabs[i].GetComponent<PickObject>();
+			drop.itemId = drops[i];
+			drop.m_PickType = (PickObject.PickObj_Type)i;
+		}
+		// a clip set for each model's rig, the part of the model's name after its '_'
+		prefabs.AnimGroups = DataManager.Instance.ModelData.Values.Select(m => m.Name.Substring(m.Name.IndexOf('_') + 1)).Distinct()
+			.Select(g => new GamePrefabs.AnimationGroup { GroupName = g, clips = Enum.GetNames(typeof(GamePrefabs.AnimationGroup.ClipType))
+				.Select(c => new AnimationClip { name = g + c.Substring("Clip".Length) }).ToArray() }).ToArray();
 		GameObject game = new GameObject("MainGameUnity");
 		game.SetActive(false);
 		if (name == "Tutorial") game.AddComponent<Tutorial>();
@@ -260,6 +278,8 @@ public static class Player
 		ui.AddComponent<GameUI>();
 		FillList(ui.transform, "m_SkillItems", 16);
 		FillList(ui.transform, "m_WinVFX", 1);
+		FillList(ui.transform.Find("m_ElementGage"), "m_Items", 4);
+		FillList(ui.transform.Find("m_ElementGage"), "m_ButtonVFX", 4);
 		ui.SetActive(true);
 		new GameObject("PlayerCreatorUnity").AddComponent<PlayerCreatorUnity>();
 	}
