@@ -280,6 +280,11 @@ public static class Player
 		FillList(ui.transform, "m_WinVFX", 1);
 		FillList(ui.transform.Find("m_ElementGage"), "m_Items", 4);
 		FillList(ui.transform.Find("m_ElementGage"), "m_ButtonVFX", 4);
+		FillList(ui.transform, "m_BlackBorder", 2);
+		// the boss hint sits in a group the boss effect switches
+		Transform bossHint = new GameObject("BossHintGroup").transform;
+		bossHint.parent = ui.transform;
+		ui.transform.Find("m_BossHint").parent = bossHint;
 		ui.SetActive(true);
 		new GameObject("PlayerCreatorUnity").AddComponent<PlayerCreatorUnity>();
 	}
