@@ -57,7 +57,8 @@ public static class Player
 		("Reward_Dlg", "m_RareCountText", 4), ("Reward_Dlg", "m_Items", 10), ("Reward_Dlg", "m_EquipItems", 10),
 		("CatchGame_Panel", "m_CardItems", 16), ("CatchGame_Panel", "m_CountDownVFX", 4), ("ResourceManager/EquipPrefab", "m_SkillItem", 4),
 		("EquipUpgrade_Panel", "m_Items", 5), ("CardSkill_Panel", "m_Items", 7), ("CardSkill_Panel", "m_CardSkillSlot", 4), ("CardSkill_Panel/m_Card", "m_SkillItem", 4),
-		("ClanHome_Panel", "m_Tabs", 6), ("VFXManager", "CommonVFX", 7), ("VFXManager", "R3VFX", 3), ("VFXManager", "R4VFX", 3), ("ClanHome_Panel/m_ClanDonationPanel", "m_Icons", 4),
+		("ClanHome_Panel", "m_Tabs", 6), ("VFXManager", "CommonVFX", 7), ("VFXManager", "R3VFX", 3), ("VFXManager", "R4VFX", 3),
+		("Plot_Dlg", "m_PlotText", 2), ("Plot_Dlg", "m_NameText", 2), ("Plot_Dlg", "m_StyleGroup", 2), ("ClanHome_Panel/m_ClanDonationPanel", "m_Icons", 4),
 	};
 
 	// values set in a prefab (the quest map's area ids, from maplist; the home deck's cards open their details): object, component, field, value
