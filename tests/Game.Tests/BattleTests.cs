@@ -29,6 +29,7 @@ public class BattleTests
 
     static int Play(MainGame game, bool turnOnAuto)
     {
+        EngineLoop.Reset(); // a battle level left by another test takes its callbacks away
         int winner = -1;
         MainGame.endCall = w => winner = w;
         game.CreatePvEGame(Team(), null, MapID(), null, 0);
@@ -110,8 +111,8 @@ public class BattleTests
         }
     }
 
-    [Fact]
-    public void ABattleTheServerStartsPlaysOnAutoToFinishBattleAndTheEndDialog()
+    // the Main scene, its CommModule connected to a loopback socket standing in for the servers
+    static NetworkStream Connect(out TcpClient client)
     {
         EngineLoop.Reset();
         Player.BuildMainScene();
@@ -121,28 +122,18 @@ public class BattleTests
         var server = new TcpListener(IPAddress.Loopback, 0);
         server.Start();
         CS_Main.Instance.g_commModule.Connect("127.0.0.1", (short)((IPEndPoint)server.LocalEndpoint).Port);
-        using TcpClient client = server.AcceptTcpClient();
+        client = server.AcceptTcpClient();
         server.Stop();
         NetworkStream stream = client.GetStream();
         stream.ReadTimeout = 5000;
+        return stream;
+    }
 
-        int mapID = MapID();
-        Send(stream, ProtocolGame_METHOD.uMethodID_CreateMissionGameOK, pk => { pk.WriteInt(mapID); vectorRewardItems.Write(pk, new vectorRewardItems()); });
-        Until(() => MainGameUnity.Instance != null && MainGameUnity.Instance.game != null);
-        Expect(stream, ProtocolBattle_METHOD.uMethodID_ImReady);
-        Send(stream, ProtocolBattle_METHOD.uMethodID_StartPvE, pk =>
-        {
-            vectorAgentInfos.Write(pk, Team());
-            SAgentInfo.Write(pk, new SAgentInfo { property = new vectorSItemAttributeInfos(), curSkillMap = new mapIntInt(), equipmentMap = new CardEquipMap() });
-            pk.WriteInt(mapID);
-            pk.WriteInt(0);
-            pk.WriteInt(0);
-            vectorRewardItems.Write(pk, new vectorRewardItems());
-            pk.WriteInt(0);
-        });
+    // once the server's start message came: on auto to the game's FinishBattle, the server's GameFinish and the end dialog
+    static MainGame PlayToEnd(NetworkStream stream, string loseDialog)
+    {
         Until(() => MainGameUnity.Instance.isGameStart());
         MainGame game = MainGameUnity.Instance.game;
-        Assert.Equal(mapID, game.cur_mapID);
         GameUI.Instance.GetAutoButton().gameObject.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
         Assert.All(game.CurAgentList.Where(a => a.isPlayerAgent), a => Assert.True(a.isAI));
         for (int i = 0; i < MainGame.FPS * 700 && !game.GameEnd; i++)
@@ -163,10 +154,88 @@ public class BattleTests
             vectorRewardItems.Write(pk, new vectorRewardItems());
         });
         Transform end = null;
-        Until(() => (end = PanelManagerCtrl.Instance.transform.Find(win ? "MatchEnd_Dlg" : "MatchEndLose_Dlg")) != null);
+        Until(() => (end = PanelManagerCtrl.Instance.transform.Find(win ? "MatchEnd_Dlg" : loseDialog)) != null);
         Assert.Equal(StringLoc.Loc(win ? "tWin" : "tLose"), end.Find("m_TitleText").GetComponent<NGUILabel>().text);
         Assert.Equal(string.Format(StringLoc.Loc("fExpGain"), 120), end.Find("m_ExpText").GetComponent<NGUILabel>().text);
         EngineLoop.LevelLoader = null;
         CS_Main.Instance.g_commModule.Shutdown();
+        return game;
+    }
+
+    static SAgentInfo NoFriend()
+    {
+        return new SAgentInfo { property = new vectorSItemAttributeInfos(), curSkillMap = new mapIntInt(), equipmentMap = new CardEquipMap() };
+    }
+
+    [Fact]
+    public void ABattleTheServerStartsPlaysOnAutoToFinishBattleAndTheEndDialog()
+    {
+        NetworkStream stream = Connect(out TcpClient client);
+        using (client)
+        {
+            int mapID = MapID();
+            Send(stream, ProtocolGame_METHOD.uMethodID_CreateMissionGameOK, pk => { pk.WriteInt(mapID); vectorRewardItems.Write(pk, new vectorRewardItems()); });
+            Until(() => MainGameUnity.Instance != null && MainGameUnity.Instance.game != null);
+            Expect(stream, ProtocolBattle_METHOD.uMethodID_ImReady);
+            Send(stream, ProtocolBattle_METHOD.uMethodID_StartPvE, pk =>
+            {
+                vectorAgentInfos.Write(pk, Team());
+                SAgentInfo.Write(pk, NoFriend());
+                pk.WriteInt(mapID);
+                pk.WriteInt(0);
+                pk.WriteInt(0);
+                vectorRewardItems.Write(pk, new vectorRewardItems());
+                pk.WriteInt(0);
+            });
+            Assert.Equal(mapID, PlayToEnd(stream, "MatchEndLose_Dlg").cur_mapID);
+        }
+    }
+
+    // J16/J20: the boss the boss info shows, engaged; its entrance switches GameUI's boss group
+    [Fact]
+    public void ABossBattleFromTheBossInfoPlaysToTheEndDialog()
+    {
+        NetworkStream stream = Connect(out TcpClient client);
+        using (client)
+        {
+            PanelManagerCtrl.ShowDialog("BossInfo_Dlg");
+            PanelManagerCtrl.GetDialogComponent<Panel_BossInfo>("BossInfo_Dlg").Set(new SBossInfo { dbID = 5, bossID = 15003, leftHP = 5000, bossType = new EBossType() });
+            Send(stream, ProtocolGame_METHOD.uMethodID_KillBossResult, pk => { pk.WriteLong(5); EServerErrorType.Write(pk, new EServerErrorType()); EBossAttackType.Write(pk, new EBossAttackType(1)); });
+            Until(() => MainGameUnity.Instance != null && MainGameUnity.Instance.game != null);
+            Expect(stream, ProtocolBattle_METHOD.uMethodID_ImReady);
+            Send(stream, ProtocolBattle_METHOD.uMethodID_StartBoss, pk =>
+            {
+                vectorAgentInfos.Write(pk, Team());
+                SAgentInfo.Write(pk, NoFriend());
+                pk.WriteLong(5);
+                pk.WriteInt(15003);
+                pk.WriteLong(5000);
+                EBossAttackType.Write(pk, new EBossAttackType(1));
+            });
+            Assert.Equal(MainGame.EGameStyle.eGameStyle_Boss, PlayToEnd(stream, "MatchEnd_Dlg").GameStyle);
+        }
+    }
+
+    // J22: the tutorial level the intro starts: its hints, read on, bring the warrior and then the first enemy
+    [Fact]
+    public void TheTutorialRunsItsFirstSteps()
+    {
+        NetworkStream stream = Connect(out TcpClient client);
+        using (client)
+        {
+            EngineLoop.Run(1);
+            MenuObject.Instance.On_OnCombatStart(-1, 1, null);
+            Tutorial tutorial = null;
+            Until(() => (tutorial = UnityEngine.Object.FindObjectsOfType<Tutorial>().FirstOrDefault()) != null);
+            for (int i = 0; i < MainGame.FPS * 30 && tutorial.tutorialStep < Tutorial.TutorialState.HowToAttack; i++)
+            {
+                EngineLoop.Frame();
+                if (i % MainGame.FPS == 0) PanelManagerCtrl.Instance.transform.Find("Plot_Dlg")?.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            }
+            Assert.Equal(Tutorial.TutorialState.HowToAttack, tutorial.tutorialStep);
+            Assert.Equal((int)Tutorial.TutorialState.MovieSection1, Expect(stream, ProtocolGame_METHOD.uMethodID_UpdateStatTutorial).ReadInt());
+            EngineLoop.LevelLoader = null;
+            CS_Main.Instance.g_commModule.Shutdown();
+        }
     }
 }
