@@ -46,16 +46,17 @@ public static class Player
 		{ "CardUpgradeAnimation_Panel", "m_ExpBar", "ExpGroup" },
 	};
 
-	// serialized arrays and lists that the game indexes up to a count it knows: prefab, field, count
+	// serialized arrays and lists that the game indexes up to a count it knows: prefab (* every prefab object), field, count
 	static readonly (string prefab, string field, int count)[] s_Lists =
 	{
 		("Loading_Dlg", "m_HintGroup", 2), ("CardEnhance_Panel", "m_Items", 9), ("DayReward_Dlg", "m_Items", 31),
-		("CardHome_Panel", "m_DeckItems", 4), ("ResourceManager/CardPrefab", "m_SkillItem", 4), ("Shop_Panel", "m_Items", 3), ("CardDeck_Panel", "m_EquipSlots", 4),
+		("CardHome_Panel", "m_DeckItems", 4), ("*", "m_SkillItem", 4), ("ResourceManager/CardPrefab", "m_SkillItem", 4), ("Shop_Panel", "m_Items", 3), ("CardDeck_Panel", "m_EquipSlots", 4),
 		("Quest_Panel", "m_BigArea", 1), ("Quest_Panel", "m_AreaBtn", 1), ("Quest_Panel", "m_SmallAreaGroup", 1), ("Quest_Panel/m_InfoPanel", "m_ListButton", 3),
 		("Quest_Panel/m_InfoPanel/m_MissionModelShow/m_HardModel", "mListObject", 4),
 		("PVPPrepare_Panel", "m_OppEquipSlots", 4), ("PVPPrepare_Panel", "m_MyEquipSlots", 4),
 		("Reward_Dlg", "m_RareCountText", 4), ("Reward_Dlg", "m_Items", 10), ("Reward_Dlg", "m_EquipItems", 10),
-		("CatchGame_Panel", "m_CardItems", 16), ("CatchGame_Panel", "m_CountDownVFX", 4), ("ResourceManager/EquipPrefab", "m_SkillItem", 4),
+		("CatchGame_Panel", "m_CardItems", 16), ("CatchGame_Panel", "m_CountDownVFX", 4),
+		("CardSkill_Panel", "m_Items", 7), ("CardSkill_Panel", "m_CardSkillSlot", 4), ("CardRebirth_Panel", "m_Materials", 3), ("ResourceManager/EquipPrefab", "m_SkillItem", 4),
 	};
 
 	// values set in a prefab (the quest map's area ids, from maplist; the home deck's cards open their details): object, component, field, value
@@ -158,7 +159,8 @@ public static class Player
 		for (int i = 0; i < s_Components.GetLength(0); i++)
 			Resolve(prefabs.transform, s_Components[i, 0] + "/" + s_Components[i, 1]).gameObject.AddComponent(s_Components[i, 2]);
 		foreach (var list in s_Lists)
-			FillList(Resolve(prefabs.transform, list.prefab), list.field, list.count);
+			foreach (Transform t in list.prefab == "*" ? prefabs.GetComponentsInChildren<Transform>(true) : new[] { Resolve(prefabs.transform, list.prefab) })
+				FillList(t, list.field, list.count);
 		foreach (var v in s_Values)
 		{
 			Component c = prefabs.transform.Find(v.path).GetComponents<MonoBehaviour>().First(v.component.IsInstanceOfType);
@@ -207,7 +209,7 @@ public static class Player
 		foreach (Component c in prefab.GetComponents<MonoBehaviour>())
 		{
 			FieldInfo f = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			if (f == null) continue;
+			if (f == null || !f.FieldType.IsArray && !f.FieldType.IsGenericType) continue;
 			Type t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
 			IList items = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(t));
 			for (int i = 0; i < count; i++)
