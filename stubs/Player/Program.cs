@@ -56,7 +56,9 @@ public static class Player
 		("PVPPrepare_Panel", "m_OppEquipSlots", 4), ("PVPPrepare_Panel", "m_MyEquipSlots", 4),
 		("Reward_Dlg", "m_RareCountText", 4), ("Reward_Dlg", "m_Items", 10), ("Reward_Dlg", "m_EquipItems", 10),
 		("CatchGame_Panel", "m_CardItems", 16), ("CatchGame_Panel", "m_CountDownVFX", 4),
-		("CardSkill_Panel", "m_Items", 7), ("CardSkill_Panel", "m_CardSkillSlot", 4), ("CardRebirth_Panel", "m_Materials", 3), ("ResourceManager/EquipPrefab", "m_SkillItem", 4),
+		("CardSkill_Panel", "m_Items", 7), ("CardSkill_Panel", "m_CardSkillSlot", 4), ("CardRebirth_Panel", "m_Materials", 3),
+		("CardUpgradeAnimation_Panel", "m_Items", 10), ("CardUpgradeAnimation_Panel", "m_CenterVFXPrefab", 5),
+		("*", "m_VFX", 5), ("*", "m_CenterVFX", 5), ("ResourceManager/EquipPrefab", "m_SkillItem", 4),
 	};
 
 	// values set in a prefab (the quest map's area ids, from maplist; the home deck's cards open their details): object, component, field, value
