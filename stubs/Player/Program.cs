@@ -53,12 +53,13 @@ public static class Player
 		("CardHome_Panel", "m_DeckItems", 4), ("*", "m_SkillItem", 4), ("ResourceManager/CardPrefab", "m_SkillItem", 4), ("Shop_Panel", "m_Items", 3), ("CardDeck_Panel", "m_EquipSlots", 4),
 		("Quest_Panel", "m_BigArea", 1), ("Quest_Panel", "m_AreaBtn", 1), ("Quest_Panel", "m_SmallAreaGroup", 1), ("Quest_Panel/m_InfoPanel", "m_ListButton", 3),
 		("Quest_Panel/m_InfoPanel/m_MissionModelShow/m_HardModel", "mListObject", 4),
-		("PVPPrepare_Panel", "m_OppEquipSlots", 4), ("PVPPrepare_Panel", "m_MyEquipSlots", 4),
+		("PVPPrepare_Panel", "m_OppEquipSlots", 4), ("PVPPrepare_Panel", "m_MyEquipSlots", 4), ("PVPRanking_Dlg", "m_Items", 10),
 		("Reward_Dlg", "m_RareCountText", 4), ("Reward_Dlg", "m_Items", 10), ("Reward_Dlg", "m_EquipItems", 10),
 		("CatchGame_Panel", "m_CardItems", 16), ("CatchGame_Panel", "m_CountDownVFX", 4),
 		("CardSkill_Panel", "m_Items", 7), ("CardSkill_Panel", "m_CardSkillSlot", 4), ("CardRebirth_Panel", "m_Materials", 3),
 		("CardUpgradeAnimation_Panel", "m_Items", 10), ("CardUpgradeAnimation_Panel", "m_CenterVFXPrefab", 5),
 		("*", "m_VFX", 5), ("*", "m_CenterVFX", 5), ("ResourceManager/EquipPrefab", "m_SkillItem", 4),
+		("EquipUpgrade_Panel", "m_Items", 5),
 	};
 
 	// values set in a prefab (the quest map's area ids, from maplist; the home deck's cards open their details): object, component, field, value
@@ -134,7 +135,12 @@ public static class Player
 	// the Main scene, in the order its roots expect one another
 	public static void BuildMainScene()
 	{
-		Root<ResourceManager>("ResourceManager");
+		// the card and equipment prefabs show 4 skill slots
+		ResourceManager res = Root<ResourceManager>("ResourceManager");
+		res.CardPrefab.AddComponent<CardItem>();
+		res.EquipPrefab.AddComponent<EquipItem>();
+		FillList(res.CardPrefab.transform, "m_SkillItem", 4);
+		FillList(res.EquipPrefab.transform, "m_SkillItem", 4);
 		Root<SoundManager>("SoundManager");
 		Root<InputManager>("InputManager");
 		Root<VFXManager>("VFXManager");

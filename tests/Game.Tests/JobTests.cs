@@ -1,0 +1,379 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// One short test a job (jobs.md §3), through the game's panels as the player builds them, the server a loopback socket.
+[Collection("Engine")]
+public class JobTests
+{
+    [Fact]
+    public void J02_TopBarBackAsksToLogOutAndSendsTheLogout()
+    {
+        using var game = new GameHarness();
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<Panel_TopUI>("TopUI_Dlg"), "m_BackBtn");
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<GUI_PopUp>("Popup_Dlg"), "m_OkButton");
+        game.Request(ProtocolGame_METHOD.uMethodID_UserLogout);
+    }
+
+    [Fact]
+    public void J02_TopBarTabsBringInTheirPanels()
+    {
+        using var game = new GameHarness();
+        var top = PanelManagerCtrl.GetDialogComponent<Panel_TopUI>("TopUI_Dlg");
+        var tabs = new (string button, System.Type panel)[] { ("m_CardHomeBtn", typeof(Panel_Home)), ("m_QuestBtn", typeof(Panel_Quest)),
+            ("m_ShopBtn", typeof(Panel_Shop)), ("m_MoreBtn", typeof(Panel_More)), ("m_CoinTextField", typeof(Panel_Mall)), ("m_GoldTextField", typeof(Panel_Charge)) };
+        foreach (var tab in tabs)
+        {
+            GameHarness.Click(top, tab.button);
+            EngineLoop.Run(2f);
+            Assert.IsType(tab.panel, PanelManagerCtrl.CurrentPanel);
+        }
+    }
+
+    [Fact]
+    public void J08_SummonShowsTheCardsTheServerGave()
+    {
+        using var game = new GameHarness();
+        GameHarness.Open<Panel_Shop>("Shop_Panel");
+        Assert.Equal(1, game.Request(ProtocolGame_METHOD.uMethodID_RequestPlayerShopInfo).ReadInt());
+        var cards = new vectorInt { 101, 102 };
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_BuyItemSuccAck, pk => { pk.WriteInt(0); SBuyItemInfo.Write(pk, new SBuyItemInfo()); vectorInt.Write(pk, cards); });
+        EngineLoop.Run(10f); // the summon's show
+        Assert.IsType<Panel_CardGacha>(PanelManagerCtrl.CurrentPanel);
+        var reward = PanelManagerCtrl.GetDialogComponent<Panel_RewardList>("Reward_Dlg");
+        Assert.Equal("2", GameHarness.Label(reward, "m_TotalCountText"));
+        Assert.Equal("2", GameHarness.Label(reward, "m_RareCountText2")); // both of rarity 3
+    }
+
+    [Fact]
+    public void J10_VipShopAsksForItsItems()
+    {
+        using var game = new GameHarness();
+        var panel = GameHarness.Open<Panel_VipShop>("VIPShop_Panel");
+        game.Request(ProtocolGame_METHOD.uMethodID_RequestVIPShop);
+        var items = new vectorInt();
+        items.AddRange(DataManager.Instance.VIPShopData.Keys.Take(2));
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_RequestVIPShopResult, pk => { vectorInt.Write(pk, items); pk.WriteUint64(0); pk.WriteInt(20); pk.WriteInt(0); pk.WriteUint64(0); });
+        Assert.Equal("20" + GameEnum.GetMoneyType(2), GameHarness.Label(panel, "m_RefreshMoney"));
+        Assert.Equal(10, GameHarness.Find(panel.transform, "m_Grid").GetComponentsInChildren<StoreVipItem>().Length); // the offers, then the locked slots
+    }
+
+    [Fact]
+    public void J10_BuyingWithoutGoldLeadsToTheChargePanel()
+    {
+        using var game = new GameHarness();
+        var panel = GameHarness.Open<Panel_VipShop>("VIPShop_Panel");
+        var items = new vectorInt { DataManager.Instance.VIPShopData.Keys.First() };
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_RequestVIPShopResult, pk => { vectorInt.Write(pk, items); pk.WriteUint64(0); pk.WriteInt(20); pk.WriteInt(0); pk.WriteUint64(0); });
+        GameHarness.Click(GameHarness.Find(panel.transform, "m_Grid").GetComponentInChildren<StoreVipItem>(), "m_BuyButton");
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<GUI_PopUpWait>("PopupWait_Dlg"), "m_OkButton");
+        Assert.Equal(items[0], game.Request(ProtocolGame_METHOD.uMethodID_BuyVIPShopItem).ReadInt());
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_BuyVIPShopItemResult, pk => pk.WriteInt(EServerErrorType.eGS_LessMoney_Gold));
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<GUI_PopUp>("Popup_Dlg"), "m_OkButton");
+        EngineLoop.Run(2f);
+        Assert.IsType<Panel_Charge>(PanelManagerCtrl.CurrentPanel);
+    }
+
+    [Fact]
+    public void J13_FriendSearchSendsTheTypedNickname()
+    {
+        using var game = new GameHarness();
+        var panel = GameHarness.Open<Panel_FriendSearch>("FriendSearch_Panel");
+        game.Request(ProtocolGame_METHOD.uMethodID_GetRandFriendList);
+        GameHarness.Type(panel, "m_SearchField", "Ken");
+        GameHarness.Click(panel, "m_SearchBtn");
+        Assert.Equal("Ken", game.Request(ProtocolGame_METHOD.uMethodID_GetCharInfoByNickname).ReadString());
+        var ken = new SFriendApplyInfo { nickname = "Ken", level = 9, account = "ken1", cardInfo = new SFriendCardInfo { cardinfo = GameHarness.Item(101, 0) } };
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_GetCharInfoByNicknameResult, pk => { SFriendApplyInfo.Write(pk, ken); pk.WriteInt(0); });
+        var found = GameHarness.Find(panel.transform, "m_Grid").GetComponentsInChildren<FriendSearchItem>();
+        Assert.Equal("Ken", GameHarness.Label(Assert.Single(found), "m_NameText"));
+    }
+
+    [Fact]
+    public void J14_ClanSearchSendsTheTypedName()
+    {
+        using var game = new GameHarness();
+        var panel = GameHarness.Open<Panel_ClanHomeEmpty>("ClanHomeEmpty_Panel");
+        GameHarness.Type(panel, "m_SearchField", "Wolves");
+        GameHarness.Click(panel, "m_SearchBtn");
+        Assert.Equal("Wolves", game.Request(ProtocolGame_METHOD.uMethodID_GuildSearchRequest).ReadString());
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_GuildSearchSucceed, pk => GuildInfo.Write(pk, new GuildInfo { GuildId = 5, GuildName = "Wolves", GuildLevel = 2 }));
+        var found = GameHarness.Find(panel.transform, "m_Grid").GetComponentsInChildren<ClanItem>();
+        Assert.Equal("Wolves", GameHarness.Label(Assert.Single(found), "m_NameText"));
+    }
+
+    [Fact]
+    public void J15_ArenaFightFindsAnOpponent()
+    {
+        using var game = new GameHarness();
+        PlayerInfomation.Instance.pvpLeftNum = 3;
+        var panel = GameHarness.Open<Panel_Arena>("Arena_Panel");
+        game.Request(ProtocolGame_METHOD.uMethodID_RequestPvPRank);
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_RequestPvPRankResult, pk => pk.WriteInt(7));
+        Assert.Equal("7", GameHarness.Label(panel, "m_RankText"));
+        GameHarness.Click(panel, "m_BattleBtn");
+        game.Request(ProtocolGame_METHOD.uMethodID_CreatePvPGame);
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_CreatePvPGameResult, pk => pk.WriteInt(0));
+        game.Request(ProtocolGame_METHOD.uMethodID_RequestPvPOpponent);
+        var deck = new SBagInfo { iteminfos = new vectorItemInfos { GameHarness.Item(102, 0) } };
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_RequestPvPOpponentOK, pk => SPvPOpponentInfo.Write(pk, new SPvPOpponentInfo { account = "ann1", nickname = "Ann", defBag = deck }));
+        EngineLoop.Run(2f);
+        var prepare = (Panel_PVPPrepare)PanelManagerCtrl.CurrentPanel;
+        Assert.Equal(102, GameHarness.Find(prepare.transform, "m_OppEquipSlots0").GetComponent<CardHolder>().Card.Info.ID); // the opponent's deck
+    }
+
+    [Fact]
+    public void J25_ChatSendsTheTypedMessage()
+    {
+        using var game = new GameHarness();
+        var panel = GameHarness.Open<Panel_ChatHome>("ChatHome_Panel");
+        GameHarness.Type(panel, "m_InputInfo", "hello");
+        GameHarness.Click(panel, "m_SendBtn");
+        var pk = game.Request(ProtocolGame_METHOD.uMethodID_ChatRequest);
+        pk.ReadInt();
+        Assert.Equal("", pk.ReadString());
+        Assert.Equal("hello", pk.ReadString());
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_ChatResponse, r => { r.WriteInt(EChatType.Server); r.WriteString("Ryu"); r.WriteString("hello"); });
+        Assert.Equal("Ryu: hello", GameHarness.Label(GameHarness.Find(panel.transform, "m_WorldGrid").GetComponentInChildren<ChatItem>(), "m_ChatName"));
+    }
+
+    [Fact]
+    public void J26_PvPRankingAsksForTheRanksAroundThePlayer()
+    {
+        using var game = new GameHarness();
+        PlayerInfomation.Instance.PVPRank = 25;
+        GameHarness.Open<Panel_PVPRanking>("PVPRanking_Dlg");
+        var pk = game.Request(ProtocolGame_METHOD.uMethodID_RequestPvPLeaderboard);
+        Assert.Equal(1, pk.ReadInt());
+        Assert.Equal(16, pk.ReadInt());
+        Assert.Equal(25, pk.ReadInt());
+        var board = new vectorPvPLeaderBoardInfos { new SPvPLeaderBoardInfo { nickname = "Ken", rank = 16 }, new SPvPLeaderBoardInfo { nickname = "Ann", rank = 17 } };
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_RequestPvPLeaderboardOK, r => { r.WriteInt(1); vectorPvPLeaderBoardInfos.Write(r, board); });
+        var panel = PanelManagerCtrl.GetDialogComponent<Panel_PVPRanking>("PVPRanking_Dlg");
+        Assert.Equal(new[] { "Ken", "Ann" }, new[] { "m_Items0", "m_Items1" }.Select(i => GameHarness.Label(GameHarness.Find(panel.transform, i), "m_RankName")));
+        Assert.False(GameHarness.Find(panel.transform, "m_Items2").gameObject.activeSelf);
+        Assert.Equal(string.Format(StringLoc.Loc("fPVPRankZ"), 25), GameHarness.Label(GameHarness.Find(panel.transform, "m_MyRankItem"), "m_Ranging"));
+        GameHarness.Click(panel, "m_Items0");
+        Assert.Equal("Ken", game.Request(ProtocolGame_METHOD.uMethodID_GetLeaderboardDetailInfo).ReadString());
+    }
+
+    [Fact]
+    public void J09_EnergyScrollIsUsedFromTheBank()
+    {
+        using var game = new GameHarness();
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(3); SItemInfo.Write(pk, GameHarness.Item(30001, 4)); });
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<Panel_TopUI>("TopUI_Dlg"), "m_EnergyTextField");
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<Panel_EnergyAdd>("EnergyAdd_Dlg"), "m_UseBtn");
+        var pk = game.Request(ProtocolGame_METHOD.uMethodID_UseItem);
+        Assert.Equal(3, pk.ReadByte());
+        Assert.Equal(4u, pk.ReadUint());
+    }
+
+    [Fact]
+    public void J09_BuyingMoreScrollsSendsTheCountAndCurrency()
+    {
+        using var game = new GameHarness();
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<Panel_TopUI>("TopUI_Dlg"), "m_EnergyTextField");
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<Panel_EnergyAdd>("EnergyAdd_Dlg"), "m_BuyBtn");
+        var buy = PanelManagerCtrl.GetDialogComponent<Panel_Buy>("Buy_Dlg");
+        GameHarness.Click(buy, "m_AddButton");
+        GameHarness.Click(buy, "m_AddButton");
+        GameHarness.Click(buy, "m_OkButton");
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<GUI_PopUpWait>("PopupWait_Dlg"), "m_OkButton");
+        SBuyItemInfo.Read(game.Request(ProtocolGame_METHOD.uMethodID_BuyItem), out SBuyItemInfo item);
+        Assert.Equal((30001, 3u, (sbyte)DataManager.Instance.ShopItemData[30001].CurrencyType), (item.itemID, item.count, item.currencyType));
+    }
+
+    [Fact]
+    public void J12_MailFromTheServerIsListedOpenedAndDeleted()
+    {
+        using var game = new GameHarness();
+        var panel = GameHarness.Open<Panel_MailHome>("MailHome_Panel");
+        GameHarness.Find(PanelManagerCtrl.GetDialogComponent<Panel_TopUI>("TopUI_Dlg").transform, "m_NewGroup").gameObject.AddComponent<NGUILabel>(); // the prefab's badge count
+        var mails = new vectorMailInfos();
+        mails.Add(new SMailInfo { id = 77, title = "Gift", type = new EMailType(), state = new EMailState(), itemVec = new vectorItemInfos(), reason = new EMailReason() });
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_GetPlayerMailResult, pk => vectorMailInfos.Write(pk, mails));
+        var item = GameHarness.Find(panel.transform, "m_Grid").GetComponentInChildren<MailInfoItem>();
+        item.gameObject.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
+        Assert.Equal(77, game.Request(ProtocolGame_METHOD.uMethodID_OpenMail).ReadLong());
+        GameHarness.Click(panel, "m_LeftBtn");
+        Assert.Equal(77, game.Request(ProtocolGame_METHOD.uMethodID_DeleteMail).ReadLong());
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_DeleteMailResult, pk => { pk.WriteInt(0); vectorUint64.Write(pk, new vectorUint64 { 77 }); });
+        EngineLoop.Frame();
+        Assert.Empty(PlayerInfomation.Instance.Mails);
+        Assert.Empty(GameHarness.Find(panel.transform, "m_Grid").GetComponentsInChildren<MailInfoItem>());
+    }
+
+    [Fact]
+    public void J17_EventPanelAsksForTheEventRank()
+    {
+        using var game = new GameHarness();
+        GameHarness.Open<Panel_Activity>("Activity_Panel");
+        game.Request(ProtocolGame_METHOD.uMethodID_RequestEventRank);
+    }
+
+    [Fact]
+    public void J19_CollectionRewardIsClaimedForThePage()
+    {
+        using var game = new GameHarness();
+        var cards = new CardCollectInfoMap();
+        foreach (int id in DataManager.Instance.CardSetData[1].CardID) cards[id] = new SCardCollectInfo { ID = id };
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_UpdateCardCollectInfoMap, pk => CardCollectInfoMap.Write(pk, cards));
+        var panel = GameHarness.Open<Panel_Collection>("Collection_Panel");
+        GameHarness.Click(panel, "m_GetRewardBtn");
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<Panel_CollectionReward>("CollectionReward_Dlg"), "m_okBtn");
+        Assert.Equal(1, game.Request(ProtocolGame_METHOD.uMethodID_GetCardSetReward).ReadInt());
+    }
+
+    [Fact]
+    public void J24_LostIslandResetIsConfirmedAndSent()
+    {
+        using var game = new GameHarness();
+        PlayerInfomation.Instance.VIPLevel = 1;
+        var panel = GameHarness.Open<Panel_HomeLostIsland>("HomeLostIsland_Panel");
+        GameHarness.Click(panel, "m_RefreshBtn");
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<GUI_PopUp>("Popup_Dlg"), "m_OkButton");
+        game.Request(ProtocolGame_METHOD.uMethodID_ResetLostIsland);
+    }
+
+    [Fact]
+    public void J27_RedeemCodeIsPostedAndTheAnswerShown()
+    {
+        using var web = new LoopbackServer(path => (200, path == "/api/redeem/" ? "INVALID_CODE" : ""));
+        using var game = new GameHarness();
+        var panel = GameHarness.Open<Panel_Redeem>("Redeem_Panel");
+        GameHarness.Type(panel, "m_RedeemField", "ABC123");
+        GameHarness.Click(panel, "m_Ok");
+        BrabevikTests.RunUntil(() => GameHarness.Label(PanelManagerCtrl.GetDialogComponent<GUI_PopUp>("PopupS_Dlg"), "m_ContentText") == StringLoc.Loc("Warn_WrongRedeemCode"));
+        Assert.Contains("/api/redeem/", web.Requests);
+    }
+
+    [Fact]
+    public void J03_AClearedStageOpensTheNextOnTheQuestMap()
+    {
+        using var game = new GameHarness();
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_UpdateUserMission, pk => { pk.WriteInt(101); pk.WriteInt(0); });
+        Assert.Equal(102, Panel_Quest.GetLastMapID());
+        Assert.True(PlayerInfomation.Instance.IsUnlock(102));
+        Assert.True(PlayerInfomation.Instance.IsNew(102));
+        Assert.False(PlayerInfomation.Instance.IsUnlock(103));
+    }
+
+    [Fact]
+    public void J04_AutoDeckPutsTheBagsCardInTheDeck()
+    {
+        using var game = new GameHarness();
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(2); SItemInfo.Write(pk, GameHarness.Item(101, 5)); });
+        GameHarness.Click(GameHarness.Open<Panel_Home>("CardHome_Panel"), "m_AutoChooseBtn");
+        var pk = game.Request(ProtocolGame_METHOD.uMethodID_SwapItem);
+        Assert.Equal(new[] { 2, 5, 1, 0 }, new[] { pk.ReadByte(), (int)pk.ReadUint(), pk.ReadByte(), (int)pk.ReadUint() });
+    }
+
+    [Fact]
+    public void J16_BossIsEngagedWithTheChosenAttack()
+    {
+        using var game = new GameHarness();
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_UpdateBossEnergy, pk => { pk.WriteInt(3); pk.WriteUint(0); });
+        PlayerInfomation.Instance.BagCapacity = 50;
+        PanelManagerCtrl.ShowDialog("BossInfo_Dlg"); // as the boss list's item does
+        var panel = PanelManagerCtrl.GetDialogComponent<Panel_BossInfo>("BossInfo_Dlg");
+        panel.Set(new SBossInfo { dbID = 9001, bossID = 15003, leftHP = 40000, bossType = new EBossType() });
+        EngineLoop.Run(0.2f);
+        GameHarness.Click(panel, "m_EngageBtn2");
+        var pk = game.Request(ProtocolGame_METHOD.uMethodID_KillBoss);
+        Assert.Equal(9001, pk.ReadLong());
+        Assert.Equal("", pk.ReadString());
+        Assert.Equal(2, pk.ReadInt());
+    }
+
+    [Fact]
+    public void J05_UpgradeFeedsTheChosenCard()
+    {
+        using var game = new GameHarness();
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_UpdateMoneyInfo, pk => SMoneyInfo.Write(pk, new SMoneyInfo { coin = 100000 }));
+        for (int slot = 1; slot <= 2; slot++)
+            GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(2); SItemInfo.Write(pk, GameHarness.Item(101, slot)); });
+        var panel = GameHarness.Open<Panel_CardUpgrade>("CardUpgrade_Panel");
+        panel.SetCard(PlayerInfomation.Instance.BagData[1]); // as the card's detail does
+        EngineLoop.Frame();
+        GameHarness.Find(panel.transform, "CardItem000").gameObject.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
+        GameHarness.Click(panel, "m_ProcessBtn");
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<GUI_PopUp>("Popup_Dlg"), "m_OkButton"); // feeding a rare card
+        var pk = game.Request(ProtocolGame_METHOD.uMethodID_LevelUpCard);
+        Assert.Equal(2, pk.ReadByte());
+        Assert.Equal(1u, pk.ReadUint());
+        vectorInt.Read(pk, out vectorInt feed);
+        Assert.Equal(new[] { 2 }, feed);
+    }
+
+    [Fact]
+    public void J07_EquipmentUpgradeSpendsItsMaterials()
+    {
+        using var game = new GameHarness();
+        var material = GameHarness.Item(40001, 7);
+        material.count = 3;
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(3); SItemInfo.Write(pk, material); });
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(4); SItemInfo.Write(pk, GameHarness.Item(500100, 3)); });
+        var panel = GameHarness.Open<Panel_EquipUpgrade>("EquipUpgrade_Panel");
+        panel.Set(PlayerInfomation.Instance.EquipmentBagData[3]); // as the equipment's detail does
+        GameHarness.Click(panel, "m_Start");
+        var pk = game.Request(ProtocolGame_METHOD.uMethodID_LevelupEquip);
+        Assert.Equal(4, pk.ReadByte());
+        Assert.Equal(3u, pk.ReadUint());
+        vectorInt.Read(pk, out vectorInt materials);
+        Assert.Equal(new[] { 7 }, materials);
+    }
+
+    [Fact]
+    public void J18_SignInRewardsShowTheDaysAlreadyCollected()
+    {
+        using var game = new GameHarness();
+        GameHarness.Click(GameHarness.Open<Panel_More>("More_Panel"), "m_DailyReward");
+        game.Request(ProtocolGame_METHOD.uMethodID_RequestDayReward);
+        var day = new SDayReward { dayID = 3, returnCode = new EServerErrorType(), dayRewardStatusVec = new vectorInt() };
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_RequestDayRewardOK, pk =>
+        {
+            SDayReward.Write(pk, day);
+            SDayReward.Write(pk, day);
+            pk.WriteInt(5);
+            vectorInt.Write(pk, new vectorInt());
+        });
+        var panel = PanelManagerCtrl.GetDialogComponent<Panel_DayRewardNew>("DayRewardNew_Dlg");
+        var days = GameHarness.Find(panel.transform, "m_ContinuousGrid").GetComponentsInChildren<DayRewardContinuousItem>(true);
+        Assert.Equal(DataManager.Instance.DayRewardLXData.Count, days.Length);
+        Assert.Equal(new[] { true, true, false }, days.Take(3).Select(d => GameHarness.Find(d.transform, "m_ReCollection").gameObject.activeSelf));
+    }
+
+    [Fact]
+    public void J23_CatchGameStartsAfterItsCountdown()
+    {
+        using var game = new GameHarness();
+        GameHarness.Open<Panel_SelectArea>("SelectArea_Panel");
+        var cards = new vectorInt();
+        cards.AddRange(DataManager.Instance.CardData.Keys.Take(5));
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_CreateSmallGameOK, pk => { vectorInt.Write(pk, cards); pk.WriteInt(0); pk.WriteInt(ESmallGameType.ESmallGameType_Normal); });
+        EngineLoop.Run(8f);
+        game.Request(ProtocolGame_METHOD.uMethodID_StartSmallGame);
+        var items = PanelManagerCtrl.GetPanelComponent<Panel_CatchGame>("CatchGame_Panel").Cards;
+        Assert.All(cards, id => Assert.Equal(2, items.Count(c => c.CardID == id)));
+    }
+
+    [Fact]
+    public void J06_ALearnedSkillIsEquippedInTheChosenSlot()
+    {
+        using var game = new GameHarness();
+        var card = GameHarness.Item(101, 1);
+        card.skillInfoMap[31701] = new SItemSkillInfo { skillID = 31701 };
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(2); SItemInfo.Write(pk, card); });
+        PanelManagerCtrl.BringIn("CardSkill_Panel", SwitchType.None);
+        var panel = PanelManagerCtrl.GetPanelComponent<Panel_CardSkill>("CardSkill_Panel");
+        panel.SetCard(PlayerInfomation.Instance.BagData[1]); // as the card's detail does
+        EngineLoop.Run(0.2f);
+        GameHarness.Click(panel, "m_Items0");
+        GameHarness.Click(panel, "m_CardSkillSlot0");
+        GameHarness.Click(panel, "m_EquipBtn");
+        var pk = game.Request(ProtocolGame_METHOD.uMethodID_EquipCardSkill);
+        Assert.Equal(new[] { 2, 1, 0 }, new[] { pk.ReadByte(), (int)pk.ReadUint(), (int)pk.ReadUint() });
+        Assert.Equal(31701, pk.ReadInt());
+    }
+}
