@@ -59,24 +59,27 @@ public static class Player
 		("CardSkill_Panel", "m_Items", 7), ("CardSkill_Panel", "m_CardSkillSlot", 4), ("CardRebirth_Panel", "m_Materials", 3),
 		("CardUpgradeAnimation_Panel", "m_Items", 10), ("CardUpgradeAnimation_Panel", "m_CenterVFXPrefab", 5),
 		("*", "m_VFX", 5), ("*", "m_CenterVFX", 5), ("ResourceManager/EquipPrefab", "m_SkillItem", 4),
-		("EquipUpgrade_Panel", "m_Items", 5),
+		("EquipUpgrade_Panel", "m_Items", 5), ("Activity_Panel", "m_AreaBtn", 1), ("Activity_Panel/m_InfoPanel", "m_ListButton", 1),
 	};
 
 	// values set in a prefab (the quest map's area ids, from maplist; the home deck's cards open their details): object, component, field, value
 	static readonly (string path, Type component, string field, object value)[] s_Values =
 	{
 		("Quest_Panel/m_BigArea0", typeof(QuestBigArea), "ID", 1), ("Quest_Panel/m_AreaBtn0", typeof(QuestArea), "mapID", 10),
+		("Activity_Panel/m_AreaBtn0", typeof(QuestArea), "mapID", 440),
 		("CardHome_Panel/m_DeckItems0", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems0", typeof(CardHolder), "m_IsMyCard", true),
 		("CardHome_Panel/m_DeckItems1", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems1", typeof(CardHolder), "m_IsMyCard", true),
 		("CardHome_Panel/m_DeckItems2", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems2", typeof(CardHolder), "m_IsMyCard", true),
 		("CardHome_Panel/m_DeckItems3", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems3", typeof(CardHolder), "m_IsMyCard", true),
 	};
 
-	// components that sit beside a prefab object's own: prefab (or scene root), object, component
+	// components that sit beside a prefab object's own (or on a button of their own): prefab (or scene root), object, component
 	static readonly string[,] s_Components =
 	{
 		{ "TopUI_Dlg", "m_SocialBtn", "Dropdown_Social" }, { "ResourceManager", "CardPrefab", "CardItem" }, { "ResourceManager", "EquipPrefab", "EquipItem" },
-		{ "Collection_Panel", "m_GridCard", "GridCards" },
+		{ "Collection_Panel", "m_GridCard", "GridCards" }, { "Quest_Panel", "RaidBossButton", "RaidBossButton" },
+		{ "Quest_Panel", "WorldBossButton", "WorldBossButton" }, { "Quest_Panel", "EventItem", "EventItem" }, { "Quest_Panel", "LostIslandItem", "LostIslandItem" },
+		{ "More_Panel", "ClanShowBtn", "ClanShowBtn" }, { "More_Panel", "MissionBtn", "MissionBtn" }, { "More_Panel", "GiftButton", "GiftButton" },
 	};
 
 	public static int Main(string[] args)
@@ -206,7 +209,7 @@ public static class Player
 				t = f.GetValue(c) is GameObject go ? go.transform : ((Component)f.GetValue(c)).transform;
 				goto next;
 			}
-			t = t.Find(part);
+			t = t.Find(part) ?? EngineLoop.SceneObject(part, t).transform;
 			next:;
 		}
 		return t;
