@@ -283,13 +283,13 @@ public static class Player
 		}
 	}
 
-	// the object of that name on the screen, else the button whose label reads so
+	// the object of that name on the screen (the topmost screen first), else the button whose label reads so
 	static GameObject Find(string name)
 	{
-		foreach (Transform screen in OpenScreens())
+		foreach (Transform screen in OpenScreens().Reverse())
 			foreach (Transform t in screen.GetComponentsInChildren<Transform>())
 				if (t.name == name) return t.gameObject;
-		foreach (Transform screen in OpenScreens())
+		foreach (Transform screen in OpenScreens().Reverse())
 			foreach (NGUILabel label in screen.GetComponentsInChildren<NGUILabel>())
 				for (Transform t = label.transform; label.text == name && t != screen; t = t.parent)
 					if (t.GetComponents<XUIButton>().Length > 0) return t.gameObject;
