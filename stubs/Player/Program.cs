@@ -59,7 +59,7 @@ public static class Player
 		("CardSkill_Panel", "m_Items", 7), ("CardSkill_Panel", "m_CardSkillSlot", 4), ("CardRebirth_Panel", "m_Materials", 3),
 		("CardUpgradeAnimation_Panel", "m_Items", 10), ("CardUpgradeAnimation_Panel", "m_CenterVFXPrefab", 5),
 		("*", "m_VFX", 5), ("*", "m_CenterVFX", 5), ("ResourceManager/EquipPrefab", "m_SkillItem", 4),
-		("EquipUpgrade_Panel", "m_Items", 5), ("Activity_Panel", "m_AreaBtn", 1), ("Activity_Panel/m_InfoPanel", "m_ListButton", 1),
+		("EquipUpgrade_Panel", "m_Items", 5), ("ClanHome_Panel", "m_Tabs", 6), ("ClanHome_Panel/m_ClanDonationPanel", "m_Icons", 4), ("Activity_Panel", "m_AreaBtn", 1), ("Activity_Panel/m_InfoPanel", "m_ListButton", 1),
 	};
 
 	// values set in a prefab (the quest map's area ids, from maplist; the home deck's cards open their details): object, component, field, value
