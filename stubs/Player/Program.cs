@@ -79,7 +79,7 @@ public static class Player
 		{ "TopUI_Dlg", "m_SocialBtn", "Dropdown_Social" }, { "ResourceManager", "CardPrefab", "CardItem" }, { "ResourceManager", "EquipPrefab", "EquipItem" },
 		{ "Collection_Panel", "m_GridCard", "GridCards" }, { "Quest_Panel", "RaidBossButton", "RaidBossButton" },
 		{ "Quest_Panel", "WorldBossButton", "WorldBossButton" }, { "Quest_Panel", "EventItem", "EventItem" }, { "Quest_Panel", "LostIslandItem", "LostIslandItem" },
-		{ "More_Panel", "ClanShowBtn", "ClanShowBtn" }, { "More_Panel", "MissionBtn", "MissionBtn" }, { "More_Panel", "GiftButton", "GiftButton" },
+		{ "TopUI_Dlg", "ChatHome", "Panel_ChatHome" }, { "TopUI_Dlg", "m_SocialBtn/m_NewGroup", "NGUILabel" }, { "More_Panel", "ClanShowBtn", "ClanShowBtn" }, { "More_Panel", "MissionBtn", "MissionBtn" }, { "More_Panel", "GiftButton", "GiftButton" },
 	};
 
 	public static int Main(string[] args)
@@ -205,8 +205,9 @@ public static class Player
 			{
 				FieldInfo f = c.GetType().GetField(part, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 				if (f == null || !typeof(Component).IsAssignableFrom(f.FieldType) && f.FieldType != typeof(GameObject)) continue;
-				if (f.GetValue(c) == null) f.SetValue(c, EngineLoop.SceneObject(part, t).AddComponent(f.FieldType.Name));
-				t = f.GetValue(c) is GameObject go ? go.transform : ((Component)f.GetValue(c)).transform;
+				GameObject go = f.GetValue(c) == null ? EngineLoop.SceneObject(part, t) : null;
+				if (go != null) f.SetValue(c, f.FieldType == typeof(GameObject) ? go : (object)go.AddComponent(f.FieldType.Name));
+				t = f.GetValue(c) is GameObject g ? g.transform : ((Component)f.GetValue(c)).transform;
 				goto next;
 			}
 			t = t.Find(part) ?? EngineLoop.SceneObject(part, t).transform;
