@@ -138,12 +138,7 @@ public static class Player
 	// the Main scene, in the order its roots expect one another
 	public static void BuildMainScene()
 	{
-		// the card and equipment prefabs show 4 skill slots
-		ResourceManager res = Root<ResourceManager>("ResourceManager");
-		res.CardPrefab.AddComponent<CardItem>();
-		res.EquipPrefab.AddComponent<EquipItem>();
-		FillList(res.CardPrefab.transform, "m_SkillItem", 4);
-		FillList(res.EquipPrefab.transform, "m_SkillItem", 4);
+		Root<ResourceManager>("ResourceManager");
 		Root<SoundManager>("SoundManager");
 		Root<InputManager>("InputManager");
 		Root<VFXManager>("VFXManager");
@@ -177,6 +172,12 @@ public static class Player
 			Component c = prefabs.transform.Find(v.path).GetComponents<MonoBehaviour>().First(v.component.IsInstanceOfType);
 			c.GetType().GetField(v.field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(c, v.value);
 		}
+		// a panel's item templates (its ...Prefab fields) are prefabs of their own, outside its tree, not live in each copy
+		foreach (Transform prefab in prefabs.transform.Cast<Transform>().ToList())
+			foreach (MonoBehaviour c in prefab.GetComponents<MonoBehaviour>())
+				foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+					if (f.Name.EndsWith("Prefab") && f.GetValue(c) is Object o && ((o as Component)?.transform ?? (o as GameObject)?.transform) is Transform t && t.parent == prefab)
+						t.parent = prefabs.transform;
 		for (int i = 0; i < s_Groups.GetLength(0); i++)
 		{
 			Transform prefab = prefabs.transform.Find(s_Groups[i, 0]);

@@ -46,7 +46,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_VipShopAsksForItsItems()
+    public void J10_VipShopShowsTheServersOffers()
     {
         using var game = new GameHarness();
         var panel = GameHarness.Open<Panel_VipShop>("VIPShop_Panel");
@@ -75,7 +75,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J13_FriendSearchSendsTheTypedNickname()
+    public void J13_FriendSearchFindsAPlayerByNickname()
     {
         using var game = new GameHarness();
         var panel = GameHarness.Open<Panel_FriendSearch>("FriendSearch_Panel");
@@ -90,7 +90,20 @@ public class JobTests
     }
 
     [Fact]
-    public void J14_ClanSearchSendsTheTypedName()
+    public void J13_AnInviteCodeIsSentAndItsReferrerKept()
+    {
+        using var game = new GameHarness();
+        var invite = GameHarness.Open<Panel_InputInvite>("InputInvite_Dlg");
+        GameHarness.Type(invite, "m_Input", "ABC123");
+        GameHarness.Click(invite, "m_SendBtn");
+        Assert.Equal("ABC123", game.Request(ProtocolGame_METHOD.uMethodID_InviteFriendCode).ReadString());
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_InviteFriendCodeResult, pk => { pk.WriteInt(0); pk.WriteString("ABC123"); });
+        Assert.Equal("ABC123", PlayerInfomation.Instance.Friendreferrer);
+        Assert.Equal(StringLoc.Loc("tInviteSuccess"), GameHarness.Label(PanelManagerCtrl.GetDialogComponent<GUI_PopUp>("Popup_Dlg"), "m_ContentText"));
+    }
+
+    [Fact]
+    public void J14_ClanSearchListsTheFoundClan()
     {
         using var game = new GameHarness();
         var panel = GameHarness.Open<Panel_ClanHomeEmpty>("ClanHomeEmpty_Panel");
@@ -100,6 +113,25 @@ public class JobTests
         GameHarness.Receive(ProtocolGame_METHOD.uMethodID_GuildSearchSucceed, pk => GuildInfo.Write(pk, new GuildInfo { GuildId = 5, GuildName = "Wolves", GuildLevel = 2 }));
         var found = GameHarness.Find(panel.transform, "m_Grid").GetComponentsInChildren<ClanItem>();
         Assert.Equal("Wolves", GameHarness.Label(Assert.Single(found), "m_NameText"));
+    }
+
+    [Fact]
+    public void J14_ACreatedClanOpensTheClanHome()
+    {
+        using var game = new GameHarness();
+        GameHarness.Click(GameHarness.Open<Panel_ClanHomeEmpty>("ClanHomeEmpty_Panel"), "m_CreateBtn");
+        var create = PanelManagerCtrl.GetDialogComponent<Panel_ClanCreate>("ClanCreate_Dlg");
+        GameHarness.Type(create, "m_NameField", "Wolves");
+        GameHarness.Click(create, "m_CreateBtn");
+        var pk = game.Request(ProtocolGame_METHOD.uMethodID_GuildCreateRequest);
+        Assert.Equal(("Wolves", 1), (pk.ReadString(), pk.ReadInt()));
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_GuildCreateSucceed, r =>
+        {
+            GuildProperty.Write(r, new GuildProperty { GuildId = 5, GuildName = "Wolves", GuildBadge = 1, GuildLevel = 1 });
+            GuildMemberInfo.Write(r, new GuildMemberInfo { MemberId = 1, MemberName = "Ryu", MemberJob = new EGuildJobType() });
+        });
+        EngineLoop.Run(2f);
+        Assert.Equal("Wolves", GameHarness.Label(Assert.IsType<Panel_ClanHome>(PanelManagerCtrl.CurrentPanel), "m_NameText"));
     }
 
     [Fact]
@@ -123,10 +155,13 @@ public class JobTests
     }
 
     [Fact]
-    public void J25_ChatSendsTheTypedMessage()
+    public void J25_ChatSendsAndShowsWorldMessages()
     {
         using var game = new GameHarness();
         var panel = GameHarness.Open<Panel_ChatHome>("ChatHome_Panel");
+        GameHarness.Type(panel, "m_InputInfo", "  ");
+        GameHarness.Click(panel, "m_SendBtn");
+        Assert.Equal(StringLoc.Loc("tChatSendMessageNotNull"), GameHarness.Label(PanelManagerCtrl.GetDialogComponent<GUI_PopUp>("PopupS_Dlg"), "m_ContentText"));
         GameHarness.Type(panel, "m_InputInfo", "hello");
         GameHarness.Click(panel, "m_SendBtn");
         var pk = game.Request(ProtocolGame_METHOD.uMethodID_ChatRequest);
@@ -138,7 +173,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J26_PvPRankingAsksForTheRanksAroundThePlayer()
+    public void J26_PvPRankingShowsTheBoardAroundThePlayer()
     {
         using var game = new GameHarness();
         PlayerInfomation.Instance.PVPRank = 25;
@@ -189,7 +224,6 @@ public class JobTests
     {
         using var game = new GameHarness();
         var panel = GameHarness.Open<Panel_MailHome>("MailHome_Panel");
-        GameHarness.Find(PanelManagerCtrl.GetDialogComponent<Panel_TopUI>("TopUI_Dlg").transform, "m_NewGroup").gameObject.AddComponent<NGUILabel>(); // the prefab's badge count
         var mails = new vectorMailInfos();
         mails.Add(new SMailInfo { id = 77, title = "Gift", type = new EMailType(), state = new EMailState(), itemVec = new vectorItemInfos(), reason = new EMailReason() });
         GameHarness.Receive(ProtocolGame_METHOD.uMethodID_GetPlayerMailResult, pk => vectorMailInfos.Write(pk, mails));
@@ -226,6 +260,16 @@ public class JobTests
     }
 
     [Fact]
+    public void J19_ACompletedAchievementIsCountedOnTheAchievementPanel()
+    {
+        using var game = new GameHarness();
+        int id = DataManager.Instance.AchivementData.Keys.First();
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_SendCompleteAchievement, pk => pk.WriteInt(id));
+        var panel = GameHarness.Open<Panel_Achievement>("Achievement_Panel");
+        Assert.Equal(string.Format(StringLoc.Loc("tAchievementTitle"), 1, DataManager.Instance.AchivementData.Count), GameHarness.Label(panel, "m_Title"));
+    }
+
+    [Fact]
     public void J24_LostIslandResetIsConfirmedAndSent()
     {
         using var game = new GameHarness();
@@ -234,6 +278,19 @@ public class JobTests
         GameHarness.Click(panel, "m_RefreshBtn");
         GameHarness.Click(PanelManagerCtrl.GetDialogComponent<GUI_PopUp>("Popup_Dlg"), "m_OkButton");
         game.Request(ProtocolGame_METHOD.uMethodID_ResetLostIsland);
+    }
+
+    [Fact]
+    public void J24_LostIslandFightOpensThePrepareScreen()
+    {
+        using var game = new GameHarness();
+        var panel = GameHarness.Open<Panel_HomeLostIsland>("HomeLostIsland_Panel");
+        GameHarness.Click(panel, "m_StartBtn");
+        game.Request(ProtocolGame_METHOD.uMethodID_CreateIslandGame);
+        var cards = new vectorItemInfos { GameHarness.Item(101, 0), GameHarness.Item(102, 1) };
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_CreateIslandGameResult, pk => { vectorItemInfos.Write(pk, cards); pk.WriteInt(0); });
+        EngineLoop.Run(2f);
+        Assert.IsType<Panel_LostIsLandPrepare>(PanelManagerCtrl.CurrentPanel);
     }
 
     [Fact]
@@ -249,7 +306,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J03_AClearedStageOpensTheNextOnTheQuestMap()
+    public void J03_AClearedStageOpensTheNextWhichStartsAMission()
     {
         using var game = new GameHarness();
         GameHarness.Receive(ProtocolGame_METHOD.uMethodID_UpdateUserMission, pk => { pk.WriteInt(101); pk.WriteInt(0); });
@@ -257,6 +314,13 @@ public class JobTests
         Assert.True(PlayerInfomation.Instance.IsUnlock(102));
         Assert.True(PlayerInfomation.Instance.IsNew(102));
         Assert.False(PlayerInfomation.Instance.IsUnlock(103));
+        PlayerInfomation.Instance.Energy = 50;
+        PlayerInfomation.Instance.BagCapacity = 50;
+        var panel = GameHarness.Open<Panel_Quest>("Quest_Panel");
+        GameHarness.Click(panel, "m_AreaBtn0");
+        GameHarness.Click(panel, "m_StartBtn");
+        var pk = game.Request(ProtocolGame_METHOD.uMethodID_CreateMissionGame);
+        Assert.Equal((102, 0), (pk.ReadInt(), pk.ReadInt()));
     }
 
     [Fact]
@@ -275,10 +339,12 @@ public class JobTests
         using var game = new GameHarness();
         GameHarness.Receive(ProtocolGame_METHOD.uMethodID_UpdateBossEnergy, pk => { pk.WriteInt(3); pk.WriteUint(0); });
         PlayerInfomation.Instance.BagCapacity = 50;
-        PanelManagerCtrl.ShowDialog("BossInfo_Dlg"); // as the boss list's item does
-        var panel = PanelManagerCtrl.GetDialogComponent<Panel_BossInfo>("BossInfo_Dlg");
-        panel.Set(new SBossInfo { dbID = 9001, bossID = 15003, leftHP = 40000, bossType = new EBossType() });
+        PanelManagerCtrl.BringIn("BossList_Panel", SwitchType.None); // as the quest map's raid button does
+        var list = PanelManagerCtrl.GetPanelComponent<Panel_BossList>("BossList_Panel");
+        list.Init(new System.Collections.Generic.List<SBossInfo> { new SBossInfo { dbID = 9001, bossID = 15003, leftHP = 40000, targetTime = SyncTime.GetSystemTimeLong() + 3600, bossType = new EBossType() } });
         EngineLoop.Run(0.2f);
+        GameHarness.Click(GameHarness.Find(list.transform, "m_Grid").GetComponentInChildren<BossListItem>(), "m_StartButton");
+        var panel = PanelManagerCtrl.GetDialogComponent<Panel_BossInfo>("BossInfo_Dlg");
         GameHarness.Click(panel, "m_EngageBtn2");
         var pk = game.Request(ProtocolGame_METHOD.uMethodID_KillBoss);
         Assert.Equal(9001, pk.ReadLong());
@@ -375,5 +441,33 @@ public class JobTests
         var pk = game.Request(ProtocolGame_METHOD.uMethodID_EquipCardSkill);
         Assert.Equal(new[] { 2, 1, 0 }, new[] { pk.ReadByte(), (int)pk.ReadUint(), (int)pk.ReadUint() });
         Assert.Equal(31701, pk.ReadInt());
+    }
+
+    [Fact]
+    public void J27_SoundTurnedOffInTheOptionsStaysOff()
+    {
+        using var game = new GameHarness();
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<Panel_TopUI>("TopUI_Dlg"), "m_OptionBtn");
+        var option = PanelManagerCtrl.GetDialogComponent<Panel_Option>("Option_Dlg");
+        GameHarness.Click(option, "m_SoundCheckBox");
+        Assert.Equal(0f, SoundManager.Instance.MainSoundVolume);
+        GameHarness.Click(option, "m_OKBtn");
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<Panel_TopUI>("TopUI_Dlg"), "m_OptionBtn");
+        option = PanelManagerCtrl.GetDialogComponent<Panel_Option>("Option_Dlg");
+        EngineLoop.Frame();
+        Assert.False(GameHarness.Find(option.transform, "m_SoundCheckBox").GetComponent<NGUICheckbox>().isChecked);
+        Assert.True(GameHarness.Find(option.transform, "m_MusicCheckBox").GetComponent<NGUICheckbox>().isChecked);
+    }
+
+    [Fact]
+    public void J11_FreeVipFromThePackageLightsTheTopBar()
+    {
+        using var game = new GameHarness();
+        GameHarness.Click(GameHarness.Open<Panel_VipPackage>("VipPackageM_Dlg"), "m_FreeBtn");
+        game.Request(ProtocolGame_METHOD.uMethodID_BuyFreeVIPRequest);
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_UpdateVIPInfo, pk => SVipInfo.Write(pk, new SVipInfo { vipLevel = 1, vipTimeout = (int)SyncTime.GetSystemTimeLong() + 86400 }));
+        Assert.Equal(1, PlayerInfomation.Instance.VIPLevel);
+        var top = PanelManagerCtrl.GetDialogComponent<Panel_TopUI>("TopUI_Dlg");
+        Assert.Equal("bb01", GameHarness.Find(top.transform, "m_VIPSprite").GetComponent<NGUISprite>().spriteName);
     }
 }
