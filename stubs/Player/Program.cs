@@ -60,13 +60,15 @@ public static class Player
 		("CardUpgradeAnimation_Panel", "m_Items", 10), ("CardUpgradeAnimation_Panel", "m_CenterVFXPrefab", 5),
 		("*", "m_VFX", 5), ("*", "m_CenterVFX", 5), ("ResourceManager/EquipPrefab", "m_SkillItem", 4),
 		("EquipUpgrade_Panel", "m_Items", 5), ("ClanHome_Panel", "m_Tabs", 6), ("ClanHome_Panel/m_ClanDonationPanel", "m_Icons", 4), ("Activity_Panel", "m_AreaBtn", 1), ("Activity_Panel/m_InfoPanel", "m_ListButton", 1),
+		("Mall_Panel", "m_Tabs", 4), ("Mall_Panel", "m_Pages", 4),
 	};
 
-	// values set in a prefab (the quest map's area ids, from maplist; the home deck's cards open their details): object, component, field, value
+	// values set in a prefab (the quest map's area ids, from maplist; the home deck's cards open their details; the mall's items, from shop.Item): object, component, field, value
 	static readonly (string path, Type component, string field, object value)[] s_Values =
 	{
 		("Quest_Panel/m_BigArea0", typeof(QuestBigArea), "ID", 1), ("Quest_Panel/m_AreaBtn0", typeof(QuestArea), "mapID", 10),
 		("Activity_Panel/m_AreaBtn0", typeof(QuestArea), "mapID", 440),
+		("Mall_Panel/m_Pages0/BuyButton0", typeof(BuyButton), "ID", 30001), ("Mall_Panel/m_Pages0/BuyButton1", typeof(BuyButton), "ID", 70001),
 		("CardHome_Panel/m_DeckItems0", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems0", typeof(CardHolder), "m_IsMyCard", true),
 		("CardHome_Panel/m_DeckItems1", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems1", typeof(CardHolder), "m_IsMyCard", true),
 		("CardHome_Panel/m_DeckItems2", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems2", typeof(CardHolder), "m_IsMyCard", true),
@@ -80,6 +82,7 @@ public static class Player
 		{ "Collection_Panel", "m_GridCard", "GridCards" }, { "Quest_Panel", "RaidBossButton", "RaidBossButton" },
 		{ "Quest_Panel", "WorldBossButton", "WorldBossButton" }, { "Quest_Panel", "EventItem", "EventItem" }, { "Quest_Panel", "LostIslandItem", "LostIslandItem" },
 		{ "TopUI_Dlg", "ChatHome", "Panel_ChatHome" }, { "TopUI_Dlg", "m_SocialBtn/m_NewGroup", "NGUILabel" }, { "More_Panel", "ClanShowBtn", "ClanShowBtn" }, { "More_Panel", "MissionBtn", "MissionBtn" }, { "More_Panel", "GiftButton", "GiftButton" },
+		{ "Mall_Panel", "m_Pages0/BuyButton0", "BuyButton" }, { "Mall_Panel", "m_Pages0/BuyButton1", "BuyButton" },
 	};
 
 	public static int Main(string[] args)
@@ -227,7 +230,7 @@ public static class Player
 			IList items = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(t));
 			for (int i = 0; i < count; i++)
 			{
-				GameObject go = EngineLoop.SceneObject(field + i, prefab);
+				GameObject go = (prefab.Find(field + i) ?? EngineLoop.SceneObject(field + i, prefab).transform).gameObject;
 				items.Add(t == typeof(GameObject) ? go : t == typeof(Transform) ? go.transform : (object)go.AddComponent(t.Name));
 			}
 			if (f.FieldType.IsArray)
