@@ -68,6 +68,7 @@ public static class Player
 	{
 		("Quest_Panel/m_BigArea0", typeof(QuestBigArea), "ID", 1), ("Quest_Panel/m_AreaBtn0", typeof(QuestArea), "mapID", 10),
 		("Activity_Panel/m_AreaBtn0", typeof(QuestArea), "mapID", 440),
+		("BattleHistory_Panel", typeof(Panel_BattleHistory), "m_MaxNum", 5),
 		("Mall_Panel/m_Pages0/BuyButton0", typeof(BuyButton), "ID", 30001), ("Mall_Panel/m_Pages0/BuyButton1", typeof(BuyButton), "ID", 70001),
 		("CardHome_Panel/m_DeckItems0", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems0", typeof(CardHolder), "m_IsMyCard", true),
 		("CardHome_Panel/m_DeckItems1", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems1", typeof(CardHolder), "m_IsMyCard", true),
