@@ -61,6 +61,8 @@ public static class Player
 		("*", "m_VFX", 5), ("*", "m_CenterVFX", 5), ("ResourceManager/EquipPrefab", "m_SkillItem", 4),
 		("EquipUpgrade_Panel", "m_Items", 5), ("ClanHome_Panel", "m_Tabs", 6), ("ClanHome_Panel/m_ClanDonationPanel", "m_Icons", 4), ("Activity_Panel", "m_AreaBtn", 1), ("Activity_Panel/m_InfoPanel", "m_ListButton", 1),
 		("Mall_Panel", "m_Tabs", 4), ("Mall_Panel", "m_Pages", 4),
+		("CardSkill_Panel/m_Card", "m_SkillItem", 4), ("HomeLostIsland_Panel", "m_AreaBtn", 1), ("HomeLostIsland_Panel", "m_bagList", 3),
+		("HomeLostIsland_Panel/m_LostIsLandInfo", "m_ListButton", 2), ("Mission_Dlg", "m_ListMission", 4),
 	};
 
 	// values set in a prefab (the quest map's area ids, from maplist; the home deck's cards open their details; the mall's items, from shop.Item): object, component, field, value
@@ -70,6 +72,7 @@ public static class Player
 		("Activity_Panel/m_AreaBtn0", typeof(QuestArea), "mapID", 440),
 		("BattleHistory_Panel", typeof(Panel_BattleHistory), "m_MaxNum", 5),
 		("Mall_Panel/m_Pages0/BuyButton0", typeof(BuyButton), "ID", 30001), ("Mall_Panel/m_Pages0/BuyButton1", typeof(BuyButton), "ID", 70001),
+		("HomeLostIsland_Panel/m_AreaBtn0", typeof(QuestArea), "mapID", 550),
 		("CardHome_Panel/m_DeckItems0", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems0", typeof(CardHolder), "m_IsMyCard", true),
 		("CardHome_Panel/m_DeckItems1", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems1", typeof(CardHolder), "m_IsMyCard", true),
 		("CardHome_Panel/m_DeckItems2", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems2", typeof(CardHolder), "m_IsMyCard", true),

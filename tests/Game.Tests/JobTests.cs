@@ -363,6 +363,7 @@ public class JobTests
         panel.SetCard(PlayerInfomation.Instance.BagData[1]); // as the card's detail does
         EngineLoop.Frame();
         GameHarness.Find(panel.transform, "CardItem000").gameObject.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
+        Assert.Equal("+1800Exp", GameHarness.Label(panel, "m_AddExp")); // a same card of rarity 3 at level 1, first stage
         GameHarness.Click(panel, "m_ProcessBtn");
         GameHarness.Click(PanelManagerCtrl.GetDialogComponent<GUI_PopUp>("Popup_Dlg"), "m_OkButton"); // feeding a rare card
         var pk = game.Request(ProtocolGame_METHOD.uMethodID_LevelUpCard);
@@ -469,5 +470,75 @@ public class JobTests
         Assert.Equal(1, PlayerInfomation.Instance.VIPLevel);
         var top = PanelManagerCtrl.GetDialogComponent<Panel_TopUI>("TopUI_Dlg");
         Assert.Equal("bb01", GameHarness.Find(top.transform, "m_VIPSprite").GetComponent<NGUISprite>().spriteName);
+    }
+
+    [Fact]
+    public void J05_EvolveFromTheCardDetailSendsTheCardAndShowsTheRebirth()
+    {
+        using var game = new GameHarness();
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(2); SItemInfo.Write(pk, GameHarness.Item(101, 1)); });
+        GameHarness.Open<Panel_Home>("CardHome_Panel");
+        var detail = GameHarness.Open<Panel_CardDetailManage>("CardDetailManage_Dlg");
+        detail.Set(PlayerInfomation.Instance.BagData[1]);
+        GameHarness.Click(detail, "m_EvolveBtn");
+        EngineLoop.Run(3f);
+        GameHarness.Click(Assert.IsType<Panel_CardRebirth>(PanelManagerCtrl.CurrentPanel), "m_ProcessBtn");
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<GUI_PopUp>("Popup_Dlg"), "m_OkButton");
+        var pk = game.Request(ProtocolGame_METHOD.uMethodID_EvolveCard);
+        Assert.Equal(((byte)2, 1u), (pk.ReadByte(), pk.ReadUint()));
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_EvolveCardResult, r => r.WriteInt(0));
+        EngineLoop.Run(1f);
+        Assert.IsType<Panel_CardRebirthAnimation>(PanelManagerCtrl.CurrentPanel);
+    }
+
+    [Fact]
+    public void J24_LostIslandHomeShowsTheStageReached()
+    {
+        using var game = new GameHarness();
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_UpdateLostIslandLevel, pk => { pk.WriteInt(5502); pk.WriteInt(0); });
+        var panel = GameHarness.Open<Panel_HomeLostIsland>("HomeLostIsland_Panel");
+        Assert.Equal(DataManager.Instance.LevelData[5502].Name, GameHarness.Label(panel, "m_TitleText"));
+        Assert.Equal(new[] { false, true }, new[] { "m_ListButton0", "m_ListButton1" }.Select(b => GameHarness.Find(panel.transform, b).GetComponent<XUIButton>().isEnabled));
+    }
+
+    [Fact]
+    public void J10_LostShopSellsOutTheBoughtItemAndRefreshWithoutGoldLeadsToCharge()
+    {
+        using var game = new GameHarness();
+        var panel = GameHarness.Open<Panel_LostTheShop>("LostTheShop_Panel");
+        game.Request(ProtocolGame_METHOD.uMethodID_RequestLostShop);
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_RequestLostShopResult, pk => { vectorInt.Write(pk, new vectorInt { 1, 2 }); pk.WriteInt(500); pk.WriteUint64(0); pk.WriteInt(10); pk.WriteInt(0); pk.WriteUint64(0); });
+        var item = GameHarness.Find(panel.transform, "m_Grid").GetComponentsInChildren<StoreLostItem>().First(i => i.GetPositionIndex() == 1);
+        GameHarness.Click(item, "m_BuyButton");
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<GUI_PopUpWait>("PopupWait_Dlg"), "m_OkButton");
+        Assert.Equal(1, game.Request(ProtocolGame_METHOD.uMethodID_BuyLostShopItem).ReadInt());
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_BuyLostShopItemResult, pk => pk.WriteInt(0));
+        Assert.True(GameHarness.Find(item.transform, "m_SoldOutObj").gameObject.activeSelf);
+        GameHarness.Click(panel, "m_RefreshBtn");
+        game.Request(ProtocolGame_METHOD.uMethodID_RefreshLostShop);
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_RefreshLostShopResult, pk =>
+        {
+            pk.WriteInt(EServerErrorType.eGS_LessMoney_Gold); vectorInt.Write(pk, new vectorInt()); pk.WriteInt(0); pk.WriteUint64(0); pk.WriteInt(0); pk.WriteInt(0); pk.WriteUint64(0);
+        });
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<GUI_PopUp>("Popup_Dlg"), "m_OkButton");
+        EngineLoop.Run(2f);
+        Assert.IsType<Panel_Charge>(PanelManagerCtrl.CurrentPanel);
+    }
+
+    [Fact]
+    public void J18_DailyMissionIsAcceptedThenCommittedWhenDone()
+    {
+        using var game = new GameHarness();
+        var panel = GameHarness.Open<Panel_Mission>("Mission_Dlg");
+        var map = new mapMissionControl();
+        for (int i = 0; i < 4; i++) map[10 + i] = new SMissionControlInfo { id = i % 3 + 1, dbID = 10 + i, maxNum = 3, left = 2, contentID = 101, type = new EMissionTrackType() };
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_SendMissionControlMap, pk => mapMissionControl.Write(pk, map));
+        var item = GameHarness.Find(panel.transform, "m_ListMission0");
+        GameHarness.Click(item, "m_GetBtn");
+        Assert.Equal(10, game.Request(ProtocolGame_METHOD.uMethodID_AcceptMissionRequest).ReadLong());
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_UpdateMissionInfo, pk => SMissionTrackInfo.Write(pk, new SMissionTrackInfo { id = 1, dbID = 10, nowCount = 3, state = new EMissionState(1) }));
+        Assert.Equal("3/3", GameHarness.Label(item, "m_State"));
+        GameHarness.Click(item, "m_GetBtn");
+        Assert.Equal(10, game.Request(ProtocolGame_METHOD.uMethodID_CommitMissionRequest).ReadLong());
     }
 }
