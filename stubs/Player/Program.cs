@@ -63,7 +63,8 @@ public static class Player
 		("Mall_Panel", "m_Tabs", 4), ("Mall_Panel", "m_Pages", 4),
 		("CardSkill_Panel/m_Card", "m_SkillItem", 4), ("HomeLostIsland_Panel", "m_AreaBtn", 1), ("HomeLostIsland_Panel", "m_bagList", 3),
 		("HomeLostIsland_Panel/m_LostIsLandInfo", "m_ListButton", 2), ("Mission_Dlg", "m_ListMission", 4),
-		("VFXManager", "CommonVFX", 7), ("VFXManager", "R3VFX", 3), ("VFXManager", "R4VFX", 3), ("Plot_Dlg", "m_PlotText", 2), ("Plot_Dlg", "m_NameText", 2), ("Plot_Dlg", "m_StyleGroup", 2),
+		("VFXManager", "CommonVFX", 7), ("VFXManager", "R3VFX", 3), ("VFXManager", "R4VFX", 3),
+		("Plot_Dlg", "m_PlotText", 2), ("Plot_Dlg", "m_NameText", 2), ("Plot_Dlg", "m_StyleGroup", 2),
 	};
 
 	// values set in a prefab (the quest map's area ids, from maplist; the home deck's cards open their details; the mall's items, from shop.Item): object, component, field, value
@@ -230,8 +231,7 @@ public static class Player
 			IList items = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(t));
 			for (int i = 0; i < count; i++)
 			{
-				Transform parent = holder ?? prefab;
-				GameObject go = (parent.Find(field + i) ?? EngineLoop.SceneObject(field + i, parent).transform).gameObject;
+				GameObject go = (holder == null ? prefab.Find(field + i) : null)?.gameObject ?? EngineLoop.SceneObject(field + i, holder ?? prefab);
 				if (component != null) go.AddComponent(component.Name);
 				items.Add(t == typeof(GameObject) ? go : t == typeof(Transform) ? go.transform : (object)go.AddComponent(t.Name));
 			}
