@@ -46,27 +46,37 @@ public static class Player
 		{ "CardUpgradeAnimation_Panel", "m_ExpBar", "ExpGroup" },
 	};
 
-	// serialized arrays and lists that the game indexes up to a count it knows: prefab, field, count
+	// serialized arrays and lists that the game indexes up to a count it knows: prefab (* every prefab object), field, count
 	static readonly (string prefab, string field, int count)[] s_Lists =
 	{
 		("Loading_Dlg", "m_HintGroup", 2), ("CardEnhance_Panel", "m_Items", 9), ("DayReward_Dlg", "m_Items", 31),
-		("CardHome_Panel", "m_DeckItems", 4), ("ResourceManager/CardPrefab", "m_SkillItem", 4), ("Shop_Panel", "m_Items", 3), ("CardDeck_Panel", "m_EquipSlots", 4),
+		("CardHome_Panel", "m_DeckItems", 4), ("*", "m_SkillItem", 4), ("ResourceManager/CardPrefab", "m_SkillItem", 4), ("Shop_Panel", "m_Items", 3), ("CardDeck_Panel", "m_EquipSlots", 4),
 		("Quest_Panel", "m_BigArea", 1), ("Quest_Panel", "m_AreaBtn", 1), ("Quest_Panel", "m_SmallAreaGroup", 1), ("Quest_Panel/m_InfoPanel", "m_ListButton", 3),
 		("Quest_Panel/m_InfoPanel/m_MissionModelShow/m_HardModel", "mListObject", 4),
 		("PVPPrepare_Panel", "m_OppEquipSlots", 4), ("PVPPrepare_Panel", "m_MyEquipSlots", 4), ("PVPRanking_Dlg", "m_Items", 10),
 		("Reward_Dlg", "m_RareCountText", 4), ("Reward_Dlg", "m_Items", 10), ("Reward_Dlg", "m_EquipItems", 10),
-		("CatchGame_Panel", "m_CardItems", 16), ("CatchGame_Panel", "m_CountDownVFX", 4), ("ResourceManager/EquipPrefab", "m_SkillItem", 4),
-		("EquipUpgrade_Panel", "m_Items", 5), ("CardSkill_Panel", "m_Items", 7), ("CardSkill_Panel", "m_CardSkillSlot", 4), ("CardSkill_Panel/m_Card", "m_SkillItem", 4),
-		("ClanHome_Panel", "m_Tabs", 6), ("ClanHome_Panel/m_ClanDonationPanel", "m_Icons", 4), ("CardRebirth_Panel", "m_Materials", 3),
-		("HomeLostIsland_Panel", "m_AreaBtn", 1), ("HomeLostIsland_Panel", "m_bagList", 3), ("HomeLostIsland_Panel/m_LostIsLandInfo", "m_ListButton", 2), ("Mission_Dlg", "m_ListMission", 4),
+		("CatchGame_Panel", "m_CardItems", 16), ("CatchGame_Panel", "m_CountDownVFX", 4),
+		("CardSkill_Panel", "m_Items", 7), ("CardSkill_Panel", "m_CardSkillSlot", 4), ("CardRebirth_Panel", "m_Materials", 3),
+		("CardUpgradeAnimation_Panel", "m_Items", 10), ("CardUpgradeAnimation_Panel", "m_CenterVFXPrefab", 5),
+		("*", "m_VFX", 5), ("*", "m_CenterVFX", 5), ("ResourceManager/EquipPrefab", "m_SkillItem", 4),
+		("EquipUpgrade_Panel", "m_Items", 5), ("ClanHome_Panel", "m_Tabs", 6), ("ClanHome_Panel/m_ClanDonationPanel", "m_Icons", 4), ("Activity_Panel", "m_AreaBtn", 1), ("Activity_Panel/m_InfoPanel", "m_ListButton", 1),
+		("Mall_Panel", "m_Tabs", 4), ("Mall_Panel", "m_Pages", 4),
+		("CardSkill_Panel/m_Card", "m_SkillItem", 4), ("HomeLostIsland_Panel", "m_AreaBtn", 1), ("HomeLostIsland_Panel", "m_bagList", 3),
+		("HomeLostIsland_Panel/m_LostIsLandInfo", "m_ListButton", 2), ("Mission_Dlg", "m_ListMission", 4),
+		("VFXManager", "CommonVFX", 7), ("VFXManager", "R3VFX", 3), ("VFXManager", "R4VFX", 3),
+		("Plot_Dlg", "m_PlotText", 2), ("Plot_Dlg", "m_NameText", 2), ("Plot_Dlg", "m_StyleGroup", 2),
 		("ClanQuest_Panel", "m_BigArea", 1), ("ClanQuest_Panel", "m_SmallAreaGroup", 1), ("ClanQuest_Panel", "m_AreaBtn", 2),
 		("ClanQuest_Panel/m_InfoPanel/m_ClanModelDropOutItem", "mListObject", 7),
 	};
 
-	// values set in a prefab (the quest map's area ids, from maplist; the home deck's cards open their details): object, component, field, value
+	// values set in a prefab (the quest map's area ids, from maplist; the home deck's cards open their details; the mall's items, from shop.Item): object, component, field, value
 	static readonly (string path, Type component, string field, object value)[] s_Values =
 	{
-		("Quest_Panel/m_BigArea0", typeof(QuestBigArea), "ID", 1), ("Quest_Panel/m_AreaBtn0", typeof(QuestArea), "mapID", 10), ("HomeLostIsland_Panel/m_AreaBtn0", typeof(QuestArea), "mapID", 550),
+		("Quest_Panel/m_BigArea0", typeof(QuestBigArea), "ID", 1), ("Quest_Panel/m_AreaBtn0", typeof(QuestArea), "mapID", 10),
+		("Activity_Panel/m_AreaBtn0", typeof(QuestArea), "mapID", 440),
+		("BattleHistory_Panel", typeof(Panel_BattleHistory), "m_MaxNum", 5),
+		("Mall_Panel/m_Pages0/BuyButton0", typeof(BuyButton), "ID", 30001), ("Mall_Panel/m_Pages0/BuyButton1", typeof(BuyButton), "ID", 70001),
+		("HomeLostIsland_Panel/m_AreaBtn0", typeof(QuestArea), "mapID", 550),
 		("ClanQuest_Panel/m_BigArea0", typeof(QuestBigArea), "ID", 650), ("ClanQuest_Panel/m_AreaBtn0", typeof(QuestArea), "mapID", 650), ("ClanQuest_Panel/m_AreaBtn1", typeof(QuestArea), "mapID", 651),
 		("CardHome_Panel/m_DeckItems0", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems0", typeof(CardHolder), "m_IsMyCard", true),
 		("CardHome_Panel/m_DeckItems1", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems1", typeof(CardHolder), "m_IsMyCard", true),
@@ -74,11 +84,14 @@ public static class Player
 		("CardHome_Panel/m_DeckItems3", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems3", typeof(CardHolder), "m_IsMyCard", true),
 	};
 
-	// components that sit beside a prefab object's own: prefab (or scene root), object, component
+	// components that sit beside a prefab object's own (or on a button of their own): prefab (or scene root), object, component
 	static readonly string[,] s_Components =
 	{
 		{ "TopUI_Dlg", "m_SocialBtn", "Dropdown_Social" }, { "ResourceManager", "CardPrefab", "CardItem" }, { "ResourceManager", "EquipPrefab", "EquipItem" },
-		{ "Collection_Panel", "m_GridCard", "GridCards" }, { "TopUI_Dlg", "m_SocialBtn/m_NewGroup", "NGUILabel" },
+		{ "Collection_Panel", "m_GridCard", "GridCards" }, { "Quest_Panel", "RaidBossButton", "RaidBossButton" },
+		{ "Quest_Panel", "WorldBossButton", "WorldBossButton" }, { "Quest_Panel", "EventItem", "EventItem" }, { "Quest_Panel", "LostIslandItem", "LostIslandItem" },
+		{ "TopUI_Dlg", "ChatHome", "Panel_ChatHome" }, { "TopUI_Dlg", "m_SocialBtn/m_NewGroup", "NGUILabel" }, { "More_Panel", "ClanShowBtn", "ClanShowBtn" }, { "More_Panel", "MissionBtn", "MissionBtn" }, { "More_Panel", "GiftButton", "GiftButton" },
+		{ "Mall_Panel", "m_Pages0/BuyButton0", "BuyButton" }, { "Mall_Panel", "m_Pages0/BuyButton1", "BuyButton" },
 	};
 
 	public static int Main(string[] args)
@@ -164,7 +177,8 @@ public static class Player
 		for (int i = 0; i < s_Components.GetLength(0); i++)
 			Resolve(prefabs.transform, s_Components[i, 0] + "/" + s_Components[i, 1]).gameObject.AddComponent(s_Components[i, 2]);
 		foreach (var list in s_Lists)
-			FillList(Resolve(prefabs.transform, list.prefab), list.field, list.count);
+			foreach (Transform t in list.prefab == "*" ? prefabs.GetComponentsInChildren<Transform>(true) : new[] { Resolve(prefabs.transform, list.prefab) })
+				FillList(t, list.field, list.count);
 		foreach (var v in s_Values)
 		{
 			Component c = prefabs.transform.Find(v.path).GetComponents<MonoBehaviour>().First(v.component.IsInstanceOfType);
@@ -198,27 +212,30 @@ public static class Player
 			{
 				FieldInfo f = c.GetType().GetField(part, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 				if (f == null || !typeof(Component).IsAssignableFrom(f.FieldType) && f.FieldType != typeof(GameObject)) continue;
-				if (f.GetValue(c) == null) f.SetValue(c, EngineLoop.SceneObject(part, t).AddComponent(f.FieldType.Name));
-				t = f.GetValue(c) is GameObject go ? go.transform : ((Component)f.GetValue(c)).transform;
+				GameObject go = f.GetValue(c) == null ? EngineLoop.SceneObject(part, t) : null;
+				if (go != null) f.SetValue(c, f.FieldType == typeof(GameObject) ? go : (object)go.AddComponent(f.FieldType.Name));
+				t = f.GetValue(c) is GameObject g ? g.transform : ((Component)f.GetValue(c)).transform;
 				goto next;
 			}
-			t = t.Find(part);
+			t = t.Find(part) ?? EngineLoop.SceneObject(part, t).transform;
 			next:;
 		}
 		return t;
 	}
 
-	static void FillList(Transform prefab, string field, int count)
+	// the items as children of the prefab, else of a holder (prefabs the game clones), each with the component given
+	static void FillList(Transform prefab, string field, int count, Type component = null, Transform holder = null)
 	{
 		foreach (Component c in prefab.GetComponents<MonoBehaviour>())
 		{
 			FieldInfo f = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			if (f == null) continue;
+			if (f == null || !f.FieldType.IsArray && !f.FieldType.IsGenericType) continue;
 			Type t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
 			IList items = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(t));
 			for (int i = 0; i < count; i++)
 			{
-				GameObject go = EngineLoop.SceneObject(field + i, prefab);
+				GameObject go = (holder == null ? prefab.Find(field + i) : null)?.gameObject ?? EngineLoop.SceneObject(field + i, holder ?? prefab);
+				if (component != null) go.AddComponent(component.Name);
 				items.Add(t == typeof(GameObject) ? go : t == typeof(Transform) ? go.transform : (object)go.AddComponent(t.Name));
 			}
 			if (f.FieldType.IsArray)
@@ -251,7 +268,23 @@ public static class Player
 		cam.tag = "MainCamera";
 		cam.AddComponent<Camera>();
 		cam.AddComponent<GameCamera>();
-		new GameObject("GamePrefabs").AddComponent<GamePrefabs>();
+		GamePrefabs prefabs = new GameObject("GamePrefabs").AddComponent<GamePrefabs>();
+		Transform assets = EngineLoop.SceneObject("(prefabs)", prefabs.transform).transform;
+		assets.gameObject.SetActive(false);
+		FillList(prefabs.transform, "healthBarPrefab", 2, typeof(IngameHealthBar), assets);
+		FillList(prefabs.transform, "GObjectPrefabs", Enum.GetValues(typeof(TheGate.GObject.GO_TYPE)).Length, typeof(GObjectUnity), assets);
+		FillList(prefabs.transform, "PickObjectPrefabs", 3, typeof(PickObject), assets);
+		int[] drops = { 99999, 40001, 40002 }; // coin, card or equipment, other item: the ids the drop counter (IngameDropItem) counts
+		for (int i = 0; i < drops.Length; i++)
+		{
+			PickObject drop = prefabs.PickObjectPrefabs[i].GetComponent<PickObject>();
+			drop.itemId = drops[i];
+			drop.m_PickType = (PickObject.PickObj_Type)i;
+		}
+		// a clip set for each model's rig, the part of the model's name after its '_'
+		prefabs.AnimGroups = DataManager.Instance.ModelData.Values.Select(m => m.Name.Substring(m.Name.IndexOf('_') + 1)).Distinct()
+			.Select(g => new GamePrefabs.AnimationGroup { GroupName = g, clips = Enum.GetNames(typeof(GamePrefabs.AnimationGroup.ClipType))
+				.Select(c => new AnimationClip { name = g + c.Substring("Clip".Length) }).ToArray() }).ToArray();
 		GameObject game = new GameObject("MainGameUnity");
 		game.SetActive(false);
 		if (name == "Tutorial") game.AddComponent<Tutorial>();
@@ -264,6 +297,13 @@ public static class Player
 		ui.AddComponent<GameUI>();
 		FillList(ui.transform, "m_SkillItems", 16);
 		FillList(ui.transform, "m_WinVFX", 1);
+		FillList(ui.transform.Find("m_ElementGage"), "m_Items", 4);
+		FillList(ui.transform.Find("m_ElementGage"), "m_ButtonVFX", 4);
+		FillList(ui.transform, "m_BlackBorder", 2);
+		// the boss hint sits in a group the boss effect switches
+		Transform bossHint = new GameObject("BossHintGroup").transform;
+		bossHint.parent = ui.transform;
+		ui.transform.Find("m_BossHint").parent = bossHint;
 		ui.SetActive(true);
 		new GameObject("PlayerCreatorUnity").AddComponent<PlayerCreatorUnity>();
 	}
@@ -279,13 +319,13 @@ public static class Player
 		}
 	}
 
-	// the object of that name on the screen, else the button whose label reads so
+	// the object of that name on the screen (the topmost screen first), else the button whose label reads so
 	static GameObject Find(string name)
 	{
-		foreach (Transform screen in OpenScreens())
+		foreach (Transform screen in OpenScreens().Reverse())
 			foreach (Transform t in screen.GetComponentsInChildren<Transform>())
 				if (t.name == name) return t.gameObject;
-		foreach (Transform screen in OpenScreens())
+		foreach (Transform screen in OpenScreens().Reverse())
 			foreach (NGUILabel label in screen.GetComponentsInChildren<NGUILabel>())
 				for (Transform t = label.transform; label.text == name && t != screen; t = t.parent)
 					if (t.GetComponents<XUIButton>().Length > 0) return t.gameObject;
