@@ -239,11 +239,15 @@ public class JobTests
     }
 
     [Fact]
-    public void J17_EventPanelAsksForTheEventRank()
+    public void J17_EventPanelAsksForTheEventRankAndShowsIt()
     {
         using var game = new GameHarness();
-        GameHarness.Open<Panel_Activity>("Activity_Panel");
+        var rewards = new vectorEventPointReward { new SEventPointReward { eventPoint = 300, gold = 10, RewardItems = new vectorRewardItems() } };
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_UpdateCurrentEvent, pk => { SEventData.Write(pk, new SEventData { ID = 1 }); vectorEventPointReward.Write(pk, rewards); pk.WriteBool(true); });
+        var panel = GameHarness.Open<Panel_Activity>("Activity_Panel");
         game.Request(ProtocolGame_METHOD.uMethodID_RequestEventRank);
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_RequestEventRankResult, pk => pk.WriteInt(12));
+        Assert.Equal("12", GameHarness.Label(panel, "m_RankText"));
     }
 
     [Fact]
