@@ -594,4 +594,24 @@ public class JobTests
         GameHarness.Click(panel, "m_StartBtn");
         Assert.Equal(650, game.Request(ProtocolGame_METHOD.uMethodID_GuildStartPve).ReadInt());
     }
+
+    [Fact]
+    public void J09_ServerErrorsAreShownByTheirTextAndNotEnoughCoinLeadsToTheMallsMoneyPage()
+    {
+        using var game = new GameHarness();
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<Panel_TopUI>("TopUI_Dlg"), "m_EnergyTextField");
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<Panel_EnergyAdd>("EnergyAdd_Dlg"), "m_BuyBtn");
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<Panel_Buy>("Buy_Dlg"), "m_OkButton");
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<GUI_PopUpWait>("PopupWait_Dlg"), "m_OkButton");
+        game.Request(ProtocolGame_METHOD.uMethodID_BuyItem);
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_BuyItemResult, pk => pk.WriteInt(9999));
+        string shown = GameHarness.Label(PanelManagerCtrl.GetDialogComponent<GUI_PopUp>("PopupS_Dlg"), "m_ContentText");
+        Assert.Equal((true, false), (shown.Contains("9999"), shown.Contains("fDefaultError"))); // a code without a text of its own, by number
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_BuyItemResult, pk => pk.WriteInt(EServerErrorType.eGS_LessMoney_Coin));
+        var popup = PanelManagerCtrl.GetDialogComponent<GUI_PopUp>("Popup_Dlg");
+        Assert.NotEqual("eGS_LessMoney_Coin", GameHarness.Label(popup, "m_ContentText"));
+        GameHarness.Click(popup, "m_OkButton");
+        EngineLoop.Run(2f);
+        Assert.True(GameHarness.Find(Assert.IsType<Panel_Mall>(PanelManagerCtrl.CurrentPanel).transform, "m_Pages1").gameObject.activeSelf);
+    }
 }
