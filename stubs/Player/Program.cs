@@ -339,7 +339,7 @@ public static class Player
 	static void Type(string[] words)
 	{
 		GameObject go = words.Length > 1 ? Find(words[1]) : null;
-		NGUIInput input = go == null ? null : go.GetComponents<NGUIInput>().FirstOrDefault(); // as it is: a blank object would supply one
+		NGUIInput input = go == null ? null : go.transform.GetComponents<NGUIInput>().FirstOrDefault(); // as it is: a blank object would supply one
 		if (input != null) input.text = words.Length > 2 ? words[2] : "";
 		else if (go != null) Console.WriteLine(words[1] + " is no input");
 	}
