@@ -614,4 +614,43 @@ public class JobTests
         EngineLoop.Run(2f);
         Assert.True(GameHarness.Find(Assert.IsType<Panel_Mall>(PanelManagerCtrl.CurrentPanel).transform, "m_Pages1").gameObject.activeSelf);
     }
+
+    [Fact]
+    public void J12_TakingAMailsAttachmentsEmptiesItsDetail()
+    {
+        using var game = new GameHarness();
+        var panel = GameHarness.Open<Panel_MailHome>("MailHome_Panel");
+        var mails = new vectorMailInfos { new SMailInfo { id = 77, coin = 500, type = new EMailType(), state = new EMailState(), reason = new EMailReason(),
+            itemVec = new vectorItemInfos { GameHarness.Item(101, 0), GameHarness.Item(30001, 0) } } };
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_GetPlayerMailResult, pk => vectorMailInfos.Write(pk, mails));
+        GameHarness.Find(panel.transform, "m_Grid").GetComponentInChildren<MailInfoItem>().gameObject.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
+        var attachments = panel.GetComponentInChildren<MailObjectItem>();
+        Assert.Equal(3, attachments.list.Count); // a card, an item and the coins
+        GameHarness.Click(panel, "m_RightBtn");
+        Assert.Equal(77, game.Request(ProtocolGame_METHOD.uMethodID_GetMailAll).ReadLong());
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_GetMailAllResult, pk => { pk.WriteLong(77); pk.WriteInt(0); });
+        Assert.Empty(attachments.list);
+        Assert.Equal(0, PlayerInfomation.Instance.Mails[77].coin);
+    }
+
+    [Fact]
+    public void J13_FriendRequestsAcceptedAndRefusedLeaveTheList()
+    {
+        using var game = new GameHarness();
+        var card = new SFriendCardInfo { cardinfo = GameHarness.Item(101, 0) };
+        var applicants = new mapFriendApplyInfos();
+        foreach (string name in new[] { "Ken", "Ann" }) applicants[name] = new SFriendApplyInfo { nickname = name, account = name, cardInfo = card };
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_SendFriendBeApplyList, pk => mapFriendApplyInfos.Write(pk, applicants));
+        var panel = GameHarness.Open<Panel_FriendRequest>("FriendRequest_Panel");
+        FriendRequestItem Item(string id) => GameHarness.Find(panel.transform, "m_Grid").GetComponentsInChildren<FriendRequestItem>().FirstOrDefault(i => i.Info.ID == id);
+        GameHarness.Click(Item("Ken"), "m_AcceptBtn");
+        Assert.Equal("Ken", game.Request(ProtocolGame_METHOD.uMethodID_AcceptFriend).ReadString());
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_AcceptFriendResult, pk => { pk.WriteInt(0); SFriendInfo.Write(pk, new SFriendInfo { nickname = "Ken", account = "Ken", serverName = "", guildName = "", cardInfo = card }); });
+        GameHarness.Click(Item("Ann"), "m_RejectBtn");
+        Assert.Equal("Ann", game.Request(ProtocolGame_METHOD.uMethodID_RefuseFriend).ReadString());
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_RefuseFriendResult, pk => { pk.WriteString("Ann"); pk.WriteInt(0); });
+        EngineLoop.Frame();
+        Assert.Equal((null, null), (Item("Ken"), Item("Ann")));
+        Assert.Equal("1/" + PlayerInfomation.Instance.FriendMaxNum, GameHarness.Label(panel, "m_FriendNumText"));
+    }
 }
