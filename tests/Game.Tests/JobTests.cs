@@ -653,4 +653,30 @@ public class JobTests
         Assert.Equal((null, null), (Item("Ken"), Item("Ann")));
         Assert.Equal("1/" + PlayerInfomation.Instance.FriendMaxNum, GameHarness.Label(panel, "m_FriendNumText"));
     }
+
+    [Fact]
+    public void J05_AwakenAMaxedLastStageCardSpendsItsRunes()
+    {
+        using var game = new GameHarness();
+        var card = GameHarness.Item(106, 1);
+        card.level = 25;
+        card.property.Add(new SItemAttributeInfo { attrID = (byte)E_Attribute_Type.E_ATT_EVOLVE, attrVal = 25 }); // its level cap
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(2); SItemInfo.Write(pk, card); });
+        var rune = GameHarness.Item(40101, 3);
+        rune.count = 2;
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(3); SItemInfo.Write(pk, rune); });
+        GameHarness.Open<Panel_Home>("CardHome_Panel");
+        var detail = GameHarness.Open<Panel_CardDetailManage>("CardDetailManage_Dlg");
+        detail.Set(PlayerInfomation.Instance.BagData[1]);
+        GameHarness.Click(detail, "m_EvolveBtn");
+        EngineLoop.Run(3f);
+        GameHarness.Click(Assert.IsType<Panel_RuneEvolove>(PanelManagerCtrl.CurrentPanel), "m_Start");
+        var pk = game.Request(ProtocolGame_METHOD.uMethodID_WakeCard);
+        Assert.Equal(((byte)2, 1u), (pk.ReadByte(), pk.ReadUint()));
+        vectorInt.Read(pk, out vectorInt runes);
+        Assert.Equal(new[] { 3 }, runes);
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_WakeCardResult, r => r.WriteInt(0));
+        EngineLoop.Run(1f);
+        Assert.IsType<Panel_CardRebirthAnimation>(PanelManagerCtrl.CurrentPanel);
+    }
 }
