@@ -679,4 +679,39 @@ public class JobTests
         EngineLoop.Run(1f);
         Assert.IsType<Panel_CardRebirthAnimation>(PanelManagerCtrl.CurrentPanel);
     }
+
+    [Fact]
+    public void J07_FullShardsAreCompoundedIntoTheirEquipment()
+    {
+        using var game = new GameHarness();
+        var shards = GameHarness.Item(50101, 6);
+        shards.count = 10;
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(4); SItemInfo.Write(pk, shards); });
+        PlayerInfomation.Instance.MissionState = GameEnum.StartHardMission; // the equipment button opens then
+        GameHarness.Click(GameHarness.Open<Panel_Home>("CardHome_Panel"), "m_ManageEquipBtn");
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<Panel_ConfirmConpound>("ConfirmCompound_Dlg"), "m_ConfirmConpoundBtn");
+        var pk = game.Request(ProtocolGame_METHOD.uMethodID_splitComposeReq);
+        Assert.Equal(((byte)4, 6u), (pk.ReadByte(), pk.ReadUint()));
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, r => { r.WriteByte(4); SItemInfo.Write(r, GameHarness.Item(500100, 6)); });
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_splitComposeAck, r => { r.WriteByte(4); r.WriteUint(6); r.WriteInt(0); });
+        EngineLoop.Run(0.2f);
+        Assert.NotNull(PanelManagerCtrl.GetDialogComponent<Panel_EquipmentCompound>("EquipmentCompound_Dlg"));
+    }
+
+    [Fact]
+    public void J18_OnlineRewardIsTakenOnceItsTimeIsUp()
+    {
+        using var game = new GameHarness();
+        var info = new SDayOnlineRewardInfo { totaltime = 400, rewardinfo = new mapDayOnlineRewardInfo() };
+        info.rewardinfo[1] = new SOnlineOneRewardInfo { ID = 1, finishflag = true };
+        info.rewardinfo[2] = new SOnlineOneRewardInfo { ID = 2 };
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_UpdateDayOnlineRewardInfo, pk => SDayOnlineRewardInfo.Write(pk, info));
+        var panel = GameHarness.Open<Panel_Gift>("Gift_Dlg");
+        Transform first = GameHarness.Find(panel.transform, "Gift1"), second = GameHarness.Find(panel.transform, "Gift2");
+        Assert.False(GameHarness.Find(second, "m_GetGiftBtn").GetComponent<XUIButton>().isEnabled); // 15 minutes are not up
+        GameHarness.Click(first, "m_GetGiftBtn");
+        Assert.Equal(1, game.Request(ProtocolGame_METHOD.uMethodID_GetDayOnlineReward).ReadInt());
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_GetDayOnlineRewardResult, pk => { pk.WriteInt(0); pk.WriteInt(1); });
+        Assert.True(GameHarness.Find(first, "m_Complete").gameObject.activeSelf);
+    }
 }
