@@ -62,7 +62,7 @@ public static class Player
 		("EquipUpgrade_Panel", "m_Items", 5), ("ClanHome_Panel", "m_Tabs", 6), ("ClanHome_Panel/m_ClanDonationPanel", "m_Icons", 4), ("Activity_Panel", "m_AreaBtn", 1), ("Activity_Panel/m_InfoPanel", "m_ListButton", 1),
 		("Mall_Panel", "m_Tabs", 4), ("Mall_Panel", "m_Pages", 4),
 		("CardSkill_Panel/m_Card", "m_SkillItem", 4), ("HomeLostIsland_Panel", "m_AreaBtn", 1), ("HomeLostIsland_Panel", "m_bagList", 3),
-		("HomeLostIsland_Panel/m_LostIsLandInfo", "m_ListButton", 2), ("Mission_Dlg", "m_ListMission", 4), ("RuneEvolve_Panel", "m_Items", 3),
+		("HomeLostIsland_Panel/m_LostIsLandInfo", "m_ListButton", 2), ("Mission_Dlg", "m_ListMission", 4), ("RuneEvolve_Panel", "m_Items", 3), ("CardEquipDeck_Panel", "m_CheckBoxList", 5), ("CardEquipDeck_Panel", "m_EquipmentSlots", 5), ("ShareChoose_Dlg", "m_PlatformBtns", 2),
 		("VFXManager", "CommonVFX", 7), ("VFXManager", "R3VFX", 3), ("VFXManager", "R4VFX", 3),
 		("Plot_Dlg", "m_PlotText", 2), ("Plot_Dlg", "m_NameText", 2), ("Plot_Dlg", "m_StyleGroup", 2),
 		("ClanQuest_Panel", "m_BigArea", 1), ("ClanQuest_Panel", "m_SmallAreaGroup", 1), ("ClanQuest_Panel", "m_AreaBtn", 2),

@@ -714,4 +714,16 @@ public class JobTests
         GameHarness.Receive(ProtocolGame_METHOD.uMethodID_GetDayOnlineRewardResult, pk => { pk.WriteInt(0); pk.WriteInt(1); });
         Assert.True(GameHarness.Find(first, "m_Complete").gameObject.activeSelf);
     }
+
+    [Fact]
+    public void J07_TheHomesEquipmentButtonListsTheEquipmentBag()
+    {
+        using var game = new GameHarness();
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(4); SItemInfo.Write(pk, GameHarness.Item(500100, 3)); });
+        PlayerInfomation.Instance.MissionState = GameEnum.StartHardMission; // the equipment button opens then
+        GameHarness.Click(GameHarness.Open<Panel_Home>("CardHome_Panel"), "m_ManageEquipBtn");
+        EngineLoop.Run(2f);
+        var item = Assert.Single(Assert.IsType<Panel_EquipDeck>(PanelManagerCtrl.CurrentPanel).GetComponentsInChildren<EquipItem>());
+        Assert.Equal(500100, item.Info.ID);
+    }
 }
