@@ -726,4 +726,28 @@ public class JobTests
         var item = Assert.Single(Assert.IsType<Panel_EquipDeck>(PanelManagerCtrl.CurrentPanel).GetComponentsInChildren<EquipItem>());
         Assert.Equal(500100, item.Info.ID);
     }
+
+    [Fact]
+    public void J14_ACardDonatedToTheClanRaisesTheDedication()
+    {
+        using var game = new GameHarness();
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(2); SItemInfo.Write(pk, GameHarness.Item(101, 2)); });
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_GuildCreateSucceed, r =>
+        {
+            GuildProperty.Write(r, new GuildProperty { GuildId = 5, GuildName = "Wolves", GuildBadge = 1, GuildLevel = 1 });
+            GuildMemberInfo.Write(r, new GuildMemberInfo { MemberId = 1, MemberName = "Ryu", MemberJob = new EGuildJobType() });
+        });
+        var donation = GameHarness.Find(GameHarness.Open<Panel_ClanHome>("ClanHome_Panel").transform, "m_ClanDonationPanel");
+        GameHarness.Click(donation, "m_CardDonateBtn");
+        var select = PanelManagerCtrl.GetDialogComponent<Panel_ClanCardSelect>("ClanCardSelect_Dlg");
+        GameHarness.Click(select, "CardItem000");
+        Assert.Equal(DataManager.Instance.GuildDonateData[101].Contribution.ToString(), GameHarness.Label(select, "m_TotalMoney"));
+        GameHarness.Click(select, "m_ProcessBtn");
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<GUI_PopUp>("Popup_Dlg"), "m_OkButton");
+        vectorGuildDonationInfos.Read(game.Request(ProtocolGame_METHOD.uMethodID_GuildDonationItemRequest), out var donated);
+        var card = Assert.IsType<GuildDonationInfo>(Assert.Single(donated));
+        Assert.Equal((2, 2), (card.BagId, card.SlotPostion));
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_GuildDonationItemSucceed, r => r.WriteInt(50));
+        Assert.Equal("50", GameHarness.Label(donation, "m_MyDedicate"));
+    }
 }
