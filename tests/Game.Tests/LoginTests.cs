@@ -80,7 +80,9 @@ public class LoginTests : IDisposable
         RunUntil(() => false, 1);
         Player.Command("click m_GuestLoginBtn");
         string screen = "";
-        Assert.True(RunUntil(() => (screen = Screen()).Contains("Quest_Panel"), 20));
+        // the first screen, and the requests that follow the login as the server stand-in printed them (on its own thread)
+        RunUntil(() => (screen = Screen()).Contains("Quest_Panel") && screen.Contains("m_CoinText: 12500") && s_Out.ToString().Contains("GetPlayerMail"), 20);
+        Assert.Contains("Quest_Panel", screen);
         Assert.Contains("m_NameText: Ryu", screen);
         Assert.Contains("m_LevelText: Lv. 12", screen);
         Assert.Contains("m_CoinText: 12500", screen);
