@@ -10,12 +10,14 @@ using Xunit;
 public class LoginTests : IDisposable
 {
     static readonly StringWriter s_Out = new StringWriter();
+    // the console's writer: its writes lock on it, so the reads do too (the server writes on its own thread)
+    static readonly TextWriter s_Console = TextWriter.Synchronized(s_Out);
     static readonly int s_HttpPort = FreePort(), s_TcpPort = FreePort();
 
     // the server stand-in with its login.json, on free ports
     static LoginTests()
     {
-        Console.SetOut(TextWriter.Synchronized(s_Out));
+        Console.SetOut(s_Console);
         string replies = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         File.WriteAllText(replies, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "login.json")).Replace("127.0.0.1:7001", "127.0.0.1:" + s_TcpPort));
         string[] args = { replies, s_HttpPort.ToString(), s_TcpPort.ToString() };
@@ -65,11 +67,16 @@ public class LoginTests : IDisposable
         return done();
     }
 
+    static string Output()
+    {
+        lock (s_Console) return s_Out.ToString();
+    }
+
     static string Screen()
     {
-        int from = s_Out.ToString().Length;
+        int from = Output().Length;
         Player.Command("screen");
-        return s_Out.ToString().Substring(from);
+        return Output().Substring(from);
     }
 
     [Fact]
@@ -81,12 +88,12 @@ public class LoginTests : IDisposable
         Player.Command("click m_GuestLoginBtn");
         string screen = "";
         // the first screen, and the requests that follow the login as the server stand-in printed them (on its own thread)
-        RunUntil(() => (screen = Screen()).Contains("Quest_Panel") && screen.Contains("m_CoinText: 12500") && s_Out.ToString().Contains("GetPlayerMail"), 20);
+        RunUntil(() => (screen = Screen()).Contains("Quest_Panel") && screen.Contains("m_CoinText: 12500") && Output().Contains("GetPlayerMail"), 20);
         Assert.Contains("Quest_Panel", screen);
         Assert.Contains("m_NameText: Ryu", screen);
         Assert.Contains("m_LevelText: Lv. 12", screen);
         Assert.Contains("m_CoinText: 12500", screen);
-        string server = s_Out.ToString();
+        string server = Output();
         Assert.Contains("RequestToken \"guest", server);
         Assert.Contains("UserLogin \"guest", server);
         Assert.Contains("GetPlayerMail", server);
@@ -102,7 +109,7 @@ public class LoginTests : IDisposable
         Player.Command("click m_StartBtn");
         Assert.True(RunUntil(() => Screen().Contains("PopupS_Dlg"), 20));
         Assert.Contains("m_ContentText: " + StringLoc.Loc("tLoginFailPwd"), Screen());
-        Assert.Contains("game_login.php plat=lornerio account=alice password=", s_Out.ToString());
+        Assert.Contains("game_login.php plat=lornerio account=alice password=", Output());
         Assert.DoesNotContain("Quest_Panel", Screen());
     }
 }
