@@ -1,6 +1,4 @@
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using TheGate;
 using UnityEngine;
 using Xunit;
@@ -76,77 +74,34 @@ public class BattleTests
         Assert.Equal(recorded.winner, Play(game, false));
     }
 
-    static Packet Expect(NetworkStream s, int method)
+    // the Main scene, its CommModule connected to a loopback socket standing in for the servers, past the tutorial
+    static GameHarness Connect()
     {
-        while (true)
-        {
-            byte[] head = new byte[6];
-            s.ReadExactly(head);
-            byte[] body = new byte[System.BitConverter.ToInt32(head, 0)];
-            s.ReadExactly(body);
-            var pk = new Packet(body);
-            if (pk.ReadInt() == method) return pk;
-        }
-    }
-
-    // a message as the server writes it
-    static void Send(NetworkStream s, int method, System.Action<Packet> args)
-    {
-        var pk = new Packet();
-        pk.WriteInt(0);
-        pk.WriteShort(0);
-        pk.WriteInt(method);
-        args(pk);
-        pk.Patch(pk.used_size - 6, 0);
-        s.Write(pk.ToArray());
-    }
-
-    // frames until the server's message has come in and done its work
-    static void Until(System.Func<bool> done)
-    {
-        for (int i = 0; i < 500 && !done(); i++)
-        {
-            System.Threading.Thread.Sleep(2);
-            EngineLoop.Frame();
-        }
-    }
-
-    // the Main scene, its CommModule connected to a loopback socket standing in for the servers
-    static NetworkStream Connect(out TcpClient client)
-    {
-        EngineLoop.Reset();
-        Player.BuildMainScene();
+        var server = new GameHarness();
         PlayerInfomation.Instance.TutorialState = 44;
         PlayerInfomation.Instance.MissionState = 200;
         EngineLoop.LevelLoader = Player.LoadLevel;
-        var server = new TcpListener(IPAddress.Loopback, 0);
-        server.Start();
-        CS_Main.Instance.g_commModule.Connect("127.0.0.1", (short)((IPEndPoint)server.LocalEndpoint).Port);
-        client = server.AcceptTcpClient();
-        server.Stop();
-        NetworkStream stream = client.GetStream();
-        stream.ReadTimeout = 5000;
-        return stream;
+        return server;
     }
 
     // once the server's start message came: on auto to the game's FinishBattle, the server's GameFinish and the end dialog
-    static MainGame PlayToEnd(NetworkStream stream, string loseDialog)
+    static MainGame PlayToEnd(GameHarness server, string loseDialog)
     {
-        Until(() => MainGameUnity.Instance.isGameStart());
+        GameHarness.Until(() => MainGameUnity.Instance.isGameStart());
         MainGame game = MainGameUnity.Instance.game;
         GameUI.Instance.GetAutoButton().gameObject.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
         Assert.All(game.CurAgentList.Where(a => a.isPlayerAgent), a => Assert.True(a.isAI));
         for (int i = 0; i < MainGame.FPS * 700 && !game.GameEnd; i++)
             EngineLoop.Frame();
 
-        Packet finish = Expect(stream, ProtocolBattle_METHOD.uMethodID_FinishBattle);
+        Packet finish = server.Request(ProtocolBattle_METHOD.uMethodID_FinishBattle);
         bool win = finish.ReadBool();
         Assert.Equal(game.resultData[MainGame.RESULT_TYPE.eResult_WinTeam] == 0, win);
         finish.ReadInt();
         vectorRewardItems.Read(finish, out _);
         Assert.Equal(game.replay.GetReplayServerBase64(), finish.ReadString());
 
-        Send(stream, ProtocolBattle_METHOD.uMethodID_GameFinish, pk =>
+        GameHarness.Receive(ProtocolBattle_METHOD.uMethodID_GameFinish, pk =>
         {
             pk.WriteByte((byte)(win ? 0 : 1));
             pk.WriteInt8(0);
@@ -154,11 +109,10 @@ public class BattleTests
             vectorRewardItems.Write(pk, new vectorRewardItems());
         });
         Transform end = null;
-        Until(() => (end = PanelManagerCtrl.Instance.transform.Find(win ? "MatchEnd_Dlg" : loseDialog)) != null);
+        GameHarness.Until(() => (end = PanelManagerCtrl.Instance.transform.Find(win ? "MatchEnd_Dlg" : loseDialog)) != null);
         Assert.Equal(StringLoc.Loc(win ? "tWin" : "tLose"), end.Find("m_TitleText").GetComponent<NGUILabel>().text);
         Assert.Equal(string.Format(StringLoc.Loc("fExpGain"), 120), end.Find("m_ExpText").GetComponent<NGUILabel>().text);
         EngineLoop.LevelLoader = null;
-        CS_Main.Instance.g_commModule.Shutdown();
         return game;
     }
 
@@ -170,14 +124,13 @@ public class BattleTests
     [Fact]
     public void ABattleTheServerStartsPlaysOnAutoToFinishBattleAndTheEndDialog()
     {
-        NetworkStream stream = Connect(out TcpClient client);
-        using (client)
+        using (GameHarness server = Connect())
         {
             int mapID = MapID();
-            Send(stream, ProtocolGame_METHOD.uMethodID_CreateMissionGameOK, pk => { pk.WriteInt(mapID); vectorRewardItems.Write(pk, new vectorRewardItems()); });
-            Until(() => MainGameUnity.Instance != null && MainGameUnity.Instance.game != null);
-            Expect(stream, ProtocolBattle_METHOD.uMethodID_ImReady);
-            Send(stream, ProtocolBattle_METHOD.uMethodID_StartPvE, pk =>
+            GameHarness.Receive(ProtocolGame_METHOD.uMethodID_CreateMissionGameOK, pk => { pk.WriteInt(mapID); vectorRewardItems.Write(pk, new vectorRewardItems()); });
+            GameHarness.Until(() => MainGameUnity.Instance != null && MainGameUnity.Instance.game != null);
+            server.Request(ProtocolBattle_METHOD.uMethodID_ImReady);
+            GameHarness.Receive(ProtocolBattle_METHOD.uMethodID_StartPvE, pk =>
             {
                 vectorAgentInfos.Write(pk, Team());
                 SAgentInfo.Write(pk, NoFriend());
@@ -187,7 +140,7 @@ public class BattleTests
                 vectorRewardItems.Write(pk, new vectorRewardItems());
                 pk.WriteInt(0);
             });
-            Assert.Equal(mapID, PlayToEnd(stream, "MatchEndLose_Dlg").cur_mapID);
+            Assert.Equal(mapID, PlayToEnd(server, "MatchEndLose_Dlg").cur_mapID);
         }
     }
 
@@ -195,15 +148,14 @@ public class BattleTests
     [Fact]
     public void ABossBattleFromTheBossInfoPlaysToTheEndDialog()
     {
-        NetworkStream stream = Connect(out TcpClient client);
-        using (client)
+        using (GameHarness server = Connect())
         {
             PanelManagerCtrl.ShowDialog("BossInfo_Dlg");
             PanelManagerCtrl.GetDialogComponent<Panel_BossInfo>("BossInfo_Dlg").Set(new SBossInfo { dbID = 5, bossID = 15003, leftHP = 5000, bossType = new EBossType() });
-            Send(stream, ProtocolGame_METHOD.uMethodID_KillBossResult, pk => { pk.WriteLong(5); EServerErrorType.Write(pk, new EServerErrorType()); EBossAttackType.Write(pk, new EBossAttackType(1)); });
-            Until(() => MainGameUnity.Instance != null && MainGameUnity.Instance.game != null);
-            Expect(stream, ProtocolBattle_METHOD.uMethodID_ImReady);
-            Send(stream, ProtocolBattle_METHOD.uMethodID_StartBoss, pk =>
+            GameHarness.Receive(ProtocolGame_METHOD.uMethodID_KillBossResult, pk => { pk.WriteLong(5); EServerErrorType.Write(pk, new EServerErrorType()); EBossAttackType.Write(pk, new EBossAttackType(1)); });
+            GameHarness.Until(() => MainGameUnity.Instance != null && MainGameUnity.Instance.game != null);
+            server.Request(ProtocolBattle_METHOD.uMethodID_ImReady);
+            GameHarness.Receive(ProtocolBattle_METHOD.uMethodID_StartBoss, pk =>
             {
                 vectorAgentInfos.Write(pk, Team());
                 SAgentInfo.Write(pk, NoFriend());
@@ -212,7 +164,7 @@ public class BattleTests
                 pk.WriteLong(5000);
                 EBossAttackType.Write(pk, new EBossAttackType(1));
             });
-            Assert.Equal(MainGame.EGameStyle.eGameStyle_Boss, PlayToEnd(stream, "MatchEnd_Dlg").GameStyle);
+            Assert.Equal(MainGame.EGameStyle.eGameStyle_Boss, PlayToEnd(server, "MatchEnd_Dlg").GameStyle);
         }
     }
 
@@ -220,22 +172,20 @@ public class BattleTests
     [Fact]
     public void TheTutorialRunsItsFirstSteps()
     {
-        NetworkStream stream = Connect(out TcpClient client);
-        using (client)
+        using (GameHarness server = Connect())
         {
             EngineLoop.Run(1);
             MenuObject.Instance.On_OnCombatStart(-1, 1, null);
             Tutorial tutorial = null;
-            Until(() => (tutorial = UnityEngine.Object.FindObjectsOfType<Tutorial>().FirstOrDefault()) != null);
+            GameHarness.Until(() => (tutorial = UnityEngine.Object.FindObjectsOfType<Tutorial>().FirstOrDefault()) != null);
             for (int i = 0; i < MainGame.FPS * 30 && tutorial.tutorialStep < Tutorial.TutorialState.HowToAttack; i++)
             {
                 EngineLoop.Frame();
                 if (i % MainGame.FPS == 0) PanelManagerCtrl.Instance.transform.Find("Plot_Dlg")?.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             }
             Assert.Equal(Tutorial.TutorialState.HowToAttack, tutorial.tutorialStep);
-            Assert.Equal((int)Tutorial.TutorialState.MovieSection1, Expect(stream, ProtocolGame_METHOD.uMethodID_UpdateStatTutorial).ReadInt());
+            Assert.Equal((int)Tutorial.TutorialState.MovieSection1, server.Request(ProtocolGame_METHOD.uMethodID_UpdateStatTutorial).ReadInt());
             EngineLoop.LevelLoader = null;
-            CS_Main.Instance.g_commModule.Shutdown();
         }
     }
 }

@@ -23,31 +23,21 @@ public class BrabevikTests
         EngineLoop.Reset();
 
         BrabevikInit.ShowFrame("GameLoad");
-        RunUntil(() => server.Requests.Contains("/v1/impression?n=1"));
+        Assert.True(GameHarness.Until(() => server.Requests.Contains("/v1/impression?n=1")));
 
         Assert.Contains(server.Requests, p => p.StartsWith("/v1/ads?") && p.Contains("f=GameLoad"));
         Assert.True(GameObject.Find("Ad_GameLoad").GetComponent<MonoBehaviour>().enabled);
         GameObject brabevik = GameObject.Find("Brabevik");
-        RunUntil(() =>
+        Assert.True(GameHarness.Until(() =>
         {
             brabevik.SendMessage("OnApplicationExit", SendMessageOptions.RequireReceiver);
             return PlayerPrefs.GetString("_BrabevikUnfinishedRequests").Contains("impression?n=1");
-        });
+        }));
 
         impressionFails = false;
         EngineLoop.Reset();
         BrabevikInit.ShowFrame("GameLoad");
-        RunUntil(() => server.Requests.Count(p => p == "/v1/impression?n=1") == 2);
+        Assert.True(GameHarness.Until(() => server.Requests.Count(p => p == "/v1/impression?n=1") == 2));
         Application.persistentDataPath = prefsPath;
-    }
-
-    internal static void RunUntil(Func<bool> done)
-    {
-        for (int i = 0; i < 500 && !done(); i++)
-        {
-            EngineLoop.Frame();
-            System.Threading.Thread.Sleep(10);
-        }
-        Assert.True(done());
     }
 }

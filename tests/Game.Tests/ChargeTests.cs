@@ -23,7 +23,7 @@ public class ChargeTests
         ui.AddComponent<PanelManagerCtrl>().m_MenuDialogs = new[] { wait };
         ui.SetActive(true);
         var charge = new GameObject("ChargeManager").AddComponent<ChargeManager>();
-        BrabevikTests.RunUntil(() => server.Requests.Contains("/game_pub_key.php"));
+        Assert.True(GameHarness.Until(() => server.Requests.Contains("/game_pub_key.php")));
         int gold = PlayerInfomation.Instance.Gold;
 
         charge.Charge(100);

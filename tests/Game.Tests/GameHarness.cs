@@ -22,19 +22,27 @@ sealed class GameHarness : IDisposable
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         Player.BuildMainScene();
         EngineLoop.Run(0.2f);
-        // the game keeps its server port in a short
-        for (int port = 20000 + Environment.ProcessId % 5000; listener == null; port++)
-        {
-            try { listener = new TcpListener(IPAddress.Loopback, port); listener.Start(); }
-            catch (SocketException) { listener = null; }
-        }
+        listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        // CommModule takes the port as a short and connects to it as an ushort
         Comm.Connect("127.0.0.1", (short)((IPEndPoint)listener.LocalEndpoint).Port);
         server = listener.AcceptTcpClient();
         stream = server.GetStream();
         stream.ReadTimeout = 2000;
         // connected: the game asks for its login token
-        for (int i = 0; i < 200 && !stream.DataAvailable; i++) { Thread.Sleep(5); EngineLoop.Frame(); }
+        Until(() => stream.DataAvailable, 200);
         Request(ProtocolGame_METHOD.uMethodID_RequestToken);
+    }
+
+    // frames at the player's pace until done (the network and the HTTP and server stand-ins answer on their own threads)
+    public static bool Until(Func<bool> done, int frames = 500)
+    {
+        for (int i = 0; i < frames && !done(); i++)
+        {
+            Thread.Sleep(10);
+            EngineLoop.Frame();
+        }
+        return done();
     }
 
     // a server callback, as the session hands it to the game
@@ -57,25 +65,21 @@ sealed class GameHarness : IDisposable
     // the next request of this method the game sent, read up to its arguments
     public Packet Request(int methodId)
     {
-        var header = new byte[6];
         while (true)
         {
-            Read(header);
-            var body = new byte[BitConverter.ToInt32(header, 0)];
-            Read(body);
-            var pk = new Packet(body);
+            var pk = new Packet(ReadBody(stream));
             if (pk.ReadInt() == methodId) return pk;
         }
     }
 
-    void Read(byte[] buf)
+    // the bytes after a packet's header, as the game sent them
+    public static byte[] ReadBody(NetworkStream stream)
     {
-        for (int n = 0; n < buf.Length; )
-        {
-            int r = stream.Read(buf, n, buf.Length - n);
-            if (r <= 0) throw new EndOfStreamException();
-            n += r;
-        }
+        var header = new byte[6];
+        stream.ReadExactly(header);
+        var body = new byte[BitConverter.ToInt32(header, 0)];
+        stream.ReadExactly(body);
+        return body;
     }
 
     public static T Open<T>(string name) where T : Component

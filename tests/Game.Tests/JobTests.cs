@@ -305,7 +305,7 @@ public class JobTests
         var panel = GameHarness.Open<Panel_Redeem>("Redeem_Panel");
         GameHarness.Type(panel, "m_RedeemField", "ABC123");
         GameHarness.Click(panel, "m_Ok");
-        BrabevikTests.RunUntil(() => GameHarness.Label(PanelManagerCtrl.GetDialogComponent<GUI_PopUp>("PopupS_Dlg"), "m_ContentText") == StringLoc.Loc("Warn_WrongRedeemCode"));
+        Assert.True(GameHarness.Until(() => GameHarness.Label(PanelManagerCtrl.GetDialogComponent<GUI_PopUp>("PopupS_Dlg"), "m_ContentText") == StringLoc.Loc("Warn_WrongRedeemCode")));
         Assert.Contains("/api/redeem/", web.Requests);
     }
 

@@ -22,7 +22,7 @@ public class LoginTests : IDisposable
         File.WriteAllText(replies, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "login.json")).Replace("127.0.0.1:7001", "127.0.0.1:" + s_TcpPort));
         string[] args = { replies, s_HttpPort.ToString(), s_TcpPort.ToString() };
         new Thread(() => Server.Main(args)) { IsBackground = true }.Start();
-        Assert.True(RunUntil(() => { try { new TcpClient("127.0.0.1", s_TcpPort).Dispose(); return true; } catch (SocketException) { return false; } }, 10));
+        Assert.True(GameHarness.Until(() => { try { new TcpClient("127.0.0.1", s_TcpPort).Dispose(); return true; } catch (SocketException) { return false; } }, 1000));
     }
 
     // a free port the game's short (ChargeManager.ServerPort) holds
@@ -53,18 +53,7 @@ public class LoginTests : IDisposable
         Environment.SetEnvironmentVariable("GAME_HTTP_HOST", "127.0.0.1:" + s_HttpPort);
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         Player.BuildMainScene();
-        RunUntil(() => false, 1);
-    }
-
-    // frames at the player's pace, the network in real time
-    static bool RunUntil(Func<bool> done, double seconds)
-    {
-        for (DateTime end = DateTime.UtcNow.AddSeconds(seconds); DateTime.UtcNow < end; Thread.Sleep(5))
-        {
-            if (done()) return true;
-            EngineLoop.Frame();
-        }
-        return done();
+        GameHarness.Until(() => false, 100);
     }
 
     static string Output()
@@ -84,11 +73,11 @@ public class LoginTests : IDisposable
     {
         StartGame();
         Player.Command("click m_StartUpBtn");
-        RunUntil(() => false, 1);
+        GameHarness.Until(() => false, 100);
         Player.Command("click m_GuestLoginBtn");
         string screen = "";
         // the first screen, and the requests that follow the login as the server stand-in printed them (on its own thread)
-        RunUntil(() => (screen = Screen()).Contains("Quest_Panel") && screen.Contains("m_CoinText: 12500") && Output().Contains("GetPlayerMail"), 20);
+        GameHarness.Until(() => (screen = Screen()).Contains("Quest_Panel") && screen.Contains("m_CoinText: 12500") && Output().Contains("GetPlayerMail"), 2000);
         Assert.Contains("Quest_Panel", screen);
         Assert.Contains("m_NameText: Ryu", screen);
         Assert.Contains("m_LevelText: Lv. 12", screen);
@@ -107,7 +96,7 @@ public class LoginTests : IDisposable
         Player.Command("type m_UserNameInput alice");
         Player.Command("type m_PasswordInput wrong");
         Player.Command("click m_StartBtn");
-        Assert.True(RunUntil(() => Screen().Contains("PopupS_Dlg"), 20));
+        Assert.True(GameHarness.Until(() => Screen().Contains("PopupS_Dlg"), 2000));
         Assert.Contains("m_ContentText: " + StringLoc.Loc("tLoginFailPwd"), Screen());
         Assert.Contains("game_login.php plat=lornerio account=alice password=", Output());
         Assert.DoesNotContain("Quest_Panel", Screen());

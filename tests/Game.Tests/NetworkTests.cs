@@ -8,15 +8,6 @@ using Xunit;
 [Collection("Engine")]
 public class NetworkTests
 {
-    static byte[] ReadPacketBody(NetworkStream s)
-    {
-        byte[] head = new byte[6];
-        s.ReadExactly(head);
-        byte[] body = new byte[BitConverter.ToInt32(head, 0)];
-        s.ReadExactly(body);
-        return body;
-    }
-
     [Fact]
     public void PingGoesThroughCommModuleToTheServerAndItsPongReachesCS_MainInTime()
     {
@@ -35,13 +26,13 @@ public class NetworkTests
         for (int i = 0; i < 100 && !server.Pending(); i++) Thread.Sleep(10);
         Assert.True(server.Pending());
         using var client = server.AcceptTcpClient();
-        for (int i = 0; i < 200 && NotificationManager.Resets == resets; i++) { Thread.Sleep(5); EngineLoop.Frame(); }
+        GameHarness.Until(() => NotificationManager.Resets != resets, 200);
         Assert.NotEqual(resets, NotificationManager.Resets); // the connect started the login
         main.Ping();
 
         var stream = client.GetStream();
         stream.ReadTimeout = 3000;
-        Assert.Equal(ProtocolGame_METHOD.uMethodID_Ping, new Packet(ReadPacketBody(stream)).ReadInt());
+        Assert.Equal(ProtocolGame_METHOD.uMethodID_Ping, new Packet(GameHarness.ReadBody(stream)).ReadInt());
         var reply = new Packet();
         reply.WriteInt(0);
         reply.WriteShort(0);
@@ -49,7 +40,7 @@ public class NetworkTests
         reply.Patch(reply.used_size - 6, 0);
         stream.Write(reply.ToArray());
 
-        for (int i = 0; i < 100 && !pong; i++) { Thread.Sleep(5); EngineLoop.Frame(); } // 100 frames: 4 s of the 5 s timeout
+        GameHarness.Until(() => pong, 100); // 100 frames: 4 s of the 5 s timeout
         Assert.True(pong);
         main.g_commModule.Shutdown();
         server.Stop();
