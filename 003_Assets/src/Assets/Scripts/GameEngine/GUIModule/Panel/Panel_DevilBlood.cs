@@ -47,8 +47,8 @@ public class Panel_DevilBlood : MonoBehaviour
     static Dictionary<int, int> Needs(DevilBloodData data)
     {
         Dictionary<int, int> needs = new Dictionary<int, int>();
-        int[] ids = { data.Evolvematerial1, data.Evolvematerial2, data.Evolvematerial3 };
-        int[] nums = { data.Num1, data.Num2, data.Num3 };
+        int[] ids = { data.Evolvematerial1, data.Evolvematerial2, data.Evolvematerial3, data.Evolvematerial4, data.Evolvematerial5 };
+        int[] nums = { data.Num1, data.Num2, data.Num3, data.Num4, data.Num5 };
         for (int i = 0; i < ids.Length; i++)
         {
             if (ids[i] != 0 && nums[i] != 0)
