@@ -32,7 +32,7 @@ namespace TheGate
 			return (Next() >> 8) * (1.0f / 16777216.0f);
 		}
 
-		// [min, max]
+		// [min, max)
 		public float Range(float min, float max)
 		{
 			return min + (max - min) * value();
