@@ -58,7 +58,7 @@ public static class NGUIMath
 		{
 			Vector3 s = w.transform.localScale;
 			for (Transform p = w.transform.parent; p != null && p != root; p = p.parent)
-				s = new Vector3(s.x * p.localScale.x, s.y * p.localScale.y, s.z * p.localScale.z);
+				s = Vector3.Scale(s, p.localScale);
 			Vector3 c = w.transform == root ? Vector3.zero : root.InverseTransformPoint(w.transform.position);
 			min = new Vector3(Math.Min(min.x, c.x - s.x / 2f), Math.Min(min.y, c.y - s.y / 2f), Math.Min(min.z, c.z));
 			max = new Vector3(Math.Max(max.x, c.x + s.x / 2f), Math.Max(max.y, c.y + s.y / 2f), Math.Max(max.z, c.z));
