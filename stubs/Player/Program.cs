@@ -185,12 +185,7 @@ public static class Player
 			c.GetType().GetField(v.field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(c, v.value);
 		}
 		for (int i = 0; i < s_Groups.GetLength(0); i++)
-		{
-			Transform prefab = prefabs.transform.Find(s_Groups[i, 0]);
-			Transform group = prefab.Find(s_Groups[i, 2]) ?? new GameObject(s_Groups[i, 2]).transform;
-			group.parent = prefab;
-			prefab.Find(s_Groups[i, 1]).parent = group;
-		}
+			Group(prefabs.transform.Find(s_Groups[i, 0]), s_Groups[i, 1], s_Groups[i, 2]);
 
 		GameObject ui = new GameObject("PanelManagerCtrl");
 		ui.SetActive(false);
@@ -198,6 +193,14 @@ public static class Player
 		ctrl.m_MenuPanels = panels.ToArray();
 		ctrl.m_MenuDialogs = dialogs.ToArray();
 		ui.SetActive(true);
+	}
+
+	// puts the prefab's object into its group (made if the prefab has none), a child of the prefab
+	static void Group(Transform prefab, string item, string groupName)
+	{
+		Transform group = prefab.Find(groupName) ?? new GameObject(groupName).transform;
+		group.parent = prefab;
+		prefab.Find(item).parent = group;
 	}
 
 	// a prefab's (else a scene root's) object by path, each part a child or a component field, given the scene data
@@ -301,9 +304,7 @@ public static class Player
 		FillList(ui.transform.Find("m_ElementGage"), "m_ButtonVFX", 4);
 		FillList(ui.transform, "m_BlackBorder", 2);
 		// the boss hint sits in a group the boss effect switches
-		Transform bossHint = new GameObject("BossHintGroup").transform;
-		bossHint.parent = ui.transform;
-		ui.transform.Find("m_BossHint").parent = bossHint;
+		Group(ui.transform, "m_BossHint", "BossHintGroup");
 		ui.SetActive(true);
 		new GameObject("PlayerCreatorUnity").AddComponent<PlayerCreatorUnity>();
 	}
