@@ -76,13 +76,17 @@ public class NGUIDraggablePanel : MonoBehaviour
 	public void MoveRelative(Vector3 relative)
 	{
 		transform.localPosition += relative;
-		if (mPanel != null)
-		{
-			Vector4 cr = mPanel.clipRange;
-			cr.x -= relative.x;
-			cr.y -= relative.y;
-			mPanel.clipRange = cr;
-		}
+		MoveClip(mPanel, relative);
+	}
+
+	// the panel's clipping moves against its content, so what is shown moves with the content
+	internal static void MoveClip(NGUIPanel panel, Vector3 relative)
+	{
+		if (panel == null) return;
+		Vector4 cr = panel.clipRange;
+		cr.x -= relative.x;
+		cr.y -= relative.y;
+		panel.clipRange = cr;
 	}
 
 	public void ResetPosition()
@@ -128,14 +132,7 @@ public class SpringPanel : MonoBehaviour
 		int ms = (int)Math.Round(Math.Min(Time.deltaTime, 1f) * 1000f);
 		float f = 1f - (float)Math.Pow(1f - Mathf.Clamp01(0.001f * strength), ms);
 		transform.localPosition = Vector3.Lerp(before, target, f);
-		NGUIPanel panel = GetComponent<NGUIPanel>();
-		if (panel != null)
-		{
-			Vector4 cr = panel.clipRange;
-			cr.x -= transform.localPosition.x - before.x;
-			cr.y -= transform.localPosition.y - before.y;
-			panel.clipRange = cr;
-		}
+		NGUIDraggablePanel.MoveClip(GetComponent<NGUIPanel>(), transform.localPosition - before);
 		if ((target - transform.localPosition).magnitude < 0.001f)
 		{
 			transform.localPosition = target;
