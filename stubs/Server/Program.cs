@@ -11,6 +11,7 @@
 // the bare array of that argument's fields, e.g. On_UpdateMoneyInfo [1000, 50]).
 using System;
 using System.Collections;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -198,12 +199,23 @@ public static class Server
 		public override void WriteJson(JsonWriter w, object v, JsonSerializer s) { w.WriteValue(v.GetType().GetMethod("Get").Invoke(v, null)); }
 	}
 
-	// vectors on ArrayList: the element type is the one their own Read reads (the last Packet.ReadX or X.Read it calls)
+	// vectors on ArrayList: the element type is the one their own Read reads (the last Packet.ReadX or X.Read it calls),
+	// found once per vector type
 	class VectorConverter : JsonConverter
 	{
+		static readonly ConcurrentDictionary<Type, Type> s_Elements = new ConcurrentDictionary<Type, Type>();
+
 		public override bool CanWrite { get { return false; } }
 		public override bool CanConvert(Type t) { return t.IsSubclassOf(typeof(ArrayList)); }
 		public override object ReadJson(JsonReader r, Type t, object existing, JsonSerializer s)
+		{
+			Type element = s_Elements.GetOrAdd(t, Element);
+			IList v = (IList)Activator.CreateInstance(t);
+			foreach (JToken e in JArray.Load(r)) v.Add(e.ToObject(element, s));
+			return v;
+		}
+
+		static Type Element(Type t)
 		{
 			Type element = null;
 			byte[] il = t.GetMethod("Read").GetMethodBody().GetILAsByteArray();
@@ -215,9 +227,7 @@ public static class Server
 				if (m.DeclaringType == typeof(Packet) && m.Name.StartsWith("Read")) element = ((MethodInfo)m).ReturnType;
 				else if (m.Name == "Read" && m.DeclaringType != t && m.GetParameters().Length == 2) element = m.GetParameters()[1].ParameterType.GetElementType();
 			}
-			IList v = (IList)Activator.CreateInstance(t);
-			foreach (JToken e in JArray.Load(r)) v.Add(e.ToObject(element, s));
-			return v;
+			return element;
 		}
 		public override void WriteJson(JsonWriter w, object v, JsonSerializer s) { }
 	}
