@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Net.Sockets;
 using System.Threading;
 
@@ -52,26 +51,15 @@ public class TcpSession
 			byte[] header = new byte[6];
 			while (true)
 			{
-				ReadFull(header);
+				m_Stream.ReadExactly(header);
 				byte[] body = new byte[BitConverter.ToInt32(header, 0)];
-				ReadFull(body);
+				m_Stream.ReadExactly(body);
 				m_Handler.OnReceive(this, body);
 			}
 		}
 		catch (Exception)
 		{
 			Lost();
-		}
-	}
-
-	void ReadFull(byte[] buf)
-	{
-		for (int n = 0; n < buf.Length; )
-		{
-			int r = m_Stream.Read(buf, n, buf.Length - n);
-			if (r <= 0)
-				throw new EndOfStreamException();
-			n += r;
 		}
 	}
 
