@@ -4,55 +4,42 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-// Lays the active children out in cells of cellWidth x cellHeight, maxPerLine to a line (0: one line).
+// Lays the active children out in a line of cells cellWidth apart.
 public class NGUIGrid : MonoBehaviour
 {
-	public enum Arrangement { Horizontal, Vertical }
-
-	public Arrangement arrangement = Arrangement.Horizontal;
-	public int maxPerLine = 0;
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
 
 	public void Reposition()
 	{
-		int x = 0, y = 0;
+		int x = 0;
 		for (int i = 0; i < transform.childCount; i++)
 		{
 			Transform t = transform.GetChild(i);
 			if (!t.gameObject.activeSelf) continue;
-			float depth = t.localPosition.z;
-			t.localPosition = arrangement == Arrangement.Horizontal
-				? new Vector3(cellWidth * x, -cellHeight * y, depth)
-				: new Vector3(cellWidth * y, -cellHeight * x, depth);
-			if (++x >= maxPerLine && maxPerLine > 0) { x = 0; ++y; }
+			t.localPosition = new Vector3(cellWidth * x++, 0f, t.localPosition.z);
 		}
 	}
 }
 
-// Lays the active children out by their widgets' sizes, `columns` to a row (0: one row), padding around each.
+// Lays the active children out in a row by their widgets' sizes, padding around each.
 public class NGUITable : MonoBehaviour
 {
-	public int columns = 0;
 	public Vector2 padding = Vector2.zero;
 
 	public void Reposition()
 	{
-		var children = new List<Transform>();
+		float xOffset = 0f;
 		for (int i = 0; i < transform.childCount; i++)
-			if (transform.GetChild(i).gameObject.activeSelf) children.Add(transform.GetChild(i));
-		float xOffset = 0f, yOffset = 0f, rowHeight = 0f;
-		int col = 0;
-		foreach (Transform t in children)
 		{
+			Transform t = transform.GetChild(i);
+			if (!t.gameObject.activeSelf) continue;
 			Bounds b = NGUIMath.CalculateRelativeWidgetBounds(t);
 			Vector3 pos = t.localPosition;
 			pos.x = xOffset + padding.x - b.min.x;
-			pos.y = -(yOffset + padding.y + b.min.y + b.size.y);
+			pos.y = -(padding.y + b.min.y + b.size.y);
 			t.localPosition = pos;
 			xOffset += b.size.x + padding.x * 2f;
-			rowHeight = Math.Max(rowHeight, b.size.y + padding.y * 2f);
-			if (columns > 0 && ++col >= columns) { col = 0; xOffset = 0f; yOffset += rowHeight; rowHeight = 0f; }
 		}
 	}
 }
