@@ -70,7 +70,7 @@ public static class GameEnum
     public static readonly string[] ItemIcon = { "icon_Coin", "icon_Gold", "icon_FriendPoint", "icon_Crystal" };
     public static readonly string[] IconfontText = { "[FFCC33]G", "[E0C141]S", "[66CCFF]BP" };
     static readonly string[] MoneyTypeText = { "", " [E0C141]S[-]", " [FFCC33]G[-]", " [E0C141]FP[-]", " [66CCFF]BP[-]", " [FF6633]AP[-]", " [66FF66]LP[-]" };
-    public static readonly string[] ElementString = { "tNone", "tWater", "tFire", "tWind", "tEarth" }; // by CardData.Element, 1-4
+    public static readonly string[] ElementString = { "tNone", "tElementWater", "tElementFire", "tElementWind", "tElementEarth" }; // by CardData.Element, 1-4
     public static readonly string[] ElementColorString = { "[00CCFF]", "[FF4400]", "[66FF66]", "[CC9933]", "[FFFFFF]" };
     public static readonly string[] JobTypeString = { "tWarrior", "tMagic", "tArcher", "tItem" };
     public static readonly string[] EquipTypeString = { "tWeapon", "tHead", "tBonus", "tBonus2", "tHorse" };
