@@ -10,18 +10,16 @@ public class PatchManager
 
     public static readonly PatchManager Instance = new PatchManager();
 
-    static Action s_PatchDone;
-
     // (state: 0 while downloading, complete, max, progress) for each patched file.
     public Action<int, int, int, float> onUpdate;
     public bool syncing;
     public bool patchFinished;
     public bool patchError;
 
-    // Called again when a patch has replaced data files, so the tables are read anew.
+    // In the game a patch that replaced data files calls these again, so the tables are read anew. Sync replaces
+    // nothing here, so there is never a call back and nothing to keep.
     public static void AddPatchDoneDelegate(Action onDone)
     {
-        s_PatchDone += onDone;
     }
 
     public void Sync()
