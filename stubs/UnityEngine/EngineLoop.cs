@@ -24,7 +24,7 @@ namespace UnityEngine
 			s_Frame++;
 			MonoBehaviour[] list = s_Behaviours.ToArray();
 			foreach (MonoBehaviour mb in list)
-				if (Live(mb) && !mb.m_Started) { mb.m_Started = true; Call(mb, "Start"); }
+				if (!mb.m_Started && Live(mb)) { mb.m_Started = true; Call(mb, "Start"); }
 			foreach (MonoBehaviour mb in list) if (Live(mb) && mb.m_Started) Call(mb, "Update");
 			StepRoutines(list, false);
 			foreach (MonoBehaviour mb in list)
