@@ -25,7 +25,7 @@ namespace UnityEngine
 			MonoBehaviour[] list = s_Behaviours.ToArray();
 			foreach (MonoBehaviour mb in list)
 				if (!mb.m_Started && Live(mb)) { mb.m_Started = true; Call(mb, "Start"); }
-			foreach (MonoBehaviour mb in list) if (Live(mb) && mb.m_Started) Call(mb, "Update");
+			foreach (MonoBehaviour mb in list) if (mb.m_Started && Live(mb)) Call(mb, "Update");
 			StepRoutines(list, false);
 			foreach (MonoBehaviour mb in list)
 				foreach (Invocation inv in mb.m_Invokes.ToArray())
@@ -37,7 +37,7 @@ namespace UnityEngine
 					if (m == null) Debug.LogError("Trying to Invoke method: " + mb.GetType().Name + "." + inv.name + " couldn't be called.");
 					else Invoke(mb, m, null);
 				}
-			foreach (MonoBehaviour mb in list) if (Live(mb) && mb.m_Started) Call(mb, "LateUpdate");
+			foreach (MonoBehaviour mb in list) if (mb.m_Started && Live(mb)) Call(mb, "LateUpdate");
 			StepRoutines(list, true);
 			foreach (var d in s_Destroys.ToArray())
 			{
