@@ -170,7 +170,7 @@ public static class Player
 		{
 			GameObject go = new GameObject(prefab.Key);
 			go.transform.parent = prefabs.transform;
-			go.AddComponent(prefab.Value.Name);
+			go.AddComponent(prefab.Value);
 			(prefab.Key.EndsWith("_Panel") ? panels : dialogs).Add(go);
 			Resources.Prefabs[(prefab.Key.EndsWith("_Panel") ? "Panels/" : "PanelSub/") + prefab.Key] = go;
 		}
@@ -216,7 +216,7 @@ public static class Player
 				FieldInfo f = c.GetType().GetField(part, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 				if (f == null || !typeof(Component).IsAssignableFrom(f.FieldType) && f.FieldType != typeof(GameObject)) continue;
 				GameObject go = f.GetValue(c) == null ? EngineLoop.SceneObject(part, t) : null;
-				if (go != null) f.SetValue(c, f.FieldType == typeof(GameObject) ? go : (object)go.AddComponent(f.FieldType.Name));
+				if (go != null) f.SetValue(c, f.FieldType == typeof(GameObject) ? go : (object)go.AddComponent(f.FieldType));
 				t = f.GetValue(c) is GameObject g ? g.transform : ((Component)f.GetValue(c)).transform;
 				goto next;
 			}
@@ -238,8 +238,8 @@ public static class Player
 			for (int i = 0; i < count; i++)
 			{
 				GameObject go = (holder == null ? prefab.Find(field + i) : null)?.gameObject ?? EngineLoop.SceneObject(field + i, holder ?? prefab);
-				if (component != null) go.AddComponent(component.Name);
-				items.Add(t == typeof(GameObject) ? go : t == typeof(Transform) ? go.transform : (object)go.AddComponent(t.Name));
+				if (component != null) go.AddComponent(component);
+				items.Add(t == typeof(GameObject) ? go : t == typeof(Transform) ? go.transform : (object)go.AddComponent(t));
 			}
 			if (f.FieldType.IsArray)
 			{

@@ -165,7 +165,7 @@ namespace UnityEngine
 			m_Components.Add(c);
 		}
 
-		internal Component AddComponent(Type type)
+		public Component AddComponent(Type type)
 		{
 			var c = (Component)Activator.CreateInstance(type, true);
 			Attach(c);
