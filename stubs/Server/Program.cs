@@ -3,6 +3,8 @@
 // Usage: Server [REPLYFILE (default login.json beside it)] [HTTPPORT] [TCPPORT]
 // The reply file is one JSON object:
 //   "/path.php": BODY               an HTTP path (query left out) -> the body sent back (a string as is, other JSON as its text); else 404
+//                                   e.g. the data patch PatchManager asks for, "/patch.php": "CODE\nFILE\n..." (the new patch code, then
+//                                   a data file a line, each fetched as "/patch/FILE"; "" when there is none)
 //   "RequestName": [CALLBACK, ...]  a game/battle request -> the callbacks sent back in order, each ["On_X", arg1, arg2, ...]
 // Arguments: numbers, bools and strings for primitives; E* values as an int or the constant's name; classes as an object of their
 // public fields (missing ones keep the class's defaults, null ones become blank) or an array of the field values in order;

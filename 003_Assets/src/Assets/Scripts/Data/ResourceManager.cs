@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 
 // Loads the game's assets through the engine's Resources: data tables, textures, models, sound sets and levels.
@@ -29,17 +30,19 @@ public class ResourceManager : MonoBehaviour
         return LoadText(name, ref hash);
     }
 
-    // The lines of the data file <name>; hash gets the CRC of its text.
+    // The lines of the data file <name>, the patched one (PatchManager) before the shipped one; hash gets the CRC of its text.
     public static string[] LoadText(string name, ref int hash)
     {
+        string patched = Path.Combine(Application.persistentDataPath, name + ".txt");
         TextAsset asset = Resources.Load(name) as TextAsset;
-        if (asset == null)
+        string text = File.Exists(patched) ? File.ReadAllText(patched) : asset != null ? asset.text : null;
+        if (text == null)
         {
             LogManager.Log_Error("Data file not found: " + name);
             return new string[0];
         }
-        hash = CRC32.GetCRC32(System.Text.Encoding.UTF8.GetBytes(asset.text));
-        return asset.text.TrimEnd('\r', '\n').Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
+        hash = CRC32.GetCRC32(System.Text.Encoding.UTF8.GetBytes(text));
+        return text.TrimEnd('\r', '\n').Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
     }
 
     // An instance of the prefab <name>, or a blank object of that name when there is none.

@@ -1,8 +1,12 @@
 using System;
+using System.Collections;
+using System.IO;
 using UnityEngine;
 
-// Brings the game's data up to date before login. There is no patch server here: the data files shipped in
-// Resources are the current ones, so Sync records the versions and finishes without downloading anything.
+// Brings the game's data up to date before login: asks the login's HTTP gateway for the data patch newer than the saved
+// patch code (GET <api>/patch.php?code=N, answered with the new patch code and one data file a line, or nothing when
+// there is none), downloads each file from <api>/patch/<file> under Application.persistentDataPath, where
+// ResourceManager.LoadText reads it before the shipped one, and has the tables read again.
 public class PatchManager
 {
     public const string verCodeKey = "KEY_VerCode";
@@ -10,16 +14,18 @@ public class PatchManager
 
     public static readonly PatchManager Instance = new PatchManager();
 
+    static Action s_PatchDone;
+
     // (state: 0 while downloading, complete, max, progress) for each patched file.
     public Action<int, int, int, float> onUpdate;
     public bool syncing;
     public bool patchFinished;
     public bool patchError;
 
-    // In the game a patch that replaced data files calls these again, so the tables are read anew. Sync replaces
-    // nothing here, so there is never a call back and nothing to keep.
+    // Called again when a patch has replaced data files, so the tables are read anew.
     public static void AddPatchDoneDelegate(Action onDone)
     {
+        s_PatchDone += onDone;
     }
 
     public void Sync()
@@ -28,9 +34,66 @@ public class PatchManager
         patchFinished = false;
         patchError = false;
         PlayerPrefs.SetString(verCodeKey, CheckDataResPack.VERSION_CODE);
-        PlayerPrefs.SetString(patchCodeKey, CheckDataResPack.PACKAGE_VERSION.ToString());
+        if (!PlayerPrefs.HasKey(patchCodeKey))
+        {
+            PlayerPrefs.SetString(patchCodeKey, CheckDataResPack.PACKAGE_VERSION.ToString());
+        }
         PlayerPrefs.Save();
+        ChargeManager.Instance.StartCoroutine(syncCoroutine());
+    }
+
+    private IEnumerator syncCoroutine()
+    {
+        // the gateway's address comes with the login's first request
+        for (int frame = 0; string.IsNullOrEmpty(ChargeManager.Instance.APIURL); frame++)
+        {
+            if (frame > 100)
+            {
+                finish(true);
+                yield break;
+            }
+            yield return null;
+        }
+
+        WWW wwwPatch = new WWW(ChargeManager.Instance.APIURL + "/patch.php?code=" + PlayerPrefs.GetString(patchCodeKey));
+        yield return wwwPatch;
         syncing = false;
+        if (wwwPatch.error != null)
+        {
+            LogManager.Log_Error("patch error:" + wwwPatch.error);
+            finish(true);
+            yield break;
+        }
+
+        string[] lines = wwwPatch.text.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+        for (int i = 1; i < lines.Length; i++)
+        {
+            if (onUpdate != null) onUpdate(0, i - 1, lines.Length - 1, (float)(i - 1) / (lines.Length - 1));
+            WWW wwwFile = new WWW(ChargeManager.Instance.APIURL + "/patch/" + lines[i]);
+            yield return wwwFile;
+            if (wwwFile.error != null)
+            {
+                LogManager.Log_Error("patch error:" + lines[i] + " " + wwwFile.error);
+                finish(true);
+                yield break;
+            }
+            Directory.CreateDirectory(Application.persistentDataPath);
+            File.WriteAllText(Path.Combine(Application.persistentDataPath, lines[i]), wwwFile.text);
+        }
+
+        if (lines.Length > 0)
+        {
+            PlayerPrefs.SetString(patchCodeKey, lines[0]);
+            PlayerPrefs.Save();
+            if (s_PatchDone != null) s_PatchDone();
+        }
+        finish(false);
+    }
+
+    private void finish(bool error)
+    {
+        syncing = false;
+        patchError = error;
         patchFinished = true;
     }
 }
