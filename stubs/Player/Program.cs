@@ -97,7 +97,8 @@ public static class Player
 	public static int Main(string[] args)
 	{
 		EngineLoop.LevelLoader = LoadLevel;
-		BuildMainScene();
+		if (args.Length > 0) BuildBehaviourScene(args);
+		else BuildMainScene();
 
 		BlockingCollection<string> lines = new BlockingCollection<string>();
 		new Thread(() =>
@@ -193,6 +194,18 @@ public static class Player
 		ctrl.m_MenuPanels = panels.ToArray();
 		ctrl.m_MenuDialogs = dialogs.ToArray();
 		ui.SetActive(true);
+	}
+
+	// a scene of just one behaviour, set up as a user does in the editor: its class name, then FIELD=FILE for each TextAsset field
+	static void BuildBehaviourScene(string[] args)
+	{
+		GameObject go = new GameObject(args[0]);
+		go.SetActive(false);
+		Component c = go.AddComponent(typeof(PanelManagerCtrl).Assembly.GetType(args[0]));
+		foreach (string[] field in args.Skip(1).Select(a => a.Split(new[] { '=' }, 2)))
+			c.GetType().GetField(field[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+				.SetValue(c, new TextAsset { name = System.IO.Path.GetFileNameWithoutExtension(field[1]), text = System.IO.File.ReadAllText(field[1]) });
+		go.SetActive(true);
 	}
 
 	// puts the prefab's object into its group (made if the prefab has none), a child of the prefab

@@ -92,7 +92,7 @@ namespace UnityEngine
 
 	public class TextAsset : Object
 	{
-		public string text { get; internal set; } = "";
+		public string text { get; set; } = "";
 	}
 
 	// Reads the game's Resources folder beside the assembly; a missing asset of a given type is a blank one.
