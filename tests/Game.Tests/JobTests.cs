@@ -270,7 +270,7 @@ public class JobTests
         int id = DataManager.Instance.AchivementData.Keys.First();
         GameHarness.Receive(ProtocolGame_METHOD.uMethodID_SendCompleteAchievement, pk => pk.WriteInt(id));
         var panel = GameHarness.Open<Panel_Achievement>("Achievement_Panel");
-        Assert.Equal(string.Format(StringLoc.Loc("tAchievementTitle"), 1, DataManager.Instance.AchivementData.Count), GameHarness.Label(panel, "m_Title"));
+        Assert.Equal("Achievements: 1/" + DataManager.Instance.AchivementData.Count, GameHarness.Label(panel, "m_Title"));
     }
 
     [Fact]
