@@ -236,6 +236,23 @@ public class JobTests
         EngineLoop.Frame();
         Assert.Empty(PlayerInfomation.Instance.Mails);
         Assert.Empty(GameHarness.Find(panel.transform, "m_Grid").GetComponentsInChildren<MailInfoItem>());
+        Assert.Null(PanelManagerCtrl.Instance.transform.Find("Wait_Dlg")); // the answer ended the wait
+    }
+
+    [Fact]
+    public void J12_AMailWrittenToAFriendIsSent()
+    {
+        using var game = new GameHarness();
+        var writer = GameHarness.Open<Panel_MailSend>("MailSend_Dlg");
+        writer.SetName("Ken");
+        GameHarness.Type(writer, "m_TitleInput", "Hello");
+        GameHarness.Click(writer, "m_SendBtn");
+        SMailInfo.Read(game.Request(ProtocolGame_METHOD.uMethodID_SendMail), out var mail);
+        Assert.Equal(("Ken", "Hello"), (mail.recvName, mail.title));
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_SendMailResult, pk => { pk.WriteInt(0); SMailInfo.Write(pk, mail); });
+        EngineLoop.Frame();
+        Assert.Null(PanelManagerCtrl.Instance.transform.Find("Wait_Dlg"));
+        Assert.Null(PanelManagerCtrl.Instance.transform.Find("MailSend_Dlg"));
     }
 
     [Fact]

@@ -70,6 +70,7 @@ public class Panel_MailHome : MonoBehaviour
 
     void OnDeleteMail(long mailID)
     {
+        PanelManagerCtrl.HideWait();
         MailInfoItem item = m_Items.Find(x => x.m_MailInfo.id == mailID);
         if (item != null)
         {

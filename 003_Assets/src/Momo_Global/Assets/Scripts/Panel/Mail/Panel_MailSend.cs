@@ -40,12 +40,15 @@ public class Panel_MailSend : MonoBehaviour
         mail.recvName = m_NameText.text;
         mail.title = m_TitleInput.text;
         mail.content = m_ContentInput.text;
+        mail.itemVec = new vectorItemInfos();
+        mail.reason = new EMailReason();
         CS_Main.Instance.g_commModule.SendMessageByGameProtocol(ProtocolGame_SendRequest.SendMail(mail, new vectorInt()));
         PanelManagerCtrl.ShowWait();
     }
 
     void OnSendMailOK()
     {
+        PanelManagerCtrl.HideWait();
         PanelManagerCtrl.DestroyDialog("MailSend_Dlg");
     }
 
