@@ -135,6 +135,20 @@ public class JobTests
     }
 
     [Fact]
+    public void J14_TheClansLeaderIsListedAsLeaderAndMayDismissIt()
+    {
+        using var game = new GameHarness();
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_GuildCreateSucceed, r =>
+        {
+            GuildProperty.Write(r, new GuildProperty { GuildId = 5, GuildName = "Wolves", GuildBadge = 1, GuildLevel = 1 });
+            GuildMemberInfo.Write(r, new GuildMemberInfo { MemberId = 1, MemberName = "Ryu", MemberJob = new EGuildJobType(EGuildJobType.Leader) });
+        });
+        var panel = GameHarness.Open<Panel_ClanHome>("ClanHome_Panel");
+        Assert.Contains(StringLoc.Loc("tLeader"), GameHarness.Label(panel, "m_JobNametext"));
+        Assert.True(GameHarness.Find(panel.transform, "m_DismissBtn").gameObject.activeInHierarchy);
+    }
+
+    [Fact]
     public void J15_ArenaFightFindsAnOpponent()
     {
         using var game = new GameHarness();

@@ -72,7 +72,7 @@ public class EGuildJobType
 {
 	public const int Member = 0;
 	public const int VicePresident = 1;
-	public const int Leader = 2;
+	public const int Leader = 3;
 	private int _value;
 	public EGuildJobType () { _value = 0; }
 	public EGuildJobType (int v) { _value=v; }
