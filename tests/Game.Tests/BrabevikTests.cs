@@ -40,4 +40,23 @@ public class BrabevikTests
         Assert.True(GameHarness.Until(() => server.Requests.Count(p => p == "/v1/impression?n=1") == 2));
         Application.persistentDataPath = prefsPath;
     }
+
+    [Fact]
+    public void AnExpiredFrameIsFetchedAgainAndItsShowingLogsOneImpression()
+    {
+        string prefsPath = Application.persistentDataPath;
+        Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "BrabevikTests" + Guid.NewGuid().ToString("N"));
+        int frames = 0;
+        using var server = new LoopbackServer(path =>
+            path.StartsWith("/v1/ads") ? (200, Frame.Replace("\"Expiration\":10", "\"Expiration\":0").Replace("{0}", (++frames).ToString())) : (200, "image"));
+        EngineLoop.Reset();
+
+        BrabevikInit.ShowFrame("HopeEmpty");
+        Assert.True(GameHarness.Until(() => server.Requests.Contains("/v1/impression?n=1")));
+        BrabevikInit.ShowFrame("HopeEmpty");
+        Assert.True(GameHarness.Until(() => server.Requests.Contains("/v1/impression?n=2")));
+        GameHarness.Until(() => false, 50);
+        Assert.Equal(2, server.Requests.Count(p => p.StartsWith("/v1/impression")));
+        Application.persistentDataPath = prefsPath;
+    }
 }

@@ -33,7 +33,10 @@ namespace DraveRex
             }
             else if (frame.ExpirationTime.HasValue && frame.ExpirationTime.Value <= DateTime.UtcNow)
             {
-                ///The frame is out of date: fetch it again before showing it.
+                ///The frame is out of date: drop its old pictures and fetch it again; it is drawn once the new ones are in.
+                frame.Background.SetTextureBytes(null);
+                frame.AdCreative.SetTextureBytes(null);
+                frame.CloseButton.SetTextureBytes(null);
                 frame.RefreshData();
             }
 
