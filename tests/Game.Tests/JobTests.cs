@@ -589,6 +589,8 @@ public class JobTests
         var panel = PanelManagerCtrl.GetPanelComponent<Panel_CardEnhance>("CardEnhance_Panel");
         panel.SetCard(PlayerInfomation.Instance.BagData[1]); // as the card's detail does
         EngineLoop.Run(0.2f);
+        GameHarness.Find(panel.transform, "m_Items1").gameObject.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
+        Assert.Null(PanelManagerCtrl.Instance.transform.Find("ConfirmEnhance_Dlg")); // the bank holds none of that fruit
         GameHarness.Find(panel.transform, "m_Items0").gameObject.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
         var confirm = PanelManagerCtrl.GetDialogComponent<Panel_ConfirmEnhance>("ConfirmEnhance_Dlg");
         GameHarness.Click(confirm, "m_AddButton");

@@ -7,6 +7,8 @@ public class BagItem_Enhance : BagItem
 
     void OnClick()
     {
+        if (PlayerInfomation.Instance.BankBagData.GetNum(ID) == 0)
+            return;
         PanelManagerCtrl.ShowDialog("ConfirmEnhance_Dlg");
         PanelManagerCtrl.GetDialogComponent<Panel_ConfirmEnhance>("ConfirmEnhance_Dlg").Set(Card, ID);
     }
