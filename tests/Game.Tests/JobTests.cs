@@ -359,6 +359,22 @@ public class JobTests
     }
 
     [Fact]
+    public void J03_TheLastStoryStageClearedOpensHardModeWhichStartsAHardMission()
+    {
+        using var game = new GameHarness();
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_UpdateUserMission, pk => { pk.WriteInt(GameEnum.StartHardMission); pk.WriteInt(0); });
+        PlayerInfomation.Instance.Energy = 50;
+        PlayerInfomation.Instance.BagRealEquipCapacity = 50;
+        var panel = GameHarness.Open<Panel_Quest>("Quest_Panel");
+        GameHarness.Click(panel, "m_ModelTypeHard");
+        GameHarness.Click(panel, "m_AreaBtn0");
+        GameHarness.Click(panel, "m_StartBtn");
+        Panel_Quest.Model = false;
+        var pk = game.Request(ProtocolGame_METHOD.uMethodID_CreateMissionGame);
+        Assert.Equal((101, 1), (pk.ReadInt(), pk.ReadInt()));
+    }
+
+    [Fact]
     public void J04_AutoDeckPutsTheBagsCardInTheDeck()
     {
         using var game = new GameHarness();
