@@ -527,7 +527,8 @@ public class JobTests
     public void J05_EvolveFromTheCardDetailSendsTheCardAndShowsTheRebirth()
     {
         using var game = new GameHarness();
-        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(2); SItemInfo.Write(pk, GameHarness.Item(101, 1)); });
+        foreach (var card in new[] { GameHarness.Item(101, 1), GameHarness.Item(101, 2), GameHarness.Item(103, 3) }) // the card and its rebirth's two materials
+            GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(2); SItemInfo.Write(pk, card); });
         GameHarness.Open<Panel_Home>("CardHome_Panel");
         var detail = GameHarness.Open<Panel_CardDetailManage>("CardDetailManage_Dlg");
         detail.Set(PlayerInfomation.Instance.BagData[1]);
@@ -537,6 +538,8 @@ public class JobTests
         GameHarness.Click(PanelManagerCtrl.GetDialogComponent<GUI_PopUp>("Popup_Dlg"), "m_OkButton");
         var pk = game.Request(ProtocolGame_METHOD.uMethodID_EvolveCard);
         Assert.Equal(((byte)2, 1u), (pk.ReadByte(), pk.ReadUint()));
+        vectorInt.Read(pk, out var materials);
+        Assert.Equal(new[] { 2, 3 }, materials);
         GameHarness.Receive(ProtocolGame_METHOD.uMethodID_EvolveCardResult, r => r.WriteInt(0));
         EngineLoop.Run(1f);
         Assert.IsType<Panel_CardRebirthAnimation>(PanelManagerCtrl.CurrentPanel);
