@@ -47,11 +47,12 @@ public class LoginTests : IDisposable
         CS_Main.Instance.g_commModule.Shutdown();
     }
 
-    static void StartGame()
+    static void StartGame(Action device = null)
     {
         EngineLoop.Reset();
         Environment.SetEnvironmentVariable("GAME_HTTP_HOST", "127.0.0.1:" + s_HttpPort);
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        device?.Invoke();
         Player.BuildMainScene();
         GameHarness.Until(() => false, 100);
     }
@@ -100,5 +101,19 @@ public class LoginTests : IDisposable
         Assert.Contains("m_ContentText: " + StringLoc.Loc("tLoginFailPwd"), Screen());
         Assert.Contains("game_login.php plat=lornerio account=alice password=", Output());
         Assert.DoesNotContain("Quest_Panel", Screen());
+    }
+
+    [Fact]
+    public void ContinueLogsTheSelfRegisteredAccountInAgain()
+    {
+        StartGame(() =>
+        {
+            // what this device kept of its last login
+            PlayerPrefs.SetString("KNickName", "Carol");
+            PlayerPrefs.SetInt(PlayerInfomation.Instance.KEY_LoginType, (int)LoginType.SELFREGISTER);
+            PlayerPrefs.SetString("m_UserNameInput", "carol");
+        });
+        Player.Command("click m_ContinueBtn");
+        Assert.True(GameHarness.Until(() => Output().Contains("game_login.php plat=lornerio account=carol"), 2000));
     }
 }

@@ -289,6 +289,7 @@ public class Panel_StartNew : MonoBehaviour {
 			else if(lastLoginType==(int)global::LoginType.SELFREGISTER)
 			{
 				LoginType=(int)SubmitType.ACCOUNT;
+				OnSubmit();
 			}
 		}
 		else
