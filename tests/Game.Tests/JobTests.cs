@@ -135,6 +135,20 @@ public class JobTests
     }
 
     [Fact]
+    public void J14_TheClansLeaderIsListedAsLeaderAndMayDismissIt()
+    {
+        using var game = new GameHarness();
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_GuildCreateSucceed, r =>
+        {
+            GuildProperty.Write(r, new GuildProperty { GuildId = 5, GuildName = "Wolves", GuildBadge = 1, GuildLevel = 1 });
+            GuildMemberInfo.Write(r, new GuildMemberInfo { MemberId = 1, MemberName = "Ryu", MemberJob = new EGuildJobType(EGuildJobType.Leader) });
+        });
+        var panel = GameHarness.Open<Panel_ClanHome>("ClanHome_Panel");
+        Assert.Contains(StringLoc.Loc("tLeader"), GameHarness.Label(panel, "m_JobNametext"));
+        Assert.True(GameHarness.Find(panel.transform, "m_DismissBtn").gameObject.activeInHierarchy);
+    }
+
+    [Fact]
     public void J15_ArenaFightFindsAnOpponent()
     {
         using var game = new GameHarness();
@@ -236,6 +250,23 @@ public class JobTests
         EngineLoop.Frame();
         Assert.Empty(PlayerInfomation.Instance.Mails);
         Assert.Empty(GameHarness.Find(panel.transform, "m_Grid").GetComponentsInChildren<MailInfoItem>());
+        Assert.Null(PanelManagerCtrl.Instance.transform.Find("Wait_Dlg")); // the answer ended the wait
+    }
+
+    [Fact]
+    public void J12_AMailWrittenToAFriendIsSent()
+    {
+        using var game = new GameHarness();
+        var writer = GameHarness.Open<Panel_MailSend>("MailSend_Dlg");
+        writer.SetName("Ken");
+        GameHarness.Type(writer, "m_TitleInput", "Hello");
+        GameHarness.Click(writer, "m_SendBtn");
+        SMailInfo.Read(game.Request(ProtocolGame_METHOD.uMethodID_SendMail), out var mail);
+        Assert.Equal(("Ken", "Hello"), (mail.recvName, mail.title));
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_SendMailResult, pk => { pk.WriteInt(0); SMailInfo.Write(pk, mail); });
+        EngineLoop.Frame();
+        Assert.Null(PanelManagerCtrl.Instance.transform.Find("Wait_Dlg"));
+        Assert.Null(PanelManagerCtrl.Instance.transform.Find("MailSend_Dlg"));
     }
 
     [Fact]
@@ -325,6 +356,22 @@ public class JobTests
         GameHarness.Click(panel, "m_StartBtn");
         var pk = game.Request(ProtocolGame_METHOD.uMethodID_CreateMissionGame);
         Assert.Equal((102, 0), (pk.ReadInt(), pk.ReadInt()));
+    }
+
+    [Fact]
+    public void J03_TheLastStoryStageClearedOpensHardModeWhichStartsAHardMission()
+    {
+        using var game = new GameHarness();
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_UpdateUserMission, pk => { pk.WriteInt(GameEnum.StartHardMission); pk.WriteInt(0); });
+        PlayerInfomation.Instance.Energy = 50;
+        PlayerInfomation.Instance.BagRealEquipCapacity = 50;
+        var panel = GameHarness.Open<Panel_Quest>("Quest_Panel");
+        GameHarness.Click(panel, "m_ModelTypeHard");
+        GameHarness.Click(panel, "m_AreaBtn0");
+        GameHarness.Click(panel, "m_StartBtn");
+        Panel_Quest.Model = false;
+        var pk = game.Request(ProtocolGame_METHOD.uMethodID_CreateMissionGame);
+        Assert.Equal((101, 1), (pk.ReadInt(), pk.ReadInt()));
     }
 
     [Fact]
@@ -480,7 +527,8 @@ public class JobTests
     public void J05_EvolveFromTheCardDetailSendsTheCardAndShowsTheRebirth()
     {
         using var game = new GameHarness();
-        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(2); SItemInfo.Write(pk, GameHarness.Item(101, 1)); });
+        foreach (var card in new[] { GameHarness.Item(101, 1), GameHarness.Item(101, 2), GameHarness.Item(103, 3) }) // the card and its rebirth's two materials
+            GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(2); SItemInfo.Write(pk, card); });
         GameHarness.Open<Panel_Home>("CardHome_Panel");
         var detail = GameHarness.Open<Panel_CardDetailManage>("CardDetailManage_Dlg");
         detail.Set(PlayerInfomation.Instance.BagData[1]);
@@ -490,6 +538,8 @@ public class JobTests
         GameHarness.Click(PanelManagerCtrl.GetDialogComponent<GUI_PopUp>("Popup_Dlg"), "m_OkButton");
         var pk = game.Request(ProtocolGame_METHOD.uMethodID_EvolveCard);
         Assert.Equal(((byte)2, 1u), (pk.ReadByte(), pk.ReadUint()));
+        vectorInt.Read(pk, out var materials);
+        Assert.Equal(new[] { 2, 3 }, materials);
         GameHarness.Receive(ProtocolGame_METHOD.uMethodID_EvolveCardResult, r => r.WriteInt(0));
         EngineLoop.Run(1f);
         Assert.IsType<Panel_CardRebirthAnimation>(PanelManagerCtrl.CurrentPanel);
@@ -558,6 +608,8 @@ public class JobTests
         var panel = PanelManagerCtrl.GetPanelComponent<Panel_CardEnhance>("CardEnhance_Panel");
         panel.SetCard(PlayerInfomation.Instance.BagData[1]); // as the card's detail does
         EngineLoop.Run(0.2f);
+        GameHarness.Find(panel.transform, "m_Items1").gameObject.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
+        Assert.Null(PanelManagerCtrl.Instance.transform.Find("ConfirmEnhance_Dlg")); // the bank holds none of that fruit
         GameHarness.Find(panel.transform, "m_Items0").gameObject.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
         var confirm = PanelManagerCtrl.GetDialogComponent<Panel_ConfirmEnhance>("ConfirmEnhance_Dlg");
         GameHarness.Click(confirm, "m_AddButton");
