@@ -1,6 +1,6 @@
 // Stands in for the Unity player: builds the Main scene's root objects in code (and a battle scene's when the game loads a level),
 // runs frames at the game's 25 a second, and reads commands on stdin in place of the touch screen:
-// click NAME, type NAME TEXT, wait SECONDS, screen, quit.
+// click NAME, type NAME TEXT, wait SECONDS, screen, pause, resume, quit.
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
@@ -119,14 +119,15 @@ public static class Player
 			while (now >= waitUntil && lines.TryTake(out command))
 			{
 				string[] words = command.Trim().Split(new[] { ' ' }, 2);
-				if (words[0] == "quit") return 0;
 				if (words[0] == "wait") waitUntil = now + double.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture);
 				else Command(command);
+				if (words[0] == "quit") return 0;
 			}
 		}
 	}
 
-	// a command standing in for the touch screen: click NAME, type NAME TEXT, screen
+	// a command standing in for the touch screen: click NAME, type NAME TEXT, screen; and for the phone: the app sent to the
+	// background and back (pause, resume), and quit, each the message Unity sends every active object then
 	public static void Command(string command)
 	{
 		string[] words = command.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
@@ -136,8 +137,17 @@ public static class Player
 			case "screen": PrintScreen(); break;
 			case "click": Click(words); break;
 			case "type": Type(words); break;
-			default: Console.WriteLine("commands: click NAME, type NAME TEXT, wait SECONDS, screen, quit"); break;
+			case "pause": SendToAll("OnApplicationPause", true); break;
+			case "resume": SendToAll("OnApplicationPause", false); break;
+			case "quit": SendToAll("OnApplicationQuit", null); break;
+			default: Console.WriteLine("commands: click NAME, type NAME TEXT, wait SECONDS, screen, pause, resume, quit"); break;
 		}
+	}
+
+	static void SendToAll(string message, object value)
+	{
+		foreach (GameObject go in Object.FindObjectsOfType<GameObject>())
+			go.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
 	}
 
 	static T Root<T>(string name) where T : Component
@@ -309,7 +319,8 @@ public static class Player
 		new GameObject("PlayerCreatorUnity").AddComponent<PlayerCreatorUnity>();
 	}
 
-	// the panels and dialogs on the screen: those of the panel manager that are active and not moved out of view
+	// the panels and dialogs on the screen: those of the panel manager that are active and not moved out of view;
+	// then the other active scene roots (the battle's GameUI, the Brabevik frame, ...)
 	static IEnumerable<Transform> OpenScreens()
 	{
 		Transform root = PanelManagerCtrl.Instance.transform;
@@ -318,15 +329,18 @@ public static class Player
 			Transform t = root.GetChild(i);
 			if (t.gameObject.activeInHierarchy && t.localPosition.magnitude < 1000 && (t.name.EndsWith("_Panel") || t.name.EndsWith("_Dlg"))) yield return t;
 		}
+		foreach (Transform t in Object.FindObjectsOfType<Transform>())
+			if (t.parent == null && t != root) yield return t;
 	}
 
-	// the object of that name on the screen (the topmost screen first), else the button whose label reads so
+	// the object of that name on the screen (the topmost screen first, the other roots after), else the button whose label reads so
 	static GameObject Find(string name)
 	{
-		foreach (Transform screen in OpenScreens().Reverse())
+		Transform[] screens = OpenScreens().Reverse().OrderBy(t => t.parent == null).ToArray();
+		foreach (Transform screen in screens)
 			foreach (Transform t in screen.GetComponentsInChildren<Transform>())
 				if (t.name == name) return t.gameObject;
-		foreach (Transform screen in OpenScreens().Reverse())
+		foreach (Transform screen in screens)
 			foreach (NGUILabel label in screen.GetComponentsInChildren<NGUILabel>())
 				for (Transform t = label.transform; label.text == name && t != screen; t = t.parent)
 					if (t.GetComponents<XUIButton>().Length > 0) return t.gameObject;
@@ -348,15 +362,24 @@ public static class Player
 		else if (go != null) Console.WriteLine(words[1] + " is no input");
 	}
 
+	// each screen's labels with their text, then what can be tapped: the objects with an enabled behaviour that takes OnClick
+	// (a checkbox with its state)
 	static void PrintScreen()
 	{
 		foreach (Transform screen in OpenScreens())
 		{
+			NGUILabel[] labels = screen.GetComponentsInChildren<NGUILabel>().Where(l => !string.IsNullOrEmpty(l.text)).ToArray();
+			Transform[] buttons = screen.GetComponentsInChildren<Transform>().Where(t => t.GetComponents<MonoBehaviour>().Any(b => b.enabled
+				&& b.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, System.Type.EmptyTypes) != null)).ToArray();
+			if (screen.parent == null && labels.Length + buttons.Length == 0) continue; // a root with nothing to see or tap
 			Console.WriteLine(screen.name);
-			foreach (NGUILabel label in screen.GetComponentsInChildren<NGUILabel>())
-				if (!string.IsNullOrEmpty(label.text)) Console.WriteLine("  " + label.name + ": " + label.text);
-			foreach (XUIButton button in screen.GetComponentsInChildren<XUIButton>())
-				Console.WriteLine("  [" + button.name + "]");
+			foreach (NGUILabel label in labels)
+				Console.WriteLine("  " + label.name + ": " + label.text);
+			foreach (Transform button in buttons)
+			{
+				NGUICheckbox checkbox = button.GetComponents<NGUICheckbox>().FirstOrDefault();
+				Console.WriteLine("  [" + button.name + "]" + (checkbox == null ? "" : checkbox.isChecked ? " on" : " off"));
+			}
 		}
 	}
 }

@@ -236,6 +236,7 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName, object value) { Send(methodName, value, SendMessageOptions.RequireReceiver, false); }
 		public void SendMessage(string methodName, SendMessageOptions options) { Send(methodName, null, options, false); }
+		public void SendMessage(string methodName, object value, SendMessageOptions options) { Send(methodName, value, options, false); }
 		public void BroadcastMessage(string methodName, object parameter) { Send(methodName, parameter, SendMessageOptions.RequireReceiver, true); }
 		public void BroadcastMessage(string methodName, SendMessageOptions options) { Send(methodName, null, options, true); }
 

@@ -140,6 +140,12 @@ public class BattleTests
                 vectorRewardItems.Write(pk, new vectorRewardItems());
                 pk.WriteInt(0);
             });
+            // the app sent to the background (the player's pause) stops the battle behind its menu; closing the menu plays on
+            GameHarness.Until(() => MainGameUnity.Instance.isGameStart() && !MainGameUnity.Instance.IsGamePaused());
+            Player.Command("pause");
+            Assert.Equal(0f, Time.timeScale);
+            PanelManagerCtrl.DestroyDialog("IngameMenu_Dlg");
+            Assert.True(GameHarness.Until(() => Time.timeScale == 1f));
             Assert.Equal(mapID, PlayToEnd(server, "MatchEndLose_Dlg").cur_mapID);
         }
     }
@@ -168,9 +174,10 @@ public class BattleTests
         }
     }
 
-    // J22: the tutorial level the intro starts: its hints, read on, bring the warrior and then the first enemy
+    // J22: the tutorial level the intro starts, played through the player's clicks: its hints read on bring the warrior and the
+    // first enemy, and its skill step waits for the warrior's skill button, on to its end
     [Fact]
-    public void TheTutorialRunsItsFirstSteps()
+    public void TheTutorialIsPlayedToItsEndThroughThePlayersClicks()
     {
         using (GameHarness server = Connect())
         {
@@ -178,12 +185,12 @@ public class BattleTests
             MenuObject.Instance.On_OnCombatStart(-1, 1, null);
             Tutorial tutorial = null;
             GameHarness.Until(() => (tutorial = UnityEngine.Object.FindObjectsOfType<Tutorial>().FirstOrDefault()) != null);
-            for (int i = 0; i < MainGame.FPS * 30 && tutorial.tutorialStep < Tutorial.TutorialState.HowToAttack; i++)
+            for (int i = 0; i < MainGame.FPS * 300 && tutorial.tutorialStep < Tutorial.TutorialState.TutorialEnd; i++)
             {
                 EngineLoop.Frame();
-                if (i % MainGame.FPS == 0) PanelManagerCtrl.Instance.transform.Find("Plot_Dlg")?.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+                if (i % MainGame.FPS == 0) Player.Command(tutorial.tutorialStep == Tutorial.TutorialState.HowToUseSkill ? "click m_SkillItems0" : "click Plot_Dlg");
             }
-            Assert.Equal(Tutorial.TutorialState.HowToAttack, tutorial.tutorialStep);
+            Assert.Equal(Tutorial.TutorialState.TutorialEnd, tutorial.tutorialStep);
             Assert.Equal((int)Tutorial.TutorialState.MovieSection1, server.Request(ProtocolGame_METHOD.uMethodID_UpdateStatTutorial).ReadInt());
             EngineLoop.LevelLoader = null;
         }

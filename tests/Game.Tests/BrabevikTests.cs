@@ -27,10 +27,10 @@ public class BrabevikTests
 
         Assert.Contains(server.Requests, p => p.StartsWith("/v1/ads?") && p.Contains("f=GameLoad"));
         Assert.True(GameObject.Find("Ad_GameLoad").GetComponent<MonoBehaviour>().enabled);
-        GameObject brabevik = GameObject.Find("Brabevik");
+        // the app quit (the player's quit, Unity's OnApplicationQuit) keeps the failed impression for the next start
         Assert.True(GameHarness.Until(() =>
         {
-            brabevik.SendMessage("OnApplicationExit", SendMessageOptions.RequireReceiver);
+            Player.Command("quit");
             return PlayerPrefs.GetString("_BrabevikUnfinishedRequests").Contains("impression?n=1");
         }));
 

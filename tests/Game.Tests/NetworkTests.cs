@@ -42,7 +42,8 @@ public class NetworkTests
 
         GameHarness.Until(() => pong, 100); // 100 frames: 4 s of the 5 s timeout
         Assert.True(pong);
-        main.g_commModule.Shutdown();
+        Player.Command("quit"); // Unity's OnApplicationQuit: CS_Main shuts the connection
+        Assert.Equal(0, stream.Read(new byte[1]));
         server.Stop();
     }
 }

@@ -62,7 +62,7 @@ namespace DraveRex
             this.taskQueue = this.ReadFromCache();
         }
 
-        private void OnApplicationExit()
+        private void OnApplicationQuit()
         {
             this.WriteToCache();
         }
