@@ -82,6 +82,7 @@ public class LoginTests : IDisposable
         Assert.Contains("m_NameText: Ryu", screen);
         Assert.Contains("m_LevelText: Lv. 12", screen);
         Assert.Contains("m_CoinText: 12500", screen);
+        Assert.True(Assert.Single(UnityEngine.Object.FindObjectsOfType<BrowserUI>()).visible); // the promo page, in the game's browser frame
         string server = Output();
         Assert.Contains("RequestToken \"guest", server);
         Assert.Contains("UserLogin \"guest", server);
