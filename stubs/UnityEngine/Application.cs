@@ -130,10 +130,15 @@ namespace UnityEngine
 		public static int GetRuntimeMemorySize(Object o) { return 0; }
 	}
 
-	// No Java VM here: calls answer the default value.
+	// No Java VM here: calls answer the default value, but getAndroidId (the Brabevik plugin's Android device id), which
+	// this machine's own id stands in for: /etc/machine-id where present, else the machine's name.
 	public class AndroidJavaObject : IDisposable
 	{
-		public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
+		public T CallStatic<T>(string methodName, params object[] args)
+		{
+			if (methodName != "getAndroidId") return default(T);
+			return (T)(object)(File.Exists("/etc/machine-id") ? File.ReadAllText("/etc/machine-id").Trim() : Environment.MachineName);
+		}
 		public void Dispose() { }
 	}
 

@@ -25,7 +25,7 @@ public class BrabevikTests
         BrabevikInit.ShowFrame("GameLoad");
         Assert.True(GameHarness.Until(() => server.Requests.Contains("/v1/impression?n=1")));
 
-        Assert.Contains(server.Requests, p => p.StartsWith("/v1/ads?") && p.Contains("f=GameLoad"));
+        Assert.Contains(server.Requests, p => p.StartsWith("/v1/ads?") && p.Contains("f=GameLoad") && p.Contains("u="));
         Assert.True(GameObject.Find("Ad_GameLoad").GetComponent<MonoBehaviour>().enabled);
         // the app quit (the player's quit, Unity's OnApplicationQuit) keeps the failed impression for the next start
         Assert.True(GameHarness.Until(() =>
