@@ -67,6 +67,7 @@ public static class Player
 		("Plot_Dlg", "m_PlotText", 2), ("Plot_Dlg", "m_NameText", 2), ("Plot_Dlg", "m_StyleGroup", 2),
 		("ClanQuest_Panel", "m_BigArea", 1), ("ClanQuest_Panel", "m_SmallAreaGroup", 1), ("ClanQuest_Panel", "m_AreaBtn", 2),
 		("ClanQuest_Panel/m_InfoPanel/m_ClanModelDropOutItem", "mListObject", 7),
+		("TurnCard_Dlg", "m_CardItems", 3),
 	};
 
 	// values set in a prefab (the quest map's area ids, from maplist; the home deck's cards open their details; the mall's items, from shop.Item): object, component, field, value
@@ -92,6 +93,9 @@ public static class Player
 		{ "Quest_Panel", "WorldBossButton", "WorldBossButton" }, { "Quest_Panel", "EventItem", "EventItem" }, { "Quest_Panel", "LostIslandItem", "LostIslandItem" },
 		{ "TopUI_Dlg", "ChatHome", "Panel_ChatHome" }, { "TopUI_Dlg", "m_SocialBtn/m_NewGroup", "NGUILabel" }, { "More_Panel", "ClanShowBtn", "ClanShowBtn" }, { "More_Panel", "MissionBtn", "MissionBtn" }, { "More_Panel", "GiftButton", "GiftButton" },
 		{ "Mall_Panel", "m_Pages0/BuyButton0", "BuyButton" }, { "Mall_Panel", "m_Pages0/BuyButton1", "BuyButton" },
+		{ "Quest_Panel", "VIPshowBtn", "VIPshowBtn" }, { "Gift_Dlg", "HopeBonusItem", "HopeBonusItem" }, { "Arena_Panel", "TournametRewardCompontent", "TournametRewardCompontent" },
+		{ "Charge_Panel", "MonthCardLeftDayItem", "MonthCardLeftDayItem" }, { "FriendHome_Panel", "SocialShareButton", "SocialShareButton" }, { "Support_Panel", "BrowserButton", "BrowserButton" },
+		{ "CardEquipDeck_Panel", "m_EquipDeck/m_ItemPrefab", "DeckEquip_EquipItem" },
 	};
 
 	public static int Main(string[] args)

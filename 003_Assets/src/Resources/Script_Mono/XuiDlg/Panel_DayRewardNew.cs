@@ -2,7 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 // The sign-in reward dialog (DayRewardNew_Dlg): the rewards for days signed in a row and for days signed in all told,
-// marked as far as the player has come. Opened from the menu, it asks the server where the player stands.
+// marked as far as the player has come. Opened from the menu, it asks the server where the player stands; the day's items
+// (itemVec) go to the turn card (TurnCard_Dlg), which draws one of them.
 public class Panel_DayRewardNew : MonoBehaviour
 {
     [SerializeField]
@@ -15,10 +16,6 @@ public class Panel_DayRewardNew : MonoBehaviour
     NGUIGrid m_AccumulateGrid;
     [SerializeField]
     DayRewradItem m_AccumulatePrefab;
-    [SerializeField]
-    NGUIGrid m_ItemGrid;
-    [SerializeField]
-    BagItem m_ItemPrefab;
 
     void Start()
     {
@@ -41,10 +38,12 @@ public class Panel_DayRewardNew : MonoBehaviour
             NGUITools.AddChild(m_ContinuousGrid.gameObject, m_ContinuousPrefab.gameObject).GetComponent<DayRewardContinuousItem>().Set(rewardSerial.dayID, data);
         foreach (DayRewardAccumulateData data in DataManager.Instance.DayRewardLJData.Values)
             NGUITools.AddChild(m_AccumulateGrid.gameObject, m_AccumulatePrefab.gameObject).GetComponent<DayRewradItem>().Set(collectdays, data);
-        foreach (int id in itemVec)
-            NGUITools.AddChild(m_ItemGrid.gameObject, m_ItemPrefab.gameObject).GetComponent<BagItem>().Set(id, 1);
         m_ContinuousGrid.Reposition();
         m_AccumulateGrid.Reposition();
-        m_ItemGrid.Reposition();
+        if (itemVec.Count > 0)
+        {
+            PanelManagerCtrl.ShowDialog("TurnCard_Dlg");
+            PanelManagerCtrl.GetDialogComponent<Panel_TurnCard>("TurnCard_Dlg").Set(itemVec);
+        }
     }
 }
