@@ -95,7 +95,6 @@ public static class Player
 		{ "Mall_Panel", "m_Pages0/BuyButton0", "BuyButton" }, { "Mall_Panel", "m_Pages0/BuyButton1", "BuyButton" },
 		{ "Quest_Panel", "VIPshowBtn", "VIPshowBtn" }, { "Gift_Dlg", "HopeBonusItem", "HopeBonusItem" }, { "Arena_Panel", "TournametRewardCompontent", "TournametRewardCompontent" },
 		{ "Charge_Panel", "MonthCardLeftDayItem", "MonthCardLeftDayItem" }, { "FriendHome_Panel", "SocialShareButton", "SocialShareButton" }, { "Support_Panel", "BrowserButton", "BrowserButton" },
-		{ "CardEquipDeck_Panel", "m_EquipDeck/m_ItemPrefab", "DeckEquip_EquipItem" },
 	};
 
 	public static int Main(string[] args)

@@ -1,0 +1,116 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The jobs whose opener or item only the player's prefab content holds (issue 19), each reached through it.
+[Collection("Engine")]
+public class PlacedComponentTests
+{
+    [Fact]
+    public void J10_TheQuestMapsVipButtonOpensTheVipShop()
+    {
+        using var game = new GameHarness();
+        var quest = GameHarness.Open<Panel_Quest>("Quest_Panel");
+        GameHarness.Click(GameHarness.Find(quest.transform, "VIPshowBtn"), "m_Button");
+        EngineLoop.Run(2f);
+        Assert.IsType<Panel_VipShop>(PanelManagerCtrl.CurrentPanel);
+        game.Request(ProtocolGame_METHOD.uMethodID_RequestVIPShop);
+    }
+
+    [Fact]
+    public void J18_TheHopeGiftIsTakenInItsHoursAndThenShownCollected()
+    {
+        using var game = new GameHarness();
+        SyncTime.Sync((long)(DateTime.UtcNow.Date.AddHours(HopeBonusItem.StartTime02) - new DateTime(1970, 1, 1)).TotalSeconds);
+        try
+        {
+            var hope = GameHarness.Find(GameHarness.Open<Panel_Gift>("Gift_Dlg").transform, "HopeBonusItem").GetComponent<HopeBonusItem>();
+            GameHarness.Click(hope, "m_GetHopeBtn02");
+            game.Request(ProtocolGame_METHOD.uMethodID_GetSendHopeEveryDay);
+            GameHarness.Receive(ProtocolGame_METHOD.uMethodID_GetSendHopeEveryDayAck, pk => { pk.WriteInt(1); pk.WriteInt(0); });
+            EngineLoop.Frame();
+            Assert.Equal(StringLoc.Loc("tGetHopeOver"), GameHarness.Label(hope, "m_BtnLabel02"));
+        }
+        finally { SyncTime.Sync((long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds); }
+    }
+
+    [Fact]
+    public void J18_TheSignInRewardsItemsGoToTheTurnCardWhichShowsTheDrawnOne()
+    {
+        using var game = new GameHarness();
+        GameHarness.Click(GameHarness.Open<Panel_More>("More_Panel"), "m_DailyReward");
+        game.Request(ProtocolGame_METHOD.uMethodID_RequestDayReward);
+        var day = new SDayReward { dayID = 1, returnCode = new EServerErrorType(), dayRewardStatusVec = new vectorInt() };
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_RequestDayRewardOK, pk =>
+        {
+            SDayReward.Write(pk, day);
+            SDayReward.Write(pk, day);
+            pk.WriteInt(1);
+            vectorInt.Write(pk, new vectorInt { 30001, 40001, 70001 });
+        });
+        var turn = PanelManagerCtrl.GetDialogComponent<Panel_TurnCard>("TurnCard_Dlg");
+        EngineLoop.Run(6f); // the cards' shuffle
+        GameHarness.Click(turn, "m_CardItems1");
+        game.Request(ProtocolGame_METHOD.uMethodID_dayRewardRandomItemReq);
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_dayRewardRandomItemOK, pk => mapIntInt.Write(pk, new mapIntInt { { 70001, 1 } }));
+        Assert.Equal(70001, GameHarness.Find(turn.transform, "m_CardItems1").GetComponent<DayRewardTurnItem>().ItemID);
+        EngineLoop.Run(4f);
+        Assert.NotNull(PanelManagerCtrl.GetDialogComponent<Panel_DayRewardInfo>("DayRewardInfo_Dlg"));
+    }
+
+    [Fact]
+    public void J15_TheArenaShowsTheNextTournamentReward()
+    {
+        using var game = new GameHarness();
+        var arena = GameHarness.Open<Panel_Arena>("Arena_Panel");
+        int next = DataManager.Instance.TournamentRewardData.Values.First(r => r.TournamentScore > PlayerInfomation.Instance.PVPPoint).TournamentScore;
+        Assert.Equal(string.Format(StringLoc.Loc("UI_Arena_NextPoint"), next), GameHarness.Label(arena, "m_Require"));
+    }
+
+    [Fact]
+    public void J11_TheChargePanelShowsTheMonthCardsDaysLeft()
+    {
+        using var game = new GameHarness();
+        var charge = GameHarness.Open<Panel_Charge>("Charge_Panel");
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_UpdateMonthCardLeftDay, pk => pk.WriteInt(12));
+        Assert.Equal(string.Format(StringLoc.Loc("tMonthCardLeftDay"), 12), GameHarness.Label(charge, "m_MonthDay"));
+    }
+
+    [Fact]
+    public void J13_ShareFromTheFriendsPanelOffersThePlatforms()
+    {
+        using var game = new GameHarness();
+        GameHarness.Click(GameHarness.Open<Panel_FriendHome>("FriendHome_Panel"), "SocialShareButton");
+        var share = PanelManagerCtrl.GetDialogComponent<Panel_ShareChoose>("ShareChoose_Dlg");
+        GameHarness.Click(share, "m_PlatformBtns1"); // Twitter: the stand-in answers not signed in, so nothing is posted
+        Assert.False(GameHarness.Find(share.transform, "m_PlatformBtns1").GetComponent<XUIButton>().isEnabled);
+    }
+
+    [Fact]
+    public void J27_SupportsBrowserButtonOpensThePromoSite()
+    {
+        using var game = new GameHarness();
+        GameHarness.Click(GameHarness.Open<NGUIPanel>("Support_Panel"), "BrowserButton");
+        Assert.Contains(GameEnum.PROMO_URL + "index.html", Browser.OpenedUrls);
+    }
+
+    [Fact]
+    public void J07_AnEquipmentClickedInTheCardsListIsPutOnTheCard()
+    {
+        using var game = new GameHarness();
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(1); SItemInfo.Write(pk, GameHarness.Item(101, 0)); });
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(4); SItemInfo.Write(pk, GameHarness.Item(500100, 3)); });
+        var deck = GameHarness.Open<Panel_EquipDeck>("CardEquipDeck_Panel");
+        deck.Set(PlayerInfomation.Instance.DeckData[0]); // as the card detail's equipment button does
+        EngineLoop.Run(0.2f);
+        var item = deck.GetComponentsInChildren<DeckEquip_EquipItem>().Single();
+        GameHarness.Click(item.transform.parent, item.name);
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<Panel_EquipDetailManage>("EquipDetial_Dlg"), "m_EquipBtn");
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<GUI_PopUp>("Popup_Dlg"), "m_OkButton");
+        var pk = game.Request(ProtocolGame_METHOD.uMethodID_PutOnEquip);
+        Assert.Equal(new[] { 1, 0, 1, 3 }, new[] { pk.ReadByte(), (int)pk.ReadUint(), pk.ReadInt(), pk.ReadInt() });
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_PutOnEquipResult, r => { r.WriteInt(0); r.WriteByte(1); r.WriteUint(0); r.WriteInt(1); r.WriteInt(3); });
+        Assert.Equal(500100, PlayerInfomation.Instance.DeckData[0].Equipments[1].ID);
+    }
+}
