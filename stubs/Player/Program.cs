@@ -71,6 +71,7 @@ public static class Player
 	};
 
 	// values set in a prefab (the quest map's area ids, from maplist; the home deck's cards open their details; the mall's items, from shop.Item): object, component, field, value
+	// (a path as the value of a component field: the object there, e.g. the button a tutorial tip points at)
 	static readonly (string path, Type component, string field, object value)[] s_Values =
 	{
 		("Quest_Panel/m_BigArea0", typeof(QuestBigArea), "ID", 1), ("Quest_Panel/m_AreaBtn0", typeof(QuestArea), "mapID", 10),
@@ -83,6 +84,7 @@ public static class Player
 		("CardHome_Panel/m_DeckItems1", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems1", typeof(CardHolder), "m_IsMyCard", true),
 		("CardHome_Panel/m_DeckItems2", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems2", typeof(CardHolder), "m_IsMyCard", true),
 		("CardHome_Panel/m_DeckItems3", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems3", typeof(CardHolder), "m_IsMyCard", true),
+		("TopUI_Dlg/TutorialTip", typeof(TutorialTip), "ID", 101), ("TopUI_Dlg/TutorialTip", typeof(TutorialTip), "m_Button", "TopUI_Dlg/m_QuestBtn"),
 	};
 
 	// components that sit beside a prefab object's own (or on a button of their own): prefab (or scene root), object, component
@@ -95,6 +97,7 @@ public static class Player
 		{ "Mall_Panel", "m_Pages0/BuyButton0", "BuyButton" }, { "Mall_Panel", "m_Pages0/BuyButton1", "BuyButton" },
 		{ "Quest_Panel", "VIPshowBtn", "VIPshowBtn" }, { "Gift_Dlg", "HopeBonusItem", "HopeBonusItem" }, { "Arena_Panel", "TournametRewardCompontent", "TournametRewardCompontent" },
 		{ "Charge_Panel", "MonthCardLeftDayItem", "MonthCardLeftDayItem" }, { "FriendHome_Panel", "SocialShareButton", "SocialShareButton" }, { "Support_Panel", "BrowserButton", "BrowserButton" },
+		{ "TopUI_Dlg", "TutorialTip", "TutorialTip" },
 	};
 
 	public static int Main(string[] args)
@@ -185,7 +188,8 @@ public static class Player
 		foreach (var v in s_Values)
 		{
 			Component c = prefabs.transform.Find(v.path).GetComponents<MonoBehaviour>().First(v.component.IsInstanceOfType);
-			c.GetType().GetField(v.field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(c, v.value);
+			FieldInfo f = c.GetType().GetField(v.field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			f.SetValue(c, v.value is string path && f.FieldType != typeof(string) ? Resolve(prefabs.transform, path).GetComponents<Component>().First(f.FieldType.IsInstanceOfType) : v.value);
 		}
 		for (int i = 0; i < s_Groups.GetLength(0); i++)
 			Group(prefabs.transform.Find(s_Groups[i, 0]), s_Groups[i, 1], s_Groups[i, 2]);

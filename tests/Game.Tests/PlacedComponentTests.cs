@@ -113,4 +113,17 @@ public class PlacedComponentTests
         GameHarness.Receive(ProtocolGame_METHOD.uMethodID_PutOnEquipResult, r => { r.WriteInt(0); r.WriteByte(1); r.WriteUint(0); r.WriteInt(1); r.WriteInt(3); });
         Assert.Equal(500100, PlayerInfomation.Instance.DeckData[0].Equipments[1].ID);
     }
+
+    [Fact]
+    public void J22_TheMenuTutorialsFirstStepShowsItsTipAndTheQuestButtonEndsIt()
+    {
+        using var game = new GameHarness();
+        TutorialManager.Instance.StartTutorial(1, 10); // as the tutorial battle's end does
+        Assert.Equal(101, game.Request(ProtocolGame_METHOD.uMethodID_UpdateStatTutorial).ReadInt());
+        EngineLoop.Run(1f);
+        var plot = PanelManagerCtrl.GetDialogComponent<Panel_Plot>("Plot_Dlg");
+        Assert.Contains(TutorialManager.GetContent(101)[0], plot.GetComponentsInChildren<NGUILabel>().Select(l => l.text));
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<Panel_TopUI>("TopUI_Dlg"), "m_QuestBtn");
+        Assert.Equal(0, game.Request(ProtocolGame_METHOD.uMethodID_UpdateStatTutorial).ReadInt());
+    }
 }
