@@ -98,6 +98,7 @@ public static class Player
 		{ "Quest_Panel", "VIPshowBtn", "VIPshowBtn" }, { "Gift_Dlg", "HopeBonusItem", "HopeBonusItem" }, { "Arena_Panel", "TournametRewardCompontent", "TournametRewardCompontent" },
 		{ "Charge_Panel", "MonthCardLeftDayItem", "MonthCardLeftDayItem" }, { "FriendHome_Panel", "SocialShareButton", "SocialShareButton" }, { "Support_Panel", "BrowserButton", "BrowserButton" },
 		{ "TopUI_Dlg", "TutorialTip", "TutorialTip" },
+		{ "Arena_Panel", "m_ChoosePrefab", "DeckItem_SelectPVP" }, { "PVPPrepare_Panel", "m_ChoosePrefab", "DeckItem_SelectPVP" },
 	};
 
 	public static int Main(string[] args)

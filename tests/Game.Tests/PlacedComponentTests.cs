@@ -69,6 +69,21 @@ public class PlacedComponentTests
     }
 
     [Fact]
+    public void J15_ACardInPvPCooldownAsksToSpeedItUpWhenChosen()
+    {
+        using var game = new GameHarness();
+        var card = GameHarness.Item(104, 1);
+        card.property.Add(new SItemAttributeInfo { attrID = (byte)E_Attribute_Type.E_ATT_PVP_UNAVAILABLE, attrVal = (uint)SyncTime.GetSystemTimeLong() + 600 });
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(2); SItemInfo.Write(pk, card); });
+        GameHarness.Click(GameHarness.Open<Panel_PVPPrepare>("PVPPrepare_Panel"), "m_ChooseBtn");
+        EngineLoop.Run(0.5f);
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<Panel_CardSelect>("CardSelect_Dlg"), "CardItem000");
+        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<GUI_PopUp>("Popup_Dlg"), "m_OkButton");
+        var pk = game.Request(ProtocolGame_METHOD.uMethodID_SpeedUpCardPvPCooldown);
+        Assert.Equal(new[] { 2, 1 }, new[] { pk.ReadByte(), (int)pk.ReadUint() });
+    }
+
+    [Fact]
     public void J11_TheChargePanelShowsTheMonthCardsDaysLeft()
     {
         using var game = new GameHarness();
