@@ -99,6 +99,7 @@ public static class Player
 		{ "Charge_Panel", "MonthCardLeftDayItem", "MonthCardLeftDayItem" }, { "FriendHome_Panel", "SocialShareButton", "SocialShareButton" }, { "Support_Panel", "BrowserButton", "BrowserButton" },
 		{ "TopUI_Dlg", "TutorialTip", "TutorialTip" },
 		{ "Arena_Panel", "m_ChoosePrefab", "DeckItem_SelectPVP" }, { "PVPPrepare_Panel", "m_ChoosePrefab", "DeckItem_SelectPVP" },
+		{ "Shop_Panel", "m_Items0", "ShopItemPrveiew" }, { "Shop_Panel", "m_Items1", "ShopItemPrveiew" }, { "Shop_Panel", "m_Items2", "ShopItemPrveiew" },
 	};
 
 	public static int Main(string[] args)
@@ -190,7 +191,12 @@ public static class Player
 		{
 			Component c = prefabs.transform.Find(v.path).GetComponents<MonoBehaviour>().First(v.component.IsInstanceOfType);
 			FieldInfo f = c.GetType().GetField(v.field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			f.SetValue(c, v.value is string path && f.FieldType != typeof(string) ? Resolve(prefabs.transform, path).GetComponents<Component>().First(f.FieldType.IsInstanceOfType) : v.value);
+			if (!(v.value is string path) || f.FieldType == typeof(string)) f.SetValue(c, v.value);
+			else
+			{
+				((Component)f.GetValue(c)).gameObject.SetActive(false); // the blank the scene data gave it, left unused
+				f.SetValue(c, Resolve(prefabs.transform, path).GetComponents<Component>().First(f.FieldType.IsInstanceOfType));
+			}
 		}
 		for (int i = 0; i < s_Groups.GetLength(0); i++)
 			Group(prefabs.transform.Find(s_Groups[i, 0]), s_Groups[i, 1], s_Groups[i, 2]);

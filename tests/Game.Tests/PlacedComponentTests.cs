@@ -84,6 +84,19 @@ public class PlacedComponentTests
     }
 
     [Fact]
+    public void J08_AShopItemOpensThePreviewOfItsSummon()
+    {
+        using var game = new GameHarness();
+        var shop = GameHarness.Open<Panel_Shop>("Shop_Panel");
+        game.Request(ProtocolGame_METHOD.uMethodID_RequestPlayerShopInfo);
+        var items = new vectorShopItemInfos { new SShopItemInfo { ID = 1, moneyType = 4, price = 50, isVisible = true, shopType = 1, limitCardMap = new mapIntInt() } };
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_SendShopRareitemTrackInfo, pk => { pk.WriteBool(false); vectorShopItemInfos.Write(pk, items); });
+        GameHarness.Click(shop, "m_Items0");
+        EngineLoop.Run(2f);
+        Assert.IsType<Panel_SummonPreviews>(PanelManagerCtrl.CurrentPanel);
+    }
+
+    [Fact]
     public void J11_TheChargePanelShowsTheMonthCardsDaysLeft()
     {
         using var game = new GameHarness();
