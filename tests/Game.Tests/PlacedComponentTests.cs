@@ -116,6 +116,18 @@ public class PlacedComponentTests
     }
 
     [Fact]
+    public void J19_ACompletedCardSetIsCountedOnTheMoreButtonAndTheCollectionButton()
+    {
+        using var game = new GameHarness();
+        var cards = new CardCollectInfoMap();
+        foreach (int id in DataManager.Instance.CardSetData[1].CardID) cards[id] = new SCardCollectInfo { ID = id };
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_UpdateCardCollectInfoMap, pk => CardCollectInfoMap.Write(pk, cards));
+        var more = GameHarness.Open<Panel_More>("More_Panel"); // opened after: its badge counts on start
+        Assert.Equal("1", GameHarness.Label(GameHarness.Find(more.transform, "CollectionNumBtn"), "m_Num"));
+        Assert.Equal("1", GameHarness.Label(GameHarness.Find(PanelManagerCtrl.GetDialogComponent<Panel_TopUI>("TopUI_Dlg").transform, "MoreNum"), "m_Num"));
+    }
+
+    [Fact]
     public void J27_SupportsBrowserButtonOpensThePromoSite()
     {
         using var game = new GameHarness();
