@@ -85,7 +85,7 @@ public static class Player
 		("CardHome_Panel/m_DeckItems2", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems2", typeof(CardHolder), "m_IsMyCard", true),
 		("CardHome_Panel/m_DeckItems3", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems3", typeof(CardHolder), "m_IsMyCard", true),
 		("TopUI_Dlg/TutorialTip", typeof(TutorialTip), "ID", 101), ("TopUI_Dlg/TutorialTip", typeof(TutorialTip), "m_Button", "TopUI_Dlg/m_QuestBtn"),
-		("More_Panel/m_collection/CollectionNumBtn", typeof(CollectionNumBtn), "IsInit", true),
+		("More_Panel/m_collection/CollectionNumBtn", typeof(CollectionNumBtn), "IsInit", true), ("CardHome_Panel/m_ManageEquipBtn/EquipmentCompoundNum", typeof(EquipmentCompoundNum), "isInit", true),
 	};
 
 	// components that sit beside a prefab object's own (or on a button of their own): prefab (or scene root), object, component
@@ -102,6 +102,7 @@ public static class Player
 		{ "Arena_Panel", "m_ChoosePrefab", "DeckItem_SelectPVP" }, { "PVPPrepare_Panel", "m_ChoosePrefab", "DeckItem_SelectPVP" },
 		{ "Shop_Panel", "m_Items0", "ShopItemPrveiew" }, { "Shop_Panel", "m_Items1", "ShopItemPrveiew" }, { "Shop_Panel", "m_Items2", "ShopItemPrveiew" },
 		{ "Achievement_Panel", "GameCenterButton", "GameCenterButton" }, { "TopUI_Dlg", "m_MoreBtn/MoreNum", "MoreNum" }, { "More_Panel", "m_collection/CollectionNumBtn", "CollectionNumBtn" },
+		{ "CardHome_Panel", "m_ManageEquipBtn/EquipmentCompoundNum", "EquipmentCompoundNum" },
 	};
 
 	public static int Main(string[] args)

@@ -136,6 +136,17 @@ public class PlacedComponentTests
     }
 
     [Fact]
+    public void J07_TheHomesEquipmentButtonCountsTheEquipmentReadyToCompound()
+    {
+        using var game = new GameHarness();
+        var shards = GameHarness.Item(50101, 6);
+        shards.count = 10;
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(4); SItemInfo.Write(pk, shards); });
+        var home = GameHarness.Open<Panel_Home>("CardHome_Panel");
+        Assert.Equal("1", GameHarness.Label(GameHarness.Find(home.transform, "EquipmentCompoundNum"), "m_Num"));
+    }
+
+    [Fact]
     public void J07_AnEquipmentClickedInTheCardsListIsPutOnTheCard()
     {
         using var game = new GameHarness();
