@@ -106,7 +106,7 @@ public class PlacedComponentTests
     }
 
     [Fact]
-    public void J13_ShareFromTheFriendsPanelOffersThePlatforms()
+    public void J27_ShareFromTheFriendsPanelOffersThePlatforms()
     {
         using var game = new GameHarness();
         GameHarness.Click(GameHarness.Open<Panel_FriendHome>("FriendHome_Panel"), "SocialShareButton");
