@@ -67,9 +67,11 @@ public static class Player
 		("Plot_Dlg", "m_PlotText", 2), ("Plot_Dlg", "m_NameText", 2), ("Plot_Dlg", "m_StyleGroup", 2),
 		("ClanQuest_Panel", "m_BigArea", 1), ("ClanQuest_Panel", "m_SmallAreaGroup", 1), ("ClanQuest_Panel", "m_AreaBtn", 2),
 		("ClanQuest_Panel/m_InfoPanel/m_ClanModelDropOutItem", "mListObject", 7),
+		("TurnCard_Dlg", "m_CardItems", 3),
 	};
 
 	// values set in a prefab (the quest map's area ids, from maplist; the home deck's cards open their details; the mall's items, from shop.Item): object, component, field, value
+	// (a path as the value of a component field: the object there, e.g. the button a tutorial tip points at)
 	static readonly (string path, Type component, string field, object value)[] s_Values =
 	{
 		("Quest_Panel/m_BigArea0", typeof(QuestBigArea), "ID", 1), ("Quest_Panel/m_AreaBtn0", typeof(QuestArea), "mapID", 10),
@@ -82,6 +84,8 @@ public static class Player
 		("CardHome_Panel/m_DeckItems1", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems1", typeof(CardHolder), "m_IsMyCard", true),
 		("CardHome_Panel/m_DeckItems2", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems2", typeof(CardHolder), "m_IsMyCard", true),
 		("CardHome_Panel/m_DeckItems3", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems3", typeof(CardHolder), "m_IsMyCard", true),
+		("TopUI_Dlg/TutorialTip", typeof(TutorialTip), "ID", 101), ("TopUI_Dlg/TutorialTip", typeof(TutorialTip), "m_Button", "TopUI_Dlg/m_QuestBtn"),
+		("More_Panel/m_collection/CollectionNumBtn", typeof(CollectionNumBtn), "IsInit", true), ("CardHome_Panel/m_ManageEquipBtn/EquipmentCompoundNum", typeof(EquipmentCompoundNum), "isInit", true),
 	};
 
 	// components that sit beside a prefab object's own (or on a button of their own): prefab (or scene root), object, component
@@ -92,6 +96,13 @@ public static class Player
 		{ "Quest_Panel", "WorldBossButton", "WorldBossButton" }, { "Quest_Panel", "EventItem", "EventItem" }, { "Quest_Panel", "LostIslandItem", "LostIslandItem" },
 		{ "TopUI_Dlg", "ChatHome", "Panel_ChatHome" }, { "TopUI_Dlg", "m_SocialBtn/m_NewGroup", "NGUILabel" }, { "More_Panel", "ClanShowBtn", "ClanShowBtn" }, { "More_Panel", "MissionBtn", "MissionBtn" }, { "More_Panel", "GiftButton", "GiftButton" },
 		{ "Mall_Panel", "m_Pages0/BuyButton0", "BuyButton" }, { "Mall_Panel", "m_Pages0/BuyButton1", "BuyButton" },
+		{ "Quest_Panel", "VIPshowBtn", "VIPshowBtn" }, { "Gift_Dlg", "HopeBonusItem", "HopeBonusItem" }, { "Arena_Panel", "TournametRewardCompontent", "TournametRewardCompontent" },
+		{ "Charge_Panel", "MonthCardLeftDayItem", "MonthCardLeftDayItem" }, { "FriendHome_Panel", "SocialShareButton", "SocialShareButton" }, { "Support_Panel", "BrowserButton", "BrowserButton" },
+		{ "TopUI_Dlg", "TutorialTip", "TutorialTip" },
+		{ "Arena_Panel", "m_ChoosePrefab", "DeckItem_SelectPVP" }, { "PVPPrepare_Panel", "m_ChoosePrefab", "DeckItem_SelectPVP" },
+		{ "Shop_Panel", "m_Items0", "ShopItemPrveiew" }, { "Shop_Panel", "m_Items1", "ShopItemPrveiew" }, { "Shop_Panel", "m_Items2", "ShopItemPrveiew" },
+		{ "Achievement_Panel", "GameCenterButton", "GameCenterButton" }, { "TopUI_Dlg", "m_MoreBtn/MoreNum", "MoreNum" }, { "More_Panel", "m_collection/CollectionNumBtn", "CollectionNumBtn" },
+		{ "CardHome_Panel", "m_ManageEquipBtn/EquipmentCompoundNum", "EquipmentCompoundNum" },
 	};
 
 	public static int Main(string[] args)
@@ -193,7 +204,13 @@ public static class Player
 		foreach (var v in s_Values)
 		{
 			Component c = prefabs.transform.Find(v.path).GetComponents<MonoBehaviour>().First(v.component.IsInstanceOfType);
-			c.GetType().GetField(v.field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(c, v.value);
+			FieldInfo f = c.GetType().GetField(v.field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (!(v.value is string path) || f.FieldType == typeof(string)) f.SetValue(c, v.value);
+			else
+			{
+				((Component)f.GetValue(c)).gameObject.SetActive(false); // the blank the scene data gave it, left unused
+				f.SetValue(c, Resolve(prefabs.transform, path).GetComponents<Component>().First(f.FieldType.IsInstanceOfType));
+			}
 		}
 		for (int i = 0; i < s_Groups.GetLength(0); i++)
 			Group(prefabs.transform.Find(s_Groups[i, 0]), s_Groups[i, 1], s_Groups[i, 2]);
