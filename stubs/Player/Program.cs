@@ -37,6 +37,7 @@ public static class Player
 		{ "MatchEndLose_Dlg", typeof(Panel_MatchEnd) }, { "RedeemHome_Panel", typeof(Panel_Redeem) }, { "Social_Panel", typeof(Panel_FriendHome) },
 		{ "VIPInfo_Dlg", typeof(Panel_VipInfo) }, { "VIPShop_Panel", typeof(Panel_VipShop) },
 		{ "Empty_Panel", typeof(NGUIPanel) }, { "Support_Panel", typeof(NGUIPanel) },
+		{ "SearchMap", typeof(Panel_SearchMap) },
 	};
 
 	// prefab objects that sit in a group the game switches through their parent: prefab, object, group
@@ -44,6 +45,7 @@ public static class Player
 	{
 		{ "StartNew_Panel", "m_ServerIPInput", "m_ServerIPPanel" }, { "TopUI_Dlg", "m_TicketAllNumText", "TicketGroup" },
 		{ "CardUpgradeAnimation_Panel", "m_ExpBar", "ExpGroup" },
+		{ "Activity_Panel", "m_InfoPanel", "InfoGroup" },
 	};
 
 	// serialized arrays and lists that the game indexes up to a count it knows: prefab (* every prefab object), field, count
@@ -67,9 +69,15 @@ public static class Player
 		("Plot_Dlg", "m_PlotText", 2), ("Plot_Dlg", "m_NameText", 2), ("Plot_Dlg", "m_StyleGroup", 2),
 		("ClanQuest_Panel", "m_BigArea", 1), ("ClanQuest_Panel", "m_SmallAreaGroup", 1), ("ClanQuest_Panel", "m_AreaBtn", 2),
 		("ClanQuest_Panel/m_InfoPanel/m_ClanModelDropOutItem", "mListObject", 7),
+		("EventRanking_Dlg", "m_Items", 10), ("WorldBoss_Dlg", "m_Items", 10), ("RandCardShow_Dlg", "m_Cards", 4), ("LevelUpReward_Dlg", "m_LevelUpRewardItemList", 5),
+		("Collection_Panel/m_GridCard", "m_CardItems", 3), ("LostIslandPrepare_Panel", "m_OppSlots", 4), ("LostIslandPrepare_Panel", "m_MySlots", 4),
+		("Order_Dlg", "m_ElementChecks", 4), ("Order_Dlg", "m_OrderButton", 8), ("ExchangeCard_Panel", "m_DeckItems", 5), ("DevilBlood_Panel", "m_Materials", 5),
+		("EquipSkill_Dlg", "m_Items", 3), ("CatchGameV_Panel", "m_CardItems", 16), ("CatchGameV_Panel", "m_CountDownVFX", 4), ("VipPackageM_Dlg", "m_VipPackageList", 3),
+		("Charge_Panel", "m_Items", 6), ("SearchMap", "m_ListMap", 3), ("SearchMap", "m_ListTitle", 1),
 	};
 
 	// values set in a prefab (the quest map's area ids, from maplist; the home deck's cards open their details; the mall's items, from shop.Item): object, component, field, value
+	// (a reference to another prefab object as its path)
 	static readonly (string path, Type component, string field, object value)[] s_Values =
 	{
 		("Quest_Panel/m_BigArea0", typeof(QuestBigArea), "ID", 1), ("Quest_Panel/m_AreaBtn0", typeof(QuestArea), "mapID", 10),
@@ -82,6 +90,22 @@ public static class Player
 		("CardHome_Panel/m_DeckItems1", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems1", typeof(CardHolder), "m_IsMyCard", true),
 		("CardHome_Panel/m_DeckItems2", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems2", typeof(CardHolder), "m_IsMyCard", true),
 		("CardHome_Panel/m_DeckItems3", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems3", typeof(CardHolder), "m_IsMyCard", true),
+		("EquipSkill_Dlg/m_Items0", typeof(SkillItem_UnEquip), "Slot", 0), ("EquipSkill_Dlg/m_Items1", typeof(SkillItem_UnEquip), "Slot", 1), ("EquipSkill_Dlg/m_Items2", typeof(SkillItem_UnEquip), "Slot", 2),
+		("CardSkill_Panel/m_CardSkillSlot1", typeof(EquipSkillSlot), "m_Slot", 1), ("CardSkill_Panel/m_CardSkillSlot2", typeof(EquipSkillSlot), "m_Slot", 2), ("CardSkill_Panel/m_CardSkillSlot3", typeof(EquipSkillSlot), "m_Slot", 3),
+		("CardUpgrade_Panel/m_CardSelect", typeof(CardSelectPanel), "m_MaxSelectItem", 10), // as many as the upgrade's show (CardUpgradeAnimation_Panel) holds
+		("Charge_Panel/m_Items0", typeof(ChargeItem), "m_ID", 100), ("Charge_Panel/m_Items1", typeof(ChargeItem), "m_ID", 305), ("Charge_Panel/m_Items2", typeof(ChargeItem), "m_ID", 1020),
+		("Charge_Panel/m_Items3", typeof(ChargeItem), "m_ID", 2060), ("Charge_Panel/m_Items4", typeof(ChargeItem), "m_ID", 5210), ("Charge_Panel/m_Items5", typeof(ChargeItem), "m_ID", 10525),
+		("Mall_Panel/m_Pages1/BuyButton0", typeof(BuyButton), "ID", 30004), ("Mall_Panel/m_Pages1/BuyButton1", typeof(BuyButton), "ID", 70002),
+		("Mall_Panel/m_Pages1/BuyButton2", typeof(BuyButton), "ID", 70003), ("Mall_Panel/m_Pages1/BuyButton3", typeof(BuyButton), "ID", 70004), ("Mall_Panel/m_Pages2/BuyButton0", typeof(BuyButton), "ID", 40001),
+		("SearchMap/m_ListMap0", typeof(SearchMapEquipmentItem), "MapID", 101), ("SearchMap/m_ListMap1", typeof(SearchMapEquipmentItem), "MapID", 102),
+		("SearchMap/m_ListMap2", typeof(SearchMapEquipmentItem), "MapID", 103), ("SearchMap/m_ListTitle0", typeof(SearchMapEquipmentItem), "MapID", 1),
+		("TopUI_Dlg/m_CardHomeBtn", typeof(NGUICheckbox), "radioButtonRoot", "TopUI_Dlg"), ("TopUI_Dlg/m_QuestBtn", typeof(NGUICheckbox), "radioButtonRoot", "TopUI_Dlg"),
+		("TopUI_Dlg/m_CatchBtn", typeof(NGUICheckbox), "radioButtonRoot", "TopUI_Dlg"), ("TopUI_Dlg/m_ShopBtn", typeof(NGUICheckbox), "radioButtonRoot", "TopUI_Dlg"),
+		("TopUI_Dlg/m_ArenaBtn", typeof(NGUICheckbox), "radioButtonRoot", "TopUI_Dlg"), ("TopUI_Dlg/m_SocialBtn", typeof(NGUICheckbox), "radioButtonRoot", "TopUI_Dlg"),
+		("TopUI_Dlg/m_StoreBtn", typeof(NGUICheckbox), "radioButtonRoot", "TopUI_Dlg"), ("Shop_Panel/m_StepItem", typeof(StepUpdateSummon), "m_StoreItem", "Shop_Panel/m_StepItem"),
+		("Order_Dlg/m_OrderButton0", typeof(NGUICheckbox), "radioButtonRoot", "Order_Dlg"), ("Order_Dlg/m_OrderButton1", typeof(NGUICheckbox), "radioButtonRoot", "Order_Dlg"), ("Order_Dlg/m_OrderButton2", typeof(NGUICheckbox), "radioButtonRoot", "Order_Dlg"),
+		("Order_Dlg/m_OrderButton3", typeof(NGUICheckbox), "radioButtonRoot", "Order_Dlg"), ("Order_Dlg/m_OrderButton4", typeof(NGUICheckbox), "radioButtonRoot", "Order_Dlg"), ("Order_Dlg/m_OrderButton5", typeof(NGUICheckbox), "radioButtonRoot", "Order_Dlg"),
+		("Order_Dlg/m_OrderButton6", typeof(NGUICheckbox), "radioButtonRoot", "Order_Dlg"), ("Order_Dlg/m_OrderButton7", typeof(NGUICheckbox), "radioButtonRoot", "Order_Dlg"),
 	};
 
 	// components that sit beside a prefab object's own (or on a button of their own): prefab (or scene root), object, component
@@ -92,6 +116,12 @@ public static class Player
 		{ "Quest_Panel", "WorldBossButton", "WorldBossButton" }, { "Quest_Panel", "EventItem", "EventItem" }, { "Quest_Panel", "LostIslandItem", "LostIslandItem" },
 		{ "TopUI_Dlg", "ChatHome", "Panel_ChatHome" }, { "TopUI_Dlg", "m_SocialBtn/m_NewGroup", "NGUILabel" }, { "More_Panel", "ClanShowBtn", "ClanShowBtn" }, { "More_Panel", "MissionBtn", "MissionBtn" }, { "More_Panel", "GiftButton", "GiftButton" },
 		{ "Mall_Panel", "m_Pages0/BuyButton0", "BuyButton" }, { "Mall_Panel", "m_Pages0/BuyButton1", "BuyButton" },
+		{ "Option_Dlg", "", "DialogBase" }, { "Shop_Panel", "m_StepItem", "StepUpdateSummon" },
+		{ "TopUI_Dlg", "m_CardHomeBtn", "NGUICheckbox" }, { "TopUI_Dlg", "m_QuestBtn", "NGUICheckbox" }, { "TopUI_Dlg", "m_CatchBtn", "NGUICheckbox" }, { "TopUI_Dlg", "m_ShopBtn", "NGUICheckbox" },
+		{ "TopUI_Dlg", "m_ArenaBtn", "NGUICheckbox" }, { "TopUI_Dlg", "m_SocialBtn", "NGUICheckbox" }, { "TopUI_Dlg", "m_StoreBtn", "NGUICheckbox" },
+		{ "Mall_Panel", "m_Pages1/BuyButton0", "BuyButton" }, { "Mall_Panel", "m_Pages1/BuyButton1", "BuyButton" }, { "Mall_Panel", "m_Pages1/BuyButton2", "BuyButton" },
+		{ "Mall_Panel", "m_Pages1/BuyButton3", "BuyButton" }, { "Mall_Panel", "m_Pages2/BuyButton0", "BuyButton" },
+		{ "Mall_Panel", "m_Pages3/StoreItem0", "StoreItem" }, { "Mall_Panel", "m_Pages3/StoreItem1", "StoreItem" },
 	};
 
 	public static int Main(string[] args)
@@ -182,7 +212,9 @@ public static class Player
 		foreach (var v in s_Values)
 		{
 			Component c = prefabs.transform.Find(v.path).GetComponents<MonoBehaviour>().First(v.component.IsInstanceOfType);
-			c.GetType().GetField(v.field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(c, v.value);
+			FieldInfo f = c.GetType().GetField(v.field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			// a reference to another prefab object is given by its path: that object's component of the field's type
+			f.SetValue(c, v.value is string path && f.FieldType != typeof(string) ? prefabs.transform.Find(path).GetComponents<Component>().First(f.FieldType.IsInstanceOfType) : v.value);
 		}
 		for (int i = 0; i < s_Groups.GetLength(0); i++)
 			Group(prefabs.transform.Find(s_Groups[i, 0]), s_Groups[i, 1], s_Groups[i, 2]);
@@ -207,7 +239,7 @@ public static class Player
 	// below the depth the engine fills on creation
 	static Transform Resolve(Transform prefabs, string path)
 	{
-		string[] parts = path.Split('/');
+		string[] parts = path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
 		Transform t = prefabs.Find(parts[0]) ?? GameObject.Find(parts[0]).transform;
 		foreach (string part in parts.Skip(1))
 		{

@@ -19,6 +19,12 @@ public class Panel_Mall : MonoBehaviour
     {
         for (int i = 0; i < m_Tabs.Count; i++)
             m_Tabs[i].AddClickDelegate(TabDelegate);
+        // the extension page's store items offer the extensions (Extend.Basic), for gold; a store item of no shop type extends
+        StoreItem[] extends = m_Pages[(int)EMallTab.MyFriends - 1].GetComponentsInChildren<StoreItem>(true);
+        int n = 0;
+        foreach (ShopItemData data in DataManager.Instance.ShopExtendData.Values)
+            if (n < extends.Length)
+                extends[n++].Set(new SShopItemInfo { ID = data.Id, price = data.Price, moneyType = 2, shopType = 0 });
     }
 
     void TabDelegate(GameObject obj)
