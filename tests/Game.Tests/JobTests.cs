@@ -28,6 +28,7 @@ public class JobTests
             EngineLoop.Run(2f);
             Assert.IsType(tab.panel, PanelManagerCtrl.CurrentPanel);
         }
+        Assert.Equal(7, top.GetTab()); // the charge's tab checked, the others unchecked (the match end goes back by it)
     }
 
     [Fact]
@@ -294,7 +295,8 @@ public class JobTests
         var cards = new vectorItemInfos { GameHarness.Item(101, 0), GameHarness.Item(102, 1) };
         GameHarness.Receive(ProtocolGame_METHOD.uMethodID_CreateIslandGameResult, pk => { vectorItemInfos.Write(pk, cards); pk.WriteInt(0); });
         EngineLoop.Run(2f);
-        Assert.IsType<Panel_LostIsLandPrepare>(PanelManagerCtrl.CurrentPanel);
+        var prepare = Assert.IsType<Panel_LostIsLandPrepare>(PanelManagerCtrl.CurrentPanel);
+        Assert.Equal("Frost Mage", GameHarness.Label(GameHarness.Find(prepare.transform, "m_OppSlots1"), "m_NameText")); // the opponent's cards
     }
 
     [Fact]
@@ -361,20 +363,21 @@ public class JobTests
     {
         using var game = new GameHarness();
         GameHarness.Receive(ProtocolGame_METHOD.uMethodID_UpdateMoneyInfo, pk => SMoneyInfo.Write(pk, new SMoneyInfo { coin = 100000 }));
-        for (int slot = 1; slot <= 2; slot++)
+        for (int slot = 1; slot <= 3; slot++)
             GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(2); SItemInfo.Write(pk, GameHarness.Item(101, slot)); });
         var panel = GameHarness.Open<Panel_CardUpgrade>("CardUpgrade_Panel");
         panel.SetCard(PlayerInfomation.Instance.BagData[1]); // as the card's detail does
         EngineLoop.Frame();
         GameHarness.Find(panel.transform, "CardItem000").gameObject.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
         Assert.Equal("+1800Exp", GameHarness.Label(panel, "m_AddExp")); // a same card of rarity 3 at level 1, first stage
+        GameHarness.Find(panel.transform, "CardItem001").gameObject.SendMessage("OnClick", SendMessageOptions.RequireReceiver); // a second card to feed
         GameHarness.Click(panel, "m_ProcessBtn");
         GameHarness.Click(PanelManagerCtrl.GetDialogComponent<GUI_PopUp>("Popup_Dlg"), "m_OkButton"); // feeding a rare card
         var pk = game.Request(ProtocolGame_METHOD.uMethodID_LevelUpCard);
         Assert.Equal(2, pk.ReadByte());
         Assert.Equal(1u, pk.ReadUint());
         vectorInt.Read(pk, out vectorInt feed);
-        Assert.Equal(new[] { 2 }, feed);
+        Assert.Equal(new[] { 2, 3 }, feed);
     }
 
     [Fact]
@@ -441,10 +444,10 @@ public class JobTests
         panel.SetCard(PlayerInfomation.Instance.BagData[1]); // as the card's detail does
         EngineLoop.Run(0.2f);
         GameHarness.Click(panel, "m_Items0");
-        GameHarness.Click(panel, "m_CardSkillSlot0");
+        GameHarness.Click(panel, "m_CardSkillSlot1");
         GameHarness.Click(panel, "m_EquipBtn");
         var pk = game.Request(ProtocolGame_METHOD.uMethodID_EquipCardSkill);
-        Assert.Equal(new[] { 2, 1, 0 }, new[] { pk.ReadByte(), (int)pk.ReadUint(), (int)pk.ReadUint() });
+        Assert.Equal(new[] { 2, 1, 1 }, new[] { pk.ReadByte(), (int)pk.ReadUint(), (int)pk.ReadUint() });
         Assert.Equal(31701, pk.ReadInt());
     }
 
@@ -474,6 +477,16 @@ public class JobTests
         Assert.Equal(1, PlayerInfomation.Instance.VIPLevel);
         var top = PanelManagerCtrl.GetDialogComponent<Panel_TopUI>("TopUI_Dlg");
         Assert.Equal("bb01", GameHarness.Find(top.transform, "m_VIPSprite").GetComponent<NGUISprite>().spriteName);
+    }
+
+    [Fact]
+    public void J11_AChargeItemAsksGooglePlayForItsGold()
+    {
+        using var game = new GameHarness();
+        DataManager.Instance.ParseChargeData(); // as the login does
+        var panel = GameHarness.Open<Panel_Charge>("Charge_Panel");
+        GameHarness.Click(GameHarness.Find(panel.transform, "m_Items2"), "m_BuyButton");
+        Assert.Equal("com.jalvavio.tg1.gold1020", GoogleIAB.PurchaseRequests.Last()); // charge.android's third row
     }
 
     [Fact]
@@ -725,6 +738,23 @@ public class JobTests
         EngineLoop.Run(2f);
         var item = Assert.Single(Assert.IsType<Panel_EquipDeck>(PanelManagerCtrl.CurrentPanel).GetComponentsInChildren<EquipItem>());
         Assert.Equal(500100, item.Info.ID);
+    }
+
+    [Fact]
+    public void J07_TheEquipmentSearchListsTheHardStagesDroppingItAndGoesToOne()
+    {
+        using var game = new GameHarness();
+        var detail = GameHarness.Open<Panel_EquipDetailManage>("EquipDetial1_Dlg");
+        detail.Set(new EquipmentInfo(500100));
+        GameHarness.Click(detail, "m_SearchBtn");
+        var search = PanelManagerCtrl.GetDialogComponent<Panel_SearchMap>("SearchMap");
+        EngineLoop.Frame();
+        var maps = search.GetComponentsInChildren<SearchMapEquipmentItem>().Where(m => m.MapID > 100); // the title above them aside
+        Assert.Equal(new[] { "Forest Path" }, maps.Select(m => GameHarness.Label(m, "m_MapName"))); // SearchMaterial.basic
+        GameHarness.Click(search, "m_ListMap0");
+        EngineLoop.Run(2f);
+        Assert.IsType<Panel_Quest>(PanelManagerCtrl.CurrentPanel);
+        Assert.Equal(101, PlayerInfomation.Instance.LastQuestID_Hard);
     }
 
     [Fact]
