@@ -109,6 +109,7 @@ public static class Player
 	};
 
 	// components that sit beside a prefab object's own (or on a button of their own): prefab (or scene root), object, component
+	// (no object: on the prefab itself)
 	static readonly string[,] s_Components =
 	{
 		{ "TopUI_Dlg", "m_SocialBtn", "Dropdown_Social" }, { "ResourceManager", "CardPrefab", "CardItem" }, { "ResourceManager", "EquipPrefab", "EquipItem" },
@@ -116,7 +117,7 @@ public static class Player
 		{ "Quest_Panel", "WorldBossButton", "WorldBossButton" }, { "Quest_Panel", "EventItem", "EventItem" }, { "Quest_Panel", "LostIslandItem", "LostIslandItem" },
 		{ "TopUI_Dlg", "ChatHome", "Panel_ChatHome" }, { "TopUI_Dlg", "m_SocialBtn/m_NewGroup", "NGUILabel" }, { "More_Panel", "ClanShowBtn", "ClanShowBtn" }, { "More_Panel", "MissionBtn", "MissionBtn" }, { "More_Panel", "GiftButton", "GiftButton" },
 		{ "Mall_Panel", "m_Pages0/BuyButton0", "BuyButton" }, { "Mall_Panel", "m_Pages0/BuyButton1", "BuyButton" },
-		{ "Option_Dlg", "", "DialogBase" }, { "Shop_Panel", "m_StepItem", "StepUpdateSummon" },
+		{ "Option_Dlg", "", "DialogBase" }, { "VipPackageM_Dlg", "", "DialogBase" }, { "Shop_Panel", "m_StepItem", "StepUpdateSummon" },
 		{ "TopUI_Dlg", "m_CardHomeBtn", "NGUICheckbox" }, { "TopUI_Dlg", "m_QuestBtn", "NGUICheckbox" }, { "TopUI_Dlg", "m_CatchBtn", "NGUICheckbox" }, { "TopUI_Dlg", "m_ShopBtn", "NGUICheckbox" },
 		{ "TopUI_Dlg", "m_ArenaBtn", "NGUICheckbox" }, { "TopUI_Dlg", "m_SocialBtn", "NGUICheckbox" }, { "TopUI_Dlg", "m_StoreBtn", "NGUICheckbox" },
 		{ "Mall_Panel", "m_Pages1/BuyButton0", "BuyButton" }, { "Mall_Panel", "m_Pages1/BuyButton1", "BuyButton" }, { "Mall_Panel", "m_Pages1/BuyButton2", "BuyButton" },
