@@ -37,6 +37,7 @@ public static class Player
 		{ "MatchEndLose_Dlg", typeof(Panel_MatchEnd) }, { "RedeemHome_Panel", typeof(Panel_Redeem) }, { "Social_Panel", typeof(Panel_FriendHome) },
 		{ "VIPInfo_Dlg", typeof(Panel_VipInfo) }, { "VIPShop_Panel", typeof(Panel_VipShop) },
 		{ "Empty_Panel", typeof(NGUIPanel) }, { "Support_Panel", typeof(NGUIPanel) },
+		{ "SearchMap", typeof(Panel_SearchMap) },
 	};
 
 	// prefab objects that sit in a group the game switches through their parent: prefab, object, group
@@ -44,6 +45,7 @@ public static class Player
 	{
 		{ "StartNew_Panel", "m_ServerIPInput", "m_ServerIPPanel" }, { "TopUI_Dlg", "m_TicketAllNumText", "TicketGroup" },
 		{ "CardUpgradeAnimation_Panel", "m_ExpBar", "ExpGroup" },
+		{ "Activity_Panel", "m_InfoPanel", "InfoGroup" },
 	};
 
 	// serialized arrays and lists that the game indexes up to a count it knows: prefab (* every prefab object), field, count
@@ -68,6 +70,11 @@ public static class Player
 		("ClanQuest_Panel", "m_BigArea", 1), ("ClanQuest_Panel", "m_SmallAreaGroup", 1), ("ClanQuest_Panel", "m_AreaBtn", 2),
 		("ClanQuest_Panel/m_InfoPanel/m_ClanModelDropOutItem", "mListObject", 7),
 		("TurnCard_Dlg", "m_CardItems", 3),
+		("EventRanking_Dlg", "m_Items", 10), ("WorldBoss_Dlg", "m_Items", 10), ("RandCardShow_Dlg", "m_Cards", 4), ("LevelUpReward_Dlg", "m_LevelUpRewardItemList", 5),
+		("Collection_Panel/m_GridCard", "m_CardItems", 3), ("LostIslandPrepare_Panel", "m_OppSlots", 4), ("LostIslandPrepare_Panel", "m_MySlots", 4),
+		("Order_Dlg", "m_ElementChecks", 4), ("Order_Dlg", "m_OrderButton", 8), ("ExchangeCard_Panel", "m_DeckItems", 5), ("DevilBlood_Panel", "m_Materials", 5),
+		("EquipSkill_Dlg", "m_Items", 3), ("CatchGameV_Panel", "m_CardItems", 16), ("CatchGameV_Panel", "m_CountDownVFX", 4), ("VipPackageM_Dlg", "m_VipPackageList", 3),
+		("Charge_Panel", "m_Items", 6), ("SearchMap", "m_ListMap", 3), ("SearchMap", "m_ListTitle", 1),
 	};
 
 	// values set in a prefab (the quest map's area ids, from maplist; the home deck's cards open their details; the mall's items, from shop.Item): object, component, field, value
@@ -86,9 +93,26 @@ public static class Player
 		("CardHome_Panel/m_DeckItems3", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems3", typeof(CardHolder), "m_IsMyCard", true),
 		("TopUI_Dlg/TutorialTip", typeof(TutorialTip), "ID", 101), ("TopUI_Dlg/TutorialTip", typeof(TutorialTip), "m_Button", "TopUI_Dlg/m_QuestBtn"),
 		("More_Panel/m_collection/CollectionNumBtn", typeof(CollectionNumBtn), "IsInit", true), ("CardHome_Panel/m_ManageEquipBtn/EquipmentCompoundNum", typeof(EquipmentCompoundNum), "isInit", true),
+		("EquipSkill_Dlg/m_Items0", typeof(SkillItem_UnEquip), "Slot", 0), ("EquipSkill_Dlg/m_Items1", typeof(SkillItem_UnEquip), "Slot", 1), ("EquipSkill_Dlg/m_Items2", typeof(SkillItem_UnEquip), "Slot", 2),
+		("CardSkill_Panel/m_CardSkillSlot1", typeof(EquipSkillSlot), "m_Slot", 1), ("CardSkill_Panel/m_CardSkillSlot2", typeof(EquipSkillSlot), "m_Slot", 2), ("CardSkill_Panel/m_CardSkillSlot3", typeof(EquipSkillSlot), "m_Slot", 3),
+		("CardUpgrade_Panel/m_CardSelect", typeof(CardSelectPanel), "m_MaxSelectItem", 10), // as many as the upgrade's show (CardUpgradeAnimation_Panel) holds
+		("Charge_Panel/m_Items0", typeof(ChargeItem), "m_ID", 100), ("Charge_Panel/m_Items1", typeof(ChargeItem), "m_ID", 305), ("Charge_Panel/m_Items2", typeof(ChargeItem), "m_ID", 1020),
+		("Charge_Panel/m_Items3", typeof(ChargeItem), "m_ID", 2060), ("Charge_Panel/m_Items4", typeof(ChargeItem), "m_ID", 5210), ("Charge_Panel/m_Items5", typeof(ChargeItem), "m_ID", 10525),
+		("Mall_Panel/m_Pages1/BuyButton0", typeof(BuyButton), "ID", 30004), ("Mall_Panel/m_Pages1/BuyButton1", typeof(BuyButton), "ID", 70002),
+		("Mall_Panel/m_Pages1/BuyButton2", typeof(BuyButton), "ID", 70003), ("Mall_Panel/m_Pages1/BuyButton3", typeof(BuyButton), "ID", 70004), ("Mall_Panel/m_Pages2/BuyButton0", typeof(BuyButton), "ID", 40001),
+		("SearchMap/m_ListMap0", typeof(SearchMapEquipmentItem), "MapID", 101), ("SearchMap/m_ListMap1", typeof(SearchMapEquipmentItem), "MapID", 102),
+		("SearchMap/m_ListMap2", typeof(SearchMapEquipmentItem), "MapID", 103), ("SearchMap/m_ListTitle0", typeof(SearchMapEquipmentItem), "MapID", 1),
+		("TopUI_Dlg/m_CardHomeBtn", typeof(NGUICheckbox), "radioButtonRoot", "TopUI_Dlg"), ("TopUI_Dlg/m_QuestBtn", typeof(NGUICheckbox), "radioButtonRoot", "TopUI_Dlg"),
+		("TopUI_Dlg/m_CatchBtn", typeof(NGUICheckbox), "radioButtonRoot", "TopUI_Dlg"), ("TopUI_Dlg/m_ShopBtn", typeof(NGUICheckbox), "radioButtonRoot", "TopUI_Dlg"),
+		("TopUI_Dlg/m_ArenaBtn", typeof(NGUICheckbox), "radioButtonRoot", "TopUI_Dlg"), ("TopUI_Dlg/m_SocialBtn", typeof(NGUICheckbox), "radioButtonRoot", "TopUI_Dlg"),
+		("TopUI_Dlg/m_StoreBtn", typeof(NGUICheckbox), "radioButtonRoot", "TopUI_Dlg"), ("Shop_Panel/m_StepItem", typeof(StepUpdateSummon), "m_StoreItem", "Shop_Panel/m_StepItem"),
+		("Order_Dlg/m_OrderButton0", typeof(NGUICheckbox), "radioButtonRoot", "Order_Dlg"), ("Order_Dlg/m_OrderButton1", typeof(NGUICheckbox), "radioButtonRoot", "Order_Dlg"), ("Order_Dlg/m_OrderButton2", typeof(NGUICheckbox), "radioButtonRoot", "Order_Dlg"),
+		("Order_Dlg/m_OrderButton3", typeof(NGUICheckbox), "radioButtonRoot", "Order_Dlg"), ("Order_Dlg/m_OrderButton4", typeof(NGUICheckbox), "radioButtonRoot", "Order_Dlg"), ("Order_Dlg/m_OrderButton5", typeof(NGUICheckbox), "radioButtonRoot", "Order_Dlg"),
+		("Order_Dlg/m_OrderButton6", typeof(NGUICheckbox), "radioButtonRoot", "Order_Dlg"), ("Order_Dlg/m_OrderButton7", typeof(NGUICheckbox), "radioButtonRoot", "Order_Dlg"),
 	};
 
 	// components that sit beside a prefab object's own (or on a button of their own): prefab (or scene root), object, component
+	// (no object: on the prefab itself)
 	static readonly string[,] s_Components =
 	{
 		{ "TopUI_Dlg", "m_SocialBtn", "Dropdown_Social" }, { "ResourceManager", "CardPrefab", "CardItem" }, { "ResourceManager", "EquipPrefab", "EquipItem" },
@@ -103,6 +127,12 @@ public static class Player
 		{ "Shop_Panel", "m_Items0", "ShopItemPrveiew" }, { "Shop_Panel", "m_Items1", "ShopItemPrveiew" }, { "Shop_Panel", "m_Items2", "ShopItemPrveiew" },
 		{ "Achievement_Panel", "GameCenterButton", "GameCenterButton" }, { "TopUI_Dlg", "m_MoreBtn/MoreNum", "MoreNum" }, { "More_Panel", "m_collection/CollectionNumBtn", "CollectionNumBtn" },
 		{ "CardHome_Panel", "m_ManageEquipBtn/EquipmentCompoundNum", "EquipmentCompoundNum" },
+		{ "Option_Dlg", "", "DialogBase" }, { "VipPackageM_Dlg", "", "DialogBase" }, { "Shop_Panel", "m_StepItem", "StepUpdateSummon" },
+		{ "TopUI_Dlg", "m_CardHomeBtn", "NGUICheckbox" }, { "TopUI_Dlg", "m_QuestBtn", "NGUICheckbox" }, { "TopUI_Dlg", "m_CatchBtn", "NGUICheckbox" }, { "TopUI_Dlg", "m_ShopBtn", "NGUICheckbox" },
+		{ "TopUI_Dlg", "m_ArenaBtn", "NGUICheckbox" }, { "TopUI_Dlg", "m_SocialBtn", "NGUICheckbox" }, { "TopUI_Dlg", "m_StoreBtn", "NGUICheckbox" },
+		{ "Mall_Panel", "m_Pages1/BuyButton0", "BuyButton" }, { "Mall_Panel", "m_Pages1/BuyButton1", "BuyButton" }, { "Mall_Panel", "m_Pages1/BuyButton2", "BuyButton" },
+		{ "Mall_Panel", "m_Pages1/BuyButton3", "BuyButton" }, { "Mall_Panel", "m_Pages2/BuyButton0", "BuyButton" },
+		{ "Mall_Panel", "m_Pages3/StoreItem0", "StoreItem" }, { "Mall_Panel", "m_Pages3/StoreItem1", "StoreItem" },
 	};
 
 	public static int Main(string[] args)
@@ -208,7 +238,7 @@ public static class Player
 			if (!(v.value is string path) || f.FieldType == typeof(string)) f.SetValue(c, v.value);
 			else
 			{
-				((Component)f.GetValue(c)).gameObject.SetActive(false); // the blank the scene data gave it, left unused
+				(f.GetValue(c) as Component)?.gameObject.SetActive(false); // the blank the scene data gave it, left unused
 				f.SetValue(c, Resolve(prefabs.transform, path).GetComponents<Component>().First(f.FieldType.IsInstanceOfType));
 			}
 		}
@@ -247,7 +277,7 @@ public static class Player
 	// below the depth the engine fills on creation
 	static Transform Resolve(Transform prefabs, string path)
 	{
-		string[] parts = path.Split('/');
+		string[] parts = path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
 		Transform t = prefabs.Find(parts[0]) ?? GameObject.Find(parts[0]).transform;
 		foreach (string part in parts.Skip(1))
 		{

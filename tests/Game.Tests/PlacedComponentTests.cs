@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -132,7 +133,9 @@ public class PlacedComponentTests
     {
         using var game = new GameHarness();
         GameHarness.Click(GameHarness.Open<NGUIPanel>("Support_Panel"), "BrowserButton");
-        Assert.Contains(GameEnum.PROMO_URL + "index.html", Browser.OpenedUrls);
+        BrowserUI frame = Assert.Single(UnityEngine.Object.FindObjectsOfType<BrowserUI>());
+        var backend = (BrowserBackend)typeof(BrowserUI).GetField("backend", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frame);
+        Assert.Equal(GameEnum.PROMO_URL + "index.html", backend.Url);
     }
 
     [Fact]
