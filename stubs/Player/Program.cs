@@ -45,7 +45,7 @@ public static class Player
 	{
 		{ "StartNew_Panel", "m_ServerIPInput", "m_ServerIPPanel" }, { "TopUI_Dlg", "m_TicketAllNumText", "TicketGroup" },
 		{ "CardUpgradeAnimation_Panel", "m_ExpBar", "ExpGroup" },
-		{ "Activity_Panel", "m_InfoPanel", "InfoGroup" },
+		{ "Activity_Panel", "m_InfoPanel", "InfoGroup" }, { "Quest_Panel/VIPshowBtn", "m_Button", "m_Obj" },
 	};
 
 	// serialized arrays and lists that the game indexes up to a count it knows: prefab (* every prefab object), field, count
@@ -383,14 +383,23 @@ public static class Player
 	// then the other active scene roots (the battle's GameUI, the Brabevik frame, ...)
 	static IEnumerable<Transform> OpenScreens()
 	{
-		Transform root = PanelManagerCtrl.Instance.transform;
+		PanelManagerCtrl ctrl = PanelManagerCtrl.Instance;
+		Transform root = ctrl.transform;
 		for (int i = 0; i < root.childCount; i++)
 		{
 			Transform t = root.GetChild(i);
-			if (t.gameObject.activeInHierarchy && t.localPosition.magnitude < 1000 && (t.name.EndsWith("_Panel") || t.name.EndsWith("_Dlg"))) yield return t;
+			if (t.gameObject.activeInHierarchy && t.localPosition.magnitude < 1000 && ctrl.m_MenuPanels.Concat(ctrl.m_MenuDialogs).Any(p => p.name == t.name)) yield return t;
 		}
 		foreach (Transform t in Object.FindObjectsOfType<Transform>())
 			if (t.parent == null && t != root) yield return t;
+	}
+
+	// not moved out of view, as the game hides an object by moving it to x -3000
+	static bool Shown(Component c)
+	{
+		for (Transform t = c.transform; t != null; t = t.parent)
+			if (t.localPosition.x <= -3000) return false;
+		return true;
 	}
 
 	// the object of that name on the screen (the topmost screen first, the other roots after), else the button whose label reads so
@@ -398,10 +407,10 @@ public static class Player
 	{
 		Transform[] screens = OpenScreens().Reverse().OrderBy(t => t.parent == null).ToArray();
 		foreach (Transform screen in screens)
-			foreach (Transform t in screen.GetComponentsInChildren<Transform>())
+			foreach (Transform t in screen.GetComponentsInChildren<Transform>().Where(Shown))
 				if (t.name == name) return t.gameObject;
 		foreach (Transform screen in screens)
-			foreach (NGUILabel label in screen.GetComponentsInChildren<NGUILabel>())
+			foreach (NGUILabel label in screen.GetComponentsInChildren<NGUILabel>().Where(Shown))
 				for (Transform t = label.transform; label.text == name && t != screen; t = t.parent)
 					if (t.GetComponents<XUIButton>().Length > 0) return t.gameObject;
 		Console.WriteLine("no " + name + " on the screen");
@@ -410,7 +419,7 @@ public static class Player
 
 	static void Click(string[] words)
 	{
-		GameObject go = words.Length > 1 ? Find(words[1]) : null;
+		GameObject go = words.Length > 1 ? Find(string.Join(" ", words.Skip(1))) : null; // a label may be more than one word
 		if (go != null) go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 	}
 
@@ -428,8 +437,8 @@ public static class Player
 	{
 		foreach (Transform screen in OpenScreens())
 		{
-			NGUILabel[] labels = screen.GetComponentsInChildren<NGUILabel>().Where(l => !string.IsNullOrEmpty(l.text)).ToArray();
-			Transform[] buttons = screen.GetComponentsInChildren<Transform>().Where(t => t.GetComponents<MonoBehaviour>().Any(b => b.enabled
+			NGUILabel[] labels = screen.GetComponentsInChildren<NGUILabel>().Where(l => !string.IsNullOrEmpty(l.text) && Shown(l)).ToArray();
+			Transform[] buttons = screen.GetComponentsInChildren<Transform>().Where(t => Shown(t) && t.GetComponents<MonoBehaviour>().Any(b => b.enabled
 				&& b.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, System.Type.EmptyTypes) != null)).ToArray();
 			if (screen.parent == null && labels.Length + buttons.Length == 0) continue; // a root with nothing to see or tap
 			Console.WriteLine(screen.name);

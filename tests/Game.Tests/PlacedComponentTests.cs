@@ -9,11 +9,15 @@ using Xunit;
 public class PlacedComponentTests
 {
     [Fact]
-    public void J10_TheQuestMapsVipButtonOpensTheVipShop()
+    public void J10_TheQuestMapsVipButtonOpensTheVipShopFromVip2()
     {
         using var game = new GameHarness();
-        var quest = GameHarness.Open<Panel_Quest>("Quest_Panel");
-        GameHarness.Click(GameHarness.Find(quest.transform, "VIPshowBtn"), "m_Button");
+        GameHarness.Open<Panel_Quest>("Quest_Panel");
+        Player.Command("click m_Button"); // below VIP 2 the button is moved out of view
+        EngineLoop.Run(2f);
+        Assert.IsType<Panel_Quest>(PanelManagerCtrl.CurrentPanel);
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_UpdateVIPInfo, pk => SVipInfo.Write(pk, new SVipInfo { vipLevel = 2 }));
+        Player.Command("click m_Button");
         EngineLoop.Run(2f);
         Assert.IsType<Panel_VipShop>(PanelManagerCtrl.CurrentPanel);
         game.Request(ProtocolGame_METHOD.uMethodID_RequestVIPShop);
