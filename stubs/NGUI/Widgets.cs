@@ -96,6 +96,7 @@ public class NGUICheckbox : MonoBehaviour
 {
 	[NonSerialized] public Transform radioButtonRoot;
 	public Action<bool> onStateChange;
+	public Func<bool> validator; // asked before a click toggles it (the game's button beside it)
 	bool mChecked;
 
 	public bool isChecked
@@ -106,7 +107,7 @@ public class NGUICheckbox : MonoBehaviour
 
 	void OnClick()
 	{
-		if (enabled) isChecked = !isChecked;
+		if (enabled && (validator == null || validator())) isChecked = !isChecked;
 	}
 
 	void Set(bool state)

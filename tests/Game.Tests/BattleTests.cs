@@ -121,25 +121,32 @@ public class BattleTests
         return new SAgentInfo { property = new vectorSItemAttributeInfos(), curSkillMap = new mapIntInt(), equipmentMap = new CardEquipMap() };
     }
 
+    // a quest battle as the server starts it: its level loaded, then the game's ImReady answered with the PvE start
+    static int StartPvE(GameHarness server)
+    {
+        int mapID = MapID();
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_CreateMissionGameOK, pk => { pk.WriteInt(mapID); vectorRewardItems.Write(pk, new vectorRewardItems()); });
+        GameHarness.Until(() => MainGameUnity.Instance != null && MainGameUnity.Instance.game != null);
+        server.Request(ProtocolBattle_METHOD.uMethodID_ImReady);
+        GameHarness.Receive(ProtocolBattle_METHOD.uMethodID_StartPvE, pk =>
+        {
+            vectorAgentInfos.Write(pk, Team());
+            SAgentInfo.Write(pk, NoFriend());
+            pk.WriteInt(mapID);
+            pk.WriteInt(0);
+            pk.WriteInt(0);
+            vectorRewardItems.Write(pk, new vectorRewardItems());
+            pk.WriteInt(0);
+        });
+        return mapID;
+    }
+
     [Fact]
     public void ABattleTheServerStartsPlaysOnAutoToFinishBattleAndTheEndDialog()
     {
         using (GameHarness server = Connect())
         {
-            int mapID = MapID();
-            GameHarness.Receive(ProtocolGame_METHOD.uMethodID_CreateMissionGameOK, pk => { pk.WriteInt(mapID); vectorRewardItems.Write(pk, new vectorRewardItems()); });
-            GameHarness.Until(() => MainGameUnity.Instance != null && MainGameUnity.Instance.game != null);
-            server.Request(ProtocolBattle_METHOD.uMethodID_ImReady);
-            GameHarness.Receive(ProtocolBattle_METHOD.uMethodID_StartPvE, pk =>
-            {
-                vectorAgentInfos.Write(pk, Team());
-                SAgentInfo.Write(pk, NoFriend());
-                pk.WriteInt(mapID);
-                pk.WriteInt(0);
-                pk.WriteInt(0);
-                vectorRewardItems.Write(pk, new vectorRewardItems());
-                pk.WriteInt(0);
-            });
+            int mapID = StartPvE(server);
             // the app sent to the background (the player's pause) stops the battle behind its menu; closing the menu plays on
             GameHarness.Until(() => MainGameUnity.Instance.isGameStart() && !MainGameUnity.Instance.IsGamePaused());
             Player.Command("pause");
@@ -147,6 +154,27 @@ public class BattleTests
             PanelManagerCtrl.DestroyDialog("IngameMenu_Dlg");
             Assert.True(GameHarness.Until(() => Time.timeScale == 1f));
             Assert.Equal(mapID, PlayToEnd(server, "MatchEndLose_Dlg").cur_mapID);
+        }
+    }
+
+    // the double speed asks for VIP time first: without it the battle pauses on the VIP offer and the speed stays off
+    [Fact]
+    public void TheBattlesDoubleSpeedNeedsVIPTime()
+    {
+        using (GameHarness server = Connect())
+        {
+            StartPvE(server);
+            GameHarness.Until(() => MainGameUnity.Instance.isGameStart() && !MainGameUnity.Instance.IsGamePaused());
+            NGUICheckbox forward = GameHarness.Find(GameUI.Instance.transform, "m_ForwardBtn").GetComponent<NGUICheckbox>();
+            GameHarness.Click(GameUI.Instance, "m_ForwardBtn");
+            Assert.False(forward.isChecked);
+            Assert.Equal(0f, Time.timeScale);
+            GameHarness.Click(PanelManagerCtrl.GetDialogComponent<GUI_PopUp>("Popup_Dlg"), "m_CancelButton");
+            PlayerInfomation.Instance.VIPTime = SyncTime.GetSystemTimeLong() + 3600;
+            GameHarness.Click(GameUI.Instance, "m_ForwardBtn");
+            Assert.True(forward.isChecked);
+            Assert.Equal(2f, Time.timeScale);
+            EngineLoop.LevelLoader = null;
         }
     }
 

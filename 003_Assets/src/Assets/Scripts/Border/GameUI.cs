@@ -172,6 +172,7 @@ public class GameUI : MonoBehaviour
         m_PauseBtn.AddClickDelegate(PauseDelegate);
         m_FastEndBtn.AddClickDelegate(FastEndDelegate);
         m_ForwardBtn.onStateChange += ForwardDelegate;
+        m_ForwardBtn.GetComponent<XUIButton>().AddPreResponder(PreClickForwardDelegate);
         m_AutoPlayBtn.onStateChange += AutoDelegate;
         m_AimBtn.onStateChange += AimDelegate;
 

@@ -18,17 +18,26 @@ public class XUIButton : MonoBehaviour
     public void AddPreResponder(Action<GameObject> preResponder)
     {
         m_PreResponder += preResponder;
+        foreach (NGUICheckbox checkbox in GetComponents<NGUICheckbox>())
+            checkbox.validator = Click; // a checkbox beside toggles only on a click its pre-responders let through
     }
 
     public void OnClick()
     {
+        if (m_PreResponder == null || GetComponents<NGUICheckbox>().Length == 0)
+            Click();
+    }
+
+    bool Click()
+    {
         if (!enabled || !isEnabled)
-            return;
+            return false;
         PreClickValid = true;
         if (m_PreResponder != null)
             m_PreResponder(gameObject);
         if (PreClickValid)
             ForceClick();
+        return PreClickValid;
     }
 
     public void ForceClick()
