@@ -154,6 +154,8 @@ public class BattleTests
             PanelManagerCtrl.DestroyDialog("IngameMenu_Dlg");
             Assert.True(GameHarness.Until(() => Time.timeScale == 1f));
             Assert.Equal(mapID, PlayToEnd(server, "MatchEndLose_Dlg").cur_mapID);
+            // its two waves won, the wave counter stands at the last (each cleared wave's flag counts on to the next)
+            Assert.Equal(string.Format(StringLoc.Loc("fWave"), 2, 2), GameUI.Instance.transform.Find("m_WaveText").GetComponent<NGUILabel>().text);
         }
     }
 
