@@ -46,6 +46,15 @@ public static class Player
 		{ "StartNew_Panel", "m_ServerIPInput", "m_ServerIPPanel" }, { "TopUI_Dlg", "m_TicketAllNumText", "TicketGroup" },
 		{ "CardUpgradeAnimation_Panel", "m_ExpBar", "ExpGroup" },
 		{ "Activity_Panel", "m_InfoPanel", "InfoGroup" }, { "Quest_Panel/VIPshowBtn", "m_Button", "m_Obj" },
+		// the start screen's panels that Panel_StartNew.mUIState switches, each with its own buttons (the saved name and password
+		// inputs stay out: they read what was saved on start, which a continued login sends)
+		{ "StartNew_Panel", "m_GuestLoginBtn", "m_SelectLoginButtons" }, { "StartNew_Panel", "m_RegisterBtn", "m_SelectLoginButtons" },
+		{ "StartNew_Panel", "m_ExistingUserBtn", "m_SelectLoginButtons" }, { "StartNew_Panel", "m_SelectLoginButtons", "m_SelectLoginPanel" },
+		{ "StartNew_Panel", "m_TransferBtn", "m_SelectLoginPanel" }, { "StartNew_Panel", "m_SaveSetting", "m_LoginPanel" }, { "StartNew_Panel", "m_StartBtn", "m_LoginPanel" },
+		{ "StartNew_Panel", "m_LoginCancelBtn", "m_LoginPanel" }, { "StartNew_Panel", "m_ServerIPPanel", "m_LoginPanel" },
+		{ "StartNew_Panel", "m_ContinueLoginText", "m_ContinueLoginPanel" }, { "StartNew_Panel", "m_StartContinue", "m_ContinueLoginPanel" },
+		{ "StartNew_Panel", "m_ProgressBar", "m_ProgressPanel" }, { "StartNew_Panel", "m_ProgressPanel", "m_StatusPanel" },
+		{ "StartNew_Panel", "m_StatusText", "m_StatusPanel" }, { "StartNew_Panel", "m_RetryButton", "m_StatusPanel" },
 	};
 
 	// serialized arrays and lists that the game indexes up to a count it knows: prefab (* every prefab object), field, count

@@ -57,6 +57,14 @@ public class LoginTests : IDisposable
         GameHarness.Until(() => false, 100);
     }
 
+    // the start button: the patch, then the login choice the device's last login leads to
+    static void StartUp(string button)
+    {
+        Player.Command("click m_StartUpBtn");
+        Assert.True(GameHarness.Until(() => Screen().Contains("[" + button + "]"), 500));
+        EngineLoop.Frame(); // its panel's buttons start listening
+    }
+
     static string Output()
     {
         lock (s_Console) return s_Out.ToString();
@@ -94,6 +102,7 @@ public class LoginTests : IDisposable
     public void AccountLoginWithARefusedPasswordEndsInTheGamesPopup()
     {
         StartGame();
+        StartUp("m_ExistingUserBtn");
         Player.Command("click m_ExistingUserBtn");
         Player.Command("type m_UserNameInput alice");
         Player.Command("type m_PasswordInput wrong");
@@ -114,6 +123,7 @@ public class LoginTests : IDisposable
             PlayerPrefs.SetInt(PlayerInfomation.Instance.KEY_LoginType, (int)LoginType.SELFREGISTER);
             PlayerPrefs.SetString("m_UserNameInput", "carol");
         });
+        StartUp("m_ContinueBtn");
         Player.Command("click m_ContinueBtn");
         Assert.True(GameHarness.Until(() => Output().Contains("game_login.php plat=lornerio account=carol"), 2000));
     }
