@@ -446,7 +446,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J18_SignInRewardsShowTheDaysAlreadyCollected()
+    public void J18_SignInRewardsShowTheDaysAlreadyCollectedAndTheDaysItemsGoToTheTurnCard()
     {
         using var game = new GameHarness();
         GameHarness.Click(GameHarness.Open<Panel_More>("More_Panel"), "m_DailyReward");
@@ -457,12 +457,21 @@ public class JobTests
             SDayReward.Write(pk, day);
             SDayReward.Write(pk, day);
             pk.WriteInt(5);
-            vectorInt.Write(pk, new vectorInt());
+            vectorInt.Write(pk, new vectorInt { 30001, 40001, 70001 });
         });
         var panel = PanelManagerCtrl.GetDialogComponent<Panel_DayRewardNew>("DayRewardNew_Dlg");
         var days = GameHarness.Find(panel.transform, "m_ContinuousGrid").GetComponentsInChildren<DayRewardContinuousItem>(true);
         Assert.Equal(DataManager.Instance.DayRewardLXData.Count, days.Length);
         Assert.Equal(new[] { true, true, false }, days.Take(3).Select(d => GameHarness.Find(d.transform, "m_ReCollection").gameObject.activeSelf));
+        // the day's items go to the turn card, which draws one of them
+        var turn = PanelManagerCtrl.GetDialogComponent<Panel_TurnCard>("TurnCard_Dlg");
+        EngineLoop.Run(6f); // the cards' shuffle
+        GameHarness.Click(turn, "m_CardItems1");
+        game.Request(ProtocolGame_METHOD.uMethodID_dayRewardRandomItemReq);
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_dayRewardRandomItemOK, pk => mapIntInt.Write(pk, new mapIntInt { { 70001, 1 } }));
+        Assert.Equal(70001, GameHarness.Find(turn.transform, "m_CardItems1").GetComponent<DayRewardTurnItem>().ItemID);
+        EngineLoop.Run(4f);
+        Assert.NotNull(PanelManagerCtrl.GetDialogComponent<Panel_DayRewardInfo>("DayRewardInfo_Dlg"));
     }
 
     [Fact]

@@ -41,30 +41,6 @@ public class PlacedComponentTests
     }
 
     [Fact]
-    public void J18_TheSignInRewardsItemsGoToTheTurnCardWhichShowsTheDrawnOne()
-    {
-        using var game = new GameHarness();
-        GameHarness.Click(GameHarness.Open<Panel_More>("More_Panel"), "m_DailyReward");
-        game.Request(ProtocolGame_METHOD.uMethodID_RequestDayReward);
-        var day = new SDayReward { dayID = 1, returnCode = new EServerErrorType(), dayRewardStatusVec = new vectorInt() };
-        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_RequestDayRewardOK, pk =>
-        {
-            SDayReward.Write(pk, day);
-            SDayReward.Write(pk, day);
-            pk.WriteInt(1);
-            vectorInt.Write(pk, new vectorInt { 30001, 40001, 70001 });
-        });
-        var turn = PanelManagerCtrl.GetDialogComponent<Panel_TurnCard>("TurnCard_Dlg");
-        EngineLoop.Run(6f); // the cards' shuffle
-        GameHarness.Click(turn, "m_CardItems1");
-        game.Request(ProtocolGame_METHOD.uMethodID_dayRewardRandomItemReq);
-        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_dayRewardRandomItemOK, pk => mapIntInt.Write(pk, new mapIntInt { { 70001, 1 } }));
-        Assert.Equal(70001, GameHarness.Find(turn.transform, "m_CardItems1").GetComponent<DayRewardTurnItem>().ItemID);
-        EngineLoop.Run(4f);
-        Assert.NotNull(PanelManagerCtrl.GetDialogComponent<Panel_DayRewardInfo>("DayRewardInfo_Dlg"));
-    }
-
-    [Fact]
     public void J15_TheArenaShowsTheNextTournamentReward()
     {
         using var game = new GameHarness();
