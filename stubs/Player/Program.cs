@@ -111,13 +111,14 @@ public static class Player
 		("Mall_Panel/m_Pages1/BuyButton2", typeof(BuyButton), "ID", 70003), ("Mall_Panel/m_Pages1/BuyButton3", typeof(BuyButton), "ID", 70004), ("Mall_Panel/m_Pages2/BuyButton0", typeof(BuyButton), "ID", 40001),
 		("SearchMap/m_ListMap0", typeof(SearchMapEquipmentItem), "MapID", 101), ("SearchMap/m_ListMap1", typeof(SearchMapEquipmentItem), "MapID", 102),
 		("SearchMap/m_ListMap2", typeof(SearchMapEquipmentItem), "MapID", 103), ("SearchMap/m_ListTitle0", typeof(SearchMapEquipmentItem), "MapID", 1),
-		("TopUI_Dlg/m_CardHomeBtn", typeof(NGUICheckbox), "radioButtonRoot", "TopUI_Dlg"), ("TopUI_Dlg/m_QuestBtn", typeof(NGUICheckbox), "radioButtonRoot", "TopUI_Dlg"),
-		("TopUI_Dlg/m_CatchBtn", typeof(NGUICheckbox), "radioButtonRoot", "TopUI_Dlg"), ("TopUI_Dlg/m_ShopBtn", typeof(NGUICheckbox), "radioButtonRoot", "TopUI_Dlg"),
-		("TopUI_Dlg/m_ArenaBtn", typeof(NGUICheckbox), "radioButtonRoot", "TopUI_Dlg"), ("TopUI_Dlg/m_SocialBtn", typeof(NGUICheckbox), "radioButtonRoot", "TopUI_Dlg"),
-		("TopUI_Dlg/m_StoreBtn", typeof(NGUICheckbox), "radioButtonRoot", "TopUI_Dlg"), ("Shop_Panel/m_StepItem", typeof(StepUpdateSummon), "m_StoreItem", "Shop_Panel/m_StepItem"),
-		("Order_Dlg/m_OrderButton0", typeof(NGUICheckbox), "radioButtonRoot", "Order_Dlg"), ("Order_Dlg/m_OrderButton1", typeof(NGUICheckbox), "radioButtonRoot", "Order_Dlg"), ("Order_Dlg/m_OrderButton2", typeof(NGUICheckbox), "radioButtonRoot", "Order_Dlg"),
-		("Order_Dlg/m_OrderButton3", typeof(NGUICheckbox), "radioButtonRoot", "Order_Dlg"), ("Order_Dlg/m_OrderButton4", typeof(NGUICheckbox), "radioButtonRoot", "Order_Dlg"), ("Order_Dlg/m_OrderButton5", typeof(NGUICheckbox), "radioButtonRoot", "Order_Dlg"),
-		("Order_Dlg/m_OrderButton6", typeof(NGUICheckbox), "radioButtonRoot", "Order_Dlg"), ("Order_Dlg/m_OrderButton7", typeof(NGUICheckbox), "radioButtonRoot", "Order_Dlg"),
+		("Shop_Panel/m_StepItem", typeof(StepUpdateSummon), "m_StoreItem", "Shop_Panel/m_StepItem"),
+	};
+
+	// checkboxes that share their prefab as radio root, so that checking one unchecks the others: prefab, the checkboxes' objects
+	static readonly (string prefab, string[] items)[] s_Radios =
+	{
+		("TopUI_Dlg", new[] { "m_CardHomeBtn", "m_QuestBtn", "m_CatchBtn", "m_ShopBtn", "m_ArenaBtn", "m_SocialBtn", "m_StoreBtn" }),
+		("Order_Dlg", Enumerable.Range(0, 8).Select(i => "m_OrderButton" + i).ToArray()),
 	};
 
 	// components that sit beside a prefab object's own (or on a button of their own): prefab (or scene root), object, component
@@ -137,8 +138,6 @@ public static class Player
 		{ "Achievement_Panel", "GameCenterButton", "GameCenterButton" }, { "TopUI_Dlg", "m_MoreBtn/MoreNum", "MoreNum" }, { "More_Panel", "m_collection/CollectionNumBtn", "CollectionNumBtn" },
 		{ "CardHome_Panel", "m_ManageEquipBtn/EquipmentCompoundNum", "EquipmentCompoundNum" },
 		{ "Option_Dlg", "", "DialogBase" }, { "VipPackageM_Dlg", "", "DialogBase" }, { "Shop_Panel", "m_StepItem", "StepUpdateSummon" },
-		{ "TopUI_Dlg", "m_CardHomeBtn", "NGUICheckbox" }, { "TopUI_Dlg", "m_QuestBtn", "NGUICheckbox" }, { "TopUI_Dlg", "m_CatchBtn", "NGUICheckbox" }, { "TopUI_Dlg", "m_ShopBtn", "NGUICheckbox" },
-		{ "TopUI_Dlg", "m_ArenaBtn", "NGUICheckbox" }, { "TopUI_Dlg", "m_SocialBtn", "NGUICheckbox" }, { "TopUI_Dlg", "m_StoreBtn", "NGUICheckbox" },
 		{ "Mall_Panel", "m_Pages1/BuyButton0", "BuyButton" }, { "Mall_Panel", "m_Pages1/BuyButton1", "BuyButton" }, { "Mall_Panel", "m_Pages1/BuyButton2", "BuyButton" },
 		{ "Mall_Panel", "m_Pages1/BuyButton3", "BuyButton" }, { "Mall_Panel", "m_Pages2/BuyButton0", "BuyButton" },
 		{ "Mall_Panel", "m_Pages3/StoreItem0", "StoreItem" }, { "Mall_Panel", "m_Pages3/StoreItem1", "StoreItem" },
@@ -250,6 +249,12 @@ public static class Player
 				(f.GetValue(c) as Component)?.gameObject.SetActive(false); // the blank the scene data gave it, left unused
 				f.SetValue(c, Resolve(prefabs.transform, path).GetComponents<Component>().First(f.FieldType.IsInstanceOfType));
 			}
+		}
+		foreach (var radio in s_Radios)
+		{
+			Transform root = prefabs.transform.Find(radio.prefab);
+			foreach (Transform t in radio.items.Select(root.Find))
+				(t.GetComponents<NGUICheckbox>().FirstOrDefault() ?? t.gameObject.AddComponent<NGUICheckbox>()).radioButtonRoot = root;
 		}
 		for (int i = 0; i < s_Groups.GetLength(0); i++)
 			Group(prefabs.transform.Find(s_Groups[i, 0]), s_Groups[i, 1], s_Groups[i, 2]);
