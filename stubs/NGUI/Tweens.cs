@@ -1,5 +1,6 @@
 // Stands in for NGUI 2.x's tweens under their names (UITweener as NGUITweener, TweenAlpha/Color/Position/Rotation/Scale/
-// Transform): each moves its value from `from` to `to` over `duration` on the frame loop, then calls onFinished.
+// Transform): each moves its value from `from` to `to` over `duration` on the frame loop, then calls onFinished. Like the
+// toolkit's (ignoreTimeScale on by default) they run on real time, so a dialog's tween still ends while a battle is paused.
 using System;
 using UnityEngine;
 
@@ -22,7 +23,7 @@ public class NGUITweener : MonoBehaviour
 
 	void Update()
 	{
-		mFactor += amountPerDelta * Time.deltaTime;
+		mFactor += amountPerDelta * Time.unscaledDeltaTime;
 		if (style == Style.PingPong)
 		{
 			if (mFactor > 1f) { mFactor = 1f - (mFactor - (float)Math.Floor(mFactor)); mAmountPerDelta = -mAmountPerDelta; }

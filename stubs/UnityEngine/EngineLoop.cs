@@ -255,16 +255,18 @@ namespace UnityEngine
 	{
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
+		public static float unscaledDeltaTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
 		public static float timeScale { get; set; } = 1f;
 
 		internal static void Advance(float dt)
 		{
 			deltaTime = dt * timeScale;
+			unscaledDeltaTime = dt;
 			time += deltaTime;
 			realtimeSinceStartup += dt;
 		}
-		internal static void Reset() { time = deltaTime = realtimeSinceStartup = 0f; timeScale = 1f; }
+		internal static void Reset() { time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = 0f; timeScale = 1f; }
 	}
 
 	public sealed class WaitForSeconds

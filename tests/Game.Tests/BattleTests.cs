@@ -147,11 +147,14 @@ public class BattleTests
         using (GameHarness server = Connect())
         {
             int mapID = StartPvE(server);
-            // the app sent to the background (the player's pause) stops the battle behind its menu; closing the menu plays on
+            // the app sent to the background (the player's pause) stops the battle behind its menu (the quest's Ingame_Panel);
+            // its options, closed by OK on their tween (on real time, as the battle stands), play on
+            PanelManagerCtrl.BringIn("Ingame_Panel", SwitchType.Fade);
             GameHarness.Until(() => MainGameUnity.Instance.isGameStart() && !MainGameUnity.Instance.IsGamePaused());
             Player.Command("pause");
             Assert.Equal(0f, Time.timeScale);
-            PanelManagerCtrl.DestroyDialog("IngameMenu_Dlg");
+            Player.Command("click m_Option");
+            GameHarness.Click(PanelManagerCtrl.GetDialogComponent<Panel_Option>("Option_Dlg"), "m_OKBtn");
             Assert.True(GameHarness.Until(() => Time.timeScale == 1f));
             Assert.Equal(mapID, PlayToEnd(server, "MatchEndLose_Dlg").cur_mapID);
             // its two waves won, the wave counter stands at the last (each cleared wave's flag counts on to the next)
