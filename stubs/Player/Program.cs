@@ -377,12 +377,12 @@ public static class Player
 		if (name == "Tutorial") game.AddComponent<Tutorial>();
 		game.AddComponent<MainGameUnity>();
 		game.SetActive(true);
-		// GameUI's prefab: the hint arrow beside it, its skill buttons and its win effect
+		// GameUI's prefab: the hint arrow beside it, its skill buttons (in the group auto hides) and its win effect
 		GameObject ui = new GameObject("GameUI");
 		ui.SetActive(false);
 		ui.AddComponent<ComeoutHintArrow>();
 		ui.AddComponent<GameUI>();
-		FillList(ui.transform, "m_SkillItems", 16);
+		FillList(ui.transform, "m_SkillItems", 16, null, ui.transform.Find("m_SkillGroup"));
 		FillList(ui.transform, "m_WinVFX", 1);
 		FillList(ui.transform.Find("m_ElementGage"), "m_Items", 4);
 		FillList(ui.transform.Find("m_ElementGage"), "m_ButtonVFX", 4);
