@@ -380,10 +380,11 @@ public class JobTests
     public void J04_AutoDeckPutsTheBagsCardInTheDeck()
     {
         using var game = new GameHarness();
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(1); SItemInfo.Write(pk, GameHarness.Item(104, 0)); });
         GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(2); SItemInfo.Write(pk, GameHarness.Item(101, 5)); });
         GameHarness.Click(GameHarness.Open<Panel_Home>("CardHome_Panel"), "m_AutoChooseBtn");
-        var pk = game.Request(ProtocolGame_METHOD.uMethodID_SwapItem);
-        Assert.Equal(new[] { 2, 5, 1, 0 }, new[] { pk.ReadByte(), (int)pk.ReadUint(), pk.ReadByte(), (int)pk.ReadUint() });
+        var pk = game.Request(ProtocolGame_METHOD.uMethodID_SwapItem); // the stronger card already in the deck is not moved
+        Assert.Equal(new[] { 2, 5, 1, 1 }, new[] { pk.ReadByte(), (int)pk.ReadUint(), pk.ReadByte(), (int)pk.ReadUint() });
     }
 
     [Fact]

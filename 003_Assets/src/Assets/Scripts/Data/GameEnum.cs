@@ -48,7 +48,7 @@ public static class GameEnum
     public const int ReviveTimeLimit = 3;
     public static readonly int[] ReviveCost = { 10, 20, 40 };
     public static readonly int[] BuyMapMoney = { 10, 20, 40, 80 };
-    public const int MissionBag_ID = (int)EBagType.EBT_DEFENSIVE;
+    public const int MissionBag_ID = (int)EBagType.EBT_EQUIP; // the deck
 
     // shop.Item ids
     public const int CardTenSummonID = 2;
