@@ -14,8 +14,9 @@ public enum EBagType
     EBT_DEFENSIVE = 5,
 }
 
-// card job (CardData.JobType): 0 warrior, 1 priest, 2 mage fight; items (exp cards) have no hit points
-public enum EJob { Job_Magic = 2, Item = 3 }
+// card job (CardData.JobType, fighting as Action.ACT_TYPE): 0 warrior, 1 magic (the priest: heals, can't fight alone), 2 mage;
+// items (exp cards) have no hit points
+public enum EJob { Job_Magic = 1, Item = 3 }
 
 // card attribute ids (SItemAttributeInfo.attrID)
 public enum E_Attribute_Type
