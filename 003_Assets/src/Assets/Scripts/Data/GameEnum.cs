@@ -73,7 +73,7 @@ public static class GameEnum
     public static readonly string[] ElementString = { "tNone", "tElementWater", "tElementFire", "tElementWind", "tElementEarth" }; // by CardData.Element, 1-4
     public static readonly string[] ElementColorString = { "[00CCFF]", "[FF4400]", "[66FF66]", "[CC9933]", "[FFFFFF]" };
     public static readonly string[] JobTypeString = { "tWarrior", "tMagic", "tMage", "tItem" }; // by CardData.JobType (EJob)
-    public static readonly string[] EquipTypeString = { "tWeapon", "tHead", "tBonus", "tBonus2", "tHorse" };
+    public static readonly string[] EquipTypeString = { "tNone", "tWeapon", "tHead", "tHorse", "tBonus" }; // by EquipmentData.EquipType, 1-4
     public static readonly string[] SpeedString = { "tSpeed0", "tSpeed1", "tSpeed2", "tSpeed3", "tSpeed4" };
     public static readonly string[] BossColorString = { "[FFFFFF]", "[FF3333]", "[CC66FF]", "[FFCC33]", "[FF6600]", "[33CCFF]", "[FF33CC]" };
     public const string worldBossColor = "[FF6600]";
