@@ -2,6 +2,6 @@ public class ItemTable
 {
     public enum eType
     {
-        COIN = 99999,
+        COIN = 30004, // the Boss Energy Potion: the boss info's energy refill offers it, as the boss list does
     }
 }
