@@ -28,16 +28,16 @@ public class PatchTests
     [Fact]
     public void StartingUpDownloadsTheNewerPatchAndTheTablesAreReadAgain()
     {
-        const string mailTypes = "Id\tTitle\tContent\nint\tstring\tstring\nId\tTitle\tContent\n1\tWelcome back\tThe gate is open again.\n";
+        const string mailTypes = "Id\tTitle\tContent\nint\tstring\tstring\nId\tTitle\tContent\n34\tWelcome back\tThe gate is open again.\n";
         using var server = new LoopbackServer(path => Gateway(path, path == "/patch.php?code=1" ? "2\nMailType.txt" : mailTypes));
-        Assert.Equal("Welcome", DataManager.Instance.MailTypeData[1].Title);
+        Assert.Equal("Welcome", DataManager.Instance.MailTypeData[34].Title);
         try
         {
             Panel_StartNew panel = StartUp();
 
             Assert.False(PatchManager.Instance.patchError);
             Assert.Equal(new[] { "/patch.php?code=1", "/patch/MailType.txt" }, server.Requests.Where(p => p.StartsWith("/patch")));
-            Assert.Equal("Welcome back", DataManager.Instance.MailTypeData[1].Title);
+            Assert.Equal("Welcome back", DataManager.Instance.MailTypeData[34].Title);
             Assert.Equal("2", PlayerPrefs.GetString(PatchManager.patchCodeKey));
             Assert.True(GameHarness.Until(() => panel.mUIState == (int)StartUPStates.SELECTLOGIN));
         }
