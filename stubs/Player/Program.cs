@@ -83,7 +83,7 @@ public static class Player
 		("Collection_Panel/m_GridCard", "m_CardItems", 3), ("LostIslandPrepare_Panel", "m_OppSlots", 4), ("LostIslandPrepare_Panel", "m_MySlots", 4),
 		("Order_Dlg", "m_ElementChecks", 4), ("Order_Dlg", "m_OrderButton", 8), ("ExchangeCard_Panel", "m_DeckItems", 5), ("DevilBlood_Panel", "m_Materials", 5),
 		("EquipSkill_Dlg", "m_Items", 3), ("CatchGameV_Panel", "m_CardItems", 16), ("CatchGameV_Panel", "m_CountDownVFX", 4), ("VipPackageM_Dlg", "m_VipPackageList", 3),
-		("Charge_Panel", "m_Items", 6), ("SearchMap", "m_ListMap", 3), ("SearchMap", "m_ListTitle", 1),
+		("Charge_Panel", "m_Items", 7), ("SearchMap", "m_ListMap", 3), ("SearchMap", "m_ListTitle", 1),
 	};
 
 	// values set in a prefab (the quest map's area ids, from maplist; the home deck's cards open their details; the mall's items, from shop.Item): object, component, field, value
@@ -107,6 +107,7 @@ public static class Player
 		("CardUpgrade_Panel/m_CardSelect", typeof(CardSelectPanel), "m_MaxSelectItem", 10), // as many as the upgrade's show (CardUpgradeAnimation_Panel) holds
 		("Charge_Panel/m_Items0", typeof(ChargeItem), "m_ID", 100), ("Charge_Panel/m_Items1", typeof(ChargeItem), "m_ID", 305), ("Charge_Panel/m_Items2", typeof(ChargeItem), "m_ID", 1020),
 		("Charge_Panel/m_Items3", typeof(ChargeItem), "m_ID", 2060), ("Charge_Panel/m_Items4", typeof(ChargeItem), "m_ID", 5210), ("Charge_Panel/m_Items5", typeof(ChargeItem), "m_ID", 10525),
+		("Charge_Panel/m_Items6", typeof(ChargeItem), "m_ID", 1024), // the month card, shown when 3 or fewer of its days are left
 		("Mall_Panel/m_Pages1/BuyButton0", typeof(BuyButton), "ID", 30004), ("Mall_Panel/m_Pages1/BuyButton1", typeof(BuyButton), "ID", 70002),
 		("Mall_Panel/m_Pages1/BuyButton2", typeof(BuyButton), "ID", 70003), ("Mall_Panel/m_Pages1/BuyButton3", typeof(BuyButton), "ID", 70004), ("Mall_Panel/m_Pages2/BuyButton0", typeof(BuyButton), "ID", 40001),
 		("SearchMap/m_ListMap0", typeof(SearchMapEquipmentItem), "MapID", 101), ("SearchMap/m_ListMap1", typeof(SearchMapEquipmentItem), "MapID", 102),
