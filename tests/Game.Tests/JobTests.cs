@@ -37,13 +37,13 @@ public class JobTests
         using var game = new GameHarness();
         GameHarness.Open<Panel_Shop>("Shop_Panel");
         Assert.Equal(1, game.Request(ProtocolGame_METHOD.uMethodID_RequestPlayerShopInfo).ReadInt());
-        var cards = new vectorInt { 101, 102 };
+        var cards = new vectorInt { 101, 10007 }; // rarity 3 and 5 (a box summon's SSR, which has no label of its own)
         GameHarness.Receive(ProtocolGame_METHOD.uMethodID_BuyItemSuccAck, pk => { pk.WriteInt(0); SBuyItemInfo.Write(pk, new SBuyItemInfo()); vectorInt.Write(pk, cards); });
         EngineLoop.Run(10f); // the summon's show
         Assert.IsType<Panel_CardGacha>(PanelManagerCtrl.CurrentPanel);
         var reward = PanelManagerCtrl.GetDialogComponent<Panel_RewardList>("Reward_Dlg");
         Assert.Equal("2", GameHarness.Label(reward, "m_TotalCountText"));
-        Assert.Equal("2", GameHarness.Label(reward, "m_RareCountText2")); // both of rarity 3
+        Assert.Equal("1", GameHarness.Label(reward, "m_RareCountText2"));
     }
 
     [Fact]

@@ -4,7 +4,7 @@ public class Panel_RewardList : MonoBehaviour
 	[SerializeField] private NGUILabel m_RewardText; [SerializeField] private XUIButton m_OKBtn; [SerializeField] private XUIButton m_CardManagerBtn;
 	[SerializeField] private NGUILabel[] m_RareCountText; [SerializeField] private NGUILabel m_TotalCountText; [SerializeField] private List<CardHolder> m_Items;
 	[SerializeField] private NGUIGrid m_Grid; [SerializeField] private List<EquipHolder> m_EquipItems; private int m_ItemCount;
-	private int m_EquipItemCount; private string m_RewardList = string.Empty; private string m_BackPanel = "CatchMain_Panel"; private readonly int[] m_RareCount = new int[4];
+	private int m_EquipItemCount; private string m_RewardList = string.Empty; private string m_BackPanel = "CatchMain_Panel"; private readonly int[] m_RareCount = new int[5];
 	public void Start()
 	{
 		m_OKBtn.AddClickDelegate( OKDelegate ); m_CardManagerBtn.AddClickDelegate( CardManagerDelegate );
