@@ -71,14 +71,22 @@ public class NGUIPanel : MonoBehaviour
 	public Transform cachedTransform { get { return transform; } }
 }
 
+// Submit: the keyboard's return after typing.
 public class NGUIInput : MonoBehaviour
 {
 	public string text = "";
+
+	public virtual void Submit() { }
 }
 
-// Keeps its text in PlayerPrefs under the object's name.
+// Keeps its text in PlayerPrefs under the object's name, on Save() and when what is typed in is submitted.
 public class NGUIInputSaved : NGUIInput
 {
+	public override void Submit()
+	{
+		Save();
+	}
+
 	void Start()
 	{
 		if (PlayerPrefs.HasKey(name)) text = PlayerPrefs.GetString(name);

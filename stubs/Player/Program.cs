@@ -441,7 +441,7 @@ public static class Player
 	{
 		GameObject go = words.Length > 1 ? Find(words[1]) : null;
 		NGUIInput input = go == null ? null : go.transform.GetComponents<NGUIInput>().FirstOrDefault(); // as it is: a blank object would supply one
-		if (input != null) input.text = words.Length > 2 ? words[2] : "";
+		if (input != null) { input.text = words.Length > 2 ? words[2] : ""; input.Submit(); } // typed in, then the keyboard's return
 		else if (go != null) Console.WriteLine(words[1] + " is no input");
 	}
 
