@@ -394,12 +394,12 @@ public static class Player
 	}
 
 	// the panels and dialogs on the screen: those of the panel manager that are active and not moved out of view;
-	// then the other active scene roots (the battle's GameUI, the Brabevik frame, ...)
+	// then the other active scene roots (the battle's GameUI, the Brabevik frame, ...; a tool's scene has only these)
 	static IEnumerable<Transform> OpenScreens()
 	{
-		PanelManagerCtrl ctrl = PanelManagerCtrl.Instance;
-		Transform root = ctrl.transform;
-		for (int i = 0; i < root.childCount; i++)
+		PanelManagerCtrl ctrl = Object.FindObjectsOfType<PanelManagerCtrl>().FirstOrDefault();
+		Transform root = ctrl == null ? null : ctrl.transform;
+		for (int i = 0; root != null && i < root.childCount; i++)
 		{
 			Transform t = root.GetChild(i);
 			if (t.gameObject.activeInHierarchy && t.localPosition.magnitude < 1000 && ctrl.m_MenuPanels.Concat(ctrl.m_MenuDialogs).Any(p => p.name == t.name)) yield return t;
