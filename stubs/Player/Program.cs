@@ -84,6 +84,7 @@ public static class Player
 		("Order_Dlg", "m_ElementChecks", 4), ("Order_Dlg", "m_OrderButton", 8), ("ExchangeCard_Panel", "m_DeckItems", 5), ("DevilBlood_Panel", "m_Materials", 5),
 		("EquipSkill_Dlg", "m_Items", 3), ("CatchGameV_Panel", "m_CardItems", 16), ("CatchGameV_Panel", "m_CountDownVFX", 4), ("VipPackageM_Dlg", "m_VipPackageList", 3),
 		("Charge_Panel", "m_Items", 6), ("SearchMap", "m_ListMap", 3), ("SearchMap", "m_ListTitle", 1),
+		("ClanBadgeChoose_Dlg", "m_Btns", 6),
 	};
 
 	// values set in a prefab (the quest map's area ids, from maplist; the home deck's cards open their details; the mall's items, from shop.Item): object, component, field, value
@@ -96,6 +97,9 @@ public static class Player
 		("Mall_Panel/m_Pages0/BuyButton0", typeof(BuyButton), "ID", 30001), ("Mall_Panel/m_Pages0/BuyButton1", typeof(BuyButton), "ID", 70001),
 		("HomeLostIsland_Panel/m_AreaBtn0", typeof(QuestArea), "mapID", 550),
 		("ClanQuest_Panel/m_BigArea0", typeof(QuestBigArea), "ID", 650), ("ClanQuest_Panel/m_AreaBtn0", typeof(QuestArea), "mapID", 650), ("ClanQuest_Panel/m_AreaBtn1", typeof(QuestArea), "mapID", 651),
+		("ClanBadgeChoose_Dlg/m_Btns0", typeof(ClanBadgeChooseItem), "m_Badge", 1), ("ClanBadgeChoose_Dlg/m_Btns1", typeof(ClanBadgeChooseItem), "m_Badge", 2),
+		("ClanBadgeChoose_Dlg/m_Btns2", typeof(ClanBadgeChooseItem), "m_Badge", 3), ("ClanBadgeChoose_Dlg/m_Btns3", typeof(ClanBadgeChooseItem), "m_Badge", 4),
+		("ClanBadgeChoose_Dlg/m_Btns4", typeof(ClanBadgeChooseItem), "m_Badge", 5), ("ClanBadgeChoose_Dlg/m_Btns5", typeof(ClanBadgeChooseItem), "m_Badge", 6),
 		("CardHome_Panel/m_DeckItems0", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems0", typeof(CardHolder), "m_IsMyCard", true),
 		("CardHome_Panel/m_DeckItems1", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems1", typeof(CardHolder), "m_IsMyCard", true),
 		("CardHome_Panel/m_DeckItems2", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems2", typeof(CardHolder), "m_IsMyCard", true),
@@ -141,6 +145,8 @@ public static class Player
 		{ "Mall_Panel", "m_Pages1/BuyButton0", "BuyButton" }, { "Mall_Panel", "m_Pages1/BuyButton1", "BuyButton" }, { "Mall_Panel", "m_Pages1/BuyButton2", "BuyButton" },
 		{ "Mall_Panel", "m_Pages1/BuyButton3", "BuyButton" }, { "Mall_Panel", "m_Pages2/BuyButton0", "BuyButton" },
 		{ "Mall_Panel", "m_Pages3/StoreItem0", "StoreItem" }, { "Mall_Panel", "m_Pages3/StoreItem1", "StoreItem" },
+		{ "ClanBadgeChoose_Dlg", "m_Btns0", "ClanBadgeChooseItem" }, { "ClanBadgeChoose_Dlg", "m_Btns1", "ClanBadgeChooseItem" }, { "ClanBadgeChoose_Dlg", "m_Btns2", "ClanBadgeChooseItem" },
+		{ "ClanBadgeChoose_Dlg", "m_Btns3", "ClanBadgeChooseItem" }, { "ClanBadgeChoose_Dlg", "m_Btns4", "ClanBadgeChooseItem" }, { "ClanBadgeChoose_Dlg", "m_Btns5", "ClanBadgeChooseItem" },
 	};
 
 	public static int Main(string[] args)

@@ -122,10 +122,14 @@ public class JobTests
         using var game = new GameHarness();
         GameHarness.Click(GameHarness.Open<Panel_ClanHomeEmpty>("ClanHomeEmpty_Panel"), "m_CreateBtn");
         var create = PanelManagerCtrl.GetDialogComponent<Panel_ClanCreate>("ClanCreate_Dlg");
+        GameHarness.Click(create, "m_ModifyBtn");
+        var badges = PanelManagerCtrl.GetDialogComponent<Panel_ClanBadgeChoose>("ClanBadgeChoose_Dlg");
+        GameHarness.Click(badges, "m_Btns2");
+        GameHarness.Click(badges, "m_OkBtn");
         GameHarness.Type(create, "m_NameField", "Wolves");
         GameHarness.Click(create, "m_CreateBtn");
         var pk = game.Request(ProtocolGame_METHOD.uMethodID_GuildCreateRequest);
-        Assert.Equal(("Wolves", 1), (pk.ReadString(), pk.ReadInt()));
+        Assert.Equal(("Wolves", 3), (pk.ReadString(), pk.ReadInt()));
         GameHarness.Receive(ProtocolGame_METHOD.uMethodID_GuildCreateSucceed, r =>
         {
             GuildProperty.Write(r, new GuildProperty { GuildId = 5, GuildName = "Wolves", GuildBadge = 1, GuildLevel = 1 });
