@@ -422,19 +422,27 @@ public static class Player
 		return true;
 	}
 
-	// the object of that name on the screen (the topmost screen first, the other roots after), else the button whose label reads so
+	// the object of that name (or path below a named object, as a row's button Item001/m_Btn) on the screen (the topmost screen
+	// first, the other roots after), else the button whose label reads so
 	static GameObject Find(string name)
 	{
 		Transform[] screens = OpenScreens().Reverse().OrderBy(t => t.parent == null).ToArray();
 		foreach (Transform screen in screens)
 			foreach (Transform t in screen.GetComponentsInChildren<Transform>().Where(Shown))
-				if (t.name == name) return t.gameObject;
+				if (Named(t, name.Split('/'))) return t.gameObject;
 		foreach (Transform screen in screens)
 			foreach (NGUILabel label in screen.GetComponentsInChildren<NGUILabel>().Where(Shown))
 				for (Transform t = label.transform; label.text == name && t != screen; t = t.parent)
 					if (t.GetComponents<XUIButton>().Length > 0) return t.gameObject;
 		Console.WriteLine("no " + name + " on the screen");
 		return null;
+	}
+
+	static bool Named(Transform t, string[] path)
+	{
+		for (int i = path.Length - 1; i >= 0; i--, t = t.parent)
+			if (t == null || t.name != path[i]) return false;
+		return true;
 	}
 
 	static void Click(string[] words)
