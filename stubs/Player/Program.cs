@@ -123,6 +123,7 @@ public static class Player
 	{
 		("TopUI_Dlg", new[] { "m_CardHomeBtn", "m_QuestBtn", "m_CatchBtn", "m_ShopBtn", "m_ArenaBtn", "m_SocialBtn", "m_StoreBtn" }),
 		("Order_Dlg", Enumerable.Range(0, 8).Select(i => "m_OrderButton" + i).ToArray()),
+		("Mall_Panel", Enumerable.Range(0, 4).Select(i => "m_Tabs" + i).ToArray()), ("Option_Dlg", new[] { "m_ManualAutoChecBox", "m_DefaultChecBox" }),
 	};
 
 	// components that sit beside a prefab object's own (or on a button of their own): prefab (or scene root), object, component
