@@ -84,6 +84,7 @@ public static class Player
 		("Order_Dlg", "m_ElementChecks", 4), ("Order_Dlg", "m_OrderButton", 8), ("ExchangeCard_Panel", "m_DeckItems", 5), ("DevilBlood_Panel", "m_Materials", 5),
 		("EquipSkill_Dlg", "m_Items", 3), ("CatchGameV_Panel", "m_CardItems", 16), ("CatchGameV_Panel", "m_CountDownVFX", 4), ("VipPackageM_Dlg", "m_VipPackageList", 3),
 		("Charge_Panel", "m_Items", 7), ("SearchMap", "m_ListMap", 3), ("SearchMap", "m_ListTitle", 1),
+		("ClanBadgeChoose_Dlg", "m_Btns", 6),
 	};
 
 	// values set in a prefab (the quest map's area ids, from maplist; the home deck's cards open their details; the mall's items, from shop.Item): object, component, field, value
@@ -96,6 +97,9 @@ public static class Player
 		("Mall_Panel/m_Pages0/BuyButton0", typeof(BuyButton), "ID", 30001), ("Mall_Panel/m_Pages0/BuyButton1", typeof(BuyButton), "ID", 70001),
 		("HomeLostIsland_Panel/m_AreaBtn0", typeof(QuestArea), "mapID", 550),
 		("ClanQuest_Panel/m_BigArea0", typeof(QuestBigArea), "ID", 650), ("ClanQuest_Panel/m_AreaBtn0", typeof(QuestArea), "mapID", 650), ("ClanQuest_Panel/m_AreaBtn1", typeof(QuestArea), "mapID", 651),
+		("ClanBadgeChoose_Dlg/m_Btns0", typeof(ClanBadgeChooseItem), "m_Badge", 1), ("ClanBadgeChoose_Dlg/m_Btns1", typeof(ClanBadgeChooseItem), "m_Badge", 2),
+		("ClanBadgeChoose_Dlg/m_Btns2", typeof(ClanBadgeChooseItem), "m_Badge", 3), ("ClanBadgeChoose_Dlg/m_Btns3", typeof(ClanBadgeChooseItem), "m_Badge", 4),
+		("ClanBadgeChoose_Dlg/m_Btns4", typeof(ClanBadgeChooseItem), "m_Badge", 5), ("ClanBadgeChoose_Dlg/m_Btns5", typeof(ClanBadgeChooseItem), "m_Badge", 6),
 		("CardHome_Panel/m_DeckItems0", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems0", typeof(CardHolder), "m_IsMyCard", true),
 		("CardHome_Panel/m_DeckItems1", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems1", typeof(CardHolder), "m_IsMyCard", true),
 		("CardHome_Panel/m_DeckItems2", typeof(CardHolder), "m_ShowDetailOnClick", true), ("CardHome_Panel/m_DeckItems2", typeof(CardHolder), "m_IsMyCard", true),
@@ -120,6 +124,7 @@ public static class Player
 	{
 		("TopUI_Dlg", new[] { "m_CardHomeBtn", "m_QuestBtn", "m_CatchBtn", "m_ShopBtn", "m_ArenaBtn", "m_SocialBtn", "m_StoreBtn" }),
 		("Order_Dlg", Enumerable.Range(0, 8).Select(i => "m_OrderButton" + i).ToArray()),
+		("Mall_Panel", Enumerable.Range(0, 4).Select(i => "m_Tabs" + i).ToArray()), ("Option_Dlg", new[] { "m_ManualAutoChecBox", "m_DefaultChecBox" }),
 	};
 
 	// components that sit beside a prefab object's own (or on a button of their own): prefab (or scene root), object, component
@@ -142,6 +147,8 @@ public static class Player
 		{ "Mall_Panel", "m_Pages1/BuyButton0", "BuyButton" }, { "Mall_Panel", "m_Pages1/BuyButton1", "BuyButton" }, { "Mall_Panel", "m_Pages1/BuyButton2", "BuyButton" },
 		{ "Mall_Panel", "m_Pages1/BuyButton3", "BuyButton" }, { "Mall_Panel", "m_Pages2/BuyButton0", "BuyButton" },
 		{ "Mall_Panel", "m_Pages3/StoreItem0", "StoreItem" }, { "Mall_Panel", "m_Pages3/StoreItem1", "StoreItem" },
+		{ "ClanBadgeChoose_Dlg", "m_Btns0", "ClanBadgeChooseItem" }, { "ClanBadgeChoose_Dlg", "m_Btns1", "ClanBadgeChooseItem" }, { "ClanBadgeChoose_Dlg", "m_Btns2", "ClanBadgeChooseItem" },
+		{ "ClanBadgeChoose_Dlg", "m_Btns3", "ClanBadgeChooseItem" }, { "ClanBadgeChoose_Dlg", "m_Btns4", "ClanBadgeChooseItem" }, { "ClanBadgeChoose_Dlg", "m_Btns5", "ClanBadgeChooseItem" },
 	};
 
 	public static int Main(string[] args)
@@ -395,12 +402,12 @@ public static class Player
 	}
 
 	// the panels and dialogs on the screen: those of the panel manager that are active and not moved out of view;
-	// then the other active scene roots (the battle's GameUI, the Brabevik frame, ...)
+	// then the other active scene roots (the battle's GameUI, the Brabevik frame, ...; a tool's scene has only these)
 	static IEnumerable<Transform> OpenScreens()
 	{
-		PanelManagerCtrl ctrl = PanelManagerCtrl.Instance;
-		Transform root = ctrl.transform;
-		for (int i = 0; i < root.childCount; i++)
+		PanelManagerCtrl ctrl = Object.FindObjectsOfType<PanelManagerCtrl>().FirstOrDefault();
+		Transform root = ctrl == null ? null : ctrl.transform;
+		for (int i = 0; root != null && i < root.childCount; i++)
 		{
 			Transform t = root.GetChild(i);
 			if (t.gameObject.activeInHierarchy && t.localPosition.magnitude < 1000 && ctrl.m_MenuPanels.Concat(ctrl.m_MenuDialogs).Any(p => p.name == t.name)) yield return t;
@@ -417,19 +424,27 @@ public static class Player
 		return true;
 	}
 
-	// the object of that name on the screen (the topmost screen first, the other roots after), else the button whose label reads so
+	// the object of that name (or path below a named object, as a row's button Item001/m_Btn) on the screen (the topmost screen
+	// first, the other roots after), else the button whose label reads so
 	static GameObject Find(string name)
 	{
 		Transform[] screens = OpenScreens().Reverse().OrderBy(t => t.parent == null).ToArray();
 		foreach (Transform screen in screens)
 			foreach (Transform t in screen.GetComponentsInChildren<Transform>().Where(Shown))
-				if (t.name == name) return t.gameObject;
+				if (Named(t, name.Split('/'))) return t.gameObject;
 		foreach (Transform screen in screens)
 			foreach (NGUILabel label in screen.GetComponentsInChildren<NGUILabel>().Where(Shown))
 				for (Transform t = label.transform; label.text == name && t != screen; t = t.parent)
 					if (t.GetComponents<XUIButton>().Length > 0) return t.gameObject;
 		Console.WriteLine("no " + name + " on the screen");
 		return null;
+	}
+
+	static bool Named(Transform t, string[] path)
+	{
+		for (int i = path.Length - 1; i >= 0; i--, t = t.parent)
+			if (t == null || t.name != path[i]) return false;
+		return true;
 	}
 
 	static void Click(string[] words)
@@ -442,7 +457,7 @@ public static class Player
 	{
 		GameObject go = words.Length > 1 ? Find(words[1]) : null;
 		NGUIInput input = go == null ? null : go.transform.GetComponents<NGUIInput>().FirstOrDefault(); // as it is: a blank object would supply one
-		if (input != null) input.text = words.Length > 2 ? words[2] : "";
+		if (input != null) { input.text = words.Length > 2 ? words[2] : ""; input.Submit(); } // typed in, then the keyboard's return
 		else if (go != null) Console.WriteLine(words[1] + " is no input");
 	}
 
