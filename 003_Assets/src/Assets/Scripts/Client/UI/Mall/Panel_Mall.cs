@@ -25,6 +25,16 @@ public class Panel_Mall : MonoBehaviour
         foreach (ShopItemData data in DataManager.Instance.ShopExtendData.Values)
             if (n < extends.Length)
                 extends[n++].Set(new SShopItemInfo { ID = data.Id, price = data.Price, moneyType = 2, shopType = 0 });
+
+        //Buy Item failed..
+        MenuObject.Instance.OnNoEnoughCoin += On_NoEnoughCoin;
+        MenuObject.Instance.OnNoEnoughGold += On_NoEnoughGold;
+    }
+
+    void OnDestroy()
+    {
+        MenuObject.Instance.OnNoEnoughCoin -= On_NoEnoughCoin;
+        MenuObject.Instance.OnNoEnoughGold -= On_NoEnoughGold;
     }
 
     void TabDelegate(GameObject obj)
@@ -38,5 +48,35 @@ public class Panel_Mall : MonoBehaviour
             NGUITools.SetActive(m_Pages[i], i == tab - 1);
         if (tab >= 1 && tab <= m_Tabs.Count)
             m_Tabs[tab - 1].GetComponent<NGUICheckbox>().isChecked = true;
+    }
+
+    void On_NoEnoughCoin()
+    {
+        EServerErrorType t = new EServerErrorType(36);
+        PanelManagerCtrl.DestroyDialog("Popup_Dlg");
+        PanelManagerCtrl.ShowConfirm(EServerErrorTypeLoc.GetLocalizedString(t), StringLoc.Loc("tGetMoneyCoin"), StringLoc.Loc("OK"), onLessCoinPopupOpenMall);
+    }
+
+    void On_NoEnoughGold()
+    {
+        EServerErrorType t = new EServerErrorType(37);
+        PanelManagerCtrl.DestroyDialog("Popup_Dlg");
+        PanelManagerCtrl.ShowConfirm(EServerErrorTypeLoc.GetLocalizedString(t), StringLoc.Loc("tGetMoneyGold"), StringLoc.Loc("OK"), onLessGoldPopupOpenCharge);
+    }
+
+    // the coins are on this mall's second page
+    void onLessCoinPopupOpenMall(PopupEndResult res)
+    {
+        if (res == PopupEndResult.OK)
+            SetTab(2);
+    }
+
+    void onLessGoldPopupOpenCharge(PopupEndResult res)
+    {
+        if (res == PopupEndResult.OK)
+        {
+            PanelManagerCtrl.BringIn("Charge_Panel", SwitchType.Move);
+            Panel_TopUI.Instance.SetTab(7);
+        }
     }
 }
