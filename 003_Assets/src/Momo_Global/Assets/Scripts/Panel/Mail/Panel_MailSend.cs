@@ -42,13 +42,12 @@ public class Panel_MailSend : MonoBehaviour
         mail.content = m_ContentInput.text;
         mail.itemVec = new vectorItemInfos();
         mail.reason = new EMailReason();
+        // no wait: the game's answer (SessionGameClient.On_SendMailResult) ends none, a refusal only shows its error
         CS_Main.Instance.g_commModule.SendMessageByGameProtocol(ProtocolGame_SendRequest.SendMail(mail, new vectorInt()));
-        PanelManagerCtrl.ShowWait();
     }
 
     void OnSendMailOK()
     {
-        PanelManagerCtrl.HideWait();
         PanelManagerCtrl.DestroyDialog("MailSend_Dlg");
     }
 
