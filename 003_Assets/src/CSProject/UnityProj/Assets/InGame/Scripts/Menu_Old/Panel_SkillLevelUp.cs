@@ -22,11 +22,17 @@ public class Panel_SkillLevelUp : MonoBehaviour
 		m_LevelUpBtn.AddClickDelegate(LevelUpDelegate);
 		m_CloseBtn.AddClickDelegate(CloseDelegate);
 		MenuObject.Instance.onLevelUpSkill += On_LevelUpSkill;
+		MenuObject.Instance.onLevelUpSkillResultFail += On_LevelUpSkillResultFail;
+		MenuObject.Instance.OnNoEnoughCoin += On_Refused;
+		MenuObject.Instance.OnNoEnoughGold += On_Refused;
 	}
 
 	void OnDestroy()
 	{
 		MenuObject.Instance.onLevelUpSkill -= On_LevelUpSkill;
+		MenuObject.Instance.onLevelUpSkillResultFail -= On_LevelUpSkillResultFail;
+		MenuObject.Instance.OnNoEnoughCoin -= On_Refused;
+		MenuObject.Instance.OnNoEnoughGold -= On_Refused;
 	}
 
 	public void Set(CardInfo card, int skillID)
@@ -51,6 +57,17 @@ public class Panel_SkillLevelUp : MonoBehaviour
 	void On_LevelUpSkill(int skillID)
 	{
 		PanelManagerCtrl.HideWait();
+		PanelManagerCtrl.DestroyDialog("LevelUpSkill_Dlg");
+	}
+
+	// a refusal: Panel_CardSkill shows it (and may lead on to the mall), the answer has ended the wait
+	void On_LevelUpSkillResultFail(EServerErrorType result)
+	{
+		On_Refused();
+	}
+
+	void On_Refused()
+	{
 		PanelManagerCtrl.DestroyDialog("LevelUpSkill_Dlg");
 	}
 
