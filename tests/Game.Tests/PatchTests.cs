@@ -20,6 +20,8 @@ public class PatchTests
         return PanelManagerCtrl.GetPanelComponent<Panel_StartNew>("StartNew_Panel");
     }
 
+    const string mailTypes = "Id\tTitle\tContent\nint\tstring\tstring\nId\tTitle\tContent\n1\tWelcome back\tThe gate is open again.\n";
+
     static (int, string) Gateway(string path, string patch)
     {
         return path == "/get_api_address.php" ? (200, "http://api.example") : path.StartsWith("/patch") ? (patch != null ? 200 : 404, patch ?? "") : (200, "KEY");
@@ -28,7 +30,6 @@ public class PatchTests
     [Fact]
     public void StartingUpDownloadsTheNewerPatchAndTheTablesAreReadAgain()
     {
-        const string mailTypes = "Id\tTitle\tContent\nint\tstring\tstring\nId\tTitle\tContent\n1\tWelcome back\tThe gate is open again.\n";
         using var server = new LoopbackServer(path => Gateway(path, path == "/patch.php?code=1" ? "2\nMailType.txt" : mailTypes));
         Assert.Equal("Welcome", DataManager.Instance.MailTypeData[1].Title);
         try
@@ -47,6 +48,17 @@ public class PatchTests
             File.Delete(Path.Combine(Application.persistentDataPath, "MailType.txt"));
             typeof(DataManager).GetMethod("Init", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(DataManager.Instance, null);
         }
+    }
+
+    [Fact]
+    public void APatchWhoseLaterFileFailsLeavesTheShippedTables()
+    {
+        using var server = new LoopbackServer(path => path == "/patch/News.txt" ? (404, "") : Gateway(path, path == "/patch.php?code=1" ? "2\nMailType.txt\nNews.txt" : mailTypes));
+        StartUp();
+
+        Assert.True(PatchManager.Instance.patchError);
+        Assert.False(File.Exists(Path.Combine(Application.persistentDataPath, "MailType.txt"))); // the next start reads the shipped one
+        Assert.Equal("1", PlayerPrefs.GetString(PatchManager.patchCodeKey));
     }
 
     [Fact]

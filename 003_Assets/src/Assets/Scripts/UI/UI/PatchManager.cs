@@ -5,8 +5,9 @@ using UnityEngine;
 
 // Brings the game's data up to date before login: asks the login's HTTP gateway for the data patch newer than the saved
 // patch code (GET <api>/patch.php?code=N, answered with the new patch code and one data file a line, or nothing when
-// there is none), downloads each file from <api>/patch/<file> under Application.persistentDataPath, where
-// ResourceManager.LoadText reads it before the shipped one, and has the tables read again.
+// there is none), downloads each file from <api>/patch/<file> and, once all have arrived, writes them under
+// Application.persistentDataPath, where ResourceManager.LoadText reads them before the shipped ones, and has the tables
+// read again.
 public class PatchManager
 {
     public const string verCodeKey = "KEY_VerCode";
@@ -66,6 +67,7 @@ public class PatchManager
         }
 
         string[] lines = wwwPatch.text.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+        string[] texts = new string[lines.Length];
         for (int i = 1; i < lines.Length; i++)
         {
             if (onUpdate != null) onUpdate(0, i - 1, lines.Length - 1, (float)(i - 1) / (lines.Length - 1));
@@ -77,12 +79,15 @@ public class PatchManager
                 finish(true);
                 yield break;
             }
-            Directory.CreateDirectory(Application.persistentDataPath);
-            File.WriteAllText(Path.Combine(Application.persistentDataPath, lines[i]), wwwFile.text);
+            texts[i] = wwwFile.text;
         }
 
         if (lines.Length > 0)
         {
+            // a patch goes in whole: nothing is written until every file has arrived
+            Directory.CreateDirectory(Application.persistentDataPath);
+            for (int i = 1; i < lines.Length; i++)
+                File.WriteAllText(Path.Combine(Application.persistentDataPath, lines[i]), texts[i]);
             PlayerPrefs.SetString(patchCodeKey, lines[0]);
             PlayerPrefs.Save();
             if (s_PatchDone != null) s_PatchDone();
