@@ -62,7 +62,7 @@ public static class Player
 	{
 		("Loading_Dlg", "m_HintGroup", 2), ("CardEnhance_Panel", "m_Items", 9), ("DayReward_Dlg", "m_Items", 31),
 		("CardHome_Panel", "m_DeckItems", 4), ("*", "m_SkillItem", 4), ("ResourceManager/CardPrefab", "m_SkillItem", 4), ("Shop_Panel", "m_Items", 3), ("CardDeck_Panel", "m_EquipSlots", 4),
-		("Quest_Panel", "m_BigArea", 1), ("Quest_Panel", "m_AreaBtn", 1), ("Quest_Panel", "m_SmallAreaGroup", 1), ("Quest_Panel/m_InfoPanel", "m_ListButton", 3),
+		("Quest_Panel", "m_BigArea", 1), ("Quest_Panel", "m_AreaBtn", 6), ("Quest_Panel", "m_SmallAreaGroup", 1), ("Quest_Panel/m_InfoPanel", "m_ListButton", 5),
 		("Quest_Panel/m_InfoPanel/m_MissionModelShow/m_HardModel", "mListObject", 4),
 		("PVPPrepare_Panel", "m_OppEquipSlots", 4), ("PVPPrepare_Panel", "m_MyEquipSlots", 4), ("PVPRanking_Dlg", "m_Items", 10),
 		("Reward_Dlg", "m_RareCountText", 4), ("Reward_Dlg", "m_Items", 10), ("Reward_Dlg", "m_EquipItems", 10),
@@ -91,6 +91,9 @@ public static class Player
 	static readonly (string path, Type component, string field, object value)[] s_Values =
 	{
 		("Quest_Panel/m_BigArea0", typeof(QuestBigArea), "ID", 1), ("Quest_Panel/m_AreaBtn0", typeof(QuestArea), "mapID", 10),
+		("Quest_Panel/m_AreaBtn1", typeof(QuestArea), "mapID", 20), ("Quest_Panel/m_AreaBtn2", typeof(QuestArea), "mapID", 30),
+		("Quest_Panel/m_AreaBtn3", typeof(QuestArea), "mapID", 40), ("Quest_Panel/m_AreaBtn4", typeof(QuestArea), "mapID", 50),
+		("Quest_Panel/m_AreaBtn5", typeof(QuestArea), "mapID", 60),
 		("Activity_Panel/m_AreaBtn0", typeof(QuestArea), "mapID", 440),
 		("BattleHistory_Panel", typeof(Panel_BattleHistory), "m_MaxNum", 5),
 		("Mall_Panel/m_Pages0/BuyButton0", typeof(BuyButton), "ID", 30001), ("Mall_Panel/m_Pages0/BuyButton1", typeof(BuyButton), "ID", 70001),

@@ -346,18 +346,18 @@ public class JobTests
     public void J03_AClearedStageOpensTheNextWhichStartsAMission()
     {
         using var game = new GameHarness();
-        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_UpdateUserMission, pk => { pk.WriteInt(101); pk.WriteInt(0); });
-        Assert.Equal(102, Panel_Quest.GetLastMapID());
-        Assert.True(PlayerInfomation.Instance.IsUnlock(102));
-        Assert.True(PlayerInfomation.Instance.IsNew(102));
-        Assert.False(PlayerInfomation.Instance.IsUnlock(103));
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_UpdateUserMission, pk => { pk.WriteInt(103); pk.WriteInt(0); });
+        Assert.Equal(104, Panel_Quest.GetLastMapID());
+        Assert.True(PlayerInfomation.Instance.IsUnlock(104));
+        Assert.True(PlayerInfomation.Instance.IsNew(104));
+        Assert.False(PlayerInfomation.Instance.IsUnlock(105));
         PlayerInfomation.Instance.Energy = 50;
         PlayerInfomation.Instance.BagCapacity = 50;
         var panel = GameHarness.Open<Panel_Quest>("Quest_Panel");
         GameHarness.Click(panel, "m_AreaBtn0");
         GameHarness.Click(panel, "m_StartBtn");
         var pk = game.Request(ProtocolGame_METHOD.uMethodID_CreateMissionGame);
-        Assert.Equal((102, 0), (pk.ReadInt(), pk.ReadInt()));
+        Assert.Equal((104, 0), (pk.ReadInt(), pk.ReadInt()));
     }
 
     [Fact]
