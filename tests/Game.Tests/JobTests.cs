@@ -361,7 +361,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J03_TheLastStoryStageClearedOpensHardModeWhichStartsAHardMission()
+    public void J03_StartHardMissionClearedOpensHardModeWhichStartsAHardMission()
     {
         using var game = new GameHarness();
         GameHarness.Receive(ProtocolGame_METHOD.uMethodID_UpdateUserMission, pk => { pk.WriteInt(GameEnum.StartHardMission); pk.WriteInt(0); });

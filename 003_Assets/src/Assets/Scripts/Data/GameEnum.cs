@@ -36,7 +36,7 @@ public static class GameEnum
     public static bool DoMobageTransfer = false;
     public static bool SpendingReward = false;
 
-    public const int StartHardMission = 103;
+    public const int StartHardMission = 120;
     public const int StartOpenLostIslandMissionHard = 110;
     public const int ForwardMission = 103;
     public const int MinVIP = 0;
