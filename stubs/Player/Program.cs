@@ -432,9 +432,10 @@ public static class Player
 	static GameObject Find(string name)
 	{
 		Transform[] screens = OpenScreens().Reverse().OrderBy(t => t.parent == null).ToArray();
+		string[] path = name.Split('/');
 		foreach (Transform screen in screens)
 			foreach (Transform t in screen.GetComponentsInChildren<Transform>().Where(Shown))
-				if (Named(t, name.Split('/'))) return t.gameObject;
+				if (Named(t, path)) return t.gameObject;
 		foreach (Transform screen in screens)
 			foreach (NGUILabel label in screen.GetComponentsInChildren<NGUILabel>().Where(Shown))
 				for (Transform t = label.transform; label.text == name && t != screen; t = t.parent)
