@@ -55,4 +55,11 @@ public class DataManagerTableTests
             File.WriteAllText(file, shipped);
         }
     }
+
+    [Fact]
+    public void EveryCardHasAnItemRowThatPricesItsSale()
+    {
+        var dm = (DataManager)Activator.CreateInstance(typeof(DataManager), true);
+        Assert.Empty(dm.CardData.Keys.Except(dm.ItemData.Keys));
+    }
 }
