@@ -190,7 +190,7 @@ public class Panel_EquipUpgrade : MonoBehaviour
     {
         oldData = DataManager.Instance.EquipmentData [m_EquipmentInfo.Data.Id];
 
-        if (srcbagID == (byte)EBagType.EBT_BANK)
+        if (srcbagID == (byte)EBagType.EBT_EQUIPMENT)
         {
             m_EquipmentInfo = PlayerInfomation.Instance.EquipmentBagData[srcslot];
         }
