@@ -8,7 +8,7 @@ public class Panel_RewardList : MonoBehaviour
 	public void Start()
 	{
 		m_OKBtn.AddClickDelegate( OKDelegate ); m_CardManagerBtn.AddClickDelegate( CardManagerDelegate );
-		if( m_ItemCount == 0 ) { m_RewardText.text = StringLoc.Loc( "tCaptureLose" ); }
+		if( m_ItemCount + m_EquipItemCount == 0 ) { m_RewardText.text = StringLoc.Loc( "tCaptureLose" ); }
 		else { m_RewardText.text = string.Empty; }
 		for( var i = m_ItemCount; i < m_Items.Count; i++ ) { Destroy( m_Items[i].gameObject ); }
 		for( var j = m_EquipItemCount; j < m_EquipItems.Count; j++ ) { Destroy( m_EquipItems[j].gameObject ); }
