@@ -47,6 +47,17 @@ public class JobTests
     }
 
     [Fact]
+    public void J08_AnEquipmentOnlySummonListsItsItemsAsCaught()
+    {
+        using var game = new GameHarness();
+        GameHarness.Open<Panel_Shop>("Shop_Panel");
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_BuyItemSuccAck, pk => { pk.WriteInt(0); SBuyItemInfo.Write(pk, new SBuyItemInfo { itemID = 3 }); vectorInt.Write(pk, new vectorInt { 500100 }); });
+        EngineLoop.Run(10f);
+        var reward = PanelManagerCtrl.GetDialogComponent<Panel_RewardList>("Reward_Dlg");
+        Assert.Equal(("1", ""), (GameHarness.Label(reward, "m_TotalCountText"), GameHarness.Label(reward, "m_RewardText")));
+    }
+
+    [Fact]
     public void J10_VipShopShowsTheServersOffers()
     {
         using var game = new GameHarness();
@@ -448,6 +459,12 @@ public class JobTests
         Assert.Equal(3u, pk.ReadUint());
         vectorInt.Read(pk, out vectorInt materials);
         Assert.Equal(new[] { 7 }, materials);
+        var upgraded = GameHarness.Item(500100, 3);
+        upgraded.level = 2;
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(4); SItemInfo.Write(pk, upgraded); });
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_LevelupEquipResult, pk => { pk.WriteInt(0); pk.WriteByte(4); pk.WriteUint(3); pk.WriteInt(0); });
+        EngineLoop.Run(8f); // the upgrade's show
+        Assert.Equal("2/10", GameHarness.Label(PanelManagerCtrl.GetDialogComponent<Panel_EquipUpgradeResult>("EquipUpradeSucces_Dlg"), "m_NewLevel"));
     }
 
     [Fact]
@@ -691,7 +708,10 @@ public class JobTests
         Assert.NotEqual("eGS_LessMoney_Coin", GameHarness.Label(popup, "m_ContentText"));
         GameHarness.Click(popup, "m_OkButton");
         EngineLoop.Run(2f);
-        Assert.True(GameHarness.Find(Assert.IsType<Panel_Mall>(PanelManagerCtrl.CurrentPanel).transform, "m_Pages1").gameObject.activeSelf);
+        var page = GameHarness.Find(Assert.IsType<Panel_Mall>(PanelManagerCtrl.CurrentPanel).transform, "m_Pages1");
+        Assert.True(page.gameObject.activeSelf);
+        var coins = Assert.Single(page.GetComponentsInChildren<BuyButton>(), b => b.ID == 99999); // the coins it leads to, for gold
+        Assert.Equal((int)GameEnum.CurrencyType.CT_Gold, DataManager.Instance.ShopItemData[coins.ID].CurrencyType);
     }
 
     [Fact]
