@@ -116,7 +116,8 @@ public static class Player
 		("Charge_Panel/m_Items3", typeof(ChargeItem), "m_ID", 2060), ("Charge_Panel/m_Items4", typeof(ChargeItem), "m_ID", 5210), ("Charge_Panel/m_Items5", typeof(ChargeItem), "m_ID", 10525),
 		("Charge_Panel/m_Items6", typeof(ChargeItem), "m_ID", 1024), // the month card, shown when 3 or fewer of its days are left
 		("Mall_Panel/m_Pages1/BuyButton0", typeof(BuyButton), "ID", 30004), ("Mall_Panel/m_Pages1/BuyButton1", typeof(BuyButton), "ID", 70002),
-		("Mall_Panel/m_Pages1/BuyButton2", typeof(BuyButton), "ID", 70003), ("Mall_Panel/m_Pages1/BuyButton3", typeof(BuyButton), "ID", 70004), ("Mall_Panel/m_Pages2/BuyButton0", typeof(BuyButton), "ID", 40001),
+		("Mall_Panel/m_Pages1/BuyButton2", typeof(BuyButton), "ID", 70003), ("Mall_Panel/m_Pages1/BuyButton3", typeof(BuyButton), "ID", 70004), ("Mall_Panel/m_Pages1/BuyButton4", typeof(BuyButton), "ID", 99999),
+		("Mall_Panel/m_Pages2/BuyButton0", typeof(BuyButton), "ID", 40001),
 		("SearchMap/m_ListMap0", typeof(SearchMapEquipmentItem), "MapID", 101), ("SearchMap/m_ListMap1", typeof(SearchMapEquipmentItem), "MapID", 102),
 		("SearchMap/m_ListMap2", typeof(SearchMapEquipmentItem), "MapID", 103), ("SearchMap/m_ListTitle0", typeof(SearchMapEquipmentItem), "MapID", 1),
 		("Shop_Panel/m_StepItem", typeof(StepUpdateSummon), "m_StoreItem", "Shop_Panel/m_StepItem"),
@@ -148,7 +149,7 @@ public static class Player
 		{ "CardHome_Panel", "m_ManageEquipBtn/EquipmentCompoundNum", "EquipmentCompoundNum" },
 		{ "Option_Dlg", "", "DialogBase" }, { "VipPackageM_Dlg", "", "DialogBase" }, { "Shop_Panel", "m_StepItem", "StepUpdateSummon" },
 		{ "Mall_Panel", "m_Pages1/BuyButton0", "BuyButton" }, { "Mall_Panel", "m_Pages1/BuyButton1", "BuyButton" }, { "Mall_Panel", "m_Pages1/BuyButton2", "BuyButton" },
-		{ "Mall_Panel", "m_Pages1/BuyButton3", "BuyButton" }, { "Mall_Panel", "m_Pages2/BuyButton0", "BuyButton" },
+		{ "Mall_Panel", "m_Pages1/BuyButton3", "BuyButton" }, { "Mall_Panel", "m_Pages1/BuyButton4", "BuyButton" }, { "Mall_Panel", "m_Pages2/BuyButton0", "BuyButton" },
 		{ "Mall_Panel", "m_Pages3/StoreItem0", "StoreItem" }, { "Mall_Panel", "m_Pages3/StoreItem1", "StoreItem" },
 		{ "ClanBadgeChoose_Dlg", "m_Btns0", "ClanBadgeChooseItem" }, { "ClanBadgeChoose_Dlg", "m_Btns1", "ClanBadgeChooseItem" }, { "ClanBadgeChoose_Dlg", "m_Btns2", "ClanBadgeChooseItem" },
 		{ "ClanBadgeChoose_Dlg", "m_Btns3", "ClanBadgeChooseItem" }, { "ClanBadgeChoose_Dlg", "m_Btns4", "ClanBadgeChooseItem" }, { "ClanBadgeChoose_Dlg", "m_Btns5", "ClanBadgeChooseItem" },
