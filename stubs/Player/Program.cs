@@ -122,12 +122,14 @@ public static class Player
 		("Shop_Panel/m_StepItem", typeof(StepUpdateSummon), "m_StoreItem", "Shop_Panel/m_StepItem"),
 	};
 
-	// checkboxes that share their prefab as radio root, so that checking one unchecks the others: prefab, the checkboxes' objects
+	// checkboxes that share their prefab (or an object of it) as radio root, so that checking one unchecks the others: prefab (or path), the checkboxes' objects
 	static readonly (string prefab, string[] items)[] s_Radios =
 	{
 		("TopUI_Dlg", new[] { "m_CardHomeBtn", "m_QuestBtn", "m_CatchBtn", "m_ShopBtn", "m_ArenaBtn", "m_SocialBtn", "m_StoreBtn" }),
 		("Order_Dlg", Enumerable.Range(0, 8).Select(i => "m_OrderButton" + i).ToArray()),
 		("Mall_Panel", Enumerable.Range(0, 4).Select(i => "m_Tabs" + i).ToArray()), ("Option_Dlg", new[] { "m_ManualAutoChecBox", "m_DefaultChecBox" }),
+		("Quest_Panel", Enumerable.Range(0, 6).Select(i => "m_AreaBtn" + i).ToArray()), ("Quest_Panel/m_InfoPanel", Enumerable.Range(0, 5).Select(i => "m_ListButton" + i).ToArray()),
+		("ClanHome_Panel", Enumerable.Range(0, 6).Select(i => "m_Tabs" + i).ToArray()),
 	};
 
 	// components that sit beside a prefab object's own (or on a button of their own): prefab (or scene root), object, component
