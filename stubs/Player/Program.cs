@@ -46,6 +46,10 @@ public static class Player
 		{ "StartNew_Panel", "m_ServerIPInput", "m_ServerIPPanel" }, { "TopUI_Dlg", "m_TicketAllNumText", "TicketGroup" },
 		{ "CardUpgradeAnimation_Panel", "m_ExpBar", "ExpGroup" },
 		{ "Activity_Panel", "m_InfoPanel", "InfoGroup" }, { "Quest_Panel/VIPshowBtn", "m_Button", "m_Obj" },
+		// a stage's attempts left, in the object its QuestArea shows only for a stage reached with a daily limit
+		{ "Quest_Panel/m_InfoPanel/m_ListButton0", "m_AttackNum", "m_AttackObj" }, { "Quest_Panel/m_InfoPanel/m_ListButton1", "m_AttackNum", "m_AttackObj" },
+		{ "Quest_Panel/m_InfoPanel/m_ListButton2", "m_AttackNum", "m_AttackObj" }, { "Quest_Panel/m_InfoPanel/m_ListButton3", "m_AttackNum", "m_AttackObj" },
+		{ "Quest_Panel/m_InfoPanel/m_ListButton4", "m_AttackNum", "m_AttackObj" },
 		// the start screen's panels that Panel_StartNew.mUIState switches, each with its own buttons (the saved name and password
 		// inputs stay out: they read what was saved on start, which a continued login sends)
 		{ "StartNew_Panel", "m_GuestLoginBtn", "m_SelectLoginButtons" }, { "StartNew_Panel", "m_RegisterBtn", "m_SelectLoginButtons" },
@@ -148,6 +152,8 @@ public static class Player
 		{ "Shop_Panel", "m_Items0", "ShopItemPrveiew" }, { "Shop_Panel", "m_Items1", "ShopItemPrveiew" }, { "Shop_Panel", "m_Items2", "ShopItemPrveiew" },
 		{ "Achievement_Panel", "GameCenterButton", "GameCenterButton" }, { "TopUI_Dlg", "m_MoreBtn/MoreNum", "MoreNum" }, { "More_Panel", "m_collection/CollectionNumBtn", "CollectionNumBtn" },
 		{ "CardHome_Panel", "m_ManageEquipBtn/EquipmentCompoundNum", "EquipmentCompoundNum" },
+		{ "Quest_Panel", "m_InfoPanel/m_ListButton0", "QuestArea" }, { "Quest_Panel", "m_InfoPanel/m_ListButton1", "QuestArea" }, { "Quest_Panel", "m_InfoPanel/m_ListButton2", "QuestArea" },
+		{ "Quest_Panel", "m_InfoPanel/m_ListButton3", "QuestArea" }, { "Quest_Panel", "m_InfoPanel/m_ListButton4", "QuestArea" },
 		{ "Option_Dlg", "", "DialogBase" }, { "VipPackageM_Dlg", "", "DialogBase" }, { "Shop_Panel", "m_StepItem", "StepUpdateSummon" },
 		{ "Mall_Panel", "m_Pages1/BuyButton0", "BuyButton" }, { "Mall_Panel", "m_Pages1/BuyButton1", "BuyButton" }, { "Mall_Panel", "m_Pages1/BuyButton2", "BuyButton" },
 		{ "Mall_Panel", "m_Pages1/BuyButton3", "BuyButton" }, { "Mall_Panel", "m_Pages2/BuyButton0", "BuyButton" },
