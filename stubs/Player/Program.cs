@@ -462,7 +462,8 @@ public static class Player
 	static void Click(string[] words)
 	{
 		GameObject go = words.Length > 1 ? Find(string.Join(" ", words.Skip(1))) : null; // a label may be more than one word
-		if (go != null) go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		if (go != null && go.transform.GetComponents<XUIButton>().All(b => b.isEnabled)) // a disabled button's collider is off: it takes no click
+			go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 	}
 
 	static void Type(string[] words)
