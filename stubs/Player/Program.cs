@@ -46,6 +46,10 @@ public static class Player
 		{ "StartNew_Panel", "m_ServerIPInput", "m_ServerIPPanel" }, { "TopUI_Dlg", "m_TicketAllNumText", "TicketGroup" },
 		{ "CardUpgradeAnimation_Panel", "m_ExpBar", "ExpGroup" },
 		{ "Activity_Panel", "m_InfoPanel", "InfoGroup" }, { "Quest_Panel/VIPshowBtn", "m_Button", "m_Obj" },
+		// a stage's attempts left, in the object its QuestArea shows only for a stage reached with a daily limit
+		{ "Quest_Panel/m_InfoPanel/m_ListButton0", "m_AttackNum", "m_AttackObj" }, { "Quest_Panel/m_InfoPanel/m_ListButton1", "m_AttackNum", "m_AttackObj" },
+		{ "Quest_Panel/m_InfoPanel/m_ListButton2", "m_AttackNum", "m_AttackObj" }, { "Quest_Panel/m_InfoPanel/m_ListButton3", "m_AttackNum", "m_AttackObj" },
+		{ "Quest_Panel/m_InfoPanel/m_ListButton4", "m_AttackNum", "m_AttackObj" },
 		// the start screen's panels that Panel_StartNew.mUIState switches, each with its own buttons (the saved name and password
 		// inputs stay out: they read what was saved on start, which a continued login sends)
 		{ "StartNew_Panel", "m_GuestLoginBtn", "m_SelectLoginButtons" }, { "StartNew_Panel", "m_RegisterBtn", "m_SelectLoginButtons" },
@@ -123,12 +127,14 @@ public static class Player
 		("Shop_Panel/m_StepItem", typeof(StepUpdateSummon), "m_StoreItem", "Shop_Panel/m_StepItem"),
 	};
 
-	// checkboxes that share their prefab as radio root, so that checking one unchecks the others: prefab, the checkboxes' objects
+	// checkboxes that share their prefab (or an object of it) as radio root, so that checking one unchecks the others: prefab (or path), the checkboxes' objects
 	static readonly (string prefab, string[] items)[] s_Radios =
 	{
 		("TopUI_Dlg", new[] { "m_CardHomeBtn", "m_QuestBtn", "m_CatchBtn", "m_ShopBtn", "m_ArenaBtn", "m_SocialBtn", "m_StoreBtn" }),
 		("Order_Dlg", Enumerable.Range(0, 8).Select(i => "m_OrderButton" + i).ToArray()),
 		("Mall_Panel", Enumerable.Range(0, 4).Select(i => "m_Tabs" + i).ToArray()), ("Option_Dlg", new[] { "m_ManualAutoChecBox", "m_DefaultChecBox" }),
+		("Quest_Panel", Enumerable.Range(0, 6).Select(i => "m_AreaBtn" + i).ToArray()), ("Quest_Panel/m_InfoPanel", Enumerable.Range(0, 5).Select(i => "m_ListButton" + i).ToArray()),
+		("ClanHome_Panel", Enumerable.Range(0, 6).Select(i => "m_Tabs" + i).ToArray()),
 	};
 
 	// components that sit beside a prefab object's own (or on a button of their own): prefab (or scene root), object, component
@@ -147,6 +153,8 @@ public static class Player
 		{ "Shop_Panel", "m_Items0", "ShopItemPrveiew" }, { "Shop_Panel", "m_Items1", "ShopItemPrveiew" }, { "Shop_Panel", "m_Items2", "ShopItemPrveiew" },
 		{ "Achievement_Panel", "GameCenterButton", "GameCenterButton" }, { "TopUI_Dlg", "m_MoreBtn/MoreNum", "MoreNum" }, { "More_Panel", "m_collection/CollectionNumBtn", "CollectionNumBtn" },
 		{ "CardHome_Panel", "m_ManageEquipBtn/EquipmentCompoundNum", "EquipmentCompoundNum" },
+		{ "Quest_Panel", "m_InfoPanel/m_ListButton0", "QuestArea" }, { "Quest_Panel", "m_InfoPanel/m_ListButton1", "QuestArea" }, { "Quest_Panel", "m_InfoPanel/m_ListButton2", "QuestArea" },
+		{ "Quest_Panel", "m_InfoPanel/m_ListButton3", "QuestArea" }, { "Quest_Panel", "m_InfoPanel/m_ListButton4", "QuestArea" },
 		{ "Option_Dlg", "", "DialogBase" }, { "VipPackageM_Dlg", "", "DialogBase" }, { "Shop_Panel", "m_StepItem", "StepUpdateSummon" },
 		{ "Mall_Panel", "m_Pages1/BuyButton0", "BuyButton" }, { "Mall_Panel", "m_Pages1/BuyButton1", "BuyButton" }, { "Mall_Panel", "m_Pages1/BuyButton2", "BuyButton" },
 		{ "Mall_Panel", "m_Pages1/BuyButton3", "BuyButton" }, { "Mall_Panel", "m_Pages1/BuyButton4", "BuyButton" }, { "Mall_Panel", "m_Pages2/BuyButton0", "BuyButton" },
@@ -455,7 +463,8 @@ public static class Player
 	static void Click(string[] words)
 	{
 		GameObject go = words.Length > 1 ? Find(string.Join(" ", words.Skip(1))) : null; // a label may be more than one word
-		if (go != null) go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		if (go != null && go.transform.GetComponents<XUIButton>().All(b => b.isEnabled)) // a disabled button's collider is off: it takes no click
+			go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 	}
 
 	static void Type(string[] words)
