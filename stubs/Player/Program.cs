@@ -50,6 +50,13 @@ public static class Player
 		{ "Quest_Panel/m_InfoPanel/m_ListButton0", "m_AttackNum", "m_AttackObj" }, { "Quest_Panel/m_InfoPanel/m_ListButton1", "m_AttackNum", "m_AttackObj" },
 		{ "Quest_Panel/m_InfoPanel/m_ListButton2", "m_AttackNum", "m_AttackObj" }, { "Quest_Panel/m_InfoPanel/m_ListButton3", "m_AttackNum", "m_AttackObj" },
 		{ "Quest_Panel/m_InfoPanel/m_ListButton4", "m_AttackNum", "m_AttackObj" },
+		// the quest map's two maps, which Panel_Quest switches: the big map with its areas and mode switch, and an area's small map
+		// with its own, its stages, the back button that leaves it and the start of a stage
+		{ "Quest_Panel", "m_BigArea0", "m_BigMapPanel" }, { "Quest_Panel", "m_ModelTypeHard", "m_BigMapPanel" }, { "Quest_Panel", "m_AreaBtn0", "m_SmallMapPanel" },
+		{ "Quest_Panel", "m_AreaBtn1", "m_SmallMapPanel" }, { "Quest_Panel", "m_AreaBtn2", "m_SmallMapPanel" }, { "Quest_Panel", "m_AreaBtn3", "m_SmallMapPanel" },
+		{ "Quest_Panel", "m_AreaBtn4", "m_SmallMapPanel" }, { "Quest_Panel", "m_AreaBtn5", "m_SmallMapPanel" }, { "Quest_Panel", "m_SmallAreaGroup0", "m_SmallMapPanel" },
+		{ "Quest_Panel", "m_InfoPanel", "m_SmallMapPanel" }, { "Quest_Panel", "m_SmallModelTypeHard", "m_SmallMapPanel" }, { "Quest_Panel", "m_BackBtn", "m_SmallMapPanel" },
+		{ "Quest_Panel", "m_StartBtn", "m_SmallMapPanel" },
 		// the start screen's panels that Panel_StartNew.mUIState switches, each with its own buttons (the saved name and password
 		// inputs stay out: they read what was saved on start, which a continued login sends)
 		{ "StartNew_Panel", "m_GuestLoginBtn", "m_SelectLoginButtons" }, { "StartNew_Panel", "m_RegisterBtn", "m_SelectLoginButtons" },
@@ -92,7 +99,7 @@ public static class Player
 	};
 
 	// values set in a prefab (the quest map's area ids, from maplist; the home deck's cards open their details; the mall's items, from shop.Item): object, component, field, value
-	// (a path as the value of a component field: the object there, e.g. the button a tutorial tip points at)
+	// (a path as the value of a component field: the object there, e.g. the button a tutorial tip points at; null: the prefab has none)
 	static readonly (string path, Type component, string field, object value)[] s_Values =
 	{
 		("Quest_Panel/m_BigArea0", typeof(QuestBigArea), "ID", 1), ("Quest_Panel/m_AreaBtn0", typeof(QuestArea), "mapID", 10),
@@ -125,6 +132,13 @@ public static class Player
 		("SearchMap/m_ListMap0", typeof(SearchMapEquipmentItem), "MapID", 101), ("SearchMap/m_ListMap1", typeof(SearchMapEquipmentItem), "MapID", 102),
 		("SearchMap/m_ListMap2", typeof(SearchMapEquipmentItem), "MapID", 103), ("SearchMap/m_ListTitle0", typeof(SearchMapEquipmentItem), "MapID", 1),
 		("Shop_Panel/m_StepItem", typeof(StepUpdateSummon), "m_StoreItem", "Shop_Panel/m_StepItem"),
+		("EquipDetial_Dlg", typeof(Panel_EquipDetailManage), "m_title", null), // a whole item's detail: the fragments' title is EquipDetial1_Dlg's
+	};
+
+	// prefab objects held switched off until the game's code switches them on: the clan home's pages but the first (its tabs show them)
+	static readonly string[] s_Off =
+	{
+		"ClanHome_Panel/m_MemberPanel", "ClanHome_Panel/m_InfoPanel", "ClanHome_Panel/m_StorePanel", "ClanHome_Panel/m_ApplicantPanel", "ClanHome_Panel/m_ClanDonationPanel",
 	};
 
 	// checkboxes that share their prefab (or an object of it) as radio root, so that checking one unchecks the others: prefab (or path), the checkboxes' objects
@@ -263,7 +277,8 @@ public static class Player
 		{
 			Component c = prefabs.transform.Find(v.path).GetComponents<MonoBehaviour>().First(v.component.IsInstanceOfType);
 			FieldInfo f = c.GetType().GetField(v.field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			if (!(v.value is string path) || f.FieldType == typeof(string)) f.SetValue(c, v.value);
+			if (v.value == null) Object.Destroy(((Component)f.GetValue(c)).gameObject); // the blank removed: the field reads null, on clones too, as a reference to a removed object does in Unity
+			else if (!(v.value is string path) || f.FieldType == typeof(string)) f.SetValue(c, v.value);
 			else
 			{
 				(f.GetValue(c) as Component)?.gameObject.SetActive(false); // the blank the scene data gave it, left unused
@@ -278,6 +293,8 @@ public static class Player
 		}
 		for (int i = 0; i < s_Groups.GetLength(0); i++)
 			Group(prefabs.transform.Find(s_Groups[i, 0]), s_Groups[i, 1], s_Groups[i, 2]);
+		foreach (string path in s_Off)
+			prefabs.transform.Find(path).gameObject.SetActive(false);
 
 		GameObject ui = new GameObject("PanelManagerCtrl");
 		ui.SetActive(false);

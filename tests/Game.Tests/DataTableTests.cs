@@ -62,4 +62,13 @@ public class DataManagerTableTests
         var dm = (DataManager)Activator.CreateInstance(typeof(DataManager), true);
         Assert.Empty(dm.CardData.Keys.Except(dm.ItemData.Keys));
     }
+
+    [Fact]
+    public void EveryEquipmentHasARowForEachLevelUpToItsTopLevel()
+    {
+        var dm = (DataManager)Activator.CreateInstance(typeof(DataManager), true);
+        foreach (EquipmentData first in dm.EquipmentData.Values.Where(e => e.Level == 1))
+            for (int level = 1; level <= new EquipmentInfo(first.Id).MaxLevel; level++) // read at ID + Level - 1, as EquipmentInfo.Data does
+                Assert.Equal((first.Name, level), (dm.EquipmentData[first.Id + level - 1].Name, dm.EquipmentData[first.Id + level - 1].Level));
+    }
 }

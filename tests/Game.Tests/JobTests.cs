@@ -44,6 +44,11 @@ public class JobTests
         var reward = PanelManagerCtrl.GetDialogComponent<Panel_RewardList>("Reward_Dlg");
         Assert.Equal("2", GameHarness.Label(reward, "m_TotalCountText"));
         Assert.Equal("1", GameHarness.Label(reward, "m_RareCountText2"));
+        var card = GameHarness.Find(reward.transform, "CardPrefab(Clone)").GetComponent<CardItem>(); // a card made from its id alone
+        GameHarness.Click(reward, "CardPrefab(Clone)");
+        var detail = PanelManagerCtrl.GetDialogComponent<Panel_CardDetailManage>("CardDetail_Dlg");
+        Assert.Equal(card.Info.Hp.ToString(), GameHarness.Label(detail, "m_HPText"));
+        Assert.NotEmpty(GameHarness.Label(detail, "m_Evolvelabel")); // filled to its end
     }
 
     [Fact]
@@ -160,6 +165,8 @@ public class JobTests
             GuildMemberInfo.Write(r, new GuildMemberInfo { MemberId = 1, MemberName = "Ryu", MemberJob = new EGuildJobType(EGuildJobType.Leader) });
         });
         var panel = GameHarness.Open<Panel_ClanHome>("ClanHome_Panel");
+        Assert.False(GameHarness.Find(panel.transform, "m_MemberPanel").gameObject.activeInHierarchy); // the home opens on its activity page alone
+        GameHarness.Click(panel, "m_Tabs1");
         Assert.Contains(StringLoc.Loc("tLeader"), GameHarness.Label(panel, "m_JobNametext"));
         Assert.True(GameHarness.Find(panel.transform, "m_DismissBtn").gameObject.activeInHierarchy);
     }
@@ -383,9 +390,12 @@ public class JobTests
         PlayerInfomation.Instance.Energy = 50;
         PlayerInfomation.Instance.BagRealEquipCapacity = 50;
         var panel = GameHarness.Open<Panel_Quest>("Quest_Panel");
-        GameHarness.Click(panel, "m_ModelTypeHard");
-        GameHarness.Click(panel, "m_AreaBtn0");
-        GameHarness.Click(panel, "m_StartBtn");
+        Assert.False(GameHarness.Find(panel.transform, "m_BigArea0").gameObject.activeInHierarchy); // the last stage's small map, not both maps
+        foreach (string click in new[] { "m_SmallMapPanel/m_BackBtn", "m_ModelTypeHard", "m_BigArea0", "m_StartBtn" })
+        {
+            Player.Command("click " + click);
+            EngineLoop.Run(1f); // the map's zoom
+        }
         Panel_Quest.Model = false;
         var pk = game.Request(ProtocolGame_METHOD.uMethodID_CreateMissionGame);
         Assert.Equal((101, 1), (pk.ReadInt(), pk.ReadInt()));
@@ -450,7 +460,9 @@ public class JobTests
         var material = GameHarness.Item(40001, 7);
         material.count = 3;
         GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(3); SItemInfo.Write(pk, material); });
-        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(4); SItemInfo.Write(pk, GameHarness.Item(500100, 3)); });
+        var sword = GameHarness.Item(500100, 3);
+        sword.level = 5;
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(4); SItemInfo.Write(pk, sword); });
         var panel = GameHarness.Open<Panel_EquipUpgrade>("EquipUpgrade_Panel");
         panel.Set(PlayerInfomation.Instance.EquipmentBagData[3]); // as the equipment's detail does
         GameHarness.Click(panel, "m_Start");
@@ -460,11 +472,11 @@ public class JobTests
         vectorInt.Read(pk, out vectorInt materials);
         Assert.Equal(new[] { 7 }, materials);
         var upgraded = GameHarness.Item(500100, 3);
-        upgraded.level = 2;
+        upgraded.level = 6;
         GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(4); SItemInfo.Write(pk, upgraded); });
         GameHarness.Receive(ProtocolGame_METHOD.uMethodID_LevelupEquipResult, pk => { pk.WriteInt(0); pk.WriteByte(4); pk.WriteUint(3); pk.WriteInt(0); });
         EngineLoop.Run(8f); // the upgrade's show
-        Assert.Equal("2/10", GameHarness.Label(PanelManagerCtrl.GetDialogComponent<Panel_EquipUpgradeResult>("EquipUpradeSucces_Dlg"), "m_NewLevel"));
+        Assert.Equal("6/10", GameHarness.Label(PanelManagerCtrl.GetDialogComponent<Panel_EquipUpgradeResult>("EquipUpradeSucces_Dlg"), "m_NewLevel"));
     }
 
     [Fact]
@@ -853,7 +865,9 @@ public class JobTests
             GuildProperty.Write(r, new GuildProperty { GuildId = 5, GuildName = "Wolves", GuildBadge = 1, GuildLevel = 1 });
             GuildMemberInfo.Write(r, new GuildMemberInfo { MemberId = 1, MemberName = "Ryu", MemberJob = new EGuildJobType() });
         });
-        var donation = GameHarness.Find(GameHarness.Open<Panel_ClanHome>("ClanHome_Panel").transform, "m_ClanDonationPanel");
+        var home = GameHarness.Open<Panel_ClanHome>("ClanHome_Panel");
+        GameHarness.Click(home, "m_Tabs5");
+        var donation = GameHarness.Find(home.transform, "m_ClanDonationPanel");
         GameHarness.Click(donation, "m_CardDonateBtn");
         var select = PanelManagerCtrl.GetDialogComponent<Panel_ClanCardSelect>("ClanCardSelect_Dlg");
         GameHarness.Click(select, "CardItem000");

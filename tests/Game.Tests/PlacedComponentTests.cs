@@ -140,7 +140,10 @@ public class PlacedComponentTests
         EngineLoop.Run(0.2f);
         var item = deck.GetComponentsInChildren<DeckEquip_EquipItem>().Single();
         GameHarness.Click(item.transform.parent, item.name);
-        GameHarness.Click(PanelManagerCtrl.GetDialogComponent<Panel_EquipDetailManage>("EquipDetial_Dlg"), "m_EquipBtn");
+        var detail = PanelManagerCtrl.GetDialogComponent<Panel_EquipDetailManage>("EquipDetial_Dlg");
+        string fragmentsLeft = string.Format(StringLoc.Loc("UI_EquipDetial1Title"), item.Equip.Info.FragmentMax - item.Equip.Info.FragmentCount);
+        Assert.DoesNotContain(fragmentsLeft, detail.GetComponentsInChildren<NGUILabel>().Select(l => l.text)); // a whole item's detail
+        GameHarness.Click(detail, "m_EquipBtn");
         GameHarness.Click(PanelManagerCtrl.GetDialogComponent<GUI_PopUp>("Popup_Dlg"), "m_OkButton");
         var pk = game.Request(ProtocolGame_METHOD.uMethodID_PutOnEquip);
         Assert.Equal(new[] { 1, 0, 1, 3 }, new[] { pk.ReadByte(), (int)pk.ReadUint(), pk.ReadInt(), pk.ReadInt() });

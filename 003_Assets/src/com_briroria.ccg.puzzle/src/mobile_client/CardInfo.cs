@@ -28,6 +28,9 @@ public class CardInfo
         {
             Attribute.Add((int)E_Attribute_Type.E_ATT_EVOLVE, 5 + Data.evolve * 5);
         }
+        Attribute.Add((int)E_Attribute_Type.E_ATT_HP_PERCENT, 10000);
+        Attribute.Add((int)E_Attribute_Type.E_ATT_ATK_PERCENT, 10000);
+        Attribute.Add((int)E_Attribute_Type.E_ATT_DEF_PERCENT, 10000);
     }
 
     /// <summary>
@@ -127,7 +130,7 @@ public class CardInfo
     public int[] Skill;
     public Dictionary<int, EquipmentInfo> Equipments = new Dictionary<int, EquipmentInfo>();
     public Dictionary<int, int> Attribute = new Dictionary<int, int>();
-    public Dictionary<int, SkillLearnInfo> SkillLearnMap;
+    public Dictionary<int, SkillLearnInfo> SkillLearnMap = new Dictionary<int, SkillLearnInfo>();
 
     public string CardName
     {
