@@ -64,6 +64,20 @@ public class DataManagerTableTests
     }
 
     [Fact]
+    public void EveryCardAndEquipmentHasADonationRow()
+    {
+        var dm = (DataManager)Activator.CreateInstance(typeof(DataManager), true);
+        Assert.Empty(dm.CardData.Keys.Concat(dm.EquipmentData.Values.Where(e => e.Level == 1).Select(e => e.Id)).Except(dm.GuildDonateData.Keys));
+    }
+
+    [Fact]
+    public void AStagesNormalAttemptsWhereSetEqualItsHardAttempts() // the stage button reads the one, its label and Start the other
+    {
+        var dm = (DataManager)Activator.CreateInstance(typeof(DataManager), true);
+        Assert.Empty(dm.LevelData.Values.Where(l => l.NormalAttackCount != 0 && l.NormalAttackCount != l.HardAttackCount).Select(l => l.Id));
+    }
+
+    [Fact]
     public void EveryEquipmentHasARowForEachLevelUpToItsTopLevel()
     {
         var dm = (DataManager)Activator.CreateInstance(typeof(DataManager), true);
