@@ -45,7 +45,7 @@ public class ClanModelDropOutItem : MonoBehaviour
                 bag.Set(mD.DropIDList[i], 0);
                 m_TextureList.Add(bag);
 
-                var btn = mListObject[0].GetComponent<ItemTipsBtn>();
+                var btn = mListObject[i].GetComponent<ItemTipsBtn>();
                 if (btn != null)
                 {
                     btn.Set(mD.DropIDList[i]);
