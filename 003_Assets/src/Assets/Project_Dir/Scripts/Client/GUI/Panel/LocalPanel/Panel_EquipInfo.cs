@@ -53,6 +53,7 @@ public class Panel_EquipInfo : MonoBehaviour {
             if (m_SkillText != null) {
                 if (DataManager.Instance.ItemData[mEquipmentInfo.IDReal].IsIntangibilityNextID) {
                     m_SkillText.text = StringLoc.Loc("tUnknown");
+                    ClearSkillItem();
                 }
                 else {
                     int num = 0;
@@ -83,6 +84,7 @@ public class Panel_EquipInfo : MonoBehaviour {
             m_ElementText.text = "-";
             m_LevelText.text = string.Format("{0}/{1}", "-", "-");
             if (m_SkillText != null) {
+                ClearSkillItem();
                 m_SkillText.text = string.Empty;
             }
         }
