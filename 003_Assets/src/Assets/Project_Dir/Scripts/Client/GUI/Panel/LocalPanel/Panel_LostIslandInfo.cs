@@ -78,7 +78,8 @@ public class Panel_LostIslandInfo : MonoBehaviour {
                 bool checkbox = CurrentMapID == LostIslandListTemp[i].Id;
                 if (CurrentMapID == 0 && i == 0) { newVFX = true; }
                 if (CurrentMapID == 0 && i == 0) { checkbox = true; }
-                bool enabel = CurrentMapID == LostIslandListTemp[i].Id;
+                item.Set(newVFX, checkbox);
+                bool enabel = checkbox;
                 item.GetComponent<XUIButton>().isEnabled = enabel;
                 if (LostIslandListTemp[i].Id == CurrentMapID)
                 {
