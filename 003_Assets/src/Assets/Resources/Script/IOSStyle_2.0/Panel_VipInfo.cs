@@ -14,7 +14,10 @@ public class Panel_VipInfo : MonoBehaviour
 	[SerializeField]private Transform m_grid;
 	void Start()
 	{
-		m_Title.text = string.Format(StringLoc.Loc("tTitleGentleman") ,DataManager.Instance.VIPLevelData[PlayerInfomation.Instance.VIPLevel].Title);	// 贵族 称号
+		if(DataManager.Instance.VIPLevelData.ContainsKey(PlayerInfomation.Instance.VIPLevel))
+			m_Title.text = string.Format(StringLoc.Loc("tTitleGentleman") ,DataManager.Instance.VIPLevelData[PlayerInfomation.Instance.VIPLevel].Title);	// 贵族 称号
+		else
+			m_Title.text = string.Format(StringLoc.Loc("tTitleGentleman") ,StringLoc.Loc("tNonetitle"));
 		m_RoyaltyLevel.text = string.Format(StringLoc.Loc("tRoyaltyLevel"),PlayerInfomation.Instance.VIPLevel.ToString());	// 贵族等级
 		m_CloseBtn.AddClickDelegate(CloseDelegate);
 		CreateVIPINfo();
