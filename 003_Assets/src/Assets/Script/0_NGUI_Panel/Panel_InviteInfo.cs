@@ -24,7 +24,7 @@ public class Panel_InviteInfo : MonoBehaviour
     {
         string num = "shSMS" + Random.Range(1, 4);
         string sms = string.Format(StringLoc.Loc(num), PlayerInfomation.Instance.Friendcode);
-        string message = string.Format("sms:{0}?body={1}", string.Empty, sms);
+        string message = string.Format("sms:{0}?body={1}", string.Empty, RFC3986Encoder.Encode(sms));
         Application.OpenURL(message);
     }
     
