@@ -143,6 +143,7 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip { get; set; }
+		public bool loop { get; set; }
 		internal bool m_Playing;
 		public void Play() { m_Playing = true; }
 		public void Stop() { m_Playing = false; }

@@ -44,6 +44,8 @@ public class SoundSet : MonoBehaviour
 	// kept until the caller destroys its object
 	public AudioSource PlayLoop(string soundName, GameObject target)
 	{
-		return Create(soundName, target.transform, target.transform.position);
+		AudioSource source = Create(soundName, target.transform, target.transform.position);
+		source.loop = true;
+		return source;
 	}
 }
