@@ -33,7 +33,7 @@ public class SpellObjectUnity : GObjectUnity {
 		
 		for (int i=0; i<specMonsterSpellList.Length; i++)
 		{
-			if (specMonsterSpellList[i].cardName == owner.agent.CardName && specMonsterSpellList[i].SpellMeshPrefab != null)
+			if (owner != null && specMonsterSpellList[i].cardName == owner.agent.CardName && specMonsterSpellList[i].SpellMeshPrefab != null)
 			{
 				effectPrefab = Instantiate(specMonsterSpellList[i].SpellMeshPrefab, mTrans.position, mTrans.rotation) as Transform;
 				break;
@@ -90,7 +90,7 @@ public class SpellObjectUnity : GObjectUnity {
 	            }
 	        }
         }
-        else
+        else if (target != null)
         {
             endPostiion = target.center.position;
             startPositon = transform.position;
@@ -111,7 +111,7 @@ public class SpellObjectUnity : GObjectUnity {
 		Transform impactEffectPrefab = null;
 		for (int i=0; i<specMonsterSpellList.Length; i++)
 		{
-			if (specMonsterSpellList[i].cardName == owner.agent.CardName && specMonsterSpellList[i].ImpactEffectPrefab != null)
+			if (owner != null && specMonsterSpellList[i].cardName == owner.agent.CardName && specMonsterSpellList[i].ImpactEffectPrefab != null)
 			{
 				impactEffectPrefab = Instantiate(specMonsterSpellList[i].ImpactEffectPrefab, mTrans.position, mTrans.rotation) as Transform;
 				if (specMonsterSpellList[i].impactSoundName != string.Empty)
