@@ -128,6 +128,11 @@ public class Panel_ExchangeHome : MonoBehaviour
             m_SellSlot.Add(c.bagSlot);
         }
 
+        for (int i = 0; i < m_DeckItems.Count; i++)
+        {
+            m_DeckItems[i].MakeEmpty();
+        }
+
         int i2;
         for (i2 = 0; i2 < m_SellSlot.Count; i2++)
         {
@@ -140,10 +145,7 @@ public class Panel_ExchangeHome : MonoBehaviour
         int maxECost = GameEnum.MaxEnergyStone;
         int curECost = PlayerInfomation.Instance.energyStone;
 
-        if (m_SellSlot.Count == m_DeckItems.Count && curECost >= maxECost)
-        {
-            m_Exchange.isEnabled = true;
-        }
+        m_Exchange.isEnabled = m_SellSlot.Count == m_DeckItems.Count && curECost >= maxECost;
         m_SellSlot.Clear();
     }
 
