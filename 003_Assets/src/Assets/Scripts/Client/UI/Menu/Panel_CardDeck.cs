@@ -164,6 +164,7 @@ public class Panel_CardDeck : MonoBehaviour {
             {
                 m_CardInfoList.RemoveAt(i);
                 ShowCard = ci;
+                break;
             }
         }
         if (ShowCard != null)
