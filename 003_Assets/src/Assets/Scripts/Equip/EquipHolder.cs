@@ -59,7 +59,7 @@ public class EquipHolder : MonoBehaviour
         obj.transform.localRotation = Quaternion.identity;
 
         m_Equip = obj.GetComponent<EquipItem>();
-        m_Equip.isShowUpgrade = false;
+        m_Equip.isShowUpgrade = isShow;
         m_Equip.Set(info);
     }
     public void Set(int id,bool isShow)
