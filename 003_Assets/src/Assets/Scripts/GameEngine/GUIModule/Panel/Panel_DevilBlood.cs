@@ -36,7 +36,10 @@ public class Panel_DevilBlood : MonoBehaviour
             foreach (KeyValuePair<int, int> need in Needs(data))
             {
                 if (i < m_Materials.Count)
+                {
+                    NGUITools.SetActive(m_Materials[i].gameObject, true);
                     m_Materials[i++].Set(need.Key, need.Value);
+                }
             }
         }
         for (; i < m_Materials.Count; i++)
