@@ -44,7 +44,7 @@ public class Panel_ClanExchange : MonoBehaviour
         {
             if (m_InputField.text != string.Empty)
             {
-                m_DonateNum = int.Parse(m_InputField.text);
+                int.TryParse(m_InputField.text, out m_DonateNum);
                 if (m_DonateNum > 0)
                 {
                     m_OkBtn.isEnabled = true;
@@ -67,7 +67,7 @@ public class Panel_ClanExchange : MonoBehaviour
                 }
                 else if (m_ExchangeItemTYPE == ExchangeItemTYPE.tExchangeItemTYPE_coin)
                 {
-                    if (m_DonateNum * 1000 > PlayerInfomation.Instance.Money)
+                    if (m_DonateNum > PlayerInfomation.Instance.Money / 1000)
                     {
                         m_DonateNum = (int)PlayerInfomation.Instance.Money / 1000;
                         m_InputField.text = m_DonateNum.ToString();
