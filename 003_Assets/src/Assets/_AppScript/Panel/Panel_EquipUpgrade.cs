@@ -43,6 +43,9 @@ public class Panel_EquipUpgrade : MonoBehaviour
 
     private int m_ItemCount;
 
+    private bool m_GridPosInited;
+    private Vector3 m_GridBasePos;
+
     public float Delay = 1;
     public float AnimDuration = 0.5f;
     public float AbsorbDelay = 0.3f;
@@ -108,7 +111,12 @@ public class Panel_EquipUpgrade : MonoBehaviour
         }
         m_Grid.Reposition();
 
-        Vector3 pos = m_Grid.transform.localPosition;
+        if (!m_GridPosInited)
+        {
+            m_GridBasePos = m_Grid.transform.localPosition;
+            m_GridPosInited = true;
+        }
+        Vector3 pos = m_GridBasePos;
         pos.x = pos.x + m_Grid.cellWidth * (3 - tNeedCount) / 2;
         m_Grid.transform.localPosition = new Vector3(pos.x, pos.y, pos.z);
     }
