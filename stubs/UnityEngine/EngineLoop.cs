@@ -116,7 +116,7 @@ namespace UnityEngine
 
 		internal class Invocation { public string name; public float due, rate; }
 
-		internal class Routine
+		internal class Routine : Coroutine
 		{
 			public string name;
 			public MonoBehaviour owner;
@@ -276,4 +276,5 @@ namespace UnityEngine
 	}
 
 	public sealed class WaitForEndOfFrame { }
+	public class Coroutine { }
 }

@@ -353,16 +353,16 @@ namespace UnityEngine
 
 		public static void print(object message) { Debug.Log(message); }
 
-		public object StartCoroutine(IEnumerator routine) { return StartCoroutine(routine, null); }
-		public object StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-		public object StartCoroutine(string methodName, object value)
+		public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutine(routine, null); }
+		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
+		public Coroutine StartCoroutine(string methodName, object value)
 		{
 			MethodInfo m = EngineLoop.FindMethod(GetType(), methodName, value);
 			var e = m == null ? null : EngineLoop.Invoke(this, m, value) as IEnumerator;
 			if (e == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
 			return StartCoroutine(e, methodName);
 		}
-		object StartCoroutine(IEnumerator routine, string name)
+		Coroutine StartCoroutine(IEnumerator routine, string name)
 		{
 			if (!gameObject.activeInHierarchy)
 			{
@@ -376,6 +376,7 @@ namespace UnityEngine
 			return r;
 		}
 		public void StopCoroutine(string methodName) { foreach (var r in m_Coroutines.Where(x => x.name == methodName).ToArray()) r.Stop(); }
+		public void StopCoroutine(Coroutine routine) { (routine as EngineLoop.Routine)?.Stop(); }
 		public void StopAllCoroutines() { foreach (var r in m_Coroutines.ToArray()) r.Stop(); }
 
 		public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1f); }

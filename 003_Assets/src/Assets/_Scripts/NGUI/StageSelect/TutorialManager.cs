@@ -128,6 +128,7 @@ public class TutorialManager : MonoBehaviour
     }
 
    int m_Priority = 0;
+    private Coroutine m_UpdateCoroutine;
     public void SetTutorialState(int stateflag)
     {
         SetTutorialState(stateflag, 0);
@@ -137,7 +138,11 @@ public class TutorialManager : MonoBehaviour
     {
         LogManager.Log_Debug("SetTutorialState: " + stateflag);
         CS_Main.Instance.g_commModule.SendMessageByGameProtocol(ProtocolGame_SendRequest.UpdateStatTutorial(stateflag));
-        StartCoroutine(UpdateDelayCoroutine(stateflag, delay));
+        if (m_UpdateCoroutine != null)
+        {
+            StopCoroutine(m_UpdateCoroutine);
+        }
+        m_UpdateCoroutine = StartCoroutine(UpdateDelayCoroutine(stateflag, delay));
     }
 
     IEnumerator UpdateDelayCoroutine(int stateflag, float delay)
