@@ -79,6 +79,12 @@ public class iosAndroidDownload : MonoBehaviour {
 		yield return wwwTextFileRequest;
 		this.textFileContent = wwwTextFileRequest.text;	
 		this.textFilesLines = this.textFileContent.Split(new char[] { '\n', '\r' }, System.StringSplitOptions.RemoveEmptyEntries);
+		// fail
+		if (wwwTextFileRequest.error != null || this.textFilesLines.Length < 2)
+		{
+			showError();
+			yield break;
+		}
 		this.bundlesRootFolderURL = this.textFilesLines[1];
 
 		Debug.Log("Download from : " + this.bundlesRootFolderURL);
