@@ -35,7 +35,7 @@ namespace TheGate
                     {
                         if ((temp.GetCenterPosition() - owner.GetCenterPosition()).LengthSquared() <= damageRange * damageRange)
                         {
-                            temp.HealthChange((int)((damagePrecent*owner.myAction.ActionValue)),owner,owner.element, Agent.AG_HURT_TYPE.AG_HURT_SKILL);
+                            temp.HealthChange(-(int)((damagePrecent*owner.myAction.ActionValue)),owner,owner.element, Agent.AG_HURT_TYPE.AG_HURT_SKILL);
                         }
                     }
                 }
