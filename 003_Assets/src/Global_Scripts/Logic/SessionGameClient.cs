@@ -1326,8 +1326,8 @@ namespace ClientCSharp.Logic
 
       public void On_UpdateDefenceBattlefieldReport(SBattlefieldReport report)
       {
-          PlayerInfomation.Instance.AttackReport.Add(report.id, report);
-          MenuObject.Instance.On_NewAttackBattleReport(report.id);
+          PlayerInfomation.Instance.DefenceReport[report.id] = report;
+          MenuObject.Instance.On_NewDefenceBattleReport(report.id);
           MenuObject.Instance.On_DefenceBattleReportUpdate();
       }
 
