@@ -68,7 +68,7 @@ namespace TheGate
                             direction.Normalize();
                             if (direction.x * owner.direction.x + direction.y * owner.direction.y > 0)
                             {
-                                MainGame.EMT_TYPE Etype = MainGame.EMT_TYPE.EMT_FIRE;
+                                MainGame.EMT_TYPE Etype = m_aoeelementtype == EArcAOEElementType.E_Water ? MainGame.EMT_TYPE.EMT_WATER : m_aoeelementtype == EArcAOEElementType.E_Earth ? MainGame.EMT_TYPE.EMT_EARTH : m_aoeelementtype == EArcAOEElementType.E_Wind ? MainGame.EMT_TYPE.EMT_WIND : MainGame.EMT_TYPE.EMT_FIRE;
                                 int Damage = 0;
                                 if (owner.myAction != null)
                                 {
