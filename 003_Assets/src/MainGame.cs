@@ -535,6 +535,8 @@ namespace TheGate
 				}
 			}
 
+            SetHealerDebuff(0);
+
 			OpponentCards = OpponentItems;
 			
 			replay.CreatePvPGame(playerCards, OpponentItems);
