@@ -23,9 +23,9 @@ public class MonsterData
         AbilityID[1] = int.Parse(itemInfoList[5]);
         AbilityID[2] = int.Parse(itemInfoList[6]);
         AbilityID[3] = int.Parse(itemInfoList[7]);
-        HpBuff = float.Parse(itemInfoList[8]);
-        AtkBuff = float.Parse(itemInfoList[9]);
-        DefBuff = float.Parse(itemInfoList[10]);
+        HpBuff = float.Parse(itemInfoList[8], System.Globalization.CultureInfo.InvariantCulture);
+        AtkBuff = float.Parse(itemInfoList[9], System.Globalization.CultureInfo.InvariantCulture);
+        DefBuff = float.Parse(itemInfoList[10], System.Globalization.CultureInfo.InvariantCulture);
     }
     public override string ToString()
     {
