@@ -77,15 +77,15 @@ public class Panel_ClanQuestAreaInfo : MonoBehaviour {
                 var remainHp = long.Parse(data.Progress) - PlayerInfomation.Instance.Clan.PVEProgress[SelectMapID].Progress <= 0 ? 0
                     : long.Parse(data.Progress) - PlayerInfomation.Instance.Clan.PVEProgress[SelectMapID].Progress;
 
-                m_RemainHpBar.sliderValue = (float)remainHp / (float)int.Parse(data.Progress);
+                m_RemainHpBar.sliderValue = (float)remainHp / (float)long.Parse(data.Progress);
 
                 if (remainHp == 0)
                 {
-                    m_RemainHp.text = string.Format("{0}/{1:#,#}", remainHp, int.Parse(data.Progress));
+                    m_RemainHp.text = string.Format("{0}/{1:#,#}", remainHp, long.Parse(data.Progress));
                 }
                 else
                 {
-                    m_RemainHp.text = string.Format("{0:#,#}/{1:#,#}", remainHp, int.Parse(data.Progress));
+                    m_RemainHp.text = string.Format("{0:#,#}/{1:#,#}", remainHp, long.Parse(data.Progress));
                 }
                 break;
             }
