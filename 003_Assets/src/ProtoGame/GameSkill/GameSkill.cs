@@ -203,7 +203,7 @@ namespace TheGate
         }
         protected virtual void PreUseSkill()
         {
-            curCoolTime = coolDownTime * (1 + owner.CooldownBound);
+            curCoolTime = coolDownTime;
 
             if (this.UseType != SKL_USE_TYPE.SKU_PASSIVE && skillType != SKL_TYPE.SKL_BASEMAGE01)
             {
