@@ -118,7 +118,7 @@ class BossListItemComparer : IComparer<BossListItem>
         {
             if (a.m_BossInfo.bossType.Get() == (int)EBossType.EBossType_World && b.m_BossInfo.bossType.Get() == (int)EBossType.EBossType_World)
             {
-                return a.m_BossInfo.targetTime <= b.m_BossInfo.targetTime ? 1 : -1;
+                return b.m_BossInfo.targetTime.CompareTo(a.m_BossInfo.targetTime);
             }
             if (a.m_BossInfo.bossType.Get() == (int)EBossType.EBossType_World) { return -1; }
             if (b.m_BossInfo.bossType.Get() == (int)EBossType.EBossType_World) { return 1; }
@@ -126,7 +126,7 @@ class BossListItemComparer : IComparer<BossListItem>
         }
         else
         {
-            return a.m_BossInfo.targetTime <= b.m_BossInfo.targetTime ? 1 : -1;
+            return b.m_BossInfo.targetTime.CompareTo(a.m_BossInfo.targetTime);
         }
     }
 }
@@ -140,7 +140,7 @@ class BossInfoComparer : IComparer<SBossInfo>
         {
             if (a.bossType.Get() == (int)EBossType.EBossType_World && b.bossType.Get() == (int)EBossType.EBossType_World)
             {
-                return a.targetTime <= b.targetTime ? 1 : -1;
+                return b.targetTime.CompareTo(a.targetTime);
             }
             if (a.bossType.Get() == (int)EBossType.EBossType_World) { return -1; }
             if (b.bossType.Get() == (int)EBossType.EBossType_World) { return 1; }
@@ -148,7 +148,7 @@ class BossInfoComparer : IComparer<SBossInfo>
         }
         else
         {
-            return a.targetTime <= b.targetTime ? 1 : -1;
+            return b.targetTime.CompareTo(a.targetTime);
         }
     }
 }
