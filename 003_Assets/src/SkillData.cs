@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public class SkillData
 {
@@ -14,12 +15,12 @@ public class SkillData
 		SkillType = int.Parse(itemInfoList[7]);
 		SubType = int.Parse(itemInfoList[8]);
 		SkillAttribute = int.Parse(itemInfoList[9]);
-		Param1 = float.Parse(itemInfoList[10]);
-		Param2 = float.Parse(itemInfoList[11]);
-		Time = float.Parse(itemInfoList[12]);
-		Delay = float.Parse(itemInfoList[13]);
-		Duration = float.Parse(itemInfoList[14]);
-		Cooldown = float.Parse(itemInfoList[15]);
+		Param1 = float.Parse(itemInfoList[10], CultureInfo.InvariantCulture);
+		Param2 = float.Parse(itemInfoList[11], CultureInfo.InvariantCulture);
+		Time = float.Parse(itemInfoList[12], CultureInfo.InvariantCulture);
+		Delay = float.Parse(itemInfoList[13], CultureInfo.InvariantCulture);
+		Duration = float.Parse(itemInfoList[14], CultureInfo.InvariantCulture);
+		Cooldown = float.Parse(itemInfoList[15], CultureInfo.InvariantCulture);
 		UserType = int.Parse(itemInfoList[16]);
 		Mat = new int[3];
 		MatCount = new int[3];
