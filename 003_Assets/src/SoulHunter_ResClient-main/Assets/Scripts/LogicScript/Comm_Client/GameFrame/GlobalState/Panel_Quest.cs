@@ -839,7 +839,7 @@ public class Panel_Quest : MonoBehaviour
             TweenTransform.Begin(m_MapPic.gameObject, 0.6f, m_MapGoalPosition, m_MapStartPosition);
             SetPosition(m_MapSmallPic, m_MapGoalPosition);
             m_MapPic.GetComponent<TweenTransform>().onFinished += OnTweenFinish1;
-            m_BigAreaID = contentID;
+            m_BigAreaID = contentID / 10;
             m_MapPic.GetComponent<TweenTransform>().method = NGUITweener.Method.CubicOut;
             m_IsGlobal = true;
             foreach (Transform t in m_SmallAreaGroup)
