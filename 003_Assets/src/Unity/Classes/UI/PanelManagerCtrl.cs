@@ -316,7 +316,7 @@ public class PanelManagerCtrl : MonoBehaviour
                 }
                 LogManager.Log_Error("Pool object not found: " + panelName);
             }
-            return obj.obj;
+            return obj != null ? obj.obj : null;
         }
         
         public void ReleaseObj(string panelName)
@@ -421,7 +421,7 @@ public class PanelManagerCtrl : MonoBehaviour
                 cur.transform.localPosition = Instance.bringInPos;
             }
         }
-        LogManager.Log_Info("Current " + Instance.panelStack.Peek());
+        if (Instance.panelStack.Count > 0) LogManager.Log_Info("Current " + Instance.panelStack.Peek());
     }
     #endregion
 
