@@ -6,12 +6,12 @@ public class VIPnewVIPData
         FastEnd = int.Parse(itemInfoList[1]);
         BossQuest = int.Parse(itemInfoList[2]);
         LostIsLand = int.Parse(itemInfoList[3]);
-        GoldSkill = float.Parse(itemInfoList[4]);
-        BattleScroll = float.Parse(itemInfoList[5]);
-        Silverdrop = float.Parse(itemInfoList[6]);
-        FriendPoint = float.Parse(itemInfoList[7]);
-        crystal = float.Parse(itemInfoList[8]);
-        HonourCoin = float.Parse(itemInfoList[9]);
+        GoldSkill = float.Parse(itemInfoList[4], System.Globalization.CultureInfo.InvariantCulture);
+        BattleScroll = float.Parse(itemInfoList[5], System.Globalization.CultureInfo.InvariantCulture);
+        Silverdrop = float.Parse(itemInfoList[6], System.Globalization.CultureInfo.InvariantCulture);
+        FriendPoint = float.Parse(itemInfoList[7], System.Globalization.CultureInfo.InvariantCulture);
+        crystal = float.Parse(itemInfoList[8], System.Globalization.CultureInfo.InvariantCulture);
+        HonourCoin = float.Parse(itemInfoList[9], System.Globalization.CultureInfo.InvariantCulture);
         VipShop = int.Parse(itemInfoList[10]);
         Skill = int.Parse(itemInfoList[11]);
     }
