@@ -207,7 +207,16 @@ public class ChargeSpicy : ChargeHandler
         }
         else
         {
-            PlayerPrefs.DeleteKey(KEY_GuestAccount);
+            try
+            {
+                if (JSONConvert.DeserializeObject(wwwGetQuest.text)["state"].ToString() == "open")
+                {
+                    PlayerPrefs.DeleteKey(KEY_GuestAccount);
+                }
+            }
+            catch (Exception)
+            {
+            }
             parseServerList(wwwGetQuest.text);
         }
     }
