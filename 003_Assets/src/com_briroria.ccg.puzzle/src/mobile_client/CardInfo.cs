@@ -72,6 +72,9 @@ public class CardInfo
         {
             Attribute.Add((int)E_Attribute_Type.E_ATT_EVOLVE, 5 + Data.evolve * 5);
         }
+        Attribute.Add((int)E_Attribute_Type.E_ATT_HP_PERCENT, 10000);
+        Attribute.Add((int)E_Attribute_Type.E_ATT_ATK_PERCENT, 10000);
+        Attribute.Add((int)E_Attribute_Type.E_ATT_DEF_PERCENT, 10000);
     }
 
     public CardInfo(SItemInfo info,int bagID)
