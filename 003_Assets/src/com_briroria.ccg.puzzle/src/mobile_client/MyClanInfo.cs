@@ -60,6 +60,7 @@ public class MyClanInfo
     /// <param name="applicantList">服务器发来的列表</param>
     public void SetApplicant(vectorGuildApplicantInfos applicantList)
     {
+        ApplicantList.Clear();
         foreach (GuildApplicantInfo applicantInfo in applicantList)
         {
             ApplicantList.Add(applicantInfo.PlayerId, new PlayerInfo(applicantInfo));
