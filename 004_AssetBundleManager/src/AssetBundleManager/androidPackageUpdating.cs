@@ -41,7 +41,7 @@ public class androidPackageUpdating : MonoBehaviour {
 		
 		foreach(object file in (IEnumerable)fileInfo)
 		{
-			currentFileName = file.ToString().Substring(47);
+			currentFileName = Path.GetFileName(file.ToString());
 			Debug.Log(currentFileName);
 			addToData(currentFileName);
 			totalAddedFiles++;
