@@ -123,6 +123,7 @@ public class Panel_CardInfo : MonoBehaviour
 			m_LevelText.text = string.Format( "{0}/{1}", "-" ,"-" );
 		    if (m_SkillText != null)
 		    {
+		        ClearSkillItem();
 		        m_SkillText.text = string.Empty;
 		    }
 		}
