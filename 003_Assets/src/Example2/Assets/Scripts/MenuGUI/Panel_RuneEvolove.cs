@@ -4,7 +4,7 @@ public class Panel_RuneEvolove : MonoBehaviour
 	[SerializeField] private List<EquipMatirialItem> m_Items; [SerializeField] private XUIButton m_Start; [SerializeField] private NGUILabel m_Cost;
 	[SerializeField] private CardHolder m_CardHolder; [SerializeField] private Transform m_CenterHolder;
 	[SerializeField] public NGUIGrid m_Grid; [SerializeField] public NGUIGrid m_MatirialListGrid; [SerializeField] private GameObject m_BagEquipItemPrefab;
-	[SerializeField] private Transform m_VFXHolder; private CardInfo m_CardInfo; private int m_ItemCount; private readonly List<BagItem> m_BagList = new List<BagItem>();
+	[SerializeField] private Transform m_VFXHolder; private CardInfo m_CardInfo; private int m_ItemCount; private bool m_GridPosInited; private Vector3 m_GridBasePos; private readonly List<BagItem> m_BagList = new List<BagItem>();
 	private void Start() { Panel_TopUI.Instance.SetBackPanel( PanelManagerCtrl.cachedPanel ); m_Start.AddClickDelegate( StartDelagate ); AddMenuObject(); }
 	private void OnDestroy() { RemoveMenuObject(); }
 	private void AddMenuObject()
@@ -47,7 +47,8 @@ public class Panel_RuneEvolove : MonoBehaviour
 		for( var i = count; i < m_Items.Count; i++ ) { NGUITools.SetActive( m_Items[i].gameObject, false ); }
 
 		m_Grid.Reposition();
-		var v = m_Grid.transform.localPosition; v.x += m_Grid.cellWidth * ( 3 - num2 ) / 2.0f;
+		if( !m_GridPosInited ) { m_GridBasePos = m_Grid.transform.localPosition; m_GridPosInited = true; }
+		var v = m_GridBasePos; v.x += m_Grid.cellWidth * ( 3 - num2 ) / 2.0f;
 		m_Grid.transform.localPosition = new Vector3( v.x, v.y, v.z );
 	}
 	private void StartDelagate( GameObject tObj )
