@@ -44,15 +44,15 @@ public class CardData
         HP = long.Parse(itemInfoList[8]);
         ATK = int.Parse(itemInfoList[9]);
         DEF = int.Parse(itemInfoList[10]);
-        Size = float.Parse(itemInfoList[11]);
-        AttackDuration = float.Parse(itemInfoList[12]);
-        MoveSpeed = float.Parse(itemInfoList[13]);
+        Size = float.Parse(itemInfoList[11], System.Globalization.CultureInfo.InvariantCulture);
+        AttackDuration = float.Parse(itemInfoList[12], System.Globalization.CultureInfo.InvariantCulture);
+        MoveSpeed = float.Parse(itemInfoList[13], System.Globalization.CultureInfo.InvariantCulture);
         Skill = new int[7];
         for (int i = 0; i < 7; i++)
         {
             Skill[i] = int.Parse(itemInfoList[14 + i]);
         }
-        clientScale = float.Parse(itemInfoList[21]);
+        clientScale = float.Parse(itemInfoList[21], System.Globalization.CultureInfo.InvariantCulture);
         EvolveID = int.Parse(itemInfoList[23]);
         MonsterType = int.Parse(itemInfoList[24]);
         AI_type = int.Parse(itemInfoList[25]);

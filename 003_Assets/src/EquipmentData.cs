@@ -34,9 +34,9 @@ public class EquipmentData
         Rarity = int.Parse(itemInfoList[4]);
         JobType = int.Parse(itemInfoList[5]);
         Level = int.Parse(itemInfoList[6]);
-        HPRise = float.Parse(itemInfoList[7]);
-        ATKRise = float.Parse(itemInfoList[8]);
-        DEFRise = float.Parse(itemInfoList[9]);
+        HPRise = float.Parse(itemInfoList[7], System.Globalization.CultureInfo.InvariantCulture);
+        ATKRise = float.Parse(itemInfoList[8], System.Globalization.CultureInfo.InvariantCulture);
+        DEFRise = float.Parse(itemInfoList[9], System.Globalization.CultureInfo.InvariantCulture);
 
         Skill = new int[7];
         for (int i = 0; i < 7; i++)
@@ -57,12 +57,12 @@ public class EquipmentData
         UpgradeCost = int.Parse(itemInfoList[29]);
 
         EquipType = int.Parse(itemInfoList[30]);
-        CritRise = float.Parse(itemInfoList[31]);
-        DodgeRise = float.Parse(itemInfoList[32]);
+        CritRise = float.Parse(itemInfoList[31], System.Globalization.CultureInfo.InvariantCulture);
+        DodgeRise = float.Parse(itemInfoList[32], System.Globalization.CultureInfo.InvariantCulture);
         ElementRise = new float[4];
         for (int i = 0; i < 4; i++)
         {
-            ElementRise[i] = float.Parse(itemInfoList[33 + i]);
+            ElementRise[i] = float.Parse(itemInfoList[33 + i], System.Globalization.CultureInfo.InvariantCulture);
         }
         EventFlag = int.Parse(itemInfoList[37]);
         EventHPRise = int.Parse(itemInfoList[38]);
@@ -71,7 +71,7 @@ public class EquipmentData
         ElementDefendRise = new float[4];
         for (int i = 0; i < 4; i++)
         {
-            ElementDefendRise[i] = float.Parse(itemInfoList[41 + i]);
+            ElementDefendRise[i] = float.Parse(itemInfoList[41 + i], System.Globalization.CultureInfo.InvariantCulture);
         }
     }
     public override string ToString()

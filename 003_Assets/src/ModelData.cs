@@ -13,10 +13,10 @@ public class ModelData
     {
         Id = int.Parse(itemInfoList[0]);
         Name = itemInfoList[1];
-        AtkAnimTime = float.Parse(itemInfoList[2]);
-        MoveAnimTime = float.Parse(itemInfoList[3]);
+        AtkAnimTime = float.Parse(itemInfoList[2], System.Globalization.CultureInfo.InvariantCulture);
+        MoveAnimTime = float.Parse(itemInfoList[3], System.Globalization.CultureInfo.InvariantCulture);
         HaveBornAnim = int.Parse(itemInfoList[4]) != 0 ? true : false;
-        BornAnimTime = float.Parse(itemInfoList[5]);
+        BornAnimTime = float.Parse(itemInfoList[5], System.Globalization.CultureInfo.InvariantCulture);
     }
     public override string ToString()
     {

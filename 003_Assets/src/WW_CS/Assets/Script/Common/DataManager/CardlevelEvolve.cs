@@ -4,9 +4,9 @@ public class CardlevelEvolve
     {
         this.ID = int.Parse(itemInfoList[0]);
         this.MaxLevel = int.Parse(itemInfoList[1]);
-        this.HP = float.Parse(itemInfoList[2]);
-        this.ATK = float.Parse(itemInfoList[3]);
-        this.DEF = float.Parse(itemInfoList[4]);
+        this.HP = float.Parse(itemInfoList[2], System.Globalization.CultureInfo.InvariantCulture);
+        this.ATK = float.Parse(itemInfoList[3], System.Globalization.CultureInfo.InvariantCulture);
+        this.DEF = float.Parse(itemInfoList[4], System.Globalization.CultureInfo.InvariantCulture);
         this.Cost = int.Parse(itemInfoList[5]);
     }
     public int ID { get; private set; }

@@ -5,7 +5,7 @@ public class DevilBloodData
         Id = int.Parse(itemInfoList[0]);
         CardID = int.Parse(itemInfoList[1]);
         AdvanceLv = int.Parse(itemInfoList[2]);
-        Range = float.Parse(itemInfoList[3]);
+        Range = float.Parse(itemInfoList[3], System.Globalization.CultureInfo.InvariantCulture);
         Evolvematerial1 = int.Parse(itemInfoList[4]);
         Num1 = int.Parse(itemInfoList[5]);
         Evolvematerial2 = int.Parse(itemInfoList[6]);

@@ -3,7 +3,7 @@ public class GuildDonateData
     public GuildDonateData(string[] itemInfoList)
     {
         ID = int.Parse(itemInfoList[0]);
-        Contribution = float.Parse(itemInfoList[2]);
+        Contribution = float.Parse(itemInfoList[2], System.Globalization.CultureInfo.InvariantCulture);
         Liveness = int.Parse(itemInfoList[3]);
     }
     public int ID { get; private set; }
