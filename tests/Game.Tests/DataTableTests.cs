@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Xunit;
@@ -75,6 +76,29 @@ public class DataManagerTableTests
     {
         var dm = (DataManager)Activator.CreateInstance(typeof(DataManager), true);
         Assert.Empty(dm.LevelData.Values.Where(l => l.NormalAttackCount != 0 && l.NormalAttackCount != l.HardAttackCount).Select(l => l.Id));
+    }
+
+    [Fact]
+    public void TheTablesDecimalsReadTheSameOnADeviceWhoseLocaleWritesADecimalComma()
+    {
+        static float[] Decimals(DataManager dm) => dm.SkillData.Values.SelectMany(s => new[] { s.Param1, s.Param2, s.Time, s.Delay, s.Duration, s.Cooldown })
+            .Concat(dm.MonsterData.Values.SelectMany(m => new[] { m.HpBuff, m.AtkBuff, m.DefBuff }))
+            .Concat(dm.CardData.Values.SelectMany(c => new[] { c.Size, c.AttackDuration, c.MoveSpeed, c.clientScale }))
+            .Concat(dm.EquipmentData.Values.SelectMany(e => new[] { e.HPRise, e.ATKRise, e.DEFRise, e.CritRise, e.DodgeRise }))
+            .Concat(dm.ModelData.Values.Select(m => m.AtkAnimTime)).Concat(dm.CardlevelEvolve.Values.Select(c => c.HP))
+            .Concat(dm.DevilBloodData.Values.Select(d => d.Range)).Concat(dm.GuildDonateData.Values.Select(d => d.Contribution))
+            .Concat(dm.VIPnewVIPData.Values.Select(v => v.GoldSkill)).ToArray();
+        float[] shipped = Decimals((DataManager)Activator.CreateInstance(typeof(DataManager), true));
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Assert.Equal(shipped, Decimals((DataManager)Activator.CreateInstance(typeof(DataManager), true)));
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Fact]

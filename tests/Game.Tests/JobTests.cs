@@ -454,6 +454,26 @@ public class JobTests
     }
 
     [Fact]
+    public void J05_ExchangeHoldsOnlyTheCardsChosenLast()
+    {
+        using var game = new GameHarness();
+        for (int slot = 1; slot <= 5; slot++)
+            GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(2); SItemInfo.Write(pk, GameHarness.Item(101, slot)); });
+        GameHarness.Receive(ProtocolGame_METHOD.uMethodID_UpdateEnergyStone, pk => pk.WriteInt(GameEnum.MaxEnergyStone));
+        var panel = GameHarness.Open<Panel_ExchangeHome>("ExchangeCard_Panel");
+        foreach (int count in new[] { 5, 2 })
+        {
+            GameHarness.Click(panel, "m_ChooseCard");
+            var select = PanelManagerCtrl.GetDialogComponent<Panel_CardSelect>("CardSelect_Dlg");
+            for (int i = 0; i < count; i++)
+                GameHarness.Click(select, "CardItem00" + i);
+            GameHarness.Click(select, "m_ProcessBtn");
+        }
+        Assert.True(GameHarness.Find(panel.transform, "m_DeckItems4").GetComponent<CardHolder>().Card == null); // destroyed, as Unity's == tells
+        Assert.False(GameHarness.Find(panel.transform, "m_Exchange").GetComponent<XUIButton>().isEnabled);
+    }
+
+    [Fact]
     public void J07_EquipmentUpgradeSpendsItsMaterials()
     {
         using var game = new GameHarness();
@@ -609,6 +629,14 @@ public class JobTests
         var panel = GameHarness.Open<Panel_HomeLostIsland>("HomeLostIsland_Panel");
         Assert.Equal(DataManager.Instance.LevelData[5502].Name, GameHarness.Label(panel, "m_TitleText"));
         Assert.Equal(new[] { false, true }, new[] { "m_ListButton0", "m_ListButton1" }.Select(b => GameHarness.Find(panel.transform, b).GetComponent<XUIButton>().isEnabled));
+    }
+
+    [Fact]
+    public void J24_ANewPlayersLostIslandHomeOpensItsFirstStage()
+    {
+        using var game = new GameHarness();
+        var panel = GameHarness.Open<Panel_HomeLostIsland>("HomeLostIsland_Panel");
+        Assert.Equal(new[] { true, false }, new[] { "m_ListButton0", "m_ListButton1" }.Select(b => GameHarness.Find(panel.transform, b).GetComponent<XUIButton>().isEnabled));
     }
 
     [Fact]

@@ -101,7 +101,7 @@ public class LoginTests : IDisposable
     [Fact]
     public void AccountLoginWithARefusedPasswordEndsInTheGamesPopup()
     {
-        StartGame();
+        StartGame(() => PlayerPrefs.SetString(ChargeSpicy.KEY_GuestAccount, "guest-7")); // this device's guest
         StartUp("m_ExistingUserBtn");
         Player.Command("click m_ExistingUserBtn");
         Player.Command("type m_UserNameInput alice");
@@ -111,6 +111,7 @@ public class LoginTests : IDisposable
         Assert.Contains("m_ContentText: " + StringLoc.Loc("tLoginFailPwd"), Screen());
         Assert.Contains("game_login.php plat=lornerio account=alice password=", Output());
         Assert.DoesNotContain("Quest_Panel", Screen());
+        Assert.Equal("guest-7", PlayerPrefs.GetString(ChargeSpicy.KEY_GuestAccount)); // the refused login keeps it
     }
 
     [Fact]

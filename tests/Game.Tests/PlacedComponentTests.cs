@@ -163,4 +163,15 @@ public class PlacedComponentTests
         GameHarness.Click(PanelManagerCtrl.GetDialogComponent<Panel_TopUI>("TopUI_Dlg"), "m_QuestBtn");
         Assert.Equal(0, game.Request(ProtocolGame_METHOD.uMethodID_UpdateStatTutorial).ReadInt());
     }
+
+    [Fact]
+    public void J22_ATutorialStepTurnedOffBeforeItsDelayStaysOff()
+    {
+        using var game = new GameHarness();
+        TutorialManager.Instance.StartTutorial(1, 10, 1f); // as the tutorial battle's end does
+        TutorialManager.Instance.DisableCurrentTutorial(); // as a lost connection does
+        EngineLoop.Run(2f);
+        Assert.Equal(0, TutorialManager.Instance.StateFlag);
+        Assert.False(CameraTool.locked);
+    }
 }
