@@ -19,6 +19,7 @@ sealed class GameHarness : IDisposable
     {
         EngineLoop.Reset();
         PlayerInfomation.Instance.Reset();
+        Panel_Quest.Model = false; // a game starts on the normal stages
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         Player.BuildMainScene();
         EngineLoop.Run(0.2f);
