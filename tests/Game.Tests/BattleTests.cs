@@ -3,7 +3,7 @@ using TheGate;
 using UnityEngine;
 using Xunit;
 
-// J20/J21: a PvE battle (as MainGameUnity.On_StartPvE starts it) with the shipped tables, the players' agents on auto.
+// A PvE battle (as MainGameUnity.On_StartPvE starts it) with the shipped tables, the players' agents on auto.
 [Collection("Engine")]
 public class BattleTests
 {
@@ -183,7 +183,7 @@ public class BattleTests
         }
     }
 
-    // J16/J20: the boss the boss info shows, engaged; its entrance switches GameUI's boss group
+    // the boss the boss info shows, engaged; its entrance switches GameUI's boss group
     [Fact]
     public void ABossBattleFromTheBossInfoPlaysToTheEndDialog()
     {
@@ -207,7 +207,7 @@ public class BattleTests
         }
     }
 
-    // J22: the tutorial level the intro starts, played through the player's clicks: its hints read on bring the warrior and the
+    // the tutorial level the intro starts, played through the player's clicks: its hints read on bring the warrior and the
     // first enemy, and its skill step waits for the warrior's skill button, on to its end
     [Fact]
     public void TheTutorialIsPlayedToItsEndThroughThePlayersClicks()

@@ -2,12 +2,12 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One short test a job (jobs.md §3), through the game's panels as the player builds them, the server a loopback socket.
+// One short test a job, through the game's panels as the player builds them, the server a loopback socket.
 [Collection("Engine")]
 public class JobTests
 {
     [Fact]
-    public void J02_TopBarBackAsksToLogOutAndSendsTheLogout()
+    public void TopBarBackAsksToLogOutAndSendsTheLogout()
     {
         using var game = new GameHarness();
         GameHarness.Click(PanelManagerCtrl.GetDialogComponent<Panel_TopUI>("TopUI_Dlg"), "m_BackBtn");
@@ -16,7 +16,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J02_TopBarTabsBringInTheirPanels()
+    public void TopBarTabsBringInTheirPanels()
     {
         using var game = new GameHarness();
         var top = PanelManagerCtrl.GetDialogComponent<Panel_TopUI>("TopUI_Dlg");
@@ -32,7 +32,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J08_SummonShowsTheCardsTheServerGave()
+    public void SummonShowsTheCardsTheServerGave()
     {
         using var game = new GameHarness();
         GameHarness.Open<Panel_Shop>("Shop_Panel");
@@ -52,7 +52,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J08_AnEquipmentOnlySummonListsItsItemsAsCaught()
+    public void AnEquipmentOnlySummonListsItsItemsAsCaught()
     {
         using var game = new GameHarness();
         GameHarness.Open<Panel_Shop>("Shop_Panel");
@@ -63,7 +63,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_VipShopShowsTheServersOffers()
+    public void VipShopShowsTheServersOffers()
     {
         using var game = new GameHarness();
         var panel = GameHarness.Open<Panel_VipShop>("VIPShop_Panel");
@@ -76,7 +76,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_BuyingWithoutGoldLeadsToTheChargePanel()
+    public void BuyingWithoutGoldLeadsToTheChargePanel()
     {
         using var game = new GameHarness();
         var panel = GameHarness.Open<Panel_VipShop>("VIPShop_Panel");
@@ -92,7 +92,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J13_FriendSearchFindsAPlayerByNickname()
+    public void FriendSearchFindsAPlayerByNickname()
     {
         using var game = new GameHarness();
         var panel = GameHarness.Open<Panel_FriendSearch>("FriendSearch_Panel");
@@ -107,7 +107,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J13_AnInviteCodeIsSentAndItsReferrerKept()
+    public void AnInviteCodeIsSentAndItsReferrerKept()
     {
         using var game = new GameHarness();
         var invite = GameHarness.Open<Panel_InputInvite>("InputInvite_Dlg");
@@ -120,7 +120,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J14_ClanSearchListsTheFoundClan()
+    public void ClanSearchListsTheFoundClan()
     {
         using var game = new GameHarness();
         var panel = GameHarness.Open<Panel_ClanHomeEmpty>("ClanHomeEmpty_Panel");
@@ -133,7 +133,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J14_ACreatedClanOpensTheClanHome()
+    public void ACreatedClanOpensTheClanHome()
     {
         using var game = new GameHarness();
         GameHarness.Click(GameHarness.Open<Panel_ClanHomeEmpty>("ClanHomeEmpty_Panel"), "m_CreateBtn");
@@ -156,7 +156,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J14_TheClansLeaderIsListedAsLeaderAndMayDismissIt()
+    public void TheClansLeaderIsListedAsLeaderAndMayDismissIt()
     {
         using var game = new GameHarness();
         GameHarness.Receive(ProtocolGame_METHOD.uMethodID_GuildCreateSucceed, r =>
@@ -172,7 +172,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J15_ArenaFightFindsAnOpponent()
+    public void ArenaFightFindsAnOpponent()
     {
         using var game = new GameHarness();
         PlayerInfomation.Instance.pvpLeftNum = 3;
@@ -192,7 +192,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J25_ChatSendsAndShowsWorldMessages()
+    public void ChatSendsAndShowsWorldMessages()
     {
         using var game = new GameHarness();
         var panel = GameHarness.Open<Panel_ChatHome>("ChatHome_Panel");
@@ -210,7 +210,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J26_PvPRankingShowsTheBoardAroundThePlayer()
+    public void PvPRankingShowsTheBoardAroundThePlayer()
     {
         using var game = new GameHarness();
         PlayerInfomation.Instance.PVPRank = 25;
@@ -230,7 +230,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J09_EnergyScrollIsUsedFromTheBank()
+    public void EnergyScrollIsUsedFromTheBank()
     {
         using var game = new GameHarness();
         GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(3); SItemInfo.Write(pk, GameHarness.Item(30001, 4)); });
@@ -242,7 +242,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J09_BuyingMoreScrollsSendsTheCountAndCurrency()
+    public void BuyingMoreScrollsSendsTheCountAndCurrency()
     {
         using var game = new GameHarness();
         GameHarness.Click(PanelManagerCtrl.GetDialogComponent<Panel_TopUI>("TopUI_Dlg"), "m_EnergyTextField");
@@ -257,7 +257,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J12_MailFromTheServerIsListedOpenedAndDeleted()
+    public void MailFromTheServerIsListedOpenedAndDeleted()
     {
         using var game = new GameHarness();
         var panel = GameHarness.Open<Panel_MailHome>("MailHome_Panel");
@@ -277,7 +277,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J12_AMailWrittenToAFriendIsSent()
+    public void AMailWrittenToAFriendIsSent()
     {
         using var game = new GameHarness();
         var writer = GameHarness.Open<Panel_MailSend>("MailSend_Dlg");
@@ -293,7 +293,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J17_EventPanelAsksForTheEventRankAndShowsIt()
+    public void EventPanelAsksForTheEventRankAndShowsIt()
     {
         using var game = new GameHarness();
         var rewards = new vectorEventPointReward { new SEventPointReward { eventPoint = 300, gold = 10, RewardItems = new vectorRewardItems() } };
@@ -305,7 +305,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J19_CollectionRewardIsClaimedForThePage()
+    public void CollectionRewardIsClaimedForThePage()
     {
         using var game = new GameHarness();
         var cards = new CardCollectInfoMap();
@@ -318,7 +318,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J19_ACompletedAchievementIsCountedOnTheAchievementPanel()
+    public void ACompletedAchievementIsCountedOnTheAchievementPanel()
     {
         using var game = new GameHarness();
         int id = DataManager.Instance.AchivementData.Keys.First();
@@ -328,7 +328,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J24_LostIslandResetIsConfirmedAndSent()
+    public void LostIslandResetIsConfirmedAndSent()
     {
         using var game = new GameHarness();
         PlayerInfomation.Instance.VIPLevel = 1;
@@ -339,7 +339,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J24_LostIslandFightOpensThePrepareScreen()
+    public void LostIslandFightOpensThePrepareScreen()
     {
         using var game = new GameHarness();
         var panel = GameHarness.Open<Panel_HomeLostIsland>("HomeLostIsland_Panel");
@@ -353,7 +353,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J27_RedeemCodeIsPostedAndTheAnswerShown()
+    public void RedeemCodeIsPostedAndTheAnswerShown()
     {
         using var web = new LoopbackServer(path => (200, path == "/api/redeem/" ? "INVALID_CODE" : ""));
         using var game = new GameHarness();
@@ -365,7 +365,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J03_AClearedStageOpensTheNextWhichStartsAMission()
+    public void AClearedStageOpensTheNextWhichStartsAMission()
     {
         using var game = new GameHarness();
         GameHarness.Receive(ProtocolGame_METHOD.uMethodID_UpdateUserMission, pk => { pk.WriteInt(103); pk.WriteInt(0); });
@@ -383,7 +383,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J03_StartHardMissionClearedOpensHardModeWhichStartsAHardMission()
+    public void StartHardMissionClearedOpensHardModeWhichStartsAHardMission()
     {
         using var game = new GameHarness();
         GameHarness.Receive(ProtocolGame_METHOD.uMethodID_UpdateUserMission, pk => { pk.WriteInt(GameEnum.StartHardMission); pk.WriteInt(0); });
@@ -402,7 +402,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J04_AutoDeckPutsTheBagsCardInTheDeck()
+    public void AutoDeckPutsTheBagsCardInTheDeck()
     {
         using var game = new GameHarness();
         GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(1); SItemInfo.Write(pk, GameHarness.Item(104, 0)); });
@@ -413,7 +413,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J16_BossIsEngagedWithTheChosenAttack()
+    public void BossIsEngagedWithTheChosenAttack()
     {
         using var game = new GameHarness();
         GameHarness.Receive(ProtocolGame_METHOD.uMethodID_UpdateBossEnergy, pk => { pk.WriteInt(3); pk.WriteUint(0); });
@@ -432,7 +432,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J05_UpgradeFeedsTheChosenCard()
+    public void UpgradeFeedsTheChosenCard()
     {
         using var game = new GameHarness();
         GameHarness.Receive(ProtocolGame_METHOD.uMethodID_UpdateMoneyInfo, pk => SMoneyInfo.Write(pk, new SMoneyInfo { coin = 100000 }));
@@ -454,7 +454,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J05_ExchangeHoldsOnlyTheCardsChosenLast()
+    public void ExchangeHoldsOnlyTheCardsChosenLast()
     {
         using var game = new GameHarness();
         for (int slot = 1; slot <= 5; slot++)
@@ -474,7 +474,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J07_EquipmentUpgradeSpendsItsMaterials()
+    public void EquipmentUpgradeSpendsItsMaterials()
     {
         using var game = new GameHarness();
         var material = GameHarness.Item(40001, 7);
@@ -500,7 +500,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J18_SignInRewardsShowTheDaysAlreadyCollectedAndTheDaysItemsGoToTheTurnCard()
+    public void SignInRewardsShowTheDaysAlreadyCollectedAndTheDaysItemsGoToTheTurnCard()
     {
         using var game = new GameHarness();
         GameHarness.Click(GameHarness.Open<Panel_More>("More_Panel"), "m_DailyReward");
@@ -529,7 +529,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J23_CatchGameStartsAfterItsCountdown()
+    public void CatchGameStartsAfterItsCountdown()
     {
         using var game = new GameHarness();
         GameHarness.Open<Panel_SelectArea>("SelectArea_Panel");
@@ -543,7 +543,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J06_ALearnedSkillIsEquippedInTheChosenSlot()
+    public void ALearnedSkillIsEquippedInTheChosenSlot()
     {
         using var game = new GameHarness();
         var card = GameHarness.Item(101, 1);
@@ -562,7 +562,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J27_SoundTurnedOffInTheOptionsStaysOff()
+    public void SoundTurnedOffInTheOptionsStaysOff()
     {
         using var game = new GameHarness();
         GameHarness.Click(PanelManagerCtrl.GetDialogComponent<Panel_TopUI>("TopUI_Dlg"), "m_OptionBtn");
@@ -578,7 +578,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J11_FreeVipFromThePackageLightsTheTopBar()
+    public void FreeVipFromThePackageLightsTheTopBar()
     {
         using var game = new GameHarness();
         GameHarness.Click(GameHarness.Open<Panel_VipPackage>("VipPackageM_Dlg"), "m_FreeBtn");
@@ -590,7 +590,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J11_AChargeItemAsksGooglePlayForItsGold()
+    public void AChargeItemAsksGooglePlayForItsGold()
     {
         using var game = new GameHarness();
         DataManager.Instance.ParseChargeData(); // as the login does
@@ -600,7 +600,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J05_EvolveFromTheCardDetailSendsTheCardAndShowsTheRebirth()
+    public void EvolveFromTheCardDetailSendsTheCardAndShowsTheRebirth()
     {
         using var game = new GameHarness();
         foreach (var card in new[] { GameHarness.Item(101, 1), GameHarness.Item(101, 2), GameHarness.Item(103, 3) }) // the card and its rebirth's two materials
@@ -622,7 +622,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J24_LostIslandHomeShowsTheStageReached()
+    public void LostIslandHomeShowsTheStageReached()
     {
         using var game = new GameHarness();
         GameHarness.Receive(ProtocolGame_METHOD.uMethodID_UpdateLostIslandLevel, pk => { pk.WriteInt(5502); pk.WriteInt(0); });
@@ -632,7 +632,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J24_ANewPlayersLostIslandHomeOpensItsFirstStage()
+    public void ANewPlayersLostIslandHomeOpensItsFirstStage()
     {
         using var game = new GameHarness();
         var panel = GameHarness.Open<Panel_HomeLostIsland>("HomeLostIsland_Panel");
@@ -640,7 +640,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_LostShopSellsOutTheBoughtItemAndRefreshWithoutGoldLeadsToCharge()
+    public void LostShopSellsOutTheBoughtItemAndRefreshWithoutGoldLeadsToCharge()
     {
         using var game = new GameHarness();
         var panel = GameHarness.Open<Panel_LostTheShop>("LostTheShop_Panel");
@@ -664,7 +664,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J18_DailyMissionIsAcceptedThenCommittedWhenDone()
+    public void DailyMissionIsAcceptedThenCommittedWhenDone()
     {
         using var game = new GameHarness();
         var panel = GameHarness.Open<Panel_Mission>("Mission_Dlg");
@@ -681,7 +681,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J05_EnhanceFeedsTheChosenFruitsAndCountsUpTheGain()
+    public void EnhanceFeedsTheChosenFruitsAndCountsUpTheGain()
     {
         using var game = new GameHarness();
         GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(2); SItemInfo.Write(pk, GameHarness.Item(101, 1)); });
@@ -712,7 +712,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J14_ClanQuestShowsTheBossLeftAndStartsTheStage()
+    public void ClanQuestShowsTheBossLeftAndStartsTheStage()
     {
         using var game = new GameHarness();
         GameHarness.Receive(ProtocolGame_METHOD.uMethodID_GuildCreateSucceed, r =>
@@ -732,7 +732,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J09_ServerErrorsAreShownByTheirTextAndNotEnoughCoinLeadsToTheMallsMoneyPage()
+    public void ServerErrorsAreShownByTheirTextAndNotEnoughCoinLeadsToTheMallsMoneyPage()
     {
         using var game = new GameHarness();
         GameHarness.Click(PanelManagerCtrl.GetDialogComponent<Panel_TopUI>("TopUI_Dlg"), "m_EnergyTextField");
@@ -755,7 +755,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J12_TakingAMailsAttachmentsEmptiesItsDetail()
+    public void TakingAMailsAttachmentsEmptiesItsDetail()
     {
         using var game = new GameHarness();
         var panel = GameHarness.Open<Panel_MailHome>("MailHome_Panel");
@@ -773,7 +773,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J13_FriendRequestsAcceptedAndRefusedLeaveTheList()
+    public void FriendRequestsAcceptedAndRefusedLeaveTheList()
     {
         using var game = new GameHarness();
         var card = new SFriendCardInfo { cardinfo = GameHarness.Item(101, 0) };
@@ -794,7 +794,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J05_AwakenAMaxedLastStageCardSpendsItsRunes()
+    public void AwakenAMaxedLastStageCardSpendsItsRunes()
     {
         using var game = new GameHarness();
         var card = GameHarness.Item(106, 1);
@@ -820,7 +820,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J07_FullShardsAreCompoundedIntoTheirEquipment()
+    public void FullShardsAreCompoundedIntoTheirEquipment()
     {
         using var game = new GameHarness();
         var shards = GameHarness.Item(50101, 6);
@@ -838,7 +838,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J18_OnlineRewardIsTakenOnceItsTimeIsUp()
+    public void OnlineRewardIsTakenOnceItsTimeIsUp()
     {
         using var game = new GameHarness();
         var info = new SDayOnlineRewardInfo { totaltime = 400, rewardinfo = new mapDayOnlineRewardInfo() };
@@ -855,7 +855,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J07_TheHomesEquipmentButtonListsTheEquipmentBag()
+    public void TheHomesEquipmentButtonListsTheEquipmentBag()
     {
         using var game = new GameHarness();
         GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(4); SItemInfo.Write(pk, GameHarness.Item(500100, 3)); });
@@ -867,7 +867,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J07_TheEquipmentSearchListsTheHardStagesDroppingItAndGoesToOne()
+    public void TheEquipmentSearchListsTheHardStagesDroppingItAndGoesToOne()
     {
         using var game = new GameHarness();
         var detail = GameHarness.Open<Panel_EquipDetailManage>("EquipDetial1_Dlg");
@@ -884,7 +884,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J14_ACardDonatedToTheClanRaisesTheDedication()
+    public void ACardDonatedToTheClanRaisesTheDedication()
     {
         using var game = new GameHarness();
         GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(2); SItemInfo.Write(pk, GameHarness.Item(101, 2)); });

@@ -5,7 +5,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// J01: logging in on the player's first screen, as a person types it, against the server stand-in and its login.json.
+// Logging in on the player's first screen, as a person types it, against the server stand-in and its login.json.
 [Collection("Engine")]
 public class LoginTests : IDisposable
 {

@@ -4,12 +4,12 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// The jobs whose opener or item only the player's prefab content holds (issue 19), each reached through it.
+// The jobs whose opener or item only the player's prefab content holds, each reached through it.
 [Collection("Engine")]
 public class PlacedComponentTests
 {
     [Fact]
-    public void J10_TheQuestMapsVipButtonOpensTheVipShopFromVip2()
+    public void TheQuestMapsVipButtonOpensTheVipShopFromVip2()
     {
         using var game = new GameHarness();
         GameHarness.Open<Panel_Quest>("Quest_Panel");
@@ -24,7 +24,7 @@ public class PlacedComponentTests
     }
 
     [Fact]
-    public void J18_TheHopeGiftIsTakenInItsHoursAndThenShownCollected()
+    public void TheHopeGiftIsTakenInItsHoursAndThenShownCollected()
     {
         using var game = new GameHarness();
         SyncTime.Sync((long)(DateTime.UtcNow.Date.AddHours(HopeBonusItem.StartTime02) - new DateTime(1970, 1, 1)).TotalSeconds);
@@ -41,7 +41,7 @@ public class PlacedComponentTests
     }
 
     [Fact]
-    public void J15_TheArenaShowsTheNextTournamentReward()
+    public void TheArenaShowsTheNextTournamentReward()
     {
         using var game = new GameHarness();
         var arena = GameHarness.Open<Panel_Arena>("Arena_Panel");
@@ -50,7 +50,7 @@ public class PlacedComponentTests
     }
 
     [Fact]
-    public void J15_ACardInPvPCooldownAsksToSpeedItUpWhenChosen()
+    public void ACardInPvPCooldownAsksToSpeedItUpWhenChosen()
     {
         using var game = new GameHarness();
         var card = GameHarness.Item(104, 1);
@@ -65,7 +65,7 @@ public class PlacedComponentTests
     }
 
     [Fact]
-    public void J08_AShopItemOpensThePreviewOfItsSummon()
+    public void AShopItemOpensThePreviewOfItsSummon()
     {
         using var game = new GameHarness();
         var shop = GameHarness.Open<Panel_Shop>("Shop_Panel");
@@ -78,7 +78,7 @@ public class PlacedComponentTests
     }
 
     [Fact]
-    public void J11_TheChargePanelShowsTheMonthCardsDaysLeft()
+    public void TheChargePanelShowsTheMonthCardsDaysLeft()
     {
         using var game = new GameHarness();
         var charge = GameHarness.Open<Panel_Charge>("Charge_Panel");
@@ -87,7 +87,7 @@ public class PlacedComponentTests
     }
 
     [Fact]
-    public void J27_ShareFromTheFriendsPanelOffersThePlatforms()
+    public void ShareFromTheFriendsPanelOffersThePlatforms()
     {
         using var game = new GameHarness();
         GameHarness.Click(GameHarness.Open<Panel_FriendHome>("FriendHome_Panel"), "SocialShareButton");
@@ -97,7 +97,7 @@ public class PlacedComponentTests
     }
 
     [Fact]
-    public void J19_ACompletedCardSetIsCountedOnTheMoreButtonAndTheCollectionButton()
+    public void ACompletedCardSetIsCountedOnTheMoreButtonAndTheCollectionButton()
     {
         using var game = new GameHarness();
         var cards = new CardCollectInfoMap();
@@ -109,7 +109,7 @@ public class PlacedComponentTests
     }
 
     [Fact]
-    public void J27_SupportsBrowserButtonOpensThePromoSite()
+    public void SupportsBrowserButtonOpensThePromoSite()
     {
         using var game = new GameHarness();
         GameHarness.Click(GameHarness.Open<NGUIPanel>("Support_Panel"), "BrowserButton");
@@ -119,7 +119,7 @@ public class PlacedComponentTests
     }
 
     [Fact]
-    public void J07_TheHomesEquipmentButtonCountsTheEquipmentReadyToCompound()
+    public void TheHomesEquipmentButtonCountsTheEquipmentReadyToCompound()
     {
         using var game = new GameHarness();
         var shards = GameHarness.Item(50101, 6);
@@ -130,7 +130,7 @@ public class PlacedComponentTests
     }
 
     [Fact]
-    public void J07_AnEquipmentClickedInTheCardsListIsPutOnTheCard()
+    public void AnEquipmentClickedInTheCardsListIsPutOnTheCard()
     {
         using var game = new GameHarness();
         GameHarness.Receive(ProtocolGame_METHOD.uMethodID_NotifyItemUpdate, pk => { pk.WriteByte(1); SItemInfo.Write(pk, GameHarness.Item(101, 0)); });
@@ -152,7 +152,7 @@ public class PlacedComponentTests
     }
 
     [Fact]
-    public void J22_TheMenuTutorialsFirstStepShowsItsTipAndTheQuestButtonEndsIt()
+    public void TheMenuTutorialsFirstStepShowsItsTipAndTheQuestButtonEndsIt()
     {
         using var game = new GameHarness();
         TutorialManager.Instance.StartTutorial(1, 10); // as the tutorial battle's end does
@@ -165,7 +165,7 @@ public class PlacedComponentTests
     }
 
     [Fact]
-    public void J22_ATutorialStepTurnedOffBeforeItsDelayStaysOff()
+    public void ATutorialStepTurnedOffBeforeItsDelayStaysOff()
     {
         using var game = new GameHarness();
         TutorialManager.Instance.StartTutorial(1, 10, 1f); // as the tutorial battle's end does
