@@ -349,7 +349,7 @@ public class Panel_CatchGame : MonoBehaviour
                 case (int)DataManager.SpecialCardIDs.TimeSub:
                     m_Timer.UpdateTime(-10);
                     break;
-                case (int)DataManager.SpecialCardIDs.TimeSub2:
+                case (int)DataManager.SpecialCardIDs.TimeAdd2:
                     m_Timer.UpdateTime(5);
                     break;
                 case (int)DataManager.SpecialCardIDs.TimeAdd:

@@ -1359,7 +1359,7 @@ public class DataManager
     public enum SpecialCardIDs
     {
         TimeSub = 1,
-        TimeSub2 = 2,
+        TimeAdd2 = 2,
         TimeAdd = 3,
         BlackCard = 4,
     }
