@@ -207,17 +207,10 @@ public class ChargeSpicy : ChargeHandler
         }
         else
         {
-            try
+            if (parseServerList(wwwGetQuest.text))
             {
-                if (JSONConvert.DeserializeObject(wwwGetQuest.text)["state"].ToString() == "open")
-                {
-                    PlayerPrefs.DeleteKey(KEY_GuestAccount);
-                }
+                PlayerPrefs.DeleteKey(KEY_GuestAccount);
             }
-            catch (Exception)
-            {
-            }
-            parseServerList(wwwGetQuest.text);
         }
     }
 
@@ -267,7 +260,7 @@ public class ChargeSpicy : ChargeHandler
             parseServerList(wwwGetQuest.text);
         }
     }
-    private void parseServerList(string desc)
+    private bool parseServerList(string desc)
     {
         try
         {
@@ -293,6 +286,7 @@ public class ChargeSpicy : ChargeHandler
 
                 this.m_Token = jsonObject["token"].ToString();
                 Links(jsonObject["server"].ToString());
+                return true;
             }
             else if (jsonObject["state"].ToString() == "no_account")
             {
@@ -319,6 +313,7 @@ public class ChargeSpicy : ChargeHandler
         {
             MenuObject.Instance.On_ConnectServerFailed();
         }
+        return false;
     }
     private IEnumerator loginCoroutine()
     {
