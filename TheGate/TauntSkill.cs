@@ -32,7 +32,8 @@ namespace TheGate
 			{
 				Agent item = owner.game.CurAgentList[i];
 				
-				if (item.teamID != owner.teamID && item.IsActive() && item.isAI && item.aiModule != null)
+				if (item.teamID != owner.teamID && item.IsActive() && item.isAI && item.aiModule != null
+					&& (item.GetCenterPosition() - owner.GetCenterPosition()).LengthSquared() <= Range * Range)
 				{
 					int tempValue = (int)(ThreatValue * owner.ThreatBound);
 					item.aiModule.ChangeAnimosity(owner, tempValue);

@@ -74,6 +74,25 @@ public class BattleTests
         Assert.Equal(recorded.winner, Play(game, false));
     }
 
+    // a taunt raises the threat of the enemies within its range, not of those across the map
+    [Fact]
+    public void ATauntRaisesOnlyTheThreatOfTheEnemiesInItsRange()
+    {
+        EngineLoop.Reset();
+        var game = new MainGame(4242);
+        game.CreatePvEGame(Team(), null, MapID(), null, 0);
+        Agent owner = game.CurAgentList.First(a => a.isPlayerAgent);
+        while (game.CurAgentList.Count(a => a.teamID != owner.teamID && a.isAI) < 2) game.UpdateGame(1.0f / MainGame.FPS);
+        Agent[] enemies = game.CurAgentList.Where(a => a.teamID != owner.teamID && a.isAI).Take(2).ToArray();
+        enemies[0].Position = owner.Position + new b2Vec2(1, 0);
+        enemies[1].Position = owner.Position + new b2Vec2(30, 0);
+        int[] before = enemies.Select(e => e.aiModule.GetThreat(owner)).ToArray();
+        var taunt = new TauntSkill();
+        taunt.SkillInit(owner, 0, 1f, 5f, 0);
+        taunt.TriggerSkill();
+        Assert.Equal(new[] { true, false }, enemies.Select((e, i) => e.aiModule.GetThreat(owner) > before[i]));
+    }
+
     // the Main scene, its CommModule connected to a loopback socket standing in for the servers, past the tutorial
     static GameHarness Connect()
     {
