@@ -107,10 +107,10 @@ public class Panel_EquipmentCompound : MonoBehaviour
             temCardObj = Instantiate(ResourceManager.Instance.CardPrefab) as GameObject;
             temCardObj.GetComponent<CardItem>().Set(new CardInfo(cardID));
 
+            temCardObj.transform.parent = AnimationObj.transform;
             temCardObj.transform.localPosition = new Vector3(0.0f, 0f, 0);
             temCardObj.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
             temCardObj.transform.localRotation = Quaternion.Euler(0f, 90f, 0f);
-            temCardObj.transform.parent = AnimationObj.transform;
         }
         else
         {
@@ -118,10 +118,10 @@ public class Panel_EquipmentCompound : MonoBehaviour
             temCardObj = Instantiate(ResourceManager.Instance.EquipPrefab) as GameObject;
             temCardObj.GetComponent<EquipItem>().Set(new EquipmentInfo(cardID));
 
+            temCardObj.transform.parent = AnimationObj.transform;
             temCardObj.transform.localPosition = new Vector3(0.0f, 0f, 0);
             temCardObj.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
             temCardObj.transform.localRotation = Quaternion.Euler(0f, 90f, 0f);
-            temCardObj.transform.parent = AnimationObj.transform;
         }
     }
 
