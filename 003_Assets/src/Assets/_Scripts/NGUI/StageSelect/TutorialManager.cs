@@ -183,7 +183,7 @@ public class TutorialManager : MonoBehaviour
     public static bool GetTutorialCompleteFlag( int step) 
     {
         int flag = PlayerInfomation.Instance.TutorialState;
-        return ( ( flag & ( 1 << step ) ) != 0 );
+        return flag > step;
     }
 
     // FOR CLIENT ONLY
